@@ -1,0 +1,10 @@
+using DataSourceModel = Syncfusion.Dashboard.Base.Serialization.DataSourceModel;
+using Syncfusion.Dashboard.Base.Serialization;
+
+namespace Jalritia.Migration.Utility
+{
+    public class DataSourceRefreshInterval
+    {
+        internal RefreshInterval RefreshInterval { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Syncfusion.Dashboard.Core.Connection
+{
+    /// <summary>
+    /// Join kinds between query tables.
+    /// </summary>
+    public enum JoinType
+    {
+        InnerJoin,
+        LeftOuterJoin,
+        RightOuterJoin,
+        FullOuterJoin
+    }
+}

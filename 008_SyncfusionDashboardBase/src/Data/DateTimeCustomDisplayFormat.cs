@@ -1,0 +1,11 @@
+namespace Syncfusion.Dashboard.Base.Data
+{
+    public enum DateTimeCustomDisplayFormat
+    {
+        /// <summary>
+        /// Default is 0 and Custom is 1.
+        /// </summary>
+        Default,
+        Custom,
+    }
+}

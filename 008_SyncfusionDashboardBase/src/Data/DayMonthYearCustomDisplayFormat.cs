@@ -1,0 +1,10 @@
+namespace Syncfusion.Dashboard.Base.Data
+{
+    public enum DayMonthYearCustomDisplayFormat
+    {
+        /// <summary>
+        /// Default is the only named value, at 0.
+        /// </summary>
+        Default,
+    }
+}

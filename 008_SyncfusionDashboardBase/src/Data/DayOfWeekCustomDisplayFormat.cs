@@ -1,0 +1,15 @@
+namespace Syncfusion.Dashboard.Base.Data
+{
+    public enum DayOfWeekCustomDisplayFormat
+    {
+        /// <summary>
+        /// Default is 0, and Numeric is 4 here.
+        /// </summary>
+        Default,
+        FullName,
+        Abbreviation,
+        FirstLetter,
+        Numeric,
+        Custom,
+    }
+}

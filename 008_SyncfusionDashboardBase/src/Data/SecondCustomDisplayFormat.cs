@@ -1,0 +1,13 @@
+namespace Syncfusion.Dashboard.Base.Data
+{
+    public enum SecondCustomDisplayFormat
+    {
+        /// <summary>
+        /// Default is 0, and Numeric is 1.
+        /// </summary>
+        Default,
+        Numeric,
+        NumericWithZeros,
+        Custom,
+    }
+}

@@ -1,0 +1,53 @@
+namespace Syncfusion.Dashboard.Base.Serialization
+{
+    /// <summary>
+    /// Defines the <see cref="BindingDetail" />
+    /// </summary>
+    public class BindingDetail
+    {
+        /// <summary>
+        /// Gets or sets the SourceColumnName
+        /// </summary>
+        public string SourceColumnName { get; set; }
+
+        /// <summary>
+        /// Gets or sets the SourceControlName
+        /// </summary>
+        public string SourceControlName { get; set; }
+
+        /// <summary>
+        /// Gets or sets the SourceDetail
+        /// </summary>
+        public Source SourceDetail { get; set; }
+
+        /// <summary>
+        /// Gets or sets the TargetColumnName
+        /// </summary>
+        public string TargetColumnName { get; set; }
+
+        /// <summary>
+        /// Gets or sets the TargetColumnUniqueName
+        /// </summary>
+        public string TargetColumnUniqueName { get; set; }
+
+        /// <summary>
+        /// Gets or sets the TargetDetail
+        /// </summary>
+        public Target TargetDetail { get; set; }
+
+        /// <summary>
+        /// The Clone
+        /// </summary>
+        /// <returns>The <see cref="object"/></returns>
+        public object Clone()
+        {
+            // Only SourceDetail and TargetDetail are carried over. The four column and control
+            // name properties are left at their defaults on the new instance.
+            return new BindingDetail()
+            {
+                SourceDetail = this.SourceDetail,
+                TargetDetail = this.TargetDetail
+            };
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Syncfusion.Dashboard.Base.Serialization
+{
+
+    public class ChartItem : DashboardItem
+    {
+        /// <summary>
+        /// Null until assigned, so callers must check it before reading chart settings.
+        /// </summary>
+        public ChartItemSettings Properties { get; set; }
+
+    }
+
+}

@@ -1,0 +1,9 @@
+namespace Syncfusion.Dashboard.Service.Base
+{
+	/// <summary>
+	///     Dashboard Designer Server Operations
+	/// </summary>
+	public partial class DashboardDesignerHelper
+	{
+	}
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Data.SqlClient;
+using System.Collections.Generic;
+using Syncfusion.Dashboard.Web.OAuth.Model;
+using Newtonsoft.Json;
+using Syncfusion.Dashboard.Web.Data.Handler;
+using Syncfusion.Dashboard.Web.Data.Handler.Model;
+using Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters;
+using Syncfusion.Dashboard.Service.Base.Implementation;
+using Npgsql;
+using System.Configuration;
+
+namespace Syncfusion.Dashboard.Service.Base.OAuth
+{
+    /// <summary>
+    /// Keeps a user's OAuth credentials as one JSON list per user in the intermediate database.
+    /// </summary>
+    public class OAuthSettingsWriter
+    {
+        public List<OAuthUserCredential> GetOAuthUserCredentials(string userId, string connectionString, string dbType = "sql")
+        {
+            // The dbType argument is always overwritten by the IntermediateDatabaseType app
+            // setting, so the passed value has no effect here.
+            dbType = ConfigurationManager.AppSettings["IntermediateDatabaseType"];
+            var intermediateData = new IntermediateDbDataMover(DashboardDesignerHelper.GetConnectionStringBuilderForIntermediateDb(connectionString, dbType)).GetOAuthDetails(userId);
+            // Returns null when the mover returns null, or when its response data is blank.
+            var data = intermediateData != null ? (string)(intermediateData as Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model.ApiResponse).Data : null;
+            if (string.IsNullOrWhiteSpace(data))
+            {
+                return null;
+            }
+            var result = JsonConvert.DeserializeObject<List<OAuthUserCredential>>(data);
+            return result;
+        }
+
+        public void SaveOAuthCredentials(OAuthUserCredential authUserCredential, string userId, string connectionString, string dbType)
+        {
+            // The previous list is read first so that a new credential is appended to it rather
+            // than replacing it.
+            var previousUserCredentials = GetOAuthUserCredentials(userId, connectionString, dbType);
+            var builder = new ConnectionStringBuilder();
+            // Only "sql" and "postgresql" are matched, case-insensitively. Any other value leaves
+            // the builder without parameters, and a null dbType throws.
+            switch (dbType.ToLower())
+            {
+                case "sql":
+                    builder.ConnectionParametersInfo = new ConnectionParametersInfo { 
+                        SqlConnectionParameters = new SqlConnectionParameters
+                        {
+                            ConnectionStringBuilder = new SqlConnectionStringBuilder(connectionString)
+                            }
+                        };
+                    builder.TargetConnectionType = ConnectionType.MsSql;                        
+                    break;
+                case "postgresql":
+                    builder.ConnectionParametersInfo = new ConnectionParametersInfo { 
+                        PostgreSqlConnectParameters = new PostgreSqlConnectParameters
+                        {
+                            ConnectionStringBuilder = new NpgsqlConnectionStringBuilder(connectionString)
+                            }
+                        };                        
+                    builder.TargetConnectionType = ConnectionType.PostgreSQL;
+                    break;
+            }
+            var intermediateDbDataMover = new IntermediateDbDataMover(builder);
+            // With no stored list, a new row is added; otherwise the existing row is updated. A
+            // duplicate credential is appended again, not merged.
+            if (previousUserCredentials == null || previousUserCredentials.Count == 0)
+            {
+                intermediateDbDataMover.AddOAuthDetails(userId, JsonConvert.SerializeObject(new List<OAuthUserCredential> { authUserCredential }, Newtonsoft.Json.Formatting.None));
+            }
+            else
+            {
+                previousUserCredentials.Add(authUserCredential);
+                intermediateDbDataMover.UpdateOAuthDetails(userId, JsonConvert.SerializeObject(previousUserCredentials, Newtonsoft.Json.Formatting.None));
+            }
+        }
+    }
+}

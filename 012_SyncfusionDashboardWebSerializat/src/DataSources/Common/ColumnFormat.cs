@@ -1,0 +1,17 @@
+namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common
+{
+    /// <summary>
+    /// Specifies Column Format
+    /// </summary>
+    public partial class ColumnFormat
+    {
+        /// <summary>
+        /// Field that identifies the column, with an alias and visibility used for display.
+        /// </summary>
+        public string Id { get; set; }
+        public string ColumnName { get; set; }
+        public string AliasName { get; set; }
+        public bool IsVisible { get; set; }
+        public string DataType { get; set; }
+    }
+}
