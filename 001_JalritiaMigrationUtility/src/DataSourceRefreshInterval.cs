@@ -1,4 +1,3 @@
-using DataSourceModel = Syncfusion.Dashboard.Base.Serialization.DataSourceModel;
 using Syncfusion.Dashboard.Base.Serialization;
 
 namespace Jalritia.Migration.Utility

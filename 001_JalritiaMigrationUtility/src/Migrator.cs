@@ -35,10 +35,13 @@ namespace Jalritia.Migration.Utility
         /// <summary>
         /// Only files directly in the source folder are processed, not subfolders. Any exception
         /// ends the whole run at that point, so later files are skipped and the success message is
-        /// not logged.
+        /// not logged. Each finished file is logged as processed, and the failing one as
+        /// "path,message"; Merge mode skips the processed files and ClearError mode takes only the
+        /// failed ones.
         /// </summary>
         public void UpdateIMDBConnection()
         {
+            string currentFile = null;
             try
             {
                 List<string> filesPath = Directory.GetFiles(ResourceManager.Instance.SourceFolderPath).ToList();
@@ -49,6 +52,10 @@ namespace Jalritia.Migration.Utility
                     {
                         if (!string.IsNullOrEmpty(filePath))
                         {
+                            if ((Utility.Mode == Mode.Merge && Utility.ProcessedFiles.Value.Contains(filePath))
+                                || (Utility.Mode == Mode.ClearError && !Utility.FailedFiles.Value.Contains(filePath)))
+                                continue;
+                            currentFile = filePath;
                             // Extensions are compared upper-cased, so "a.sydx" and "a.SYDX" both
                             // match; other files are ignored and nothing is written for them.
                             if (Path.GetExtension(filePath).ToUpperInvariant() == ".SYDX")
@@ -59,6 +66,7 @@ namespace Jalritia.Migration.Utility
                             {
                                 UpdateDataSource(filePath);
                             }
+                            ResourceManager.LogProcessedFile(filePath);
                         }
                     }
                     Utility.LogInfo("Migration completed successfully.", false, 0);
@@ -80,7 +88,7 @@ namespace Jalritia.Migration.Utility
                 // The failed log is skipped in ClearError mode, but the exception log is always
                 // written.
                 if (Utility.Mode != Mode.ClearError)
-                    ResourceManager.LogFailedFile(error);
+                    ResourceManager.LogFailedFile(currentFile + "," + error);
                 ResourceManager.LogException(error);
                 linesWritten += Utility.LogError(ex);
             }
@@ -117,7 +125,7 @@ namespace Jalritia.Migration.Utility
                         // leaking into the next entry's rewrite.
                         dashboardContainer = DashboardContainer.New();
 
-                        string dsId = dd.DeserializeDataSource(sourceDataXML, dashboardContainer);
+                        string dsId = dd.DeserializeDataSource(sourceDataXML, dashboardContainer, false, null);
                         if (dashboardContainer.DataSources.Any(i => i.OriginalDataSource != null))
                         {
                             hasDataSource = true;
@@ -142,11 +150,9 @@ namespace Jalritia.Migration.Utility
 
                             xmlDataSourceSerializer.Serialize(targetStream, serializer.DataSources.FirstOrDefault());
                             targetStream.Position = 0;
+                            // Only rewritten entries are replaced; the others keep their bytes.
+                            archive.UpdateItem(itemName, targetStream.ToArray());
                         }
-                        // Runs for every data source entry, even when it was not rewritten. In
-                        // that case targetStream is empty, so the entry is replaced with zero
-                        // bytes.
-                        archive.UpdateItem(itemName, targetStream.ToArray());
 
                     }
 
@@ -177,7 +183,7 @@ namespace Jalritia.Migration.Utility
             string dashboardName = Path.GetFileNameWithoutExtension(filePath);
             string sourceDataXML = System.Text.Encoding.UTF8.GetString(fileBytes);
             DashboardContainer dashboardContainer = DashboardContainer.New();
-            string dsId = dd.DeserializeDataSource(sourceDataXML, dashboardContainer);
+            string dsId = dd.DeserializeDataSource(sourceDataXML, dashboardContainer, false, null);
             if (dashboardContainer.DataSources.Any(i => i.OriginalDataSource != null))
             {
                 if (ResourceManager.Instance.ModifyDSURLStatus || ResourceManager.Instance.ModifyDSCredentialsStatus || ResourceManager.Instance.ModifyRefreshIntervalStatus)
@@ -234,9 +240,9 @@ namespace Jalritia.Migration.Utility
                             {
                                 connectionParameter["DataSource"] = ResourceManager.Instance.IntermediateConModel.Server;
                                 connectionParameter["UserName"] = ResourceManager.Instance.IntermediateConModel.UserName;
-                                connectionParameter["PassWord"] = ResourceManager.Instance.IntermediateConModel.Password;
+                                connectionParameter["Password"] = ResourceManager.Instance.IntermediateConModel.Password;
                                 connectionParameter["InitialCatalog"] = ResourceManager.Instance.IntermediateConModel.DataBase;
-                                postedConnection.PortConnection(connectionParameter);
+                                postedConnection = postedConnection.PortConnection(connectionParameter);
                             }
                         }
                     }

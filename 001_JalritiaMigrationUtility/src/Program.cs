@@ -104,7 +104,9 @@ namespace Jalritia.Migration.Utility
             AppDomain.CurrentDomain.DomainUnload += CurrentDomain_DomainUnload;
             AppDomain.CurrentDomain.ProcessExit += CurrentDomain_ProcessExit;
             AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
-            Maximize();
+            // user32 exists only on Windows; elsewhere the console window is left as it is.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                Maximize();
         }
 
         static void Maximize()

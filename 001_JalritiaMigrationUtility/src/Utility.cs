@@ -2,10 +2,8 @@ using System;
 using System.Linq;
 using Syncfusion.Dashboard.Web.Serialization;
 using System.Collections.Generic;
-using Syncfusion.Dashboard.Core.XmlRepository;
 using Syncfusion.Dashboard.Core.Configuration;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Web.Serialization.DOM;
 
 namespace Jalritia.Migration.Utility
 {
@@ -113,6 +111,9 @@ namespace Jalritia.Migration.Utility
                 Console.WriteLine("2. Do a fresh run.");
                 Console.WriteLine("3. Retry the failed files.");
                 var input = Console.ReadLine();
+                // At the end of input there is no answer to wait for: the default mode stays.
+                if (input == null)
+                    return;
                 int comp = 0;
                 // Non-numeric input clears the prompt and asks again.
                 if (!int.TryParse(input, out comp))

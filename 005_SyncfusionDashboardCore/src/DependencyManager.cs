@@ -12,7 +12,7 @@ namespace Syncfusion.Dashboard.Core
         /// <summary>
         /// Root folder under the application data path in which dependencies are stored.
         /// </summary>
-        public static readonly string RootFolderPath = Path.Combine(ConfigFileResolver.ConfigInfo.AppDataPath ?? string.Empty, ApplicationSetting.ValletoDashboardFolder);
+        public static readonly string RootFolderPath = Path.Combine(ConfigFileResolver.ConfigInfo.AppDataPath ?? string.Empty, ApplicationSetting.AlpanaDashboardFolder);
 
         #region [Methods]
 

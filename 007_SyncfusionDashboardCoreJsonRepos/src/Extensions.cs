@@ -7,7 +7,6 @@ using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.DataSources;
 using Syncfusion.Dashboard.Core.Exceptions;
 using Syncfusion.Dashboard.Core.Properties;
-using Syncfusion.Dashboard.Core.Util;
 using Syncfusion.Dashboard.Core.Variable;
 using Syncfusion.Dashboard.Core.Widget;
 

@@ -585,7 +585,7 @@ namespace Syncfusion.Dashboard.Service.Base
                     throw new Exception("Intermediate DB connection information is empty");
                 }
 
-                OAuthProviderType oAuthProvider = OAuthProviderType.SalesForce;
+                OAuthProviderType oAuthProvider = OAuthProviderType.Salesforce;
                 // Without a signed-in user the OAuth data is looked up for user id "-1".
                 var userData = GetOAuthUserDataForProvider(oAuthProvider.ToString(), UserData?.UserId ?? "-1", "salesforce", (string)jsonObj["serviceId"],
                                     new TokenCryptography().Decrypt((apiIntermDbConnData.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.SecureKey));
@@ -650,7 +650,7 @@ namespace Syncfusion.Dashboard.Service.Base
                     throw new Exception("Intermediate DB connection information is empty");
                 }
 
-                OAuthProviderType oAuthProvider = OAuthProviderType.SalesForce;
+                OAuthProviderType oAuthProvider = OAuthProviderType.Salesforce;
 
                 // The serviceId value is cast with (string), so a non-string value throws
                 // InvalidCastException, which is caught below.

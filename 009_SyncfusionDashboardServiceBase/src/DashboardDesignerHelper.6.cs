@@ -465,18 +465,5 @@ namespace Syncfusion.Dashboard.Service.Base
         }
         #endregion
 
-        /// <summary>
-        /// Get the connection string of portable PostgreSQL database.
-        /// </summary>
-        public static string GetConnectionStringOfPortablePostgreSQLDatabase(Thread threadObj = null)
-        {
-            var portableDatabaseFilePath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath), @"..\..\..\", "Database"));
-            if (threadObj != null)
-            {
-                threadObj.Abort();
-            }
-
-            return string.Empty;
-        }
     }
 }

@@ -65,7 +65,6 @@ namespace Syncfusion.Dashboard.Service.Base
     /// </summary>
     public partial class DashboardDesignerHelper  
     {
-        internal static IDashboardDesignerController designerInstance = null;
         #region Private declarations
         /// <summary>
         /// Contains the token information
@@ -257,7 +256,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 {
                     throw new Exception("Intermediate DB connection information is empty");
                 }
-                var oAuthUserData = GetOAuthUserDataForProvider(OAuthProviderType.salesforce.ToString(), UserData?.UserId ?? "-1", "salesforce", serviceId, new TokenCryptography().Decrypt((intermediateDbInfo.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.KeyLength_128));
+                var oAuthUserData = GetOAuthUserDataForProvider(OAuthProviderType.Salesforce.ToString(), UserData?.UserId ?? "-1", "salesforce", serviceId, new TokenCryptography().Decrypt((intermediateDbInfo.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.KeyLength_128));
                 
                 // Reports are listed from the user's own Salesforce instance URL, which is taken
                 // from the stored OAuth credential.

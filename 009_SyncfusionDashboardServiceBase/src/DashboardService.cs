@@ -4,11 +4,9 @@ using System.Linq;
 using Syncfusion.Dashboard.Web.Serialization;
 using Syncfusion.Dashboard.Web.Data.Handler;
 using System.Threading.Tasks;
-using Syncfusion.Dashboard.Web.Data.Handler.Common;
 using System.Web;
 using Syncfusion.Server.Base.Encryption;
 using Newtonsoft.Json;
-using Syncfusion.Dashboard.Web.Serialization.DOM;
 
 namespace Syncfusion.Dashboard.Service.Base
 {

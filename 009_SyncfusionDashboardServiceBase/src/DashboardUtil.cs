@@ -1,22 +1,5 @@
 using Syncfusion.Dashboard.Json.Base;
-using Syncfusion.Dashboard.Json.Base.Charts;
-using Syncfusion.Dashboard.Json.Base.FileDirectory.Repository;
-using Syncfusion.Dashboard.Json.Base.SharedData;
-using Syncfusion.Dashboard.Json.Base.SharedData.DataConnection;
-using Syncfusion.Dashboard.Json.Base.SharedData.DataConnection.Postgre;
-using Syncfusion.Dashboard.Json.Base.SharedData.DataConnection.Rest;
-using Syncfusion.Dashboard.Json.Base.SharedData.DataConnection.Rest.GoogleAnalytics;
-using Syncfusion.Dashboard.Json.Base.SharedData.DataConnection.Rest.Salesforce;
-using Syncfusion.Dashboard.Json.Base.SharedData.DataConnection.Rest.Zoho;
-using Syncfusion.Dashboard.Json.Base.SharedData.DataConnection.Sql;
-using Syncfusion.Dashboard.Json.Base.SharedData.DataConnection.Web_Services;
-using Syncfusion.Dashboard.Web.Compression;
-using Syncfusion.Dashboard.Web.Core.DashboardContainersController;
-using Syncfusion.Dashboard.Web.Core.DashboardGridController;
-using Syncfusion.Dashboard.Web.Core.DynamicFiltersController;
-using Syncfusion.Dashboard.Web.Core.RichTextBuilderController;
 using Syncfusion.Dashboard.Web.Data.Handler;
-using Syncfusion.Dashboard.Web.Serialization.DOM;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -24,10 +7,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using Syncfusion.Dashboard.Json.Base.Advertisement;
-using Syncfusion.Dashboard.Web.Core.DashboardRefreshController;
 using Syncfusion.Dashboard.Web.Serialization;
-using Syncfusion.Dashboard.Web.Json.Base.Widget;
 
 namespace Syncfusion.Dashboard.Service.Base
 {

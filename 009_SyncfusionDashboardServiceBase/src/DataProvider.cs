@@ -10,7 +10,6 @@ using Syncfusion.Dashboard.Core.Helpers;
 using Syncfusion.Dashboard.Designer.Logger;
 using Syncfusion.Dashboard.Web.Serialization.Data;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources;
-using Syncfusion.Dashboard.Web.Serialization.Model.Designer;
 using Syncfusion.Dashboard.Web.Serialization.Utility;
 using DataSource = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.DataSource;
 using DataBase = Syncfusion.Dashboard.Web.Serialization.Data.DataBase;

@@ -142,7 +142,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
             var validaationResponse = new OAuthValidationResponse();
             try
             {
-                var data = "";
+                string data = null;
                 // The stored refresh token, which holds the access token, is placed into the
                 // revoke address through its format placeholder and sent with GET.
                 Utility.SendRequest(string.Format(ProviderConfiguration.TokenRevokeUrl, credential.RefreshToken), "GET", data,

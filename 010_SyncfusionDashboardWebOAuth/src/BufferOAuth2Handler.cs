@@ -99,7 +99,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
             var response = new OAuthTokenResponse
             {
                 AccessToken = userCredential.AccessToken,
-                ExpiresIn = ((DateTime.Now.AddYears(1))-DateTime.Now).TotalSeconds.ToString()
+                ExpiresIn = Math.Round(((DateTime.Now.AddYears(1))-DateTime.Now).TotalSeconds).ToString()
             };
             // A new response has no token type, so this always sets "Bearer".
             if (response.TokenType == "app" || string.IsNullOrEmpty(response.TokenType) || response.TokenType == "bearer" & !string.IsNullOrEmpty(response.AccessToken))
@@ -116,7 +116,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
             var validaationResponse = new OAuthValidationResponse();
             try
             {
-                var data = "";
+                var data = new { };
                 // The access token is placed into the revoke address through its format
                 // placeholder, and the body is empty.
                 Utility.SendRequest(string.Format(ProviderConfiguration.TokenRevokeUrl, credential.AccessToken), "POST", data,
@@ -153,7 +153,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
             }
             // The lifetime is set to one year from now in seconds whether or not the profile call
             // returned data.
-            oAuthToken.ExpiresIn = ((DateTime.Now.AddYears(1)) - DateTime.Now).TotalSeconds.ToString();
+            oAuthToken.ExpiresIn = Math.Round(((DateTime.Now.AddYears(1)) - DateTime.Now).TotalSeconds).ToString();
             // The token type is normalised to "Bearer" for "app", an empty type, or "bearer" with
             // an access token; the non-short-circuit & binds tighter than ||.
             if (oAuthToken.TokenType == "app" || string.IsNullOrEmpty(oAuthToken.TokenType) || oAuthToken.TokenType == "bearer" & !string.IsNullOrEmpty(oAuthToken.AccessToken))

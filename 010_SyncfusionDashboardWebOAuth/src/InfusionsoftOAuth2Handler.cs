@@ -124,7 +124,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
             headers.Add(new KeyValuePair<string, string>("Authorization", string.Format("{0} {1}", "Bearer", oAuthToken.AccessToken)));
 
             // The user details are read from MeUrl, not UserDetailsUrl.
-            var response = Utility.SendRequest(this.ProviderConfiguration.MeUrl, "GET", headers: headers, contentType: "application/json");
+            var response = Utility.SendRequest(this.ProviderConfiguration.MeUrl, "GET", null, headers: headers, contentType: "application/json");
             // On an empty response the token is returned without name or id.
             if (!string.IsNullOrEmpty(response))
             {

@@ -307,7 +307,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
             }
             // Sets a lifetime of two months from now in seconds, e.g. about 5,270,400 for 61 days;
             // the figure varies with month lengths.
-            oAuthToken.ExpiresIn = (DateTime.Now.AddMonths(2) - DateTime.Now).TotalSeconds.ToString();
+            oAuthToken.ExpiresIn = Math.Round((DateTime.Now.AddMonths(2) - DateTime.Now).TotalSeconds).ToString();
             return oAuthToken;
         }
 
@@ -320,7 +320,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
             var oAuthTokenResponse = new OAuthTokenResponse
             {
                 AccessToken = userCredential.AccessToken,
-                ExpiresIn = (DateTime.Now.AddMonths(2) - DateTime.Now).TotalSeconds.ToString()
+                ExpiresIn = Math.Round((DateTime.Now.AddMonths(2) - DateTime.Now).TotalSeconds).ToString()
             };
 
             return oAuthTokenResponse;
@@ -414,8 +414,8 @@ namespace Syncfusion.Dashboard.Web.OAuth
         }
 
         /// <summary>
-        /// Joins first and last name with no space between them; the id goes to Id, not UserId as
-        /// in the other handlers.
+        /// Joins first and last name with no space between them; the id goes to UserId, which
+        /// revoke reads.
         /// </summary>
         public OAuthTokenResponse GetUserDetails(OAuthTokenResponse oAuthToken)
         {
@@ -443,7 +443,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
                             oAuthToken.Email = item.Value;
                             break;
                         case "response{.}id":
-                            oAuthToken.Id = item.Value;
+                            oAuthToken.UserId = item.Value;
                             break;
                     };
 
@@ -673,7 +673,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
             var revokeResponse = new OAuthValidationResponse();
             try
             {
-                var responseContent = Utility.SendRequest(string.Format(ProviderConfiguration.TokenRevokeUrl, credential.RefreshToken), "GET", "", "application/x-www-form-urlencoded");
+                var responseContent = Utility.SendRequest(string.Format(ProviderConfiguration.TokenRevokeUrl, credential.RefreshToken), "GET", null, "application/x-www-form-urlencoded");
                 revokeResponse.Status = true;
                 revokeResponse.Data = "Successfully revoked";
             }

@@ -181,7 +181,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
                 // TokenRevokeUrl is a format string whose {0} receives the refresh token; any
                 // failure is caught and reported in Data with Status false.
                 Utility.SendRequest(string.Format(ProviderConfiguration.TokenRevokeUrl,
-                    credential.RefreshToken), "GET", "", "application/x-www-form-urlencoded");
+                    credential.RefreshToken), "GET", null, "application/x-www-form-urlencoded");
                 response.Status = true;
                 response.Data = "Successfully revoked";
             }

@@ -180,7 +180,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
             {
                 // The refresh token is revoked if one is stored; otherwise the access token is
                 // placed in the {0} slot of TokenRevokeUrl.
-                Utility.SendRequest(string.Format(ProviderConfiguration.TokenRevokeUrl,(credential.RefreshToken ?? credential.AccessToken)), "GET", "", "application/x-www-form-urlencoded");
+                Utility.SendRequest(string.Format(ProviderConfiguration.TokenRevokeUrl,(credential.RefreshToken ?? credential.AccessToken)), "GET", null, "application/x-www-form-urlencoded");
                 response.Status = true;
                 response.Data = "Successfully revoked";
             }

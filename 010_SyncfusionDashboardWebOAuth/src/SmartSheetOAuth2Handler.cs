@@ -138,7 +138,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
                                 lastName = item.Value;
                                 break;
                             case "id":
-                                oAuthToken.Id = item.Value;
+                                oAuthToken.UserId = item.Value;
                                 break;
                         }
                     });

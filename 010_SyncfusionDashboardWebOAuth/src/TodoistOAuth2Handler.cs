@@ -65,7 +65,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
             var tokenResponse = Utility.GetTokenResponse(Utility.SendRequest(ProviderConfiguration.TokenUrl, "POST", request, "application/x-www-form-urlencoded"));
             // Expiry is stated as one year from now in seconds, e.g. "31536000" or "31622400"
             // across a leap day, as a string.
-            tokenResponse.ExpiresIn = (DateTime.Now.AddYears(1) - DateTime.Now).TotalSeconds.ToString();
+            tokenResponse.ExpiresIn = Math.Round((DateTime.Now.AddYears(1) - DateTime.Now).TotalSeconds).ToString();
 
             GetUserDetails(tokenResponse);
             return tokenResponse;
@@ -81,7 +81,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
             {
                 AccessToken = userCredential.AccessToken,
                 TokenType = "Bearer",
-                ExpiresIn = (DateTime.Now.AddYears(1) - DateTime.Now).TotalSeconds.ToString()
+                ExpiresIn = Math.Round((DateTime.Now.AddYears(1) - DateTime.Now).TotalSeconds).ToString()
             };
             return response;
         }

@@ -124,7 +124,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
         /// <param name="data">Model</param>
         /// <param name="contentType">Content type.</param>
         /// <returns></returns>
-        internal static string SendRequest(string url, string methodType, object data, string contentType)
+        internal static string SendRequest(string url, string methodType, object data, string contentType = "application/x-www-form-urlencoded")
         {
             try
             {

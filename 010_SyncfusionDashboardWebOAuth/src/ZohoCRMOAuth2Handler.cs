@@ -107,7 +107,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
             {
                 ClientId = ProviderConfiguration.ClientId,
                 ClientSecret = ProviderConfiguration.ClientSecret,
-                GrantType = "authorization_code",
+                GrantType = "refresh_token",
                 RefreshToken = refreshToken
             };
 
@@ -122,10 +122,10 @@ namespace Syncfusion.Dashboard.Web.OAuth
             var validationResponse = new OAuthValidationResponse();
             try
             {
-                // The refresh token is placed into the revoke URL template, and the POST has no
-                // body.
+                // The refresh token is placed into the revoke URL template, and the POST has an
+                // empty body.
                 var url = string.Format(ProviderConfiguration.TokenRevokeUrl, credential.RefreshToken);
-                Utility.SendRequest(url, "POST", null, "application/x-www-form-urlencoded");
+                Utility.SendRequest(url, "POST", new { }, "application/x-www-form-urlencoded");
                 validationResponse.Status = true;
                 validationResponse.Data = "Successfully revoked";
             }

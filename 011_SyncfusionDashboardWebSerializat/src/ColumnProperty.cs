@@ -1,8 +1,6 @@
 using System.Web;
 using System.Web.UI;
 using System.Web.Configuration;
-using Syncfusion.Dashboard.Core.XmlRepository;
-using Syncfusion.Dashboard.Serialization.DOM;
 using System.Web.Hosting;
 
 namespace Syncfusion.Dashboard.Web.Serialization

@@ -21,6 +21,8 @@ using DataSource = Syncfusion.Dashboard.Core.DataSources.DataSource;
 using ParameterColumn = Syncfusion.Dashboard.Core.DataSources.ParameterColumn;
 using ParameterColumnItem = Syncfusion.Dashboard.Core.DataSources.ParameterColumnItem;
 using SimplifiedDataType = Syncfusion.Dashboard.Core.SimplifiedDataType;
+using JoinType = Syncfusion.Dashboard.Core.Connection.JoinType;
+using ImplicitConversionExtensions = Syncfusion.Dashboard.Core.Connection.ImplicitConversionExtensions;
 
 namespace Syncfusion.Dashboard.Web.Serialization
 {
@@ -479,51 +481,51 @@ namespace Syncfusion.Dashboard.Web.Serialization
             {
                 case "Equals":
                     {
-                        return FunctionType.EqualComparison;
+                        return FunctionType.ISEQUAL;
                     }
                 case "Starts With":
                     {
-                        return FunctionType.StartsWith;
+                        return FunctionType.STARTSWITH;
                     }
                 case "Ends With":
                     {
-                        return FunctionType.EndsWith;
+                        return FunctionType.ENDSWITH;
                     }
                 case "Contains":
                     {
-                        return FunctionType.Contains;
+                        return FunctionType.CONTAINS;
                     }
                 case "Not Contains":
                     {
-                        return FunctionType.DoesNotContain;
+                        return FunctionType.NOTCONTAINS;
                     }
                 case "DoesNotEquals":
                     {
-                        return FunctionType.DoesNotEquals;
+                        return FunctionType.NOTEQUALS;
                     }
                 case "GreaterThan":
                     {
-                        return FunctionType.GreaterThan;
+                        return FunctionType.GREATERTHAN;
                     }
                 case "GreaterThanOrEqualTo":
                     {
-                        return FunctionType.GreaterThanOrEqual;
+                        return FunctionType.GREATEROREQUALS;
                     }
                 case "LessThan":
                     {
-                        return FunctionType.LessThan;
+                        return FunctionType.LESSTHAN;
                     }
                 case "LessThanOrEqualTo":
                     {
-                        return FunctionType.LessThanOrEqual;
+                        return FunctionType.LESSOREQUALS;
                     }
                 case "Between":
                     {
-                        return FunctionType.Between;
+                        return FunctionType.BETWEEN;
                     }
                 case "NotBetween":
                     {
-                        return FunctionType.DoesNotContain;
+                        return FunctionType.NOTCONTAINS;
                     }
                 default:
                     throw new DashboardException(DashboardErrorCode.InvalidType, ImplicitConversionExtensions.ToCustomDashboardExpectionTrace(new StackFrame(true), type.ToString()), true, null, System.Reflection.MethodBase.GetCurrentMethod());
@@ -625,20 +627,20 @@ namespace Syncfusion.Dashboard.Web.Serialization
         /// </summary>
         private FunctionType GetJoinFunctionType(string requiredJoinInfo)
         {
-            FunctionType type = FunctionType.EqualComparison;
+            FunctionType type = FunctionType.ISEQUAL;
             switch (requiredJoinInfo)
             {
                 case "=":
-                    type = FunctionType.EqualComparison;
+                    type = FunctionType.ISEQUAL;
                     break;
                 case "<=":
-                    type = FunctionType.LessThanOrEqual;
+                    type = FunctionType.LESSOREQUALS;
                     break;
                 case ">=":
-                    type = FunctionType.GreaterThanOrEqual;
+                    type = FunctionType.GREATEROREQUALS;
                     break;
                 case "!=":
-                    type = FunctionType.DoesNotEquals;
+                    type = FunctionType.NOTEQUALS;
                     break;
                 default:
                     throw new DashboardException(DashboardErrorCode.InvalidType, ImplicitConversionExtensions.ToCustomDashboardExpectionTrace(new StackFrame(true), requiredJoinInfo.ToString()), true, null, System.Reflection.MethodBase.GetCurrentMethod());
@@ -827,19 +829,19 @@ namespace Syncfusion.Dashboard.Web.Serialization
             AndOrElement<FilterInfo> filterAndOrElement = new AndOrElement<FilterInfo>();
             filterAndOrElement.Operator = filterColumnSettings.SelectedOperator == Base.Serialization.OperatorType.And ? AndOrOperator.And : AndOrOperator.Or;
             filterAndOrElement.Element = new FilterInfo(container);
-            filterAndOrElement.Element.FilterType = FunctionType.ElementAction;
+            filterAndOrElement.Element.FilterType = FunctionType.ALLOW;
             filterAndOrElement.Element.FilterCatagory = GetFilterCatagory(filterColumnSettings);
-            if (filterAndOrElement.Element.FilterCatagory == FunctionType.MeasureFilter && filterColumnSettings.MeasureFilterInfo != null)
+            if (filterAndOrElement.Element.FilterCatagory == FunctionType.MEASURE && filterColumnSettings.MeasureFilterInfo != null)
             {
                 if (filterColumnSettings.MeasureFilterInfo.IsNullPresent)
                 {
                     if (filterColumnSettings.MeasureFilterInfo.Conditions == Base.Filter.NumberFilterOption.EqualTo)
                     {
-                        filterAndOrElement.Element.Operator = FunctionType.IsNull;
+                        filterAndOrElement.Element.Operator = FunctionType.ISNULL;
                     }
                     else
                     {
-                        filterAndOrElement.Element.Operator = FunctionType.IsNotNull;
+                        filterAndOrElement.Element.Operator = FunctionType.ISNOTNULL;
                     }
                 }
                 else
@@ -852,7 +854,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 filterAndOrElement.Element.Value.Value = filterColumnSettings.MeasureFilterInfo.IsNullPresent ? null : string.Join(",", filterColumnSettings.MeasureFilterInfo.Values);
                 settings.Elements.Add(filterAndOrElement);
             }
-            else if (filterAndOrElement.Element.FilterCatagory == FunctionType.DimensionFilter && filterColumnSettings.DimensionFilterInfo != null)
+            else if (filterAndOrElement.Element.FilterCatagory == FunctionType.DIMENSION && filterColumnSettings.DimensionFilterInfo != null)
             {
                 filterAndOrElement.Element.Operator = this.GetDimensionOperatorType(filterColumnSettings.DimensionFilterInfo.Conditions);
                 // For a DoesNotContain condition the blank and null flags are inverted, so
@@ -878,7 +880,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     settings.Elements.Add(filterAndOrElement);
                 }
             }
-            else if (filterAndOrElement.Element.FilterCatagory == FunctionType.DateFilter && filterColumnSettings.DateFilterInfo != null)
+            else if (filterAndOrElement.Element.FilterCatagory == FunctionType.DATE && filterColumnSettings.DateFilterInfo != null)
             {
                 var functionType = InitialFilterHelper.ConvertToFunctionTypeForInitialFilter(filterColumnSettings.DateFilterInfo.DateFormat.ToString());
                 filterAndOrElement.Element.HasEmpty = filterColumnSettings.DateFilterInfo?.Action == Base.Filter.FilterColumnAction.NotEqualTo ? !filterColumnSettings.HasEmpty : filterColumnSettings.HasEmpty;
@@ -895,23 +897,23 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 // Only a custom date filter with a custom action goes through the start, end or
                 // range branch. Every other date filter becomes a list of formatted values
                 // compared against the column wrapped in the date-format function.
-                if (filterColumnSettings.DateFilterInfo != null && functionType == FunctionType.DateFilter && filterColumnSettings.DateFilterInfo.DateFilterType == Base.Filter.InitialDateType.CustomFilter && filterColumnSettings.DateFilterInfo.Action == Base.Filter.FilterColumnAction.Custom)
+                if (filterColumnSettings.DateFilterInfo != null && functionType == FunctionType.DATE && filterColumnSettings.DateFilterInfo.DateFilterType == Base.Filter.InitialDateType.CustomFilter && filterColumnSettings.DateFilterInfo.Action == Base.Filter.FilterColumnAction.Custom)
                 {
                     switch (filterColumnSettings.DateFilterInfo.ExactDateFilterType)
                     {
                         case Base.Filter.DateFilterType.StartDate:
                             filterAndOrElement.Element.Value = filterColumnSettings.DateFilterInfo.StartDate.ToString().ToValueInfo(container);
-                            filterAndOrElement.Element.Operator = FunctionType.GreaterThanOrEqual;
+                            filterAndOrElement.Element.Operator = FunctionType.GREATEROREQUALS;
                             break;
                         case Base.Filter.DateFilterType.EndDate:
                             filterAndOrElement.Element.Value = filterColumnSettings.DateFilterInfo.EndDate.ToString().ToValueInfo(container);
-                            filterAndOrElement.Element.Operator = FunctionType.LessThanOrEqual;
+                            filterAndOrElement.Element.Operator = FunctionType.LESSOREQUALS;
                             break;
                         case Base.Filter.DateFilterType.Range:
                             // A range joins both dates with a comma, for example a start and end
                             // date become "start,end", and pairs that value with Between.
                             filterAndOrElement.Element.Value = String.Join(",", new[] { filterColumnSettings.DateFilterInfo.StartDate, filterColumnSettings.DateFilterInfo.EndDate }).ToValueInfo(container);
-                            filterAndOrElement.Element.Operator = FunctionType.Between;
+                            filterAndOrElement.Element.Operator = FunctionType.BETWEEN;
                             break;
                     }
                 }
@@ -932,13 +934,13 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     settings.Elements.Add(filterAndOrElement);
                 }
             }
-            else if (filterAndOrElement.Element.FilterCatagory == FunctionType.BooleanFilter && filterColumnSettings.DimensionFilterInfo != null)
+            else if (filterAndOrElement.Element.FilterCatagory == FunctionType.BOOLEAN && filterColumnSettings.DimensionFilterInfo != null)
             {
                 // Boolean values are lower-cased for the query, so "True" and "False" become
                 // "true" and "false" in an In list.
                 if (filterColumnSettings.DimensionFilterInfo.SelectedBoolValues.Contains("True") || filterColumnSettings.DimensionFilterInfo.SelectedBoolValues.Contains("False"))
                 {
-                    filterAndOrElement.Element.Operator = FunctionType.In;
+                    filterAndOrElement.Element.Operator = FunctionType.IN;
                     List<string> boolValues = new List<string>();
                     if (filterColumnSettings.DimensionFilterInfo.SelectedBoolValues.Contains("True"))
                     {
@@ -953,7 +955,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 if (filterColumnSettings.DimensionFilterInfo.SelectedBoolValues.Contains("null"))
                 {
                     FilterInfo filterInfoNull = new FilterInfo(container);
-                    filterAndOrElement.Element.Operator = FunctionType.IsNull;
+                    filterAndOrElement.Element.Operator = FunctionType.ISNULL;
                     dataSourceField.SourceQueryField.Filter.Add(filterInfoNull, AndOrOperator.Or);
                 }
                 settings.Elements.Add(filterAndOrElement);
@@ -988,7 +990,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     IsFormat = filterColumnSettings.TopProperties.IsTopNDateFormat,
                     Format = InitialFilterHelper.GetDateOperatorType(filterColumnSettings.TopProperties.TopNDateFormat)
                 };
-                FilterNoOfRecords.Element.FilterType = FunctionType.GroupAction;
+                FilterNoOfRecords.Element.FilterType = FunctionType.TOP;
                 FilterNoOfRecords.Element.FilterCatagory = FilterCategory;
                 FilterNoOfRecords.Element.Rank = filterColumnSettings.TopProperties.NoOfRecords;
                 // Top sorts descending so that the highest ranked values come first. Any other
@@ -1002,15 +1004,15 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             switch (summaryType)
             {
-                case SummaryType.Count: return FunctionType.GroupCount;
-                case SummaryType.Median: return FunctionType.GroupMedian;
-                case SummaryType.Mode: return FunctionType.GroupMode;
-                case SummaryType.Sum: return FunctionType.GroupSum;
-                case SummaryType.Average: return FunctionType.GroupAverage;
-                case SummaryType.None: return FunctionType.None;
-                case SummaryType.Max: return FunctionType.GroupMax;
-                case SummaryType.Min: return FunctionType.GroupMin;
-                case SummaryType.DistinctCount: return FunctionType.GroupDistinctCount;
+                case SummaryType.Count: return FunctionType.COUNT;
+                case SummaryType.Median: return FunctionType.Median;
+                case SummaryType.Mode: return FunctionType.Mode;
+                case SummaryType.Sum: return FunctionType.SUM;
+                case SummaryType.Average: return FunctionType.AVG;
+                case SummaryType.None: return FunctionType.NONE;
+                case SummaryType.Max: return FunctionType.MAX;
+                case SummaryType.Min: return FunctionType.MIN;
+                case SummaryType.DistinctCount: return FunctionType.COUNTD;
                 default: throw new DashboardException(DashboardErrorCode.InvalidType, ImplicitConversionExtensions.ToCustomDashboardExpectionTrace(new StackFrame(true), summaryType.ToString()), true, null, System.Reflection.MethodBase.GetCurrentMethod());
             }
         }
@@ -1026,8 +1028,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 case Base.Filter.FilterColumnAction.Equal:
                 case Base.Filter.FilterColumnAction.Between:
                 case Base.Filter.FilterColumnAction.Custom:
-                case Base.Filter.FilterColumnAction.Relative: return FunctionType.In;
-                case Base.Filter.FilterColumnAction.NotEqualTo: return FunctionType.DoesNotContain;
+                case Base.Filter.FilterColumnAction.Relative: return FunctionType.IN;
+                case Base.Filter.FilterColumnAction.NotEqualTo: return FunctionType.NOTCONTAINS;
                 default: throw new DashboardException(DashboardErrorCode.InvalidType, ImplicitConversionExtensions.ToCustomDashboardExpectionTrace(new StackFrame(true), type.ToString()), true, null, System.Reflection.MethodBase.GetCurrentMethod());
             }
         }
@@ -1041,35 +1043,35 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             if (filterColumnSettings.MeasureFilterInfo != null)
             {
-                return FunctionType.MeasureFilter;
+                return FunctionType.MEASURE;
             }
             else if (filterColumnSettings.DimensionFilterInfo != null)
             {
                 if (filterColumnSettings.DimensionFilterInfo.IsBoolean)
                 {
-                    return FunctionType.BooleanFilter;
+                    return FunctionType.BOOLEAN;
                 }
-                return FunctionType.DimensionFilter;
+                return FunctionType.DIMENSION;
             }
             else if (filterColumnSettings.DateFilterInfo != null)
             {
-                return FunctionType.DateFilter;
+                return FunctionType.DATE;
             }
-            return FunctionType.None;
+            return FunctionType.NONE;
         }
 
         private FunctionType GetMeasureOperatorType(Base.Filter.NumberFilterOption numberFilterOption)
         {
             switch (numberFilterOption)
             {
-                case Base.Filter.NumberFilterOption.EqualTo: return FunctionType.EqualComparison;
-                case Base.Filter.NumberFilterOption.GreaterThan: return FunctionType.GreaterThan;
-                case Base.Filter.NumberFilterOption.GreaterThanOrEqualTo: return FunctionType.GreaterThanOrEqual;
-                case Base.Filter.NumberFilterOption.Between: return FunctionType.Between;
-                case Base.Filter.NumberFilterOption.Top: return FunctionType.Top;
-                case Base.Filter.NumberFilterOption.LessThan: return FunctionType.LessThan;
-                case Base.Filter.NumberFilterOption.LessThanOrEqualTo: return FunctionType.LessThanOrEqual;
-                case Base.Filter.NumberFilterOption.NotEqualTo: return FunctionType.DoesNotEquals;
+                case Base.Filter.NumberFilterOption.EqualTo: return FunctionType.ISEQUAL;
+                case Base.Filter.NumberFilterOption.GreaterThan: return FunctionType.GREATERTHAN;
+                case Base.Filter.NumberFilterOption.GreaterThanOrEqualTo: return FunctionType.GREATEROREQUALS;
+                case Base.Filter.NumberFilterOption.Between: return FunctionType.BETWEEN;
+                case Base.Filter.NumberFilterOption.Top: return FunctionType.TOP;
+                case Base.Filter.NumberFilterOption.LessThan: return FunctionType.LESSTHAN;
+                case Base.Filter.NumberFilterOption.LessThanOrEqualTo: return FunctionType.LESSOREQUALS;
+                case Base.Filter.NumberFilterOption.NotEqualTo: return FunctionType.NOTEQUALS;
                 default: throw new DashboardException(DashboardErrorCode.InvalidType, ImplicitConversionExtensions.ToCustomDashboardExpectionTrace(new StackFrame(true), numberFilterOption.ToString()), true, null, System.Reflection.MethodBase.GetCurrentMethod());
             }
         }
@@ -1082,12 +1084,12 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             switch (textFilterOption)
             {
-                case Base.Filter.TextFilterOption.Equals: return FunctionType.In;
-                case Base.Filter.TextFilterOption.DoesNotContain: return FunctionType.DoesNotContain;
-                case Base.Filter.TextFilterOption.StartsWith: return FunctionType.StartsWith;
-                case Base.Filter.TextFilterOption.EndsWith: return FunctionType.EndsWith;
-                case Base.Filter.TextFilterOption.Contains: return FunctionType.Contains;
-                case Base.Filter.TextFilterOption.DoesNotEquals: return FunctionType.NotIn;
+                case Base.Filter.TextFilterOption.Equals: return FunctionType.IN;
+                case Base.Filter.TextFilterOption.DoesNotContain: return FunctionType.NOTCONTAINS;
+                case Base.Filter.TextFilterOption.StartsWith: return FunctionType.STARTSWITH;
+                case Base.Filter.TextFilterOption.EndsWith: return FunctionType.ENDSWITH;
+                case Base.Filter.TextFilterOption.Contains: return FunctionType.CONTAINS;
+                case Base.Filter.TextFilterOption.DoesNotEquals: return FunctionType.NOTIN;
                 default: throw new DashboardException(DashboardErrorCode.InvalidType, ImplicitConversionExtensions.ToCustomDashboardExpectionTrace(new StackFrame(true), textFilterOption.ToString()), true, null, System.Reflection.MethodBase.GetCurrentMethod());
             }
         }

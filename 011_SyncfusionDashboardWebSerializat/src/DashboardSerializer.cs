@@ -28,6 +28,7 @@ using DataSource = Syncfusion.Dashboard.Base.Serialization.DataSource;
 using DataSourceSerialization = Syncfusion.Dashboard.Core.DataSources;
 using ParameterColumn = Syncfusion.Dashboard.Base.Serialization.ParameterColumn;
 using ParameterColumnItem = Syncfusion.Dashboard.Base.Serialization.ParameterColumnItem;
+using JoinType = Syncfusion.Dashboard.Core.Connection.JoinType;
 
 namespace Syncfusion.Dashboard.Web.Serialization
 {
@@ -539,19 +540,19 @@ namespace Syncfusion.Dashboard.Web.Serialization
             string functionTypeName = null;
             switch (requiredJoinInfo)
             {
-                case FunctionType.Equal:
+                case FunctionType.ISEQUAL:
                     functionTypeName = "=";
                     break;
 
-                case FunctionType.LessOrEqual:
+                case FunctionType.LESSOREQUALS:
                     functionTypeName = "<=";
                     break;
 
-                case FunctionType.GreaterOrEqual:
+                case FunctionType.GREATEROREQUALS:
                     functionTypeName = ">=";
                     break;
 
-                case FunctionType.NotEqual:
+                case FunctionType.NOTEQUALS:
                     functionTypeName = "!=";
                     break;
             }
@@ -655,7 +656,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     var functionType = initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.FilterCatagory;
                     switch (functionType)
                     {
-                        case FunctionType.Number:
+                        case FunctionType.MEASURE:
                             {
                                 filterColumn.MeasureFilterInfo = new Syncfusion.Dashboard.Base.Filter.MeasureFilters
                                 {
@@ -663,8 +664,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                     Conditions = this.GetMeasureFilterCondition(initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator)
                                 };
 
-                                if ((initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator != FunctionType.Is || filterColumn.MeasureFilterInfo.Conditions != Syncfusion.Dashboard.Base.Filter.NumberFilterOption.EqualTo)
-                           && (initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator != FunctionType.IsNot || filterColumn.MeasureFilterInfo.Conditions != Syncfusion.Dashboard.Base.Filter.NumberFilterOption.NotEqualTo))
+                                if ((initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator != FunctionType.ISEQUAL || filterColumn.MeasureFilterInfo.Conditions != Syncfusion.Dashboard.Base.Filter.NumberFilterOption.EqualTo)
+                           && (initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator != FunctionType.NOTEQUALS || filterColumn.MeasureFilterInfo.Conditions != Syncfusion.Dashboard.Base.Filter.NumberFilterOption.NotEqualTo))
                                 {
                                     filterColumn.MeasureFilterInfo.IsNullPresent = false;
                                 }
@@ -679,7 +680,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
 
                             break;
 
-                        case FunctionType.String:
+                        case FunctionType.DIMENSION:
                             filterColumn.DimensionFilterInfo = new Syncfusion.Dashboard.Base.Filter.DimensionFilter()
                             {
                                 IsDeSelectedAll = false,
@@ -697,7 +698,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                 }
                             });
 
-                            if (initialFilterColumn.SourceQueryField.Filter.Elements.Any(i => i.Element.FilterType != FunctionType.OrderByDesc))
+                            if (initialFilterColumn.SourceQueryField.Filter.Elements.Any(i => i.Element.FilterType != FunctionType.TOP))
                             {
                                 filterColumn.DimensionFilterInfo.Conditions = this.GetDimensionFilterCondition(initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator);
                                 filterColumn.DimensionFilterInfo.Text = this.GetDimensionValues(initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Value.Value);
@@ -713,7 +714,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                 filterColumn.IsTop = true;
                                 foreach (var element in initialFilterColumn.SourceQueryField.Filter.Elements)
                                 {
-                                    if (element.Element.FilterType == FunctionType.OrderByDesc)
+                                    if (element.Element.FilterType == FunctionType.TOP)
                                     {
                                         filterColumn.TopProperties = new Syncfusion.Dashboard.Base.Filter.TopNFilterProperties()
                                         {
@@ -732,30 +733,30 @@ namespace Syncfusion.Dashboard.Web.Serialization
 
                             break;
 
-                        case FunctionType.Date:
+                        case FunctionType.DATE:
                             filterColumn.DateFilterInfo = new Syncfusion.Dashboard.Base.Filter.DateFilter();
-                            if (initialFilterColumn.SourceQueryField.Filter.Elements.Any(i => i.Element.FilterType != FunctionType.OrderByDesc))
+                            if (initialFilterColumn.SourceQueryField.Filter.Elements.Any(i => i.Element.FilterType != FunctionType.TOP))
                             {
-                                filterColumn.DateFilterInfo.Action = initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator == FunctionType.In ? Syncfusion.Dashboard.Base.Filter.FilterColumnAction.Include : Syncfusion.Dashboard.Base.Filter.FilterColumnAction.Exclude;
+                                filterColumn.DateFilterInfo.Action = initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator == FunctionType.IN ? Syncfusion.Dashboard.Base.Filter.FilterColumnAction.Include : Syncfusion.Dashboard.Base.Filter.FilterColumnAction.Exclude;
                                 filterColumn.DateFilterInfo.DateFilterList = this.GetDateFilterList(initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Value.Value, initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Format);
                                 filterColumn.DateFilterInfo.DateFormat = initialFilterColumn.SourceQueryField.Expression != null ? this.GetDateTimeFormatForInitialFilters(FormatValueHelper.GetDateFormatFunction(initialFilterColumn.SourceQueryField)) : Syncfusion.Dashboard.Base.Data.DateTimeFormat.Date;
-                                if (initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Format == FunctionType.Date)
+                                if (initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Format == FunctionType.DATE)
                                 {
                                     var filterType = initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator;
                                     var dateValue = initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Value.Value.Split(',');
                                     switch (filterType)
                                     {
-                                        case FunctionType.GreaterOrEqual:
+                                        case FunctionType.GREATEROREQUALS:
                                             filterColumn.DateFilterInfo.ExactDateFilterType = Syncfusion.Dashboard.Base.Filter.DateFilterType.Before;
                                             filterColumn.DateFilterInfo.StartDate = dateValue[0];
                                             break;
 
-                                        case FunctionType.LessOrEqual:
+                                        case FunctionType.LESSOREQUALS:
                                             filterColumn.DateFilterInfo.ExactDateFilterType = Syncfusion.Dashboard.Base.Filter.DateFilterType.After;
                                             filterColumn.DateFilterInfo.EndDate = dateValue[0];
                                             break;
 
-                                        case FunctionType.Range:
+                                        case FunctionType.BETWEEN:
                                             filterColumn.DateFilterInfo.ExactDateFilterType = Syncfusion.Dashboard.Base.Filter.DateFilterType.Between;
                                             filterColumn.DateFilterInfo.StartDate = dateValue[0];
                                             filterColumn.DateFilterInfo.EndDate = dateValue[1];
@@ -782,7 +783,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                 filterColumn.IsTop = true;
                                 foreach (var element in initialFilterColumn.SourceQueryField.Filter.Elements)
                                 {
-                                    if (element.Element.FilterType == FunctionType.OrderByDesc)
+                                    if (element.Element.FilterType == FunctionType.TOP)
                                     {
                                         filterColumn.TopProperties = new Syncfusion.Dashboard.Base.Filter.TopNFilterProperties()
                                         {
@@ -809,7 +810,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
 
                             break;
 
-                        case FunctionType.Boolean:
+                        case FunctionType.BOOLEAN:
                             {
                                 filterColumn.DimensionFilterInfo = new Syncfusion.Dashboard.Base.Filter.DimensionFilter()
                                 {
@@ -843,7 +844,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                     filterColumn.IsTop = true;
                                     foreach (var element in initialFilterColumn.SourceQueryField.Filter.Elements)
                                     {
-                                        if (element.Element.FilterType == FunctionType.OrderByDesc)
+                                        if (element.Element.FilterType == FunctionType.TOP)
                                         {
                                             filterColumn.TopProperties = new Syncfusion.Dashboard.Base.Filter.TopNFilterProperties()
                                             {
@@ -916,22 +917,22 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             filterColumn.HasEmpty = initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.HasEmpty;
             filterColumn.HasNull = initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.HasNull;
-            if (functionType == FunctionType.String && filterColumn.DimensionFilterInfo?.Conditions == Syncfusion.Dashboard.Base.Filter.TextFilterOption.Exclude)
+            if (functionType == FunctionType.DIMENSION && filterColumn.DimensionFilterInfo?.Conditions == Syncfusion.Dashboard.Base.Filter.TextFilterOption.Exclude)
             {
                 filterColumn.HasNull = !filterColumn.HasNull;
             }
 
-            if (functionType == FunctionType.Date && filterColumn.DateFilterInfo?.Action == Syncfusion.Dashboard.Base.Filter.FilterColumnAction.Exclude)
+            if (functionType == FunctionType.DATE && filterColumn.DateFilterInfo?.Action == Syncfusion.Dashboard.Base.Filter.FilterColumnAction.Exclude)
             {
                 filterColumn.HasNull = !filterColumn.HasNull;
             }
 
-            if (functionType == FunctionType.String && filterColumn.DimensionFilterInfo?.Conditions == Syncfusion.Dashboard.Base.Filter.TextFilterOption.Exclude)
+            if (functionType == FunctionType.DIMENSION && filterColumn.DimensionFilterInfo?.Conditions == Syncfusion.Dashboard.Base.Filter.TextFilterOption.Exclude)
             {
                 filterColumn.HasEmpty = !filterColumn.HasEmpty;
             }
 
-            if (functionType == FunctionType.Date && filterColumn.DateFilterInfo?.Action == Syncfusion.Dashboard.Base.Filter.FilterColumnAction.Exclude)
+            if (functionType == FunctionType.DATE && filterColumn.DateFilterInfo?.Action == Syncfusion.Dashboard.Base.Filter.FilterColumnAction.Exclude)
             {
                 filterColumn.HasEmpty = !filterColumn.HasEmpty;
             }
@@ -1002,24 +1003,24 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     object item = string.Empty;
                     switch (dateformat)
                     {
-                        case FunctionType.Quarter:
-                        case FunctionType.Year:
-                        case FunctionType.Hour:
-                        case FunctionType.Minute:
-                        case FunctionType.Second:
-                        case FunctionType.Week:
+                        case FunctionType.QUARTER:
+                        case FunctionType.YEAR:
+                        case FunctionType.HOUR:
+                        case FunctionType.MINUTE:
+                        case FunctionType.SECOND:
+                        case FunctionType.WEEK:
                             item = dates[date];
                             break;
-                        case FunctionType.QuarterYear:
-                        case FunctionType.MonthYear:
-                        case FunctionType.Month:
+                        case FunctionType.QUARTERYEAR:
+                        case FunctionType.MONTHYEAR:
+                        case FunctionType.MONTH:
                         case FunctionType.WeekOfMonth:
-                        case FunctionType.DayOfMonth:
-                        case FunctionType.Date:
+                        case FunctionType.DAY:
+                        case FunctionType.DATE:
                         case FunctionType.WeekDay:
-                        case FunctionType.DayOfWeek:
-                        case FunctionType.DateHour:
-                        case FunctionType.WeekYear:
+                        case FunctionType.DAYOFWEEK:
+                        case FunctionType.DATEHOUR:
+                        case FunctionType.WEEKYEAR:
                         case FunctionType.WorkDay:
                             item = FormatValueHelper.GetFormatedValue(dates[date], dateformat);
                             break;
@@ -1046,23 +1047,23 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             switch (summaryType)
             {
-                case FunctionType.Average:
+                case FunctionType.AVG:
                     return SummaryType.Average;
-                case FunctionType.Count:
+                case FunctionType.COUNT:
                     return SummaryType.Count;
-                case FunctionType.CountDistinct:
+                case FunctionType.COUNTD:
                     return SummaryType.CountDistinct;
-                case FunctionType.Max:
+                case FunctionType.MAX:
                     return SummaryType.Maximum;
-                case FunctionType.Min:
+                case FunctionType.MIN:
                     return SummaryType.Minimum;
-                case FunctionType.None:
+                case FunctionType.NONE:
                     return SummaryType.None;
-                case FunctionType.StandardDeviation:
+                case FunctionType.STDEV:
                     return SummaryType.StandardDeviation;
-                case FunctionType.Sum:
+                case FunctionType.SUM:
                     return SummaryType.Sum;
-                case FunctionType.Variance:
+                case FunctionType.VAR:
                     return SummaryType.Variance;
                 default: return SummaryType.None;
             }
@@ -1079,41 +1080,41 @@ namespace Syncfusion.Dashboard.Web.Serialization
             {
                 switch (dateAndTimeFormat)
                 {
-                    case FunctionType.Date:
+                    case FunctionType.DATE:
                         return DateTimeFormat.YearMonthDay;
                     case FunctionType.DateWithoutTime:
                         return DateTimeFormat.Date;
-                    case FunctionType.Quarter:
+                    case FunctionType.QUARTER:
                         return DateTimeFormat.Quarter;
-                    case FunctionType.DayOfMonth:
+                    case FunctionType.DAY:
                         return DateTimeFormat.DayOfMonth;
-                    case FunctionType.Hour:
+                    case FunctionType.HOUR:
                         return DateTimeFormat.Hour;
-                    case FunctionType.Minute:
+                    case FunctionType.MINUTE:
                         return DateTimeFormat.Minute;
-                    case FunctionType.QuarterYear:
+                    case FunctionType.QUARTERYEAR:
                         return DateTimeFormat.QuarterYear;
-                    case FunctionType.MonthYear:
+                    case FunctionType.MONTHYEAR:
                         return DateTimeFormat.MonthYear;
-                    case FunctionType.Month:
+                    case FunctionType.MONTH:
                         return DateTimeFormat.Month;
                     case FunctionType.WeekOfMonth:
                         return DateTimeFormat.WeekOfMonth;
-                    case FunctionType.DayOfYear:
+                    case FunctionType.DAYOFYEAR:
                         return DateTimeFormat.DayOfYear;
-                    case FunctionType.Second:
+                    case FunctionType.SECOND:
                         return DateTimeFormat.Second;
-                    case FunctionType.Week:
+                    case FunctionType.WEEK:
                         return DateTimeFormat.Week;
-                    case FunctionType.Year:
+                    case FunctionType.YEAR:
                         return DateTimeFormat.Year;
                     case FunctionType.WeekDay:
                         return DateTimeFormat.WeekDay;
-                    case FunctionType.DayOfWeek:
+                    case FunctionType.DAYOFWEEK:
                         return DateTimeFormat.DayOfWeek;
-                    case FunctionType.DateHour:
+                    case FunctionType.DATEHOUR:
                         return DateTimeFormat.DateHour;
-                    case FunctionType.WeekYear:
+                    case FunctionType.WEEKYEAR:
                         return DateTimeFormat.WeekYear;
                     case FunctionType.WorkDay:
                         return DateTimeFormat.WorkDay;
@@ -1136,23 +1137,23 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             switch (condition)
             {
-                case FunctionType.Is:
-                case FunctionType.Equal:
+                case FunctionType.ISEQUAL:
+                case FunctionType.ISEQUAL:
                     return NumberFilterOption.EqualTo;
-                case FunctionType.IsNot:
-                case FunctionType.NotEqual:
+                case FunctionType.NOTEQUALS:
+                case FunctionType.NOTEQUALS:
                     return NumberFilterOption.NotEqualTo;
-                case FunctionType.Greater:
+                case FunctionType.GREATERTHAN:
                     return NumberFilterOption.GreaterThan;
-                case FunctionType.Less:
+                case FunctionType.LESSTHAN:
                     return NumberFilterOption.LessThan;
-                case FunctionType.LessOrEqual:
+                case FunctionType.LESSOREQUALS:
                     return NumberFilterOption.LessThanEqual;
-                case FunctionType.GreaterOrEqual:
+                case FunctionType.GREATEROREQUALS:
                     return NumberFilterOption.GreaterThanEqual;
-                case FunctionType.Range:
+                case FunctionType.BETWEEN:
                     return NumberFilterOption.Between;
-                case FunctionType.NotBetween:
+                case FunctionType.NOTBETWEEN:
                     return NumberFilterOption.NotBetween;
                 default:
                     return NumberFilterOption.EqualTo;
@@ -1168,15 +1169,15 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             switch (condition)
             {
-                case FunctionType.In:
+                case FunctionType.IN:
                     return TextFilterOption.Include;
-                case FunctionType.Exclude:
+                case FunctionType.NOTIN:
                     return TextFilterOption.Exclude;
-                case FunctionType.NotNull:
+                case FunctionType.ISNOTNULL:
                     return TextFilterOption.IsNotNull;
                 case FunctionType.NotBegins:
                     return TextFilterOption.NotBeginsWith;
-                case FunctionType.NotContain:
+                case FunctionType.NOTCONTAINS:
                     return TextFilterOption.NotContains;
                 case FunctionType.NotEnds:
                     return TextFilterOption.NotEndsWith;

@@ -13,11 +13,9 @@ namespace Syncfusion.Dashboard.Web.Serialization
     using Syncfusion.Dashboard.Core.CustomColor;
     using Syncfusion.Dashboard.Core.DataSources;
     using Syncfusion.Dashboard.Core.JsonRepository;
-    using Syncfusion.Dashboard.Web.Serialization.DOM.Model.DOM.Common;
-    using Syncfusion.Dashboard.Web.Serialization.DOM.Model.DOM.HeatMap;
+    using Syncfusion.Dashboard.Web.Serialization.Model.DOM.HeatMap;
     using Syncfusion.Dashboard.Web.Serialization.Helpers;
     using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common;
-    using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.DataSource;
     using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos;
     using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.KpiInfo;
     using Syncfusion.Dashboard.Web.Serialization.Model.DOM;
@@ -29,6 +27,12 @@ namespace Syncfusion.Dashboard.Web.Serialization
     using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Chart;
     using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Gauge;
     using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common;
+    using FilterInfo = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos.FilterInfo;
+    using GaugeRangeSettings = Syncfusion.Dashboard.Web.Serialization.Model.DOM.Gauge.GaugeRangeSettings;
+    using NumberFilterOption = Syncfusion.Dashboard.Base.Filter.NumberFilterOption;
+    using Column = Syncfusion.Dashboard.Web.Serialization.Model.DOM.Grid.Column;
+    using FilterRange = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos.FilterRange;
+    using RelativeDateFilter = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos.RelativeDateFilter;
 
     /// <summary>
     /// Maps stored dashboard items into the web designer's widget property model. Each DeSerialize
@@ -125,7 +129,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 },
                 UniqueId = heatMapReport.DashboardItem.Id.ToString(),
                 UniqueName = heatMapReport.DashboardItem.Name,
-                CellSettings = new DOM.Model.DOM.HeatMap.CellSettings
+                CellSettings = new Model.DOM.HeatMap.CellSettings
                 {
                     BubbleType = HeatMapSettings.CellSettings.BubbleType,
                     CellBorder = HeatMapSettings.CellSettings.CellBorder,
@@ -134,12 +138,12 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     TileType = HeatMapSettings.CellSettings.TileType,
 
                 },
-                LegendSettings = new DOM.Model.DOM.HeatMap.LegendSettings
+                LegendSettings = new Model.DOM.HeatMap.LegendSettings
                 {
                     Position = HeatMapSettings.LegendSettings.Position,
                     ShowLegend = HeatMapSettings.LegendSettings.ShowLegend
                 },
-                XAxisSettings = new DOM.Model.DOM.HeatMap.AxisSettings
+                XAxisSettings = new Model.DOM.HeatMap.AxisSettings
                 {
                     AxisTitle = HeatMapSettings.XAxisSettings.AxisTitle,
                     InversedAxis = HeatMapSettings.XAxisSettings.InversedAxis,
@@ -149,7 +153,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     ShowAxisTitle = HeatMapSettings.XAxisSettings.ShowAxisTitle,
                     LabelIntersectAction = HeatMapSettings.XAxisSettings.LabelIntersectAction
                 },
-                YAxisSettings = new DOM.Model.DOM.HeatMap.AxisSettings
+                YAxisSettings = new Model.DOM.HeatMap.AxisSettings
                 {
                     AxisTitle = HeatMapSettings.YAxisSettings.AxisTitle,
                     InversedAxis = HeatMapSettings.YAxisSettings.InversedAxis,
@@ -159,7 +163,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     ShowAxisTitle = HeatMapSettings.YAxisSettings.ShowAxisTitle,
                     LabelIntersectAction = HeatMapSettings.YAxisSettings.LabelIntersectAction
                 },
-                ColorSettings = new DOM.Model.DOM.HeatMap.ColorSettings
+                ColorSettings = new Model.DOM.HeatMap.ColorSettings
                 {
                     MinColor = HeatMapSettings.ColorSettings.MinColor,
                     MaxColor = HeatMapSettings.ColorSettings.MaxColor

@@ -10,19 +10,10 @@ using Syncfusion.Dashboard.Core.CustomColor;
 using Syncfusion.Dashboard.Core.DataSources;
 using Syncfusion.Dashboard.Core.Helpers;
 using Syncfusion.Dashboard.Core.JsonRepository;
-using Syncfusion.Dashboard.Web.Serialization.Enums.DataSources.Common;
-using Syncfusion.Dashboard.Web.Serialization.Enums.DOM;
-using Syncfusion.Dashboard.Web.Serialization.Enums.DOM.Chart;
-using Syncfusion.Dashboard.Web.Serialization.Enums.DOM.DatePicker;
-using Syncfusion.Dashboard.Web.Serialization.Enums.DOM.Grid;
-using Syncfusion.Dashboard.Web.Serialization.Enums.DOM.Label;
-using Syncfusion.Dashboard.Web.Serialization.Enums.DOM.RangeSlider;
 using Syncfusion.Dashboard.Web.Serialization.Helpers;
 using Syncfusion.Dashboard.Web.Serialization.Model;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM;
-using Syncfusion.Dashboard.Web.Serialization.Model.DOM.BubbleMap;
-using Syncfusion.Dashboard.Web.Serialization.Model.DOM.ChoroplethMap;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Grid;
@@ -33,6 +24,16 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using DataSource = Syncfusion.Dashboard.Core.DataSources.DataSource;
+using FilterColumnAction = Syncfusion.Dashboard.Base.Filter.FilterColumnAction;
+using ConditionalFormatType = Syncfusion.Dashboard.Base.Serialization.ConditionalFormatType;
+using ColorType = Syncfusion.Dashboard.Base.Serialization.ColorType;
+using NumberFilterOption = Syncfusion.Dashboard.Base.Filter.NumberFilterOption;
+using RelativeDateFilter = Syncfusion.Dashboard.Base.Filter.RelativeDateFilter;
+using DateInstance = Syncfusion.Dashboard.Base.Serialization.DateInstance;
+using RelativeDateFormat = Syncfusion.Dashboard.Base.Data.RelativeDateFormat;
+using NegativeValueFormat = Syncfusion.Dashboard.Base.Data.NegativeValueFormat;
+using DataValueFormat = Syncfusion.Dashboard.Base.Data.DataValueFormat;
 #endregion
 namespace Syncfusion.Dashboard.Web.Serialization
 {
@@ -1442,7 +1443,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
         /// Method to get the custom color settings
         /// </summary>
         /// <param name="colorSettings">The parameter will return the ColorSets</param>
-        public ColorSets GetCustomColorSettings(Web.Serialization.DOM.Model.DOM.Common.ColorSets colorSettings)
+        public ColorSets GetCustomColorSettings(ColorSets colorSettings)
         {
             return new ColorSets
             {
@@ -2242,7 +2243,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 case Model.DataSources.Common.DateTimeFormat.StandardTime:
                     return FunctionType.TimeString;
                 default:
-                    return FunctionType.Default;
+                    return FunctionType.NONE;
             }
         }
 

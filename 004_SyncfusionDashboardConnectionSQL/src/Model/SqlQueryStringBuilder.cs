@@ -1480,5 +1480,46 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 
             return builder.ToString();
         }
+
+        /// <summary>
+        /// Instructions to be appended after the select clause and its fields; T-SQL needs none.
+        /// </summary>
+        /// <param name="query">Dashboard datasource query.</param>
+        /// <param name="isSubQueryInstructionForFieldSorting">True when building the sub query of a field sorting.</param>
+        /// <returns><see cref="string.Empty"/>.</returns>
+        protected override string AddInstructionsAfterSelectAndFieldSet(QueryObject query, bool isSubQueryInstructionForFieldSorting)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Gets the T-SQL text that counts all rows.
+        /// </summary>
+        /// <returns>COUNT(*).</returns>
+        protected override string GetCountAllString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlFunctionFormat, Properties.Resources.SqlCount, Properties.Resources.SqlStar);
+        }
+
+        /// <summary>
+        /// Converts an aggregate expression function (IFNULL, ROUND, DATEDIFF, COUNTD, ISNULL, ISNOTNULL) to T-SQL.
+        /// </summary>
+        /// <param name="expression">Expression to be converted.</param>
+        /// <param name="functionName">Function name to be converted.</param>
+        /// <returns>The T-SQL expression.</returns>
+        protected override string ConvertAggregateExpressionToSupportedFormat(string expression, string functionName)
+        {
+            return new EvaluateSqlExpression(expression, new Dictionary<string, FieldDetails>(), true).ConvertDateExpressionToSupportedFormat(expression, functionName);
+        }
+
+        /// <summary>
+        /// Builds the raw data expression of an aggregate function; T-SQL takes the expression as it is.
+        /// </summary>
+        /// <param name="expression">Aggregate expression.</param>
+        /// <returns>The expression.</returns>
+        protected override string BuildRawDataExpressionForAggregateFunction(string expression)
+        {
+            return expression;
+        }
     }
 }

@@ -13,7 +13,6 @@ using Syncfusion.Dashboard.Core.Exceptions;
 using Syncfusion.Dashboard.Core.Helpers;
 using Syncfusion.Dashboard.Core.Plugin;
 using Syncfusion.Dashboard.Core.Properties;
-using Syncfusion.Dashboard.Core.SupportingTypes;
 
 namespace Syncfusion.Dashboard.Core.Connection
 {

@@ -2,7 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 using Syncfusion.Dashboard.Core.Exceptions;
 using Syncfusion.Dashboard.Core.Properties;
-using Syncfusion.Dashboard.Core.Serialization;
 
 namespace Syncfusion.Dashboard.Core.Connection
 {

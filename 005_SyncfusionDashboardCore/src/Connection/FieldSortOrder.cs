@@ -1,5 +1,3 @@
-using Syncfusion.Dashboard.Core.Parsing;
-using Syncfusion.Dashboard.Json;
 using System.Runtime.Serialization.Json;
 
 namespace Syncfusion.Dashboard.Core.Connection

@@ -1,13 +1,9 @@
 using System;
 using Syncfusion.Dashboard.Core.Exceptions;
-using Syncfusion.Dashboard.Core.Filtering;
-using Syncfusion.Dashboard.Core.Status;
-using Syncfusion.Dashboard.Core.Parsing;
 using Syncfusion.Dashboard.Core.Variable;
 using System.Collections.Generic;
 using System.Linq;
 using Syncfusion.Dashboard.Core.Properties;
-using Syncfusion.Dashboard.Json;
 
 namespace Syncfusion.Dashboard.Core.Connection
 {

@@ -113,6 +113,14 @@ namespace Syncfusion.Dashboard.Core.Connection
 		TODATE,
         RANGES,
         TILLNOW,
-		CUSTOM
+		CUSTOM,
+		Byte, Blob, NotBegins, NotEnds, IsGreaterThanNullOperator, IsLessThanNullOperator,
+		Variable, Text, Median, Mode, GeometricAvg, WeekOfMonth,
+		WeekDay, WorkDay, HalfYear, HalfYearWithNameTypeAndOrder, DayOfWeekWithNameTypeAndOrder, WeekOfYearWithNameTypeAndOrder,
+		LongMonth, ShortMonth, YearBasedOnFiscalYear, QuarterOfFiscalYear, Millisecond, AbsoluteDate,
+		DateWithoutTime, MYStandard, MMMyy, Yearmonth, Yearquarter, Yearweek,
+		Hour12, DateTimeHour12, Hour24DateTime, ToDayString, DateTimeYear, MonthNumberToString,
+		DayDateTime, MinutesDateTime, QuarterDateTime, SecondsDateTime, WeekDateTime, DateString,
+		TimeString, LastEndedDate, LastStartedDate, NextEndedDate, NextStartedDate
 	}
 }

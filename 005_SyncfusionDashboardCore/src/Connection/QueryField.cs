@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using Newtonsoft.Json;
+using Syncfusion.Dashboard.Core.Exceptions;
 
 namespace Syncfusion.Dashboard.Core.Connection
 {
@@ -327,7 +328,7 @@ namespace Syncfusion.Dashboard.Core.Connection
 				// If the field holds no expression
 				// it's sorted or it's a field in result we cannot use it in group by
 				//==============================================================================================
-				if (Expression == null && ((Sorting?.GetSortOrder() != SortOrder.NoSort) || IsInResult))
+				if (Expression == null && ((Sorting?.GetSortOrder() != QueryOrder.Undefined) || IsInResult))
 				{
 					result = true;
 					return result;

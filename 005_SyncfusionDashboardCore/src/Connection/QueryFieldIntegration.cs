@@ -527,7 +527,7 @@ namespace Syncfusion.Dashboard.Core.Connection
             // created for the test data source.
             f.SourceQueryField.Filter = new FilterInfo(dashboard)
             {
-                Operator = v1 == null ? FunctionType.ISNULL : FunctionType.EQ,
+                Operator = v1 == null ? FunctionType.ISNULL : FunctionType.ISEQUAL,
                 Value = v1.ToValueInfo(dashboard)
             }.ToFilter();
 

@@ -5,7 +5,6 @@ using System.Linq;
 using Syncfusion.Dashboard.Core.DataSources;
 using Syncfusion.Dashboard.Core.Exceptions;
 using Syncfusion.Dashboard.Core.Properties;
-using Syncfusion.Dashboard.Core.Visualization;
 
 namespace Syncfusion.Dashboard.Core.Connection
 {
@@ -52,7 +51,7 @@ namespace Syncfusion.Dashboard.Core.Connection
         public List<QueryField> GetFieldsInSorting()
         {
             return fields.Value.Where(field => field.IsInResult && field.Sorting != null && !(field.Sorting is DataSourceOrder) &&
-                                               !(field.Sorting is AlphabeticOrder alphabeticOrder && alphabeticOrder.Order == AlphabeticOrderType.Original)).ToList();
+                                               !(field.Sorting is AlphabeticOrder alphabeticOrder && alphabeticOrder.Order == QueryOrder.Undefined)).ToList();
         }
 
         /// <summary>

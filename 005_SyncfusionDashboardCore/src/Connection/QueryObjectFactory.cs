@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Syncfusion.Dashboard.Core.DataSources;
-using Syncfusion.Dashboard.Core.Visualization;
 
 namespace Syncfusion.Dashboard.Core.Connection
 {
@@ -57,7 +56,7 @@ namespace Syncfusion.Dashboard.Core.Connection
         /// <param name="aggregatedFields">The aggregated fields. Used when aggregating something, e.g. drill down (it can be null).</param>
         /// <returns>QueryObject.</returns>
         public static QueryObject Build(DataSource source, IEnumerable<DataSourceField> datasourceFields,
-            int maxRows = int.MaxValue, int startIndex = 0, IEnumerable<DataSourceField> aggregatedFields = null)
+            int maxRows, int startIndex, IEnumerable<DataSourceField> aggregatedFields)
         {
             var query = Build(source, datasourceFields, maxRows, startIndex);
 

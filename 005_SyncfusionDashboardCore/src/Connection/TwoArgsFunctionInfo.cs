@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Runtime.Serialization.Json;
 using Syncfusion.Dashboard.Core.Exceptions;
-using Syncfusion.Dashboard.Json;
 
 namespace Syncfusion.Dashboard.Core.Connection
 {

@@ -1,9 +1,7 @@
 using System.Runtime.Serialization.Json;
 using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.Exceptions;
-using Syncfusion.Dashboard.Core.Utility;
 using Syncfusion.Dashboard.Core.Variable;
-using Syncfusion.Dashboard.Json;
 
 namespace Syncfusion.Dashboard.Core.Connection
 {

@@ -13,7 +13,6 @@ using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.Exceptions;
 using Syncfusion.Dashboard.Core.Helpers;
 using Syncfusion.Dashboard.Core.Properties;
-using Syncfusion.Dashboard.Core.Serializer;
 using Syncfusion.Dashboard.Core.Widget;
 
 namespace Syncfusion.Dashboard.Core.DataSources
@@ -145,6 +144,7 @@ namespace Syncfusion.Dashboard.Core.DataSources
 		/// <value>
 		/// A list of <see cref="DataSourceTable"/>.
 		/// </value>
+		[JsonIgnore]
 		public List<DataSourceTable> Tables => this.tables.Value;
 
 		/// <summary>
@@ -164,6 +164,7 @@ namespace Syncfusion.Dashboard.Core.DataSources
 		/// <value>
 		/// A list containing all expression fields added in this data source.
 		/// </value>
+		[JsonIgnore]
 		public List<DataSourceExpressionField> Expressions => this.expressions.Value;
 
 		/// <summary>
@@ -180,6 +181,7 @@ namespace Syncfusion.Dashboard.Core.DataSources
 		/// <value>
 		/// A list of <see cref="DataTableJoinInfo"/>.
 		/// </value>
+		[JsonIgnore]
 		public List<DataTableJoinInfo> TableRelations => this.tableRelations.Value;
 
 		/// <summary>
@@ -314,7 +316,7 @@ namespace Syncfusion.Dashboard.Core.DataSources
 		/// <returns>
 		/// A <see cref="DataSourceTable" /> created from <paramref name="table" />, with ID of <paramref name="tableId" />.
 		/// </returns>
-		public DataSourceTable AddTable(SchemaTable table, string tableId, bool? isShared, string sourceId, string alias = null)
+		public DataSourceTable AddTable(SchemaTable table, string tableId, bool? isShared = null, string sourceId = null, string alias = null)
 		{
 			Tables.Add(DataSourceTableFactory.Build(Dashboard, table, tableId, isShared, sourceId, alias));
 			// Returns the table just added, since Add appends at the end.
@@ -425,7 +427,7 @@ namespace Syncfusion.Dashboard.Core.DataSources
 			// core fails even for a data source with no tables.
 			if (!CoreConfiguration.IsConfigured)
 			{
-				operationResult.Exception = new DashboardException(DashboardErrorCode.IS_ConnectionFactoryNull, Resources.Err_ConnectionFactoryNull, writeToLog: true);
+				operationResult.Exception = new DashboardException(DashboardErrorCode.IS_ConnectionFactoryNull, Resources.Err_ConnectionFactoryNull, traceError: true);
 				return operationResult;
 			}
 
@@ -443,7 +445,7 @@ namespace Syncfusion.Dashboard.Core.DataSources
 			{
 				// The first table's connection ID is passed as the buffer ID, so every table is
 				// assumed to be reachable through that one buffer or through the unified Buffer.
-				return await QueryExecuter.ExecuteQuery(Dashboard, analyser.Result, cancellationToken, bufferId: Tables.First().ConnectionId, appDB: Buffer);
+				return await QueryExecuter.ExecuteQuery(Dashboard, analyser.Result, cancellationToken, defaultConnectionId: Tables.First().ConnectionId, multiSourceBuffer: Buffer);
 			}
 			else
 			{
@@ -520,7 +522,7 @@ namespace Syncfusion.Dashboard.Core.DataSources
 				// give int.MaxValue.
 				var limit = Math.Min((maxRows == 0 ? int.MaxValue : maxRows), filterRank);
 
-				result.Result = QueryObjectFactory.Build(this, cloneFields, limit: limit, startIndex: startIndex, aggregatedFields: aggregatedFields);
+				result.Result = QueryObjectFactory.Build(this, cloneFields, maxRows: limit, startIndex: startIndex, aggregatedFields: aggregatedFields);
 			}
 			catch (Exception ex) when (ex is OperationCanceledException || ex is TaskCanceledException)
 			{

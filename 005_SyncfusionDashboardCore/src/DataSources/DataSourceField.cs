@@ -308,7 +308,8 @@ namespace Syncfusion.Dashboard.Core.DataSources
                 // Boolean and Number accept any desired type except Date and String; Date accepts
                 // only Date; other expected types accept all.
                 case SimplifiedDataType.Boolean:
-                case SimplifiedDataType.Number:
+                case SimplifiedDataType.Integer:
+                case SimplifiedDataType.Real:
                     return this.DesiredType != SimplifiedDataType.Date && this.DesiredType != SimplifiedDataType.String;
                 case SimplifiedDataType.Date:
                     return this.DesiredType == SimplifiedDataType.Date;

@@ -157,7 +157,7 @@ namespace Syncfusion.Dashboard.Core.DataSources
                 }
 
                 var table = QueryTableFactory.Build(this.dashboard, this) as QueryProgrammabilityTable;
-                var schemaFields = con.GetTemporaryTableSchemaFieldsAsync(table);
+                con.GetTemporaryTableSchemaFieldsAsync(table);
             }
             return result;
         }

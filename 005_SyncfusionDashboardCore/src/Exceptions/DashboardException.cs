@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using System.Runtime.Serialization;
-using Syncfusion.Dashboard.Core.Log;
 
 namespace Syncfusion.Dashboard.Core.Exceptions
 {

@@ -131,7 +131,7 @@ namespace Syncfusion.Dashboard.Core.Widget
                 // else gets DistinctCount, unless the field is already aggregated.
                 if ((DoesRequireAggregateFunction == true) && (!field.SourceQueryField.IsAggregate()))
                 {
-                    var aggregateFunc = field.DesiredType.IsMeasure() ? FunctionType.SUM : FunctionType.DistinctCount;
+                    var aggregateFunc = field.DesiredType.IsMeasure() ? FunctionType.SUM : FunctionType.COUNTD;
                     // An expression field keeps its expression and records the aggregate
                     // separately. Other fields have their query expression wrapped in the
                     // aggregate function.

@@ -30,6 +30,7 @@ namespace Syncfusion.Dashboard.Base.Data
         GoogleCloudMySQL,
         GoogleCloudPostgreSQL,
         MemSQL,
-        Jalritia
+        Jalritia,
+        Unknown
     }
 }

@@ -72,8 +72,8 @@ namespace Syncfusion.Dashboard.Base.Data
             set 
             {   
                 this.type = value;
-                // None is not copied, so a legacy Type does not clear an existing FormatType.
-                if (type != DataValueFormat.None)
+                // Default (unset) is not copied, so a legacy Type does not clear an existing FormatType.
+                if (type != DataValueFormat.Default)
                 {
                     this.FormatType = this.type;
                 }                
@@ -151,13 +151,12 @@ namespace Syncfusion.Dashboard.Base.Data
             // CreateSpecificCulture throws CultureNotFoundException for an unknown culture name,
             // so the separator getters can throw.
             CultureInfo cultureInfo = CultureInfo.CreateSpecificCulture(this.Culture);
-            // This switches on the backing field of Type, not on FormatType. If only FormatType
-            // was set, Type is still None and both separators come back empty.
-            switch (this.type)
+            // FormatType also carries a legacy Type, as the Type setter copies it there.
+            switch (this.FormatType)
             {
-                case DataValueFormat.Numeric:
-                case DataValueFormat.Percentage:
-                    // The NumberFormat separators are used for Numeric and Percentage, and the
+                case DataValueFormat.Number:
+                case DataValueFormat.Percent:
+                    // The NumberFormat separators are used for Number and Percent, and the
                     // Currency separators for Currency. AliasValue starts equal to CurrentValue.
                     return new Separators { CurrentValue = separatortype.Equals("Group") ? cultureInfo.NumberFormat.NumberGroupSeparator : cultureInfo.NumberFormat.NumberDecimalSeparator, AliasValue = separatortype.Equals("Group") ? cultureInfo.NumberFormat.NumberGroupSeparator : cultureInfo.NumberFormat.NumberDecimalSeparator };
                 case DataValueFormat.Currency:

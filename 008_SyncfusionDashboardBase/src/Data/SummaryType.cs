@@ -16,5 +16,6 @@ namespace Syncfusion.Dashboard.Base.Data
         DistinctCount,
         WeightedAverage,
         Custom,
+        NotAssigned,
     }
 }

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Data;
+using DateRange = Syncfusion.Dashboard.Core.DataSources.DateRange;
 
 namespace Syncfusion.Dashboard.Base.Filter
 {
@@ -569,7 +570,7 @@ namespace Syncfusion.Dashboard.Base.Filter
 
             // The custom format is applied with the current culture, so each ':' becomes that
             // culture's time separator.
-            return new DateRange() { Start = startDate.ToString(format, CultureInfo.CurrentCulture), End = endDate.ToString(format, CultureInfo.CurrentCulture) };
+            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.CurrentCulture), EndDate = endDate.ToString(format, CultureInfo.CurrentCulture) };
         }
 
         /// <summary>
@@ -640,7 +641,7 @@ namespace Syncfusion.Dashboard.Base.Filter
                     break;
             }
 
-            return new DateRange() { Start = startDate.ToString(format, CultureInfo.CurrentCulture), End = endDate.ToString(format, CultureInfo.CurrentCulture) };
+            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.CurrentCulture), EndDate = endDate.ToString(format, CultureInfo.CurrentCulture) };
         }
 
         /// <summary>
@@ -714,7 +715,7 @@ namespace Syncfusion.Dashboard.Base.Filter
                     break;
             }
 
-            return new DateRange() { Start = startDate.ToString(format, CultureInfo.CurrentCulture), End = endDate.ToString(format, CultureInfo.CurrentCulture) };
+            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.CurrentCulture), EndDate = endDate.ToString(format, CultureInfo.CurrentCulture) };
         }
 
         /// <summary>
@@ -791,7 +792,7 @@ namespace Syncfusion.Dashboard.Base.Filter
                     break;
             }
 
-            return new DateRange() { Start = startDate.ToString(format, CultureInfo.CurrentCulture), End = endDate.ToString(format, CultureInfo.CurrentCulture) };
+            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.CurrentCulture), EndDate = endDate.ToString(format, CultureInfo.CurrentCulture) };
         }
 
         /// <summary>
@@ -882,7 +883,7 @@ namespace Syncfusion.Dashboard.Base.Filter
                 }
             }
 
-            return new DateRange() { Start = startDate.ToString(format, CultureInfo.CurrentCulture), End = endDate.ToString(format, CultureInfo.CurrentCulture) };
+            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.CurrentCulture), EndDate = endDate.ToString(format, CultureInfo.CurrentCulture) };
         }
 
         /// <summary>
@@ -960,7 +961,7 @@ namespace Syncfusion.Dashboard.Base.Filter
                     break;
             }
 
-            return new DateRange() { Start = startDate.ToString(format, CultureInfo.CurrentCulture), End = endDate.ToString(format, CultureInfo.CurrentCulture) };
+            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.CurrentCulture), EndDate = endDate.ToString(format, CultureInfo.CurrentCulture) };
         }
 
         /// <summary>
@@ -1008,10 +1009,16 @@ namespace Syncfusion.Dashboard.Base.Filter
         /// <param name="column">Column to filter</param>
         /// <param name="start">given start range value</param>
         /// <param name="end">given end range value</param>
-        /// <returns>Returns an empty expression</returns>
+        /// <returns>Returns the existing expression joined by AND with the range of the column</returns>
         private static string GenerateExpression(string expression, string column, string start, string end)
         {
-            return string.Empty;
+            // The column goes in brackets, with ']' and '\' escaped as DataColumn expressions
+            // require; the dates go between '#', which the expression parser reads with the
+            // invariant culture.
+            string escapedColumn = column.Replace("\\", "\\\\").Replace("]", "\\]");
+            string rangeExpression = "[" + escapedColumn + "] >= #" + start + "# AND [" + escapedColumn + "] <= #" + end + "#";
+
+            return string.IsNullOrEmpty(expression) ? rangeExpression : expression + " AND " + rangeExpression;
         }
 
         /// <summary>

@@ -28,6 +28,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
         Pyramid,
         Comparison,
         Stepline,
-        Comparision
+        Comparision,
+        None
     }
 }

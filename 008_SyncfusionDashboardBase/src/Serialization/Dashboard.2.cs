@@ -6,7 +6,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using Syncfusion.Dashboard.Base.Common;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.Deserialize;
 using Syncfusion.Dashboard.Base.Filter;
 
 namespace Syncfusion.Dashboard.Base.Serialization

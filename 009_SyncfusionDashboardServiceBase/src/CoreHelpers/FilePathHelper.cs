@@ -19,14 +19,14 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
 
         public static string GetCachedFilePath(string clientId, string userId)
         {
-            // This string is not passed through GetPathWithinCache and ends with a backslash; a
-            // null clientId or userId gives an empty path segment.
-            return string.Format("{0}{1}\\{2}\\{3}\\", AppDomain.CurrentDomain.BaseDirectory, "DesignTimeCache", userId, clientId);
+            // This string is not passed through GetPathWithinCache and ends with a directory
+            // separator; a null clientId or userId gives an empty path segment.
+            return string.Format("{0}{1}{4}{2}{4}{3}{4}", AppDomain.CurrentDomain.BaseDirectory, "DesignTimeCache", userId, clientId, Path.DirectorySeparatorChar);
         }
 
         public static string GetFilePath(string folderName)
         {
-            return string.Format("{0}\\{1}\\", AppDomain.CurrentDomain.BaseDirectory, folderName);
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folderName) + Path.DirectorySeparatorChar;
         }
 
         public static void WriteTextFile(string data, AzureBlobResponse azureBlobSettings, string clientId, string fileName, string userId, string dt = null, bool isTemp = false, bool isScriptErrors = false)

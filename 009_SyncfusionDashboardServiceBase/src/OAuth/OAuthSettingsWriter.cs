@@ -38,6 +38,8 @@ namespace Syncfusion.Dashboard.Service.Base.OAuth
             // The previous list is read first so that a new credential is appended to it rather
             // than replacing it.
             var previousUserCredentials = GetOAuthUserCredentials(userId, connectionString, dbType);
+            // Written to the database type the list was read from (the IntermediateDatabaseType app setting).
+            dbType = ConfigurationManager.AppSettings["IntermediateDatabaseType"];
             var builder = new ConnectionStringBuilder();
             // Only "sql" and "postgresql" are matched, case-insensitively. Any other value leaves
             // the builder without parameters, and a null dbType throws.
@@ -50,7 +52,7 @@ namespace Syncfusion.Dashboard.Service.Base.OAuth
                             ConnectionStringBuilder = new SqlConnectionStringBuilder(connectionString)
                             }
                         };
-                    builder.TargetConnectionType = ConnectionType.MsSql;                        
+                    builder.TargetConnectionType = ConnectionType.SqlServer;                        
                     break;
                 case "postgresql":
                     builder.ConnectionParametersInfo = new ConnectionParametersInfo { 
@@ -59,7 +61,7 @@ namespace Syncfusion.Dashboard.Service.Base.OAuth
                             ConnectionStringBuilder = new NpgsqlConnectionStringBuilder(connectionString)
                             }
                         };                        
-                    builder.TargetConnectionType = ConnectionType.PostgreSQL;
+                    builder.TargetConnectionType = ConnectionType.PostgreSql;
                     break;
             }
             var intermediateDbDataMover = new IntermediateDbDataMover(builder);

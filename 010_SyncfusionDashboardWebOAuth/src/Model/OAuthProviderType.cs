@@ -33,6 +33,9 @@ namespace Syncfusion.Dashboard.Web.OAuth.Model
         Infusionsoft,
         Box,
         AzureDevOps,
-        Jalritia
+        Jalritia,
+        SharePoint,
+        Generic,
+        InternalDashboard
     }
 }

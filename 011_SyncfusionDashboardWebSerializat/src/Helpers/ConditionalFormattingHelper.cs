@@ -9,7 +9,6 @@ using Syncfusion.Dashboard.Core.DataSources;
 namespace Syncfusion.Dashboard.Web.Serialization.Helpers
 {
     using System.Globalization;
-    using System.Windows.Media;
     using Newtonsoft.Json;
     using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common;
     using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Grid;
@@ -267,9 +266,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             var rr = Convert.ToByte(Math.Round((decimal)Math.Min((byte)255, System.Math.Max((byte)0, rc))));
             var gr = Convert.ToByte(Math.Round((decimal)Math.Min((byte)255, System.Math.Max((byte)0, gc))));
             var br = Convert.ToByte(Math.Round((decimal)Math.Min((byte)255, System.Math.Max((byte)0, bc))));
-            // WPF Color.ToString gives "#AARRGGBB"; Substring(3) drops '#' and the alpha pair,
-            // leaving "#RRGGBB".
-            return "#" + Color.FromRgb(rr, gr, br).ToString().Substring(3);
+            // "#RRGGBB", upper-case hex.
+            return "#" + rr.ToString("X2", CultureInfo.InvariantCulture) + gr.ToString("X2", CultureInfo.InvariantCulture) + br.ToString("X2", CultureInfo.InvariantCulture);
         }
     }
 }

@@ -17,6 +17,9 @@ using FieldInfo = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Commo
 using SummaryType = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.SummaryType;
 using DateTimeFormat = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.DateTimeFormat;
 using FilterInfo = Syncfusion.Dashboard.Core.Connection.FilterInfo;
+using DataSource = Syncfusion.Dashboard.Core.DataSources.DataSource;
+using FieldType = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.FieldType;
+using RelativeDateFormat = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos.RelativeDateFormat;
 
 namespace Syncfusion.Dashboard.Web.Serialization.Helpers
 {
@@ -238,15 +241,15 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     // Range operators join every value with commas, so the values 10 and 20 become
                     // "10,20". Every other operator uses only the first value, and an empty Values
                     // list throws.
-                    measureFilter.Value = (measureFilter.Operator == FunctionType.RangeInclude || measureFilter.Operator == FunctionType.RangeExlude) ?
+                    measureFilter.Value = (measureFilter.Operator == FunctionType.BETWEEN || measureFilter.Operator == FunctionType.NOTBETWEEN) ?
                         string.Join(",", fieldInfo.MeasureFilterInfo.Values.Select(i => i.ToString()))
                              .ToValueInfo(DashboardObject) : fieldInfo.MeasureFilterInfo.Values.First().ToString().ToValueInfo(DashboardObject);
                     resultantFilter.Add(measureFilter);
-                    measureFilter.FilterType = FunctionType.MeasureFilter;
+                    measureFilter.FilterType = FunctionType.MEASURE;
                     // On a date-typed field the filter is also tagged as a date filter, so its
                     // value is read as a date.
                     if (sourceField.SourceQueryField.DesiredType.IsDate())
-                        measureFilter.FilterCatagory = FunctionType.DateFilter;
+                        measureFilter.FilterCatagory = FunctionType.DATE;
                 }
                 if (sourceFilter != null)
                 {
@@ -273,9 +276,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     if (fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo != null)
                     {
                         FilterInfo allowValuesFilter = new FilterInfo(DashboardObject);
-                        allowValuesFilter.FilterType = FunctionType.AllowValuesFilter;
-                        allowValuesFilter.FilterCatagory = FunctionType.DateFilter;
-                        allowValuesFilter.Operator = fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.IsInclude ? FunctionType.Include : FunctionType.Exclude;
+                        allowValuesFilter.FilterType = FunctionType.ALLOW;
+                        allowValuesFilter.FilterCatagory = FunctionType.DATE;
+                        allowValuesFilter.Operator = fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.IsInclude ? FunctionType.IN : FunctionType.NOTIN;
                         allowValuesFilter.Format = sourceField.SourceQueryField.DesiredType.IsDate() ? ConvertToFunctionType(fieldInfo.DateTimeFormat) : allowValuesFilter.Format;
                         // Dates arrive in the UI pattern "M/d/yyyy h:mm tt" and are rewritten as
                         // "yyyy-MM-dd HH:mm:ss". Both parse and format use the invariant culture,
@@ -290,17 +293,17 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                             // Include/Exclude operator and sets no value.
                             case DateFormatOption.Before:
                                 allowValuesFilter.Value = DateTime.ParseExact(fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.StartDate, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture).ToValueInfo(DashboardObject);
-                                allowValuesFilter.Operator = FunctionType.GreaterThanOrEqual;
+                                allowValuesFilter.Operator = FunctionType.GREATEROREQUALS;
                                 break;
                             case DateFormatOption.After:
                                 allowValuesFilter.Value = DateTime.ParseExact(fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.EndDate, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture).ToValueInfo(DashboardObject);
-                                allowValuesFilter.Operator = FunctionType.LessThanOrEqual;
+                                allowValuesFilter.Operator = FunctionType.LESSOREQUALS;
                                 break;
                             case DateFormatOption.Between:
                                 // Between sends "start,end", both in the standard format, with
                                 // RangeInclude.
                                 allowValuesFilter.Value = string.Join(",", new string[] { fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.StartDate, fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.EndDate }.Select(d => DateTime.ParseExact(d, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture))).ToValueInfo(DashboardObject);
-                                allowValuesFilter.Operator = FunctionType.RangeInclude;
+                                allowValuesFilter.Operator = FunctionType.BETWEEN;
                                 break;
                         }
                         resultantFilter = resultantFilter ?? new AndOrFilter();
@@ -310,11 +313,11 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     {
                         FilterInfo allowValuesFilter = new FilterInfo(DashboardObject);
                         allowValuesFilter.Format = sourceField.SourceQueryField.DesiredType.IsDate() ? ConvertToFunctionType(fieldInfo.DateTimeFormat) : allowValuesFilter.Format;
-                        allowValuesFilter.Operator = fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.IsInclude ? FunctionType.Include : FunctionType.Exclude;
-                        allowValuesFilter.FilterType = FunctionType.AllowValuesFilter;
+                        allowValuesFilter.Operator = fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.IsInclude ? FunctionType.IN : FunctionType.NOTIN;
+                        allowValuesFilter.FilterType = FunctionType.ALLOW;
                         if (sourceField.SourceQueryField.DesiredType.IsDate())
                         {
-                            allowValuesFilter.FilterCatagory = FunctionType.DateFilter;
+                            allowValuesFilter.FilterCatagory = FunctionType.DATE;
                             // On date fields each selected value is converted from its displayed
                             // form back to a raw value using the field's date format, and the
                             // results are joined with commas.
@@ -340,7 +343,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     sourceField.SourceQueryField.IsCondition = true;
                     var conditionFilter = new FilterInfo(DashboardObject);
                     conditionFilter.Operator = ConvertToFunctionType(fieldInfo.FilterInfo.DimensionFilterInfo.ConditionFilterInfo.ConditionSummaryTypeEnum);
-                    conditionFilter.Value = (conditionFilter.Operator == FunctionType.RangeInclude || conditionFilter.Operator == FunctionType.RangeExlude) ?
+                    conditionFilter.Value = (conditionFilter.Operator == FunctionType.BETWEEN || conditionFilter.Operator == FunctionType.NOTBETWEEN) ?
                         string.Join(",", fieldInfo.FilterInfo.DimensionFilterInfo.ConditionFilterInfo.Values.Select(i => i.ToString()))
                         .ToValueInfo(DashboardObject) : fieldInfo.FilterInfo.DimensionFilterInfo.ConditionFilterInfo.Values.First()
                         .ToValueInfo(DashboardObject);
@@ -379,10 +382,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                             };
                             conditionField = ApplySummaryType(conditionField, conditionFieldInfo);
                         }
-                        conditionFilter.FilterType = FunctionType.ConditionFilter;
+                        conditionFilter.FilterType = FunctionType.CONDITION;
                         conditionFilter.ColumnInfo = new InnerColumnInfo() { Id = conditionField.Id, TableIdentifier = conditionField.TableIdentifier, Name = conditionField.Name, SourceQueryField = conditionField.SourceQueryField };
                         if (conditionField.SourceQueryField.DesiredType.IsDate())
-                            conditionFilter.FilterCatagory = FunctionType.DateFilter;
+                            conditionFilter.FilterCatagory = FunctionType.DATE;
                         resultantFilter = resultantFilter ?? new AndOrFilter();
                         resultantFilter.Add(conditionFilter);
                     }
@@ -394,7 +397,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     // itself.
                     sourceField.SourceQueryField.IsTop = true;
                     var topNFilter = new FilterInfo(DashboardObject);
-                    topNFilter.FilterType = FunctionType.TopFilter;
+                    topNFilter.FilterType = FunctionType.TOP;
 
                     DataSourceField topNField = null;
 
@@ -466,10 +469,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     dateOption.Filter.StartDate = daterange.StartDate;
                     dateOption.Filter.EndDate = daterange.EndDate;
                     FilterInfo relativeFilter = new FilterInfo(DashboardObject);
-                    relativeFilter.Operator = FunctionType.RelativeDateFilter;
+                    relativeFilter.Operator = FunctionType.RELATIVEDATE;
                     relativeFilter.Value = string.Join(",", new string[] { dateOption.Filter.StartDate, dateOption.Filter.EndDate }).ToValueInfo(DashboardObject);
                     resultantFilter.Add(relativeFilter);
-                    relativeFilter.FilterCatagory = FunctionType.DateFilter;
+                    relativeFilter.FilterCatagory = FunctionType.DATE;
                     relativeFilter.DateInstance = portedDateRange.DateInstance;
                     relativeFilter.StartDate = portedDateRange.StartDate;
                     relativeFilter.EndDate = portedDateRange.EndDate;
@@ -501,7 +504,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 string uIFormat = "M/d/yyyy h:mm tt";
                 if (dateFilter != null)
                 {
-                    resultantDateFilter.FilterType = FunctionType.RelativeDateFilter;
+                    resultantDateFilter.FilterType = FunctionType.RELATIVEDATE;
                     resultantDateFilter.AnchorDate = DateTime.ParseExact(dateFilter.AnchorDate, uIFormat, CultureInfo.InvariantCulture).ToString(JsonCustomDateHelper.GetStandardDateTimeFormat(), CultureInfo.InvariantCulture);
                     resultantDateFilter.StartDate = DateTime.ParseExact(dateFilter.StartDate, uIFormat, CultureInfo.InvariantCulture).ToString(JsonCustomDateHelper.GetStandardDateTimeFormat(), CultureInfo.InvariantCulture);
                     resultantDateFilter.EndDate = DateTime.ParseExact(dateFilter.EndDate, uIFormat, CultureInfo.InvariantCulture).ToString(JsonCustomDateHelper.GetStandardDateTimeFormat(), CultureInfo.InvariantCulture);
@@ -542,15 +545,15 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (type)
             {
-                case Base.Data.SummaryType.Average: return FunctionType.Average;
-                case Base.Data.SummaryType.Count: return FunctionType.Count;
-                case Base.Data.SummaryType.CountNonBlank: return FunctionType.Countnonblank;
-                case Base.Data.SummaryType.DistinctCount: return FunctionType.Distinctcount;
-                case Base.Data.SummaryType.Max: return FunctionType.Max;
-                case Base.Data.SummaryType.Min: return FunctionType.Min;
-                case Base.Data.SummaryType.Variance: return FunctionType.Variance;
-                case Base.Data.SummaryType.StandardDeviation: return FunctionType.Stdev;
-                case Base.Data.SummaryType.None: return FunctionType.GetValue;
+                case Base.Data.SummaryType.Average: return FunctionType.AVG;
+                case Base.Data.SummaryType.Count: return FunctionType.COUNT;
+                case Base.Data.SummaryType.CountNonBlank: return FunctionType.COUNT;
+                case Base.Data.SummaryType.DistinctCount: return FunctionType.COUNTD;
+                case Base.Data.SummaryType.Max: return FunctionType.MAX;
+                case Base.Data.SummaryType.Min: return FunctionType.MIN;
+                case Base.Data.SummaryType.Variance: return FunctionType.VAR;
+                case Base.Data.SummaryType.StandardDeviation: return FunctionType.STDEV;
+                case Base.Data.SummaryType.None: return FunctionType.NONE;
                 default: throw new DashboardException(DashboardErrorCode.SourceFieldConversionError, new StackFrame(true).ToCustomDashboardExpectionTrace(type.ToString()), true, null, MethodBase.GetCurrentMethod());
             }
         }
@@ -559,14 +562,14 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (type)
             {
-                case NumberFilterOption.Equals: return FunctionType.Equals;
-                case NumberFilterOption.GreaterThan: return FunctionType.GreaterThan;
-                case NumberFilterOption.GreaterThanOrEqualTo: return FunctionType.GreaterThanOrEqual;
-                case NumberFilterOption.LessThanorEqualTo: return FunctionType.LessThanOrEqual;
-                case NumberFilterOption.Between: return FunctionType.RangeInclude;
-                case NumberFilterOption.NotBetween: return FunctionType.RangeExlude;
-                case NumberFilterOption.LessThan: return FunctionType.LessThan;
-                case NumberFilterOption.NotEqual: return FunctionType.DoesNotEqual;
+                case NumberFilterOption.Equals: return FunctionType.ISEQUAL;
+                case NumberFilterOption.GreaterThan: return FunctionType.GREATERTHAN;
+                case NumberFilterOption.GreaterThanOrEqualTo: return FunctionType.GREATEROREQUALS;
+                case NumberFilterOption.LessThanorEqualTo: return FunctionType.LESSOREQUALS;
+                case NumberFilterOption.Between: return FunctionType.BETWEEN;
+                case NumberFilterOption.NotBetween: return FunctionType.NOTBETWEEN;
+                case NumberFilterOption.LessThan: return FunctionType.LESSTHAN;
+                case NumberFilterOption.NotEqual: return FunctionType.NOTEQUALS;
                 default: throw new DashboardException(DashboardErrorCode.SourceFieldConversionError, new StackFrame(true).ToCustomDashboardExpectionTrace(type.ToString()), true, null, MethodBase.GetCurrentMethod());
             }
         }
@@ -575,16 +578,16 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (type)
             {
-                case SummaryType.Average: return FunctionType.Average;
-                case SummaryType.Count: return FunctionType.Count;
-                case SummaryType.CountNonBlank: return FunctionType.Countnonblank;
-                case SummaryType.DistinctCount: return FunctionType.Distinctcount;
-                case SummaryType.Max: return FunctionType.Max;
-                case SummaryType.Min: return FunctionType.Min;
-                case SummaryType.StandardDeviation: return FunctionType.Stdev;
-                case SummaryType.Sum: return FunctionType.Sum;
-                case SummaryType.Variance: return FunctionType.Variance;
-                case SummaryType.None: return FunctionType.GetValue;
+                case SummaryType.Average: return FunctionType.AVG;
+                case SummaryType.Count: return FunctionType.COUNT;
+                case SummaryType.CountNonBlank: return FunctionType.COUNT;
+                case SummaryType.DistinctCount: return FunctionType.COUNTD;
+                case SummaryType.Max: return FunctionType.MAX;
+                case SummaryType.Min: return FunctionType.MIN;
+                case SummaryType.StandardDeviation: return FunctionType.STDEV;
+                case SummaryType.Sum: return FunctionType.SUM;
+                case SummaryType.Variance: return FunctionType.VAR;
+                case SummaryType.None: return FunctionType.NONE;
                 case SummaryType.Text: return FunctionType.Text;
                 default: throw new DashboardException(DashboardErrorCode.SourceFieldConversionError, new StackFrame(true).ToCustomDashboardExpectionTrace(type.ToString()), true, null, MethodBase.GetCurrentMethod());
             }
@@ -594,22 +597,22 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (type)
             {
-                case DateTimeFormat.Day: return FunctionType.Day;
-                case DateTimeFormat.Month: return FunctionType.Month;
-                case DateTimeFormat.MonthYear: return FunctionType.MonthYear;
-                case DateTimeFormat.Year: return FunctionType.Year;
-                case DateTimeFormat.DayOfMonth: return FunctionType.DayofMonth;
-                case DateTimeFormat.DayOfWeek: return FunctionType.DayofWeek;
-                case DateTimeFormat.DayOfYear: return FunctionType.DayofYear;
-                case DateTimeFormat.Quarter: return FunctionType.Quarter;
-                case DateTimeFormat.WeekOfYear: return FunctionType.Week;
+                case DateTimeFormat.Day: return FunctionType.DAY;
+                case DateTimeFormat.Month: return FunctionType.MONTH;
+                case DateTimeFormat.MonthYear: return FunctionType.MONTHYEAR;
+                case DateTimeFormat.Year: return FunctionType.YEAR;
+                case DateTimeFormat.DayOfMonth: return FunctionType.DAY;
+                case DateTimeFormat.DayOfWeek: return FunctionType.DAYOFWEEK;
+                case DateTimeFormat.DayOfYear: return FunctionType.DAYOFYEAR;
+                case DateTimeFormat.Quarter: return FunctionType.QUARTER;
+                case DateTimeFormat.WeekOfYear: return FunctionType.WEEK;
                 // Hour maps to Hour12 and HourWithAMPM maps to Hour. Swapping them changes how
                 // hours are shown.
                 case DateTimeFormat.Hour: return FunctionType.Hour12;
-                case DateTimeFormat.HourWithAMPM: return FunctionType.Hour;
-                case DateTimeFormat.Minute: return FunctionType.Minute;
-                case DateTimeFormat.Second: return FunctionType.Second;
-                case DateTimeFormat.QuarterYear: return FunctionType.QuarterYear;
+                case DateTimeFormat.HourWithAMPM: return FunctionType.HOUR;
+                case DateTimeFormat.Minute: return FunctionType.MINUTE;
+                case DateTimeFormat.Second: return FunctionType.SECOND;
+                case DateTimeFormat.QuarterYear: return FunctionType.QUARTERYEAR;
                 case DateTimeFormat.MYStandard: return FunctionType.MYStandard;
                 case DateTimeFormat.MMMyy: return FunctionType.MMMyy;
                 case DateTimeFormat.YearMonth: return FunctionType.Yearmonth;
@@ -623,12 +626,12 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (type)
             {
-                case RelativeDateFormat.Day: return FunctionType.Day;
-                case RelativeDateFormat.Month: return FunctionType.Month;
-                case RelativeDateFormat.Year: return FunctionType.Year;
-                case RelativeDateFormat.Quarter: return FunctionType.Quarter;
-                case RelativeDateFormat.WeekOfYear: return FunctionType.WeekOfYear;
-                case RelativeDateFormat.DayOfMonth: return FunctionType.DayofMonth;
+                case RelativeDateFormat.Day: return FunctionType.DAY;
+                case RelativeDateFormat.Month: return FunctionType.MONTH;
+                case RelativeDateFormat.Year: return FunctionType.YEAR;
+                case RelativeDateFormat.Quarter: return FunctionType.QUARTER;
+                case RelativeDateFormat.WeekOfYear: return FunctionType.WEEKOFYEAR;
+                case RelativeDateFormat.DayOfMonth: return FunctionType.DAY;
                 default: throw new DashboardException(DashboardErrorCode.SourceFieldConversionError, new StackFrame(true).ToCustomDashboardExpectionTrace(type.ToString()), true, null, MethodBase.GetCurrentMethod());
             }
         }
@@ -637,14 +640,14 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (type)
             {
-                case DateInstance.Current: return FunctionType.CurrentDate;
-                case DateInstance.Last: return FunctionType.LastDate;
+                case DateInstance.Current: return FunctionType.CURRENT;
+                case DateInstance.Last: return FunctionType.LAST;
                 case DateInstance.LastEnded: return FunctionType.LastEndedDate;
                 case DateInstance.LastStarted: return FunctionType.LastStartedDate;
-                case DateInstance.Next: return FunctionType.NextDate;
+                case DateInstance.Next: return FunctionType.NEXT;
                 case DateInstance.NextEnded: return FunctionType.NextEndedDate;
                 case DateInstance.NextStarted: return FunctionType.NextStartedDate;
-                case DateInstance.Earlier: return FunctionType.EarlierDate;
+                case DateInstance.Earlier: return FunctionType.PREVIOUS;
                 default: throw new DashboardException(DashboardErrorCode.SourceFieldConversionError, new StackFrame(true).ToCustomDashboardExpectionTrace(type.ToString()), true, null, MethodBase.GetCurrentMethod());
             }
         }
@@ -657,18 +660,18 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (type)
             {
-                case "Equals": return FunctionType.Equals;
-                case "Starts With": case "StartsWith": return FunctionType.Startswith;
-                case "Ends With": case "EndsWith": return FunctionType.Endswith;
-                case "Contains": return FunctionType.Contains;
-                case "Not Contains": case "NotContains": return FunctionType.Exclude;
-                case "Does Not Equal": case "DoesNotEqual": return FunctionType.DoesNotEqual;
-                case "Greater Than": case "GreaterThan": return FunctionType.GreaterThan;
-                case "Greater Than Or Equal To": case "GreaterThanOrEqualTo": return FunctionType.GreaterThanOrEqual;
-                case "Less Than": case "LessThan": return FunctionType.LessThan;
-                case "Less Than or Equal To": case "LessThanorEqualTo": return FunctionType.LessThanOrEqual;
-                case "Between": return FunctionType.RangeInclude;
-                case "Not Between": case "NotBetween": return FunctionType.RangeExlude;
+                case "Equals": return FunctionType.ISEQUAL;
+                case "Starts With": case "StartsWith": return FunctionType.STARTSWITH;
+                case "Ends With": case "EndsWith": return FunctionType.ENDSWITH;
+                case "Contains": return FunctionType.CONTAINS;
+                case "Not Contains": case "NotContains": return FunctionType.NOTIN;
+                case "Does Not Equal": case "DoesNotEqual": return FunctionType.NOTEQUALS;
+                case "Greater Than": case "GreaterThan": return FunctionType.GREATERTHAN;
+                case "Greater Than Or Equal To": case "GreaterThanOrEqualTo": return FunctionType.GREATEROREQUALS;
+                case "Less Than": case "LessThan": return FunctionType.LESSTHAN;
+                case "Less Than or Equal To": case "LessThanorEqualTo": return FunctionType.LESSOREQUALS;
+                case "Between": return FunctionType.BETWEEN;
+                case "Not Between": case "NotBetween": return FunctionType.NOTBETWEEN;
                 default: throw new DashboardException(DashboardErrorCode.SourceFieldConversionError, new StackFrame(true).ToCustomDashboardExpectionTrace(type.ToString()), true, null, MethodBase.GetCurrentMethod());
             }
         }

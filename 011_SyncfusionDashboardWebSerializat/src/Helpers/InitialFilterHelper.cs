@@ -9,6 +9,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
     using Core.DataSources;
     using Model.DataSources.FilterInfos;
     using Base.Data;
+    using FilterInfo = Syncfusion.Dashboard.Core.Connection.FilterInfo;
 
     /// <summary>
     /// Defines the <see cref="InitialFilterHelper" />
@@ -85,8 +86,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                             if (modelInfo.MeasureFilterSchemaInfo != null)
                                             {
                                                 FilterInfo filterInfo = new FilterInfo(this.DashboardObject);
-                                                filterInfo.FilterType = FunctionType.QueryAnyAll;
-                                                filterInfo.FilterCatagory = FunctionType.Filter;
+                                                filterInfo.FilterType = FunctionType.ALLOW;
+                                                filterInfo.FilterCatagory = FunctionType.MEASURE;
                                                 if (modelInfo.MeasureFilterSchemaInfo.IsIncludeNull)
                                                 {
                                                     // With nulls included, the saved values are ignored.
@@ -133,7 +134,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                 // including and NotAny when excluding. Every other
                                                 // condition goes through the string converter, whose
                                                 // default is EqualsOperator.
-                                                FilterInfo filterInfo = new FilterInfo(this.DashboardObject) { FilterType = FunctionType.QueryAnyAll, FilterCatagory = FunctionType.DimensionFilter, Operator = modelInfo.DimensionFilterSchemaInfo.DimensionFilterCondition == DimensionFilterCondition.Equals.ToString() ? (modelInfo.DimensionFilterSchemaInfo.IsInclude ? FunctionType.AnyOperator : FunctionType.NotAnyOperator) : this.ConvertToFunctionType_InitialFilter(modelInfo.DimensionFilterSchemaInfo.DimensionFilterCondition.ToString()) };
+                                                FilterInfo filterInfo = new FilterInfo(this.DashboardObject) { FilterType = FunctionType.ALLOW, FilterCatagory = FunctionType.DIMENSION, Operator = modelInfo.DimensionFilterSchemaInfo.DimensionFilterCondition == DimensionFilterCondition.Equals.ToString() ? (modelInfo.DimensionFilterSchemaInfo.IsInclude ? FunctionType.IN : FunctionType.NOTIN) : this.ConvertToFunctionType_InitialFilter(modelInfo.DimensionFilterSchemaInfo.DimensionFilterCondition.ToString()) };
                                                 if (modelInfo.DimensionFilterSchemaInfo.FilterValues != null)
                                                 {
                                                     // The "(Null)" and "(Blanks)" markers set flags for
@@ -180,8 +181,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                         // ranking without showing as a field.
                                                         id.IsVisible = false;
                                                         FilterInfo fieldInfo = new FilterInfo(this.DashboardObject);
-                                                        fieldInfo.FilterType = FunctionType.IsRankedBy;
-                                                        fieldInfo.FilterCatagory = FunctionType.DimensionFilter;
+                                                        fieldInfo.FilterType = FunctionType.TOP;
+                                                        fieldInfo.FilterCatagory = FunctionType.DIMENSION;
                                                         // Convert.ToInt32 turns a null item count into 0.
                                                         fieldInfo.Rank = Convert.ToInt32(modelInfo.DimensionFilterSchemaInfo?.TopNFilterConditionInfo?.NumberOfItems);
                                                         // Any condition other than Top ranks from the
@@ -222,16 +223,16 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                 FunctionType type = this.ConvertToFunctionType_InitialFilter(modelInfo.DateFilterSchemaInfo.DateAndTimeFormatCondition.ToString());
                                                 FilterInfo dateFilterFieldInfo = new FilterInfo(this.DashboardObject)
                                                 {
-                                                    FilterType = FunctionType.QueryAnyAll,
-                                                    FilterCatagory = FunctionType.Date,
-                                                    Operator = (modelInfo.DateFilterSchemaInfo.IsInclude ? FunctionType.AnyOperator : FunctionType.NotAnyOperator),
+                                                    FilterType = FunctionType.ALLOW,
+                                                    FilterCatagory = FunctionType.DATE,
+                                                    Operator = (modelInfo.DateFilterSchemaInfo.IsInclude ? FunctionType.IN : FunctionType.NOTIN),
                                                     Format = this.ConvertToFunctionType_InitialFilter(modelInfo.DateFilterSchemaInfo.DateAndTimeFormatCondition.ToString())
                                                 };
                                                 // When the format is Date but DateFormatInfo is
                                                 // null, this branch is skipped. The else branch also
                                                 // needs a format other than Date, so no value filter
                                                 // is added at all.
-                                                if (modelInfo.DateFilterSchemaInfo.DateFormatInfo != null && type == FunctionType.Date)
+                                                if (modelInfo.DateFilterSchemaInfo.DateFormatInfo != null && type == FunctionType.DATE)
                                                 {
                                                     // The stored dates must match this pattern exactly,
                                                     // or ParseExact throws a FormatException. They are
@@ -246,21 +247,21 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                         case DateFormatOption.GreaterThan:
                                                             var val1 = DateTime.ParseExact(modelInfo.DateFilterSchemaInfo.DateFormatInfo.StartDate, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture);
                                                             dateFilterFieldInfo.Value = val1.ToValueInfo(this.DashboardObject);
-                                                            dateFilterFieldInfo.Operator = FunctionType.GreaterThanOrEqualToOperator;
+                                                            dateFilterFieldInfo.Operator = FunctionType.GREATEROREQUALS;
                                                             break;
                                                         // LessThan is sent as less-than-or-equal, so the end
                                                         // date itself is kept.
                                                         case DateFormatOption.LessThan:
                                                             var val2 = DateTime.ParseExact(modelInfo.DateFilterSchemaInfo.DateFormatInfo.EndDate, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture);
                                                             dateFilterFieldInfo.Value = val2.ToValueInfo(this.DashboardObject);
-                                                            dateFilterFieldInfo.Operator = FunctionType.LessThanOrEqualToOperator;
+                                                            dateFilterFieldInfo.Operator = FunctionType.LESSOREQUALS;
                                                             break;
                                                         // Both dates are converted and comma-joined into one
                                                         // between value, start first and end second.
                                                         case DateFormatOption.Between:
                                                             var val3 = new[] { modelInfo.DateFilterSchemaInfo.DateFormatInfo.StartDate, modelInfo.DateFilterSchemaInfo.DateFormatInfo.EndDate }.Select(d => DateTime.ParseExact(d, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture));
                                                             dateFilterFieldInfo.Value = string.Join(",", val3).ToValueInfo(this.DashboardObject);
-                                                            dateFilterFieldInfo.Operator = FunctionType.IsBetween;
+                                                            dateFilterFieldInfo.Operator = FunctionType.BETWEEN;
                                                             break;
                                                     }
                                                     // Any option not handled above still adds the
@@ -269,7 +270,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                     andOrFilter = andOrFilter ?? new AndOrFilter();
                                                     andOrFilter.Add(dateFilterFieldInfo, AndOrOperator.AND);
                                                 }
-                                                else if (modelInfo.DateFilterSchemaInfo.FilterValues != null && type != FunctionType.Date)
+                                                else if (modelInfo.DateFilterSchemaInfo.FilterValues != null && type != FunctionType.DATE)
                                                 {
                                                     dateFilterFieldInfo.HasNull = modelInfo.DateFilterSchemaInfo.FilterValues.Contains("(Null)");
                                                     dateFilterFieldInfo.HasEmpty = modelInfo.DateFilterSchemaInfo.FilterValues.Contains("(Blanks)");
@@ -285,7 +286,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                 // function so the value list compares against the
                                                 // same part, such as the month number. Expression
                                                 // fields and the Date format are left as they are.
-                                                if (!requiredFieldInfo.SourceQueryField.IsExpressionField && type != FunctionType.Date)
+                                                if (!requiredFieldInfo.SourceQueryField.IsExpressionField && type != FunctionType.DATE)
                                                 {
                                                     // This uses the static converter. For RelativeDate
                                                     // it returns NoOperator, while the private converter
@@ -313,10 +314,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
 
                                                         id.IsVisible = false;
                                                         var fieldInfo = new FilterInfo(this.DashboardObject);
-                                                        fieldInfo.FilterType = FunctionType.IsRankedBy;
+                                                        fieldInfo.FilterType = FunctionType.TOP;
                                                         fieldInfo.Rank = Convert.ToInt32(modelInfo.DateFilterSchemaInfo?.TopNFilterConditionInfo?.NumberOfItems);
                                                         fieldInfo.Order = modelInfo.DateFilterSchemaInfo.TopNFilterConditionInfo.TopNConditionEnum == TopNCondition.Top ? QueryOrder.Top : QueryOrder.Bottom;
-                                                        fieldInfo.FilterCatagory = FunctionType.Date;
+                                                        fieldInfo.FilterCatagory = FunctionType.DATE;
                                                         fieldInfo.ColumnInfo = new InnerColumnInfo()
                                                         {
                                                             IsFormat = modelInfo.DateFilterSchemaInfo.TopNFilterConditionInfo.IsFormatAppliedForDateField,
@@ -351,9 +352,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                 if (modelInfo.BooleanFilterSchemaInfo.IsTrueEnabled || modelInfo.BooleanFilterSchemaInfo.IsFalseEnabled)
                                                 {
                                                     FilterInfo filterInfo = new FilterInfo(this.DashboardObject);
-                                                    filterInfo.FilterType = FunctionType.QueryAnyAll;
-                                                    filterInfo.FilterCatagory = FunctionType.Boolean;
-                                                    filterInfo.Operator = FunctionType.AnyOperator;
+                                                    filterInfo.FilterType = FunctionType.ALLOW;
+                                                    filterInfo.FilterCatagory = FunctionType.BOOLEAN;
+                                                    filterInfo.Operator = FunctionType.IN;
                                                     List<string> values = new List<string>();
                                                     if (modelInfo.BooleanFilterSchemaInfo.IsTrueEnabled)
                                                     {
@@ -375,7 +376,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                 if (modelInfo.BooleanFilterSchemaInfo.IsNullEnabled)
                                                 {
                                                     FilterInfo filterInfo = new FilterInfo(this.DashboardObject);
-                                                    filterInfo.Operator = FunctionType.IsEqualsNullOperator;
+                                                    filterInfo.Operator = FunctionType.ISNULL;
                                                     andOrFilter = andOrFilter ?? new AndOrFilter();
                                                     // When a true or false filter already exists, null
                                                     // is joined with OR so those rows are kept as well.
@@ -388,7 +389,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                         // When null is the only choice, this filter opens
                                                         // the group and takes the filter type that the value
                                                         // filter would otherwise carry.
-                                                        filterInfo.FilterType = FunctionType.QueryAnyAll;
+                                                        filterInfo.FilterType = FunctionType.ALLOW;
                                                         andOrFilter.Add(filterInfo, AndOrOperator.AND);
                                                     }
                                                 }
@@ -411,10 +412,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
 
                                                         id.IsVisible = false;
                                                         var fieldInfo = new FilterInfo(this.DashboardObject);
-                                                        fieldInfo.FilterType = FunctionType.IsRankedBy;
+                                                        fieldInfo.FilterType = FunctionType.TOP;
                                                         fieldInfo.Rank = Convert.ToInt32(modelInfo.BooleanFilterSchemaInfo?.TopNFilterConditionInfo?.NumberOfItems);
                                                         fieldInfo.Order = modelInfo.BooleanFilterSchemaInfo.TopNFilterConditionInfo.TopNConditionEnum == TopNCondition.Top ? QueryOrder.Top : QueryOrder.Bottom;
-                                                        fieldInfo.FilterCatagory = FunctionType.Boolean;
+                                                        fieldInfo.FilterCatagory = FunctionType.BOOLEAN;
                                                         fieldInfo.ColumnInfo = new InnerColumnInfo()
                                                         {
                                                             IsFormat = modelInfo.BooleanFilterSchemaInfo.TopNFilterConditionInfo.IsFormatAppliedForDateField,
@@ -465,26 +466,26 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (format)
             {
-                case "Day": return FunctionType.Day;
-                case "Month": return FunctionType.Month;
-                case "MonthYear": return FunctionType.MonthYear;
-                case "Year": return FunctionType.Year;
-                case "Hour": return FunctionType.Hour;
+                case "Day": return FunctionType.DAY;
+                case "Month": return FunctionType.MONTH;
+                case "MonthYear": return FunctionType.MONTHYEAR;
+                case "Year": return FunctionType.YEAR;
+                case "Hour": return FunctionType.HOUR;
                 case "Minutes":
-                case "Minute": return FunctionType.Minute;
-                case "Second": return FunctionType.Second;
-                case "Quarter": return FunctionType.Quarter;
-                case "QuarterYear": return FunctionType.QuarterYear;
-                case "DayOfWeek": return FunctionType.DayOfWeek;
-                case "Date": return FunctionType.Date;
-                case "WeekYear": return FunctionType.WeekYear;
-                case "DateHour": return FunctionType.DateHour;
-                case "DayMonthYear": return FunctionType.DayMonthYear;
-                case "MonthDayYear": return FunctionType.MonthDayYear;
+                case "Minute": return FunctionType.MINUTE;
+                case "Second": return FunctionType.SECOND;
+                case "Quarter": return FunctionType.QUARTER;
+                case "QuarterYear": return FunctionType.QUARTERYEAR;
+                case "DayOfWeek": return FunctionType.DAYOFWEEK;
+                case "Date": return FunctionType.DATE;
+                case "WeekYear": return FunctionType.WEEKYEAR;
+                case "DateHour": return FunctionType.DATEHOUR;
+                case "DayMonthYear": return FunctionType.DAYMONTHYEAR;
+                case "MonthDayYear": return FunctionType.MONTHDAYYEAR;
                 case "WeekOfYear":
-                case "WeekofYear": return FunctionType.WeekOfYear;
-                case "Time": return FunctionType.Time;
-                default: return FunctionType.NoOperator;
+                case "WeekofYear": return FunctionType.WEEKOFYEAR;
+                case "Time": return FunctionType.TIME;
+                default: return FunctionType.NONE;
             }
         }
 
@@ -498,117 +499,117 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (type)
             {
                 case "Inclusion":
-                    return FunctionType.Inclusion;
+                    return FunctionType.IN;
 
                 case "Equals":
-                    return FunctionType.EqualsOperator;
+                    return FunctionType.ISEQUAL;
 
                 case "Starts With":
                 case "StartsWith":
-                    return FunctionType.StartsWithOperator;
+                    return FunctionType.STARTSWITH;
 
                 case "Ends With":
                 case "EndsWith":
-                    return FunctionType.EndsWithOperator;
+                    return FunctionType.ENDSWITH;
 
                 case "Contains":
-                    return FunctionType.ContainsOperator;
+                    return FunctionType.CONTAINS;
 
                 // "Not Contains" and "NotContains" map to two different operator values. Keep each
                 // spelling paired with its own value.
                 case "Not Contains":
-                    return FunctionType.DoesNotContainOperator;
+                    return FunctionType.NOTCONTAINS;
 
                 case "NotContains":
-                    return FunctionType.NotContainsOperator;
+                    return FunctionType.NOTCONTAINS;
 
                 case "Does Not Equal":
                 case "DoesNotEquals":
-                    return FunctionType.DoesNotEqualOperator;
+                    return FunctionType.NOTEQUALS;
 
                 case "GreaterThan":
-                    return FunctionType.GreaterThanOperator;
+                    return FunctionType.GREATERTHAN;
 
                 case "GreaterThanOrEquals":
                 case "GreaterThanOrEqualTo":
-                    return FunctionType.GreaterThanOrEqualToOperator;
+                    return FunctionType.GREATEROREQUALS;
 
                 case "LessThan":
-                    return FunctionType.LessThanOperator;
+                    return FunctionType.LESSTHAN;
 
                 case "LessThanOrEquals":
                 case "LessThanOrEqualTo":
-                    return FunctionType.LessThanOrEqualToOperator;
+                    return FunctionType.LESSOREQUALS;
 
                 case "IsBetween":
                 case "Between":
-                    return FunctionType.IsBetween;
+                    return FunctionType.BETWEEN;
 
                 // Exclusion is treated as not-between.
                 case "Exclusion":
                 case "IsNotBetween":
                 case "NotBetween":
-                    return FunctionType.IsNotBetween;
+                    return FunctionType.NOTBETWEEN;
 
                 case "Year":
-                    return FunctionType.Year;
+                    return FunctionType.YEAR;
 
                 case "Quarter":
-                    return FunctionType.Quarter;
+                    return FunctionType.QUARTER;
 
                 case "Month":
-                    return FunctionType.Month;
+                    return FunctionType.MONTH;
 
                 case "MonthYear":
-                    return FunctionType.MonthYear;
+                    return FunctionType.MONTHYEAR;
 
                 case "DayOfWeek":
-                    return FunctionType.DayOfWeek;
+                    return FunctionType.DAYOFWEEK;
 
                 case "Day":
-                    return FunctionType.Day;
+                    return FunctionType.DAY;
 
                 case "Hour":
-                    return FunctionType.Hour;
+                    return FunctionType.HOUR;
 
                 case "Minute":
-                    return FunctionType.Minute;
+                    return FunctionType.MINUTE;
 
                 case "Second":
-                    return FunctionType.Second;
+                    return FunctionType.SECOND;
 
                 case "Time":
-                    return FunctionType.Time;
+                    return FunctionType.TIME;
 
                 case "Date":
-                    return FunctionType.Date;
+                    return FunctionType.DATE;
 
                 case "RelativeDate":
-                    return FunctionType.RelativeDate;
+                    return FunctionType.RELATIVEDATE;
 
                 case "QuarterYear":
-                    return FunctionType.QuarterYear;
+                    return FunctionType.QUARTERYEAR;
 
                 case "DayMonthYear":
-                    return FunctionType.DayMonthYear;
+                    return FunctionType.DAYMONTHYEAR;
 
                 case "MonthDayYear":
-                    return FunctionType.MonthDayYear;
+                    return FunctionType.MONTHDAYYEAR;
 
                 case "WeekYear":
-                    return FunctionType.WeekYear;
+                    return FunctionType.WEEKYEAR;
 
                 case "WeekOfYear":
                 case "WeekofYear":
-                    return FunctionType.WeekOfYear;
+                    return FunctionType.WEEKOFYEAR;
 
                 case "DateHour":
-                    return FunctionType.DateHour;
+                    return FunctionType.DATEHOUR;
 
                 // Unknown names fall back to an equality filter and do not fail.
                 default:
                     // Default case.
-                    return FunctionType.EqualsOperator;
+                    return FunctionType.ISEQUAL;
             }
         }
 
@@ -621,27 +622,27 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (summaryType)
             {
                 case SummaryType.Avg:
-                    return FunctionType.Average;
+                    return FunctionType.AVG;
                 case SummaryType.Median:
-                    return FunctionType.AvgMedian;
+                    return FunctionType.Median;
                 case SummaryType.Geomean:
                     return FunctionType.GeometricAvg;
                 case SummaryType.Count:
-                    return FunctionType.Count;
+                    return FunctionType.COUNT;
                 case SummaryType.CountNonNull:
-                    return FunctionType.CountNonNull;
+                    return FunctionType.COUNT;
                 // CountNoOp maps to no operator, so no aggregate is applied.
                 case SummaryType.CountNoOp:
-                    return FunctionType.NoOperator;
+                    return FunctionType.NONE;
                 case SummaryType.DistinctCount:
-                    return FunctionType.CountDistinct;
+                    return FunctionType.COUNTD;
                 case SummaryType.DistinctCountNonNull:
-                    return FunctionType.DcountNonNull;
+                    return FunctionType.COUNTD;
                 case SummaryType.NONE:
-                    return FunctionType.Sum;
+                    return FunctionType.SUM;
                 case SummaryType.Average:
                 default:
-                    return FunctionType.Sum;
+                    return FunctionType.SUM;
             }
         }
 
@@ -656,30 +657,30 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (type)
             {
                 case DateTimeFormat.Year:
-                    return FunctionType.Year;
+                    return FunctionType.YEAR;
                 case DateTimeFormat.Quarter:
-                    return FunctionType.Quarter;
+                    return FunctionType.QUARTER;
                 case DateTimeFormat.Month:
-                    return FunctionType.Month;
+                    return FunctionType.MONTH;
                 case DateTimeFormat.MonthYear:
-                    return FunctionType.MonthYear;
+                    return FunctionType.MONTHYEAR;
                 case DateTimeFormat.DayOfTheWeek:
-                    return FunctionType.DayOfWeek;
+                    return FunctionType.DAYOFWEEK;
                 case DateTimeFormat.TrendWeek:
                 case DateTimeFormat.WeekOfYear:
-                    return FunctionType.WeekOfYear;
+                    return FunctionType.WEEKOFYEAR;
                 case DateTimeFormat.Day:
-                    return FunctionType.Day;
+                    return FunctionType.DAY;
                 case DateTimeFormat.Hour:
-                    return FunctionType.Hour;
+                    return FunctionType.HOUR;
                 case DateTimeFormat.Minute:
-                    return FunctionType.Minute;
+                    return FunctionType.MINUTE;
                 case DateTimeFormat.Second:
-                    return FunctionType.Second;
+                    return FunctionType.SECOND;
                 case DateTimeFormat.Date:
-                    return FunctionType.Date;
+                    return FunctionType.DATE;
                 default:
-                    return FunctionType.Year;
+                    return FunctionType.YEAR;
             }
         }
     }

@@ -14,10 +14,12 @@ using Syncfusion.Dashboard.Core.Exceptions;
 using System.Reflection;
 using System.Globalization;
 using DOM = Syncfusion.Dashboard.Web.Serialization.Model;
-using Syncfusion.Dashboard.Base.Serialization.DOM;
 using Syncfusion.Dashboard.Web.Serialization;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources;
 using Syncfusion.Dashboard.Base.Filter;
+using DataValueFormat = Syncfusion.Dashboard.Base.Data.DataValueFormat;
+using NumberFilterOption = Syncfusion.Dashboard.Base.Filter.NumberFilterOption;
+using FilterInfo = Syncfusion.Dashboard.Core.Connection.FilterInfo;
 
 namespace Syncfusion.Dashboard.Web.Serialization.Helpers
 {    
@@ -211,10 +213,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (columnType)
             {
-                case FunctionType.Measure:
+                case FunctionType.MEASURE:
                     return DOM.DataSources.Common.FieldType.Dimension;
 
-                case FunctionType.Dimension:
+                case FunctionType.DIMENSION:
                     return DOM.DataSources.Common.FieldType.Measure;
 
                 default:
@@ -229,11 +231,11 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (columnType)
             {
                 case DomDataSources.Common.FieldType.Measure:
-                    return FunctionType.Measure;
+                    return FunctionType.MEASURE;
 
                 case DomDataSources.Common.FieldType.Dimension:
                 case DomDataSources.Common.FieldType.NamedSet:
-                    return FunctionType.Dimension;
+                    return FunctionType.DIMENSION;
                 default:
                     return FunctionType.Variable;
             }
@@ -248,11 +250,11 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             {
                 case Base.Data.FieldType.Dimension:
                 case Base.Data.FieldType.CalcDimension:
-                    return FunctionType.Dimension;
+                    return FunctionType.DIMENSION;
 
                 case Base.Data.FieldType.Measure:
                 case Base.Data.FieldType.CalculatedField:
-                    return FunctionType.Measure;
+                    return FunctionType.MEASURE;
 
                 default:
                     return FunctionType.Variable;
@@ -311,26 +313,26 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (summaryType)
             {
                 case DomDataSources.Common.SummaryType.Average:
-                    return FunctionType.Average;
+                    return FunctionType.AVG;
                 case DomDataSources.Common.SummaryType.Count:
-                    return FunctionType.Count;
+                    return FunctionType.COUNT;
                 case DomDataSources.Common.SummaryType.DistinctCount:
                 case DomDataSources.Common.SummaryType.CountDistinct:
-                    return FunctionType.CountDistinct;
+                    return FunctionType.COUNTD;
                 case DomDataSources.Common.SummaryType.Maximum:
-                    return FunctionType.Max;
+                    return FunctionType.MAX;
                 case DomDataSources.Common.SummaryType.Minimum:
-                    return FunctionType.Min;
+                    return FunctionType.MIN;
                 case DomDataSources.Common.SummaryType.None:
                     return FunctionType.Variable;
                 case DomDataSources.Common.SummaryType.StandardDeviation:
-                    return FunctionType.Stdev;
+                    return FunctionType.STDEV;
                 case DomDataSources.Common.SummaryType.Total:
-                    return FunctionType.Total;
+                    return FunctionType.SUM;
                 case DomDataSources.Common.SummaryType.Sum:
-                    return FunctionType.Sum;
+                    return FunctionType.SUM;
                 case DomDataSources.Common.SummaryType.Variance:
-                    return FunctionType.Variance;
+                    return FunctionType.VAR;
                 case DomDataSources.Common.SummaryType.TextCount:
                     return FunctionType.Text;
                 default:
@@ -784,20 +786,20 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (type)
             {
                 case DomDataSources.Common.DateTimeFormat.DayOfYear:
-                    return FunctionType.DayOfYear;
+                    return FunctionType.DAYOFYEAR;
 
                 case DomDataSources.Common.DateTimeFormat.DayOfWeek:
-                    return FunctionType.DayOfWeek;
+                    return FunctionType.DAYOFWEEK;
 
                 case DomDataSources.Common.DateTimeFormat.HalfYears:
                     return FunctionType.HalfYear;
 
                 case DomDataSources.Common.DateTimeFormat.Days:
-                    return FunctionType.Day;
+                    return FunctionType.DAY;
 
                 case DomDataSources.Common.DateTimeFormat.YearsShort:
                 case DomDataSources.Common.DateTimeFormat.YearsFull:
-                    return FunctionType.LongYear;
+                    return FunctionType.YEAR;
 
                 case DomDataSources.Common.DateTimeFormat.Years:
                     return FunctionType.YearBasedOnFiscalYear;
@@ -806,13 +808,13 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return FunctionType.WeekOfMonth;
 
                 case DomDataSources.Common.DateTimeFormat.WeekOfYear:
-                    return FunctionType.WeekOfYear;
+                    return FunctionType.WEEKOFYEAR;
 
                 case DomDataSources.Common.DateTimeFormat.Week:
-                    return FunctionType.Week;
+                    return FunctionType.WEEK;
 
                 case DomDataSources.Common.DateTimeFormat.Hours:
-                    return FunctionType.Hour;
+                    return FunctionType.HOUR;
 
                 case DomDataSources.Common.DateTimeFormat.MonthsShort:
                     return FunctionType.ShortMonth;
@@ -827,7 +829,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return FunctionType.Millisecond;
 
                 case DomDataSources.Common.DateTimeFormat.Seconds:
-                    return FunctionType.Second;
+                    return FunctionType.SECOND;
 
                 case DomDataSources.Common.DateTimeFormat.DayOfWeekNameTypeWithOrder:
                     return FunctionType.DayOfWeekWithNameTypeAndOrder;
@@ -847,19 +849,19 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (functionType)
             {
-                case FunctionType.Average:
+                case FunctionType.AVG:
                     return Base.Data.SummaryType.Average;
-                case FunctionType.Count:
+                case FunctionType.COUNT:
                     return Base.Data.SummaryType.Count;
-                case FunctionType.Sum:
+                case FunctionType.SUM:
                     return Base.Data.SummaryType.Sum;
-                case FunctionType.Max:
+                case FunctionType.MAX:
                     return Base.Data.SummaryType.Maximum;
-                case FunctionType.Min:
+                case FunctionType.MIN:
                     return Base.Data.SummaryType.Minimum;
-                case FunctionType.Variance:
+                case FunctionType.VAR:
                     return Base.Data.SummaryType.Variance;
-                case FunctionType.CountDistinct:
+                case FunctionType.COUNTD:
                     return Base.Data.SummaryType.DistinctCount;
                 case FunctionType.Variable:
                     return Base.Data.SummaryType.None;
@@ -875,10 +877,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (functionType)
             {
-                case FunctionType.Dimension:
+                case FunctionType.DIMENSION:
                     return Base.Data.FieldType.Dimension;
 
-                case FunctionType.Measure:
+                case FunctionType.MEASURE:
                     return Base.Data.FieldType.Measure;
 
                 default:
@@ -890,19 +892,19 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (functionType)
             {
-                case FunctionType.DayOfWeek:
+                case FunctionType.DAYOFWEEK:
                     return Base.Data.DateTimeFormat.DayOfWeek;
                 case FunctionType.DayOfWeekWithNameTypeAndOrder:
                     return Base.Data.DateTimeFormat.DayOfWeekNameTypeWithOrder;
-                case FunctionType.DayOfYear:
+                case FunctionType.DAYOFYEAR:
                     return Base.Data.DateTimeFormat.DayOfYear;
-                case FunctionType.Day:
+                case FunctionType.DAY:
                     return Base.Data.DateTimeFormat.Days;
                 case FunctionType.HalfYearWithNameTypeAndOrder:
                     return Base.Data.DateTimeFormat.HalfYearNameTypeWithOrder;
                 case FunctionType.HalfYear:
                     return Base.Data.DateTimeFormat.HalfYears;
-                case FunctionType.Hour:
+                case FunctionType.HOUR:
                     return Base.Data.DateTimeFormat.Hours;
                 case FunctionType.Millisecond:
                     return Base.Data.DateTimeFormat.Milliseconds;
@@ -912,19 +914,19 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return Base.Data.DateTimeFormat.MonthsShort;
                 case FunctionType.QuarterOfFiscalYear:
                     return Base.Data.DateTimeFormat.Quarters;
-                case FunctionType.Second:
+                case FunctionType.SECOND:
                     return Base.Data.DateTimeFormat.Seconds;
-                case FunctionType.Week:
+                case FunctionType.WEEK:
                     return Base.Data.DateTimeFormat.Week;
                 case FunctionType.WeekOfMonth:
                     return Base.Data.DateTimeFormat.WeekOfMonth;
-                case FunctionType.WeekOfYear:
+                case FunctionType.WEEKOFYEAR:
                     return Base.Data.DateTimeFormat.WeekOfYear;
                 case FunctionType.WeekOfYearWithNameTypeAndOrder:
                     return Base.Data.DateTimeFormat.WeekOfYearNameTypeWithOrder;
                 case FunctionType.YearBasedOnFiscalYear:
                     return Base.Data.DateTimeFormat.Years;
-                case FunctionType.LongYear:
+                case FunctionType.YEAR:
                     return Base.Data.DateTimeFormat.YearsFull;
                 case FunctionType.Variable:
                     return Base.Data.DateTimeFormat.None;
@@ -942,13 +944,13 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (dateTimeFormat)
             {
-                case FunctionType.Day:
+                case FunctionType.DAY:
                     return DomDataSources.Common.DateTimeFormat.Days;
 
-                case FunctionType.DayOfWeek:
+                case FunctionType.DAYOFWEEK:
                     return DomDataSources.Common.DateTimeFormat.DayOfWeek;
 
-                case FunctionType.DayOfYear:
+                case FunctionType.DAYOFYEAR:
                     return DomDataSources.Common.DateTimeFormat.DayOfYear;
 
                 case FunctionType.HalfYear:
@@ -960,13 +962,13 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case FunctionType.WeekOfMonth:
                     return DomDataSources.Common.DateTimeFormat.WeekOfMonth;
 
-                case FunctionType.WeekOfYear:
+                case FunctionType.WEEKOFYEAR:
                     return DomDataSources.Common.DateTimeFormat.WeekOfYear;
 
-                case FunctionType.Week:
+                case FunctionType.WEEK:
                     return DomDataSources.Common.DateTimeFormat.WeekOfYear;
 
-                case FunctionType.Hour:
+                case FunctionType.HOUR:
                     return DomDataSources.Common.DateTimeFormat.Hours;
 
                 case FunctionType.ShortMonth:
@@ -978,7 +980,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case FunctionType.QuarterOfFiscalYear:
                     return DomDataSources.Common.DateTimeFormat.Quarters;
 
-                case FunctionType.Second:
+                case FunctionType.SECOND:
                     return DomDataSources.Common.DateTimeFormat.Seconds;
 
                 case FunctionType.WeekOfYearWithNameTypeAndOrder:
@@ -990,7 +992,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case FunctionType.HalfYearWithNameTypeAndOrder:
                     return DomDataSources.Common.DateTimeFormat.HalfYearNameTypeWithOrder;
 
-                case FunctionType.LongYear:
+                case FunctionType.YEAR:
                     return DomDataSources.Common.DateTimeFormat.YearsFull;
                 default:
                     return DomDataSources.Common.DateTimeFormat.None;
@@ -1054,8 +1056,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 // This is true only when a filter exists and either it has no In condition, or one
                 // of its In conditions has a null value. A field with no filter is always false.
                 data.IsSelectAllForAllowFilter = dsField.SourceQueryField != null && dsField.SourceQueryField.Filter != null &&
-                                              ( !(dsField.SourceQueryField.Filter as AndOrRoot<FilterInfo>).Elements.Any(item => item.Element.FilterType == FunctionType.In)
-                                             || (dsField.SourceQueryField.Filter as AndOrRoot<FilterInfo>).Elements.Any(item => item.Element.FilterType == FunctionType.In && item.Element.Value.Value == null));
+                                              ( !(dsField.SourceQueryField.Filter as AndOrRoot<FilterInfo>).Elements.Any(item => item.Element.FilterType == FunctionType.IN)
+                                             || (dsField.SourceQueryField.Filter as AndOrRoot<FilterInfo>).Elements.Any(item => item.Element.FilterType == FunctionType.IN && item.Element.Value.Value == null));
                 data.IsExpression = dsField.SourceQueryField.IsExpressionField;
                 data.IsAggregation = dsField.SourceQueryField.CustomExpression != null ? dsField.SourceQueryField.CustomExpression.IsAggregation : false;
                 data.ParentKey = dsField.ParentFieldId;
@@ -1165,26 +1167,26 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             var summaryType = "None";
             switch (functionType)
             {
-                case FunctionType.Sum:
+                case FunctionType.SUM:
                     summaryType = "Sum";
                     break;
-                case FunctionType.Count:
+                case FunctionType.COUNT:
                     summaryType = "Count";
                     break;
-                case FunctionType.Average:
+                case FunctionType.AVG:
                     summaryType = "Average";
                     break;
-                case FunctionType.Max:
+                case FunctionType.MAX:
                     summaryType = "Maximum";
                     break;
-                case FunctionType.Min:
+                case FunctionType.MIN:
                     summaryType = "Minimum";
                     break;
-                case FunctionType.Variance:
+                case FunctionType.VAR:
                     summaryType = "Variance";
                     break;
 
-                case FunctionType.CountDistinct:
+                case FunctionType.COUNTD:
                     summaryType = "DistinctCount";
                     break;
                 default:
@@ -1201,25 +1203,25 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             var summaryType = DomDataSources.Common.SummaryType.None;
             switch (functionType)
             {
-                case FunctionType.Sum:
+                case FunctionType.SUM:
                     summaryType = DomDataSources.Common.SummaryType.Sum;
                     break;
-                case FunctionType.Count:
+                case FunctionType.COUNT:
                     summaryType = DomDataSources.Common.SummaryType.Count;
                     break;
-                case FunctionType.Average:
+                case FunctionType.AVG:
                     summaryType = DomDataSources.Common.SummaryType.Average;
                     break;
-                case FunctionType.Max:
+                case FunctionType.MAX:
                     summaryType = DomDataSources.Common.SummaryType.Maximum;
                     break;
-                case FunctionType.Min:
+                case FunctionType.MIN:
                     summaryType = DomDataSources.Common.SummaryType.Minimum;
                     break;
-                case FunctionType.Variance:
+                case FunctionType.VAR:
                     summaryType = DomDataSources.Common.SummaryType.Variance;
                     break;
-                case FunctionType.CountDistinct:
+                case FunctionType.COUNTD:
                     summaryType = DomDataSources.Common.SummaryType.DistinctCount;
                     break;
                 default:
@@ -1238,19 +1240,19 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             {
                 case FunctionType.AbsoluteDate:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.AbsoluteDate;
-                case FunctionType.DayOfWeek:
+                case FunctionType.DAYOFWEEK:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.DayOfWeek;
-                case FunctionType.Day:
+                case FunctionType.DAY:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.Days;
                 case FunctionType.WeekOfMonth:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.WeekOfMonth;
-                case FunctionType.WeekOfYear:
+                case FunctionType.WEEKOFYEAR:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.WeekOfYear;
-                case FunctionType.Week:
+                case FunctionType.WEEK:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.Week;
                 case FunctionType.YearBasedOnFiscalYear:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.Years;
-                case FunctionType.Hour:
+                case FunctionType.HOUR:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.Hours;
                 case FunctionType.LongMonth:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthYears;
@@ -1258,13 +1260,13 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthsYearsAbbr;
                 case FunctionType.QuarterOfFiscalYear:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.Quarters;
-                case FunctionType.Second:
+                case FunctionType.SECOND:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.Seconds;
                 case FunctionType.HalfYearWithNameTypeAndOrder:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.HalfYearsWithOrdering;
                 case FunctionType.WeekOfYearWithNameTypeAndOrder:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.WeekOfYearWithOrdering;
-                case FunctionType.LongYear:
+                case FunctionType.YEAR:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.YearsFull;
                 default:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.AbsoluteDate;
@@ -1282,33 +1284,33 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.AbsoluteDate:
                     return FunctionType.AbsoluteDate;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.DayOfWeek:
-                    return FunctionType.DayOfWeek;
+                    return FunctionType.DAYOFWEEK;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.Days:
-                    return FunctionType.Day;
+                    return FunctionType.DAY;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.WeekOfMonth:
                     return FunctionType.WeekOfMonth;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.WeekOfYear:
-                    return FunctionType.WeekOfYear;
+                    return FunctionType.WEEKOFYEAR;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.Week:
-                    return FunctionType.Week;
+                    return FunctionType.WEEK;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.Years:
                     return FunctionType.YearBasedOnFiscalYear;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthYears:
                     return FunctionType.LongMonth;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.Hours:
-                    return FunctionType.Hour;
+                    return FunctionType.HOUR;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthsYearsAbbr:
                     return FunctionType.ShortMonth;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.Quarters:
                     return FunctionType.QuarterOfFiscalYear;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.Seconds:
-                    return FunctionType.Second;
+                    return FunctionType.SECOND;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.HalfYearsWithOrdering:
                     return FunctionType.HalfYearWithNameTypeAndOrder;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.WeekOfYearWithOrdering:
                     return FunctionType.WeekOfYearWithNameTypeAndOrder;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.YearsFull:
-                    return FunctionType.LongYear;
+                    return FunctionType.YEAR;
                 default:
                     return FunctionType.AbsoluteDate;
             }

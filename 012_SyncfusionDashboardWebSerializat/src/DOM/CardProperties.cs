@@ -1,6 +1,6 @@
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Card;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common;
-using Syncfusion.Dashboard.Web.Serialization.DOM.Model.DOM.Common;
+using Syncfusion.Dashboard.Core.CustomColor;
 
 namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Chart;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common;
-using Syncfusion.Dashboard.Web.Serialization.DOM.Model.DOM.Common;
+using Syncfusion.Dashboard.Core.CustomColor;
 
 namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM
 {

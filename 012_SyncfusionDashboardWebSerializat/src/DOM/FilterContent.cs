@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Web.Script.Serialization;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common;
+using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos;
 
 namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM
 {

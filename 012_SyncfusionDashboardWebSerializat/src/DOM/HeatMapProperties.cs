@@ -1,5 +1,5 @@
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common;
-using Syncfusion.Dashboard.Web.Serialization.DOM.Model.DOM.HeatMap;
+using Syncfusion.Dashboard.Web.Serialization.Model.DOM.HeatMap;
 
 namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM
 {

@@ -14,7 +14,6 @@ using Separator = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Commo
 using System.Web.Script.Serialization;
 using System.Data.SqlClient;
 using System.Data.Common;
-using Syncfusion.Dashboard.Sql.Extraction;
 using Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget.Model;
 
 namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget

@@ -1,15 +1,9 @@
 using System.Web;
 using Syncfusion.Dashboard.Core;
-using Syncfusion.Dashboard.CoreHelpers.XmlDataModel.Layout;
 using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.DataSources;
-using Syncfusion.Dashboard.Core.Expressions;
 using Syncfusion.Dashboard.CoreHelpers.Widget;
-using Syncfusion.Dashboard.CoreHelpers.XmlDataModel.CoreDashboard;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common;
-using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Layout;
-using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Expression;
-using Syncfusion.Dashboard.Web.Serialization.Model.DOM.CoreDashboard;
 using Newtonsoft.Json;
 
 

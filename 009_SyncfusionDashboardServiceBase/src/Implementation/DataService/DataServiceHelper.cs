@@ -19,12 +19,10 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
     using Syncfusion.Dashboard.Core.Exceptions;
     using Syncfusion.Dashboard.Core.Helpers;
     using Syncfusion.Dashboard.Json.Base.Google_Analytics;
-    using Syncfusion.Dashboard.Json.Base.Schema;
     using Syncfusion.Dashboard.Service.Base.CoreHelpers;
     using Syncfusion.Dashboard.Web.Data.Handler;
     using Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters;
     using Syncfusion.Dashboard.Web.Data.Handler.DataProviders;
-    using Syncfusion.Dashboard.Web.Data.Handler.DashboardDesignerHelper;
     using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers;
     using Syncfusion.Dashboard.Service.Base.Implementation.CommonService;
     using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model;
@@ -194,7 +192,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
             {
                 string uniqueid = DateTime.Now.ToString("yyyyMMddHHmmssffff");
                 FilePathHelper.WriteStreamToFile(stream, (AzureBlobResponse)null, this.clientId, "files", Path.ChangeExtension(uniqueid, Path.GetExtension(name)));
-                return new DataServiceResponse { Status = true, Data = new { fileName = Path.ChangeExtension(uniqueid, Path.GetExtension(name)), originalFileName = Path.GetExtension(name) } };
+                return new DataServiceResponse { Status = true, Data = new { fileName = Path.ChangeExtension(uniqueid, Path.GetExtension(name)), originalFileName = name } };
             }
             catch (Exception e)
             {
@@ -219,7 +217,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
                 var reader = new BinaryReader(streamdata);
                 string bytearray = Convert.ToBase64String(((MemoryStream)streamdata).ToArray());
 
-                return new DataServiceResponse { Status = true, Data = new { fileName = Path.ChangeExtension(name, Path.GetExtension(name)), originalFileName = Path.GetExtension(name), imagestream = bytearray, path = uniqueid } };
+                return new DataServiceResponse { Status = true, Data = new { fileName = Path.ChangeExtension(name, Path.GetExtension(name)), originalFileName = name, imagestream = bytearray, path = uniqueid } };
             }
             catch (Exception e)
             {
@@ -239,7 +237,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
             {
                 var status = FilePathHelper.DeleteImage(response, this.clientId, userid, name, "Image");
                 
-                return new DataServiceResponse { Status = status, Data = new { fileName = Path.ChangeExtension(name, Path.GetExtension(name)), originalFileName = Path.GetExtension(name) } };
+                return new DataServiceResponse { Status = status, Data = new { fileName = Path.ChangeExtension(name, Path.GetExtension(name)), originalFileName = name } };
             }
             catch (Exception e)
             {
@@ -261,7 +259,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
                 var streamdata = FilePathHelper.ReadFileAsStream(response, this.clientId, userid, fileName, "Image");
                 string bytearray = Convert.ToBase64String(((MemoryStream)streamdata).ToArray());
 
-                return new DataServiceResponse { Status = true, Data = new { fileName = Path.ChangeExtension(fileName, Path.GetExtension(fileName)), originalFileName = Path.GetExtension(fileName), imagestream = bytearray,path  =fileName } };
+                return new DataServiceResponse { Status = true, Data = new { fileName = Path.ChangeExtension(fileName, Path.GetExtension(fileName)), originalFileName = fileName, imagestream = bytearray,path  =fileName } };
             }
             catch (Exception e)
             {
@@ -414,12 +412,12 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
                 }
 
                 ConnectionStringBuilder connectionStringBuilder = this.PortDataSourceToConnectionBuilder(ds, credentials);
-                string dbType = ConfigurationManager.AppSettings["IntermediateDatabaseType"];
+                string dbType = ConfigurationManager.AppSettings["IntermediateDatabaseType"] ?? string.Empty;
                 if(connectionStringBuilder.ConnectionParametersInfo != null)
                 {
                     if (dbType.ToLower() == "postgresql")
                     {
-                        connectionStringBuilder.TargetConnectionType = Model.ConnectionType.Postgres;
+                        connectionStringBuilder.TargetConnectionType = Model.ConnectionType.PostgreSql;
                         connectionStringBuilder.ConnectionParametersInfo.PostgreSqlConnectParameters = new PostgreSqlConnectParameters()
                         {
                             ConnectionStringBuilder = new NpgsqlConnectionStringBuilder(DecryptPublishedDataSouceConnectionString(refreshData.TempConnectionString))
@@ -427,7 +425,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
                     }
                     else
                     {
-                        connectionStringBuilder.TargetConnectionType = Model.ConnectionType.Sql;
+                        connectionStringBuilder.TargetConnectionType = Model.ConnectionType.SqlServer;
                         connectionStringBuilder.ConnectionParametersInfo.SqlConnectionParameters = new Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters.SqlConnectionParameters()
                         {
                             ConnectionStringBuilder = new SqlConnectionStringBuilder(DecryptPublishedDataSouceConnectionString(refreshData.TempConnectionString))
@@ -549,7 +547,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
                 DataSource source = JsonConvert.DeserializeObject<DataSource>(jsonData["datasource"].ToString());
                 ConnectionStringBuilder connection = this.PortDataSourceToConnectionBuilder(source);
                 string connectionString = string.Empty; 
-                string dbType = ConfigurationManager.AppSettings["IntermediateDatabaseType"];
+                string dbType = ConfigurationManager.AppSettings["IntermediateDatabaseType"] ?? string.Empty;
                 if (dbType.ToLower().Equals("postgresql"))
                 {
                     connectionString = DashboardDesignerHelper.GetConnectionStringOfPortablePostgreSQLDatabase(null);
@@ -559,7 +557,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
                     /*For publishing the dashboard in the Enterprise server*/
                     connectionString = new TokenCryptography().Decrypt(jsonData["intermediateDb"].ToString(), EncryptionKeyLength.HashSize256);
                 }
-                this.SetConnectionStringBuilderInfoForIntermediateDb(connection, connectionString, dbType.ToLower().Equals("postgresql") ? Model.ConnectionType.Postgres : Model.ConnectionType.Sql);
+                this.SetConnectionStringBuilderInfoForIntermediateDb(connection, connectionString, dbType.ToLower().Equals("postgresql") ? Model.ConnectionType.PostgreSql : Model.ConnectionType.SqlServer);
 
                 connection.UniqueId = this.clientId;
                 connection.TenantDbRowLimit = Convert.ToInt32(jsonData["intermediateDbTotalRows"]);
@@ -582,15 +580,15 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
 
             switch (targetConnectionType)
             {
-                case ConnectionType.Sql:
-                    connection.TargetConnectionType = ConnectionType.Sql;
+                case ConnectionType.SqlServer:
+                    connection.TargetConnectionType = ConnectionType.SqlServer;
                     connection.ConnectionParametersInfo.SqlConnectionParameters = new Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters.SqlConnectionParameters()
                     {
                         ConnectionStringBuilder = new SqlConnectionStringBuilder(connectionString)
                     };
                     break;
-                case ConnectionType.Postgres:
-                    connection.TargetConnectionType = ConnectionType.Postgres;
+                case ConnectionType.PostgreSql:
+                    connection.TargetConnectionType = ConnectionType.PostgreSql;
                     connection.ConnectionParametersInfo.PostgreSqlConnectParameters = new PostgreSqlConnectParameters()
                     {
                         ConnectionStringBuilder = new NpgsqlConnectionStringBuilder(connectionString)
@@ -615,15 +613,15 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
                 }
 
                 DataSource source = JsonConvert.DeserializeObject<DataSource>(jsonData["datasource"].ToString());
-                PopulateSchemaOperationResult populateSchemaOperationResult = this.GetSchema(source, jsonData.ContainsKey("oAuthInfo") ? jsonData["oAuthInfo"] : null);
+                OAuthUserCredential credentials = jsonData.ContainsKey("oAuthInfo") && jsonData["oAuthInfo"] != null ? JsonConvert.DeserializeObject<OAuthUserCredential>(jsonData["oAuthInfo"].ToString()) : null;
+                PopulateSchemaOperationResult populateSchemaOperationResult = this.GetSchema(source, credentials);
                 if (populateSchemaOperationResult.Result)
                 {
                     try
                     {
 
-                        OAuthUserCredential credentials = jsonData.ContainsKey("oAuthInfo") && jsonData["oAuthInfo"] != null ? (OAuthUserCredential)jsonData["oAuthInfo"] : null;
                         ConnectionStringBuilder connection = this.PortDataSourceToConnectionBuilder(source, credentials);
-                        string dbType = ConfigurationManager.AppSettings["IntermediateDatabaseType"];
+                        string dbType = ConfigurationManager.AppSettings["IntermediateDatabaseType"] ?? string.Empty;
                         string connectionString = string.Empty;
                         if (dbType.ToLower().Equals("postgresql"))
                         {
@@ -638,7 +636,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
 
                         }
                         connection.UniqueId = this.clientId;
-                        this.SetConnectionStringBuilderInfoForIntermediateDb(connection, connectionString, dbType.ToLower().Equals("postgresql") ? Model.ConnectionType.Postgres : Model.ConnectionType.Sql);
+                        this.SetConnectionStringBuilderInfoForIntermediateDb(connection, connectionString, dbType.ToLower().Equals("postgresql") ? Model.ConnectionType.PostgreSql : Model.ConnectionType.SqlServer);
                         CreateTableOperationResult createTableOperationResult = this.CreateTable(connection, populateSchemaOperationResult.TableSchemaInfo, source);
                         response.Status = createTableOperationResult.Result;
                         response.Message = createTableOperationResult.ErrorMessage;
@@ -924,7 +922,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
             }
             else
             {
-                string filePathGoogleAnalyticsV3Settings= string.Format("{0}\\{1}", HttpContext.Current.Server.MapPath("~/App_Data"), "GASettingsV3.xml");
+                string filePathGoogleAnalyticsV3Settings= Path.Combine(HttpContext.Current != null ? HttpContext.Current.Server.MapPath("~/App_Data") : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data"), "GASettingsV3.xml");
                 if (File.Exists(filePathGoogleAnalyticsV3Settings))
                 {
                     try

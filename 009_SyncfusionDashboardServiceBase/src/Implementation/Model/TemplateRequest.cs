@@ -1,5 +1,4 @@
 using Syncfusion.Dashboard.Json.Base;
-using Syncfusion.Dashboard.Web.Compression;
 using System;
 using System.Web;
 

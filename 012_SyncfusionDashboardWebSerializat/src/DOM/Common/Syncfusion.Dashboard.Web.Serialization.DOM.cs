@@ -254,7 +254,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common
         		get;
         		set;
         	}
-        public  System.Collections.Generic.List<Serialization.Model.DOM.Common.SelectedFilterValue> SelectedFilterValues
+        public  System.Collections.Generic.List<Serialization.Model.DOM.SelectedFilterValue> SelectedFilterValues
         	{
         		get;
         		set;
@@ -1009,7 +1009,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data
             // stay null until assigned.
             DataSets = new List<Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data.DataSet>();
             DataSources = new List<Serialization.Model.DataSources.DataSource>();
-            DashboardProperties = new List<Syncfusion.Dashboard.Web.Serialization.DOM.Data.DashboardProperties>();
+            DashboardProperties = new List<Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data.DashboardProperties>();
         }
 
         /// <summary>
@@ -1069,7 +1069,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data
         /// <summary>
         /// Gets or sets DashboardProperties setting
         /// </summary>
-        public System.Collections.Generic.List<Syncfusion.Dashboard.Web.Serialization.DOM.Data.DashboardProperties> DashboardProperties
+        public System.Collections.Generic.List<Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data.DashboardProperties> DashboardProperties
         {
             get;
             set;

@@ -178,7 +178,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.KpiInfo
             // dataSet is null when DataSources is null or the id is unknown, and the
             // BuildExpression call below would then throw.
             var dataSet = dashboard.DataSources?.Get(dataSourceId);
-            (dataSet?.Clone(false) as DataSource)?.MainFilters?.Clear();
+            (dataSet?.Clone(false) as Syncfusion.Dashboard.Core.DataSources.DataSource)?.MainFilters?.Clear();
             // Connections are matched by Id here, after BuildKpiColumnField matched them by name.
             var connection = dashboard?.Connections?.FirstOrDefault(i => i.Id.Equals(connectionId));
             return dataSet.BuildExpression(connection, expressionName, displayText);
@@ -234,6 +234,20 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.KpiInfo
                     return GetQueryFieldString(fValue);
             }
 
+        }
+
+        /// <summary>
+        /// Get the field as expression text: [Name] for a column and (text) for an expression
+        /// field, wrapped in the field's summary function when one is applied, as SUM([Sales]).
+        /// </summary>
+        /// <param name="field"></param>
+        /// <returns></returns>
+        private string GetQueryFieldString(DataSourceField field)
+        {
+            var queryField = field.SourceQueryField;
+            var text = queryField?.CustomExpression != null ? "(" + queryField.CustomExpression.DisplayText + ")" : "[" + field.Name + "]";
+            var function = queryField?.Expression?.Expression as Syncfusion.Dashboard.Core.Connection.FunctionInfo;
+            return function != null ? function.Type.ToString().ToUpperInvariant() + "(" + text + ")" : text;
         }
     }
 }

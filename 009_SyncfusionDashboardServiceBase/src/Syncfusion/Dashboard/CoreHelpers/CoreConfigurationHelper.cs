@@ -1,17 +1,14 @@
-using Syncfusion.Dashboard.CoreHelpers.Query;
 using Syncfusion.Dashboard.CoreHelpers.Widget;
 using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.DataSources;
-using Syncfusion.Dashboard.Core.Parametrization;
-using Syncfusion.Dashboard.Core.Widgets;
 using Syncfusion.Dashboard.Web.Data.Handler;
 using Syncfusion.Dashboard.Web.Data.Handler.Model;
+using DashboardServerHelpers = Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers;
 using Syncfusion.Dashboard.Web.Serialization.Data;
 using Syncfusion.Dashboard.Web.Serialization.Helpers;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common;
-using Syncfusion.Dashboard.Web.Serialization.Source;
 using Syncfusion.Dashboard.Web.Serialization.Utility;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,8 @@
+namespace Syncfusion.Dashboard.Base.Filter
+{
+    public enum RelativeDateFilterType
+    {
+        RelativeDate,
+        Custom
+    }
+}

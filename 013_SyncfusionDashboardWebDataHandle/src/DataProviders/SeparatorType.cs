@@ -1,0 +1,13 @@
+namespace Syncfusion.Dashboard.Web.Data.Handler.DataProviders
+{
+    /// <summary>
+    /// The field separator of a delimited (CSV) source.
+    /// </summary>
+    public enum SeparatorType
+    {
+        Comma,
+        SemiColon,
+        Space,
+        Tab
+    }
+}

@@ -1,0 +1,111 @@
+using System;
+using System.Linq;
+using Moq;
+using Syncfusion.Dashboard.Core;
+using Syncfusion.Dashboard.Core.Cache;
+using Syncfusion.Dashboard.Core.Connection;
+using Syncfusion.Dashboard.Core.DataSources;
+using Syncfusion.Dashboard.Core.DataSources.Expression;
+using Xunit;
+
+namespace Tests.Core
+{
+	public class CoreTests
+	{
+		private static DataSource OrdersSource(DashboardContainer dashboard, string id = null)
+		{
+			var category = new SchemaCategory(new ConnectionSchema("conn1")) { Id = "Tables" };
+			var table = new SchemaTable(category) { Id = "Orders", Schema = "dbo" };
+			new SchemaField(table) { Id = "Amount", Type = SimplifiedDataType.Real };
+			new SchemaField(table) { Id = "Region", Type = SimplifiedDataType.String };
+			var source = new DataSource(dashboard) { Id = id ?? Guid.NewGuid().ToString() };
+			source.AddTable(table, "t1");
+			return source;
+		}
+
+		[Fact]
+		public void QueryObjectFactory_BuildsQueryFromDataSourceFields()
+		{
+			var source = OrdersSource(DashboardContainer.New());
+			var fields = source.Tables[0].Fields;
+
+			var query = QueryObjectFactory.Build(source, fields, 10);
+
+			Assert.Equal("Orders", Assert.Single(query.Tables).TableName);
+			Assert.Equal(fields.Select(f => f.Id), query.Fields.Select(f => f.DataSourceFieldId));
+			Assert.Equal(10, query.MaximumRows);
+			Assert.Empty(query.MainFilterFields);
+		}
+
+		[Fact]
+		public void Tokenizer_RewritesIfAndFindsNumerators()
+		{
+			var tokenizer = new TokenizeExpressionFunctions(string.Empty);
+
+			Assert.Equal(" CASE WHEN ([Amount]>1) THEN ('big') ELSE ('small') END ",
+				tokenizer.ReplaceIfFunctionWithKeyword("IF([Amount]>1,'big','small')"));
+			Assert.Equal(new[] { "10" }, tokenizer.FindParameter("10/[Amount]").Select(s => s.Trim()));
+		}
+
+		[Fact]
+		public void Tokenizer_RejectsUnclosedCall()
+		{
+			var tokenizer = new TokenizeExpressionFunctions(string.Empty);
+
+			Assert.Throws<InvalidEvaluationException>(() => tokenizer.ParseParameters(new ExpressionParser("(1,2")));
+		}
+
+		[Fact]
+		public void FormatValueHelper_FormatsAndParsesBack()
+		{
+			var label = FormatValueHelper.GetFormatedValue(20193, FunctionType.QUARTERYEAR);
+
+			Assert.Equal("Quarter 3 2019", label);
+			Assert.Equal(20193, FormatValueHelper.GetValueFromFormatedValue(label, FunctionType.QUARTERYEAR));
+			Assert.Equal(201907, FormatValueHelper.GetValueFromFormatedValue(FormatValueHelper.GetFormatedValue(201907, FunctionType.MONTHYEAR), FunctionType.MONTHYEAR));
+		}
+
+		[Fact]
+		public void EncryptionHelper_RoundTrips()
+		{
+			var secret = EncryptionHelper.Encrypt("Server=db;Password=p@ss", "key");
+
+			Assert.NotEqual("Server=db;Password=p@ss", secret);
+			Assert.Equal("Server=db;Password=p@ss", EncryptionHelper.Decrypt(secret, "key"));
+		}
+
+		[Fact]
+		public void RelativeDateRange_PreviousYearAndLastQuarters()
+		{
+			var dashboard = DashboardContainer.New();
+			var source = OrdersSource(dashboard, "ds1");
+			var connection = new Mock<ConnectionBase>(dashboard, Guid.NewGuid(), "ds1", "conn") { CallBase = true };
+			connection.Setup(c => c.UpdateEndDate(It.IsAny<DateTime>())).Returns<DateTime>(d => d.AddSeconds(-1));
+			dashboard.Connections.Add(connection.Object);
+			RelativeDateFilterInfo Filter(FunctionType format, FunctionType instance, int range) => new RelativeDateFilterInfo
+			{
+				RelativeDateFormat = format, DateInstance = instance, Range = range, UseAnchorDate = true, AnchorDate = "2024-05-15"
+			};
+
+			var year = source.getRelativeDateRange(Filter(FunctionType.YEAR, FunctionType.PREVIOUS, 0));
+			var quarters = source.getRelativeDateRange(Filter(FunctionType.QUARTER, FunctionType.LAST, 2));
+
+			Assert.Equal(("2023-01-01 00:00:00", "2023-12-31 23:59:59"), (year.StartDateTime, year.EndDateTime));
+			Assert.Equal(("2023-10-01 00:00:00", "2024-03-31 23:59:59"), (quarters.StartDateTime, quarters.EndDateTime));
+		}
+
+		[Fact]
+		public void CacheManager_AddsReplacesAndRemoves()
+		{
+			var cache = new CacheManager();
+			var key = Guid.NewGuid().ToString();
+
+			cache.AddToCache(key, 1);
+			cache.AddToCache(key, 2);
+			Assert.Equal(2, cache.GetFromCache(key));
+			cache.RemoveFromCache(key);
+			Assert.False(cache.IsInCache(key));
+			Assert.Null(cache.GetFromCache(key));
+		}
+	}
+}
