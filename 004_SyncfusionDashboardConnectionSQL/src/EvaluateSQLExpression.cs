@@ -313,7 +313,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer
                     var type = TableColumns[tempColumn].ConnectionTypeString.FromSql();
                     if (this.Aggregation)
                     {
-                        if (sType == SimplifiedDataType.Integer || sType == SimplifiedDataType.Decimal)
+                        if (sType == SimplifiedDataType.Integer || sType == SimplifiedDataType.Real)
                         {
                             tempColumn = ReplaceConstantWithKeyword(column, type);
                         }

@@ -13,7 +13,7 @@ namespace Syncfusion.Dashboard.Core
         /// </summary>
         /// <param name="value">input value for conversion</param>
         /// <returns>output DateTime</returns>
-        public static DateTime? ConvertDate(object value)
+        public static DateTime? ConvertDate(this object value)
         {
                 // Null, DBNull and values whose text is empty are rejected before parsing.
                 if (CanValidValue(value))
@@ -59,7 +59,7 @@ namespace Syncfusion.Dashboard.Core
         /// </summary>
         /// <param name="value">input value to be checked if it can be converted to date</param>
         /// <returns>returns whether the value is valid or not</returns>
-        public static bool CanConvertToDate(object value)
+        public static bool CanConvertToDate(this object value)
         {
             // Same rules as ConvertDate, including rejecting DateTime.MinValue.
             return ConvertDate(value).HasValue;
@@ -71,7 +71,7 @@ namespace Syncfusion.Dashboard.Core
         /// <param name="date">date to be converted</param>
         /// <param name="dateFormat">date format</param>
         /// <returns>converted date as string</returns>
-        public static string GetStringDate(DateTime date, string dateFormat)
+        public static string GetStringDate(this DateTime date, string dateFormat)
         {
             // A null format falls back to the current culture's short date pattern; an empty
             // string is passed through as is.

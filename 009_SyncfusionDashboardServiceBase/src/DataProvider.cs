@@ -13,6 +13,7 @@ using Syncfusion.Dashboard.Web.Serialization.Model.DataSources;
 using Syncfusion.Dashboard.Web.Serialization.Utility;
 using DataSource = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.DataSource;
 using DataBase = Syncfusion.Dashboard.Web.Serialization.Data.DataBase;
+using RefreshInterval = Syncfusion.Dashboard.Core.Helpers.RefreshInterval;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common;
 using System.Data.SqlClient;
 namespace Syncfusion.Dashboard.Service.Base
@@ -66,7 +67,7 @@ namespace Syncfusion.Dashboard.Service.Base
             {
                 // The connection string, password and user name arrive Base64-encoded inside
                 // ConnectionProperties and are decoded here before any extension sees them.
-                DataSource.ConnectionString = DashboardUtil.DecodeFrom64(datasoucre.ConnectionProperties.ConnectString);
+                DataSource.ConnectionString = DashboardUtil.DecodeFrom64(datasoucre.ConnectionProperties.ConnectionString);
                 DataSource.IsIntegrated = datasoucre.ConnectionProperties.IntegratedSecurity;
                 DataSource.SecurityType = datasoucre.SecurityType;
                 DataSource.Name = datasoucre.Name;
@@ -359,7 +360,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 if (DataSource.SecurityType != null && DataSource.SecurityType.ToString().Equals("None"))
                     Parameter.AuthenticationType = AuthenticationType.None;
                 else
-                    Parameter.AuthenticationType = AuthenticationType.Basic;
+                    Parameter.AuthenticationType = AuthenticationType.BasicHttpAuthentication;
                 Parameter.DataFormat = (Core.Helpers.DataFormat)Enum.Parse(typeof(Web.Serialization.Model.DataSources.Common.DataFormat), DataSource.DataFormat.ToString(), true);
 
                 Parameter.MethodType = (Core.Helpers.MethodType)Enum.Parse(typeof(Web.Serialization.Model.DataSources.Common.MethodType), DataSource.MethodType.ToString(), true);

@@ -237,10 +237,10 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     this.widgetProperties.Add(this.LoadReports(report));
                 }
             }
-            results.Add(DashboardInfoType.WidgetProperties, this.widgetProperties);
+            results.Add(DashboardInfoType.Widget, this.widgetProperties);
             results.Add(DashboardInfoType.Container, container);
-            results.Add(DashboardInfoType.MasterSlaveFilters, this.AddTargetDataSourceId(this.MasterFilterInfo));
-            results.Add(DashboardInfoType.UnSupportedItems, this.UnSupportedItems);
+            results.Add(DashboardInfoType.MasterFilterInfo, this.AddTargetDataSourceId(this.MasterFilterInfo));
+            results.Add(DashboardInfoType.UnSupportedElements, this.UnSupportedItems);
             // UpdateLayout runs after the results are filled, but the results hold the same
             // widgetProperties list instance, so the bound changes made here still show through in
             // the returned dictionary.
@@ -355,7 +355,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             string CurrentVersion = "3.1.0.1";
             string widgetXmlVersion = dashboardReport != null ? dashboardReport.Version : "3.1.0.1";
-            int ret = (CurrentVersion.CompareTo(widgetXmlVersion));
+            int ret = (new Version(CurrentVersion).CompareTo(new Version(widgetXmlVersion)));
             this.widgetDeserializer.isdesktopDashboard = ret > 0 ? true : false;
             this.MasterFilterInfo = dashboardReport.SettingCollection.Count > 0 ? dashboardReport.SettingCollection.First().MasterSlaveFilterActions : new List<MasterSlaveFilterAction>();
             if (dashboardReport != null)
@@ -440,17 +440,17 @@ namespace Syncfusion.Dashboard.Web.Serialization
             {
                 case Base.Serialization.ItemType.Grid:
                     return this.widgetDeserializer.DeSerializeGrid(report);
-                case Base.Serialization.ItemType.Pie:
+                case Base.Serialization.ItemType.ProportionChart:
                     return this.widgetDeserializer.DeSerializeProportianalChart(report);
                 case Base.Serialization.ItemType.Chart:
                     return this.widgetDeserializer.DeSerializeChart(report);
-                case Base.Serialization.ItemType.ComboBoxFilter:
+                case Base.Serialization.ItemType.FilterComboBox:
                     return this.widgetDeserializer.DeSerializeFilterComboBox(report);
-                case Base.Serialization.ItemType.Number:
+                case Base.Serialization.ItemType.Card:
                     return this.widgetDeserializer.DeSerializeCard(report);
                 case Base.Serialization.ItemType.DatePicker:
                     return this.widgetDeserializer.DeSerializeDatePicker(report);
-                case Base.Serialization.ItemType.ListBoxFilter:
+                case Base.Serialization.ItemType.ListBox:
                     return this.widgetDeserializer.DeSerializeListBox(report);
                 case Base.Serialization.ItemType.RangeSlider:
                     return this.widgetDeserializer.DeSerializeRangeSlider(report);
@@ -468,7 +468,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     return this.widgetDeserializer.DeSerializeHeatMap(report);
                 case Base.Serialization.ItemType.Gauge:
                     return this.widgetDeserializer.DeSerializeGauge(report);
-                case Base.Serialization.ItemType.HtmlArea:
+                case Base.Serialization.ItemType.RichTextEditor:
                     return this.widgetDeserializer.DeSerializeRTE(report);
                 default:
                     return null;
@@ -559,9 +559,9 @@ namespace Syncfusion.Dashboard.Web.Serialization
             loadedDataSource.Buffer = null;
             // Relative date initial filters are removed before conversion, so GetInitialFilter
             // never has to handle them. The feature is reported as unsupported instead.
-            if (datasource.InitialFilters.Any(i => i.DateFilterInfo?.DateFilterType == Base.Filter.InitialDateType.DynamicRange))
+            if (datasource.InitialFilters.Any(i => i.DateFilterInfo?.DateFilterType == Base.Filter.InitialDateType.Relative))
             {
-                datasource.InitialFilters.RemoveAll(i => i.DateFilterInfo?.DateFilterType == Base.Filter.InitialDateType.DynamicRange);
+                datasource.InitialFilters.RemoveAll(i => i.DateFilterInfo?.DateFilterType == Base.Filter.InitialDateType.Relative);
                 this.AddToUnSupportedList(new UnSupportedElements() { Type = "Relative Date Filters", Element = "Relative Date Filters" });
             }
             if (datasource.InitialFilters != null && datasource.InitialFilters.Count > 0)
@@ -773,7 +773,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
             switch (dataType.ToLower())
             {
                 case "bit":
-                case "boolean": return SimplifiedDataType.Bit;
+                case "boolean": return SimplifiedDataType.Boolean;
                 case "datetime":
                 case "datetimelowercase":
                 case "date":
@@ -789,10 +789,10 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 case "short":
                 case "smallint":
                 case "bigint":
-                case "long": return SimplifiedDataType.Int;
+                case "long": return SimplifiedDataType.Integer;
                 case "double":
                 case "decimal":
-                case "float": return SimplifiedDataType.Float;
+                case "float": return SimplifiedDataType.Real;
                 default: return SimplifiedDataType.String;
             }
         }
@@ -835,7 +835,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
             {
                 if (filterColumnSettings.MeasureFilterInfo.IsNullPresent)
                 {
-                    if (filterColumnSettings.MeasureFilterInfo.Conditions == Base.Filter.NumberFilterOption.EqualTo)
+                    if (filterColumnSettings.MeasureFilterInfo.Conditions == Base.Filter.NumberFilterOption.Equals)
                     {
                         filterAndOrElement.Element.Operator = FunctionType.ISNULL;
                     }
@@ -860,8 +860,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 // For a DoesNotContain condition the blank and null flags are inverted, so
                 // excluding values keeps blanks and nulls unless they were selected, and the other
                 // way round.
-                filterAndOrElement.Element.HasEmpty = filterColumnSettings.DimensionFilterInfo.Conditions == Base.Filter.TextFilterOption.DoesNotContain ? !filterColumnSettings.HasEmpty : filterColumnSettings.HasEmpty;
-                filterAndOrElement.Element.HasNull = filterColumnSettings.DimensionFilterInfo.Conditions == Base.Filter.TextFilterOption.DoesNotContain ? !filterColumnSettings.HasNull : filterColumnSettings.HasNull;
+                filterAndOrElement.Element.HasEmpty = filterColumnSettings.DimensionFilterInfo.Conditions == Base.Filter.TextFilterOption.NotContains ? !filterColumnSettings.HasEmpty : filterColumnSettings.HasEmpty;
+                filterAndOrElement.Element.HasNull = filterColumnSettings.DimensionFilterInfo.Conditions == Base.Filter.TextFilterOption.NotContains ? !filterColumnSettings.HasNull : filterColumnSettings.HasNull;
                 if (filterAndOrElement.Element.HasEmpty)
                 {
                     // The "(Blanks)" and "(Null)" markers are appended to the deserialized input
@@ -883,8 +883,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
             else if (filterAndOrElement.Element.FilterCatagory == FunctionType.DATE && filterColumnSettings.DateFilterInfo != null)
             {
                 var functionType = InitialFilterHelper.ConvertToFunctionTypeForInitialFilter(filterColumnSettings.DateFilterInfo.DateFormat.ToString());
-                filterAndOrElement.Element.HasEmpty = filterColumnSettings.DateFilterInfo?.Action == Base.Filter.FilterColumnAction.NotEqualTo ? !filterColumnSettings.HasEmpty : filterColumnSettings.HasEmpty;
-                filterAndOrElement.Element.HasNull = filterColumnSettings.DateFilterInfo?.Action == Base.Filter.FilterColumnAction.NotEqualTo ? !filterColumnSettings.HasNull : filterColumnSettings.HasNull;
+                filterAndOrElement.Element.HasEmpty = filterColumnSettings.DateFilterInfo?.Action == Base.Filter.FilterColumnAction.Exclude ? !filterColumnSettings.HasEmpty : filterColumnSettings.HasEmpty;
+                filterAndOrElement.Element.HasNull = filterColumnSettings.DateFilterInfo?.Action == Base.Filter.FilterColumnAction.Exclude ? !filterColumnSettings.HasNull : filterColumnSettings.HasNull;
                 if (filterAndOrElement.Element.HasEmpty)
                 {
                     filterColumnSettings.DateFilterInfo.DateFilterList.Add("(Blanks)");
@@ -897,15 +897,15 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 // Only a custom date filter with a custom action goes through the start, end or
                 // range branch. Every other date filter becomes a list of formatted values
                 // compared against the column wrapped in the date-format function.
-                if (filterColumnSettings.DateFilterInfo != null && functionType == FunctionType.DATE && filterColumnSettings.DateFilterInfo.DateFilterType == Base.Filter.InitialDateType.CustomFilter && filterColumnSettings.DateFilterInfo.Action == Base.Filter.FilterColumnAction.Custom)
+                if (filterColumnSettings.DateFilterInfo != null && functionType == FunctionType.DATE && filterColumnSettings.DateFilterInfo.DateFilterType == Base.Filter.InitialDateType.Exact && filterColumnSettings.DateFilterInfo.Action == Base.Filter.FilterColumnAction.Custom)
                 {
                     switch (filterColumnSettings.DateFilterInfo.ExactDateFilterType)
                     {
-                        case Base.Filter.DateFilterType.StartDate:
+                        case Base.Filter.DateFilterType.AtLeast:
                             filterAndOrElement.Element.Value = filterColumnSettings.DateFilterInfo.StartDate.ToString().ToValueInfo(container);
                             filterAndOrElement.Element.Operator = FunctionType.GREATEROREQUALS;
                             break;
-                        case Base.Filter.DateFilterType.EndDate:
+                        case Base.Filter.DateFilterType.AtMost:
                             filterAndOrElement.Element.Value = filterColumnSettings.DateFilterInfo.EndDate.ToString().ToValueInfo(container);
                             filterAndOrElement.Element.Operator = FunctionType.LESSOREQUALS;
                             break;
@@ -1010,8 +1010,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 case SummaryType.Sum: return FunctionType.SUM;
                 case SummaryType.Average: return FunctionType.AVG;
                 case SummaryType.None: return FunctionType.NONE;
-                case SummaryType.Max: return FunctionType.MAX;
-                case SummaryType.Min: return FunctionType.MIN;
+                case SummaryType.Maximum: return FunctionType.MAX;
+                case SummaryType.Minimum: return FunctionType.MIN;
                 case SummaryType.DistinctCount: return FunctionType.COUNTD;
                 default: throw new DashboardException(DashboardErrorCode.InvalidType, ImplicitConversionExtensions.ToCustomDashboardExpectionTrace(new StackFrame(true), summaryType.ToString()), true, null, System.Reflection.MethodBase.GetCurrentMethod());
             }
@@ -1025,11 +1025,11 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             switch (type)
             {
-                case Base.Filter.FilterColumnAction.Equal:
-                case Base.Filter.FilterColumnAction.Between:
+                case Base.Filter.FilterColumnAction.Include:
+                case Base.Filter.FilterColumnAction.Range:
                 case Base.Filter.FilterColumnAction.Custom:
                 case Base.Filter.FilterColumnAction.Relative: return FunctionType.IN;
-                case Base.Filter.FilterColumnAction.NotEqualTo: return FunctionType.NOTCONTAINS;
+                case Base.Filter.FilterColumnAction.Exclude: return FunctionType.NOTCONTAINS;
                 default: throw new DashboardException(DashboardErrorCode.InvalidType, ImplicitConversionExtensions.ToCustomDashboardExpectionTrace(new StackFrame(true), type.ToString()), true, null, System.Reflection.MethodBase.GetCurrentMethod());
             }
         }
@@ -1064,14 +1064,14 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             switch (numberFilterOption)
             {
-                case Base.Filter.NumberFilterOption.EqualTo: return FunctionType.ISEQUAL;
+                case Base.Filter.NumberFilterOption.Equals: return FunctionType.ISEQUAL;
                 case Base.Filter.NumberFilterOption.GreaterThan: return FunctionType.GREATERTHAN;
-                case Base.Filter.NumberFilterOption.GreaterThanOrEqualTo: return FunctionType.GREATEROREQUALS;
-                case Base.Filter.NumberFilterOption.Between: return FunctionType.BETWEEN;
+                case Base.Filter.NumberFilterOption.GreaterThanOrEquals: return FunctionType.GREATEROREQUALS;
+                case Base.Filter.NumberFilterOption.IsBetween: return FunctionType.BETWEEN;
                 case Base.Filter.NumberFilterOption.Top: return FunctionType.TOP;
                 case Base.Filter.NumberFilterOption.LessThan: return FunctionType.LESSTHAN;
-                case Base.Filter.NumberFilterOption.LessThanOrEqualTo: return FunctionType.LESSOREQUALS;
-                case Base.Filter.NumberFilterOption.NotEqualTo: return FunctionType.NOTEQUALS;
+                case Base.Filter.NumberFilterOption.LessThanOrEquals: return FunctionType.LESSOREQUALS;
+                case Base.Filter.NumberFilterOption.NotEquals: return FunctionType.NOTEQUALS;
                 default: throw new DashboardException(DashboardErrorCode.InvalidType, ImplicitConversionExtensions.ToCustomDashboardExpectionTrace(new StackFrame(true), numberFilterOption.ToString()), true, null, System.Reflection.MethodBase.GetCurrentMethod());
             }
         }
@@ -1085,7 +1085,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
             switch (textFilterOption)
             {
                 case Base.Filter.TextFilterOption.Equals: return FunctionType.IN;
-                case Base.Filter.TextFilterOption.DoesNotContain: return FunctionType.NOTCONTAINS;
+                case Base.Filter.TextFilterOption.NotContains: return FunctionType.NOTCONTAINS;
                 case Base.Filter.TextFilterOption.StartsWith: return FunctionType.STARTSWITH;
                 case Base.Filter.TextFilterOption.EndsWith: return FunctionType.ENDSWITH;
                 case Base.Filter.TextFilterOption.Contains: return FunctionType.CONTAINS;
@@ -1098,14 +1098,14 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             switch (conditions)
             {
-                case Base.Filter.NumberFilterOption.EqualTo: return Model.DataSources.FilterInfos.MeasureFilterCondition.EqualTo;
+                case Base.Filter.NumberFilterOption.Equals: return Model.DataSources.FilterInfos.MeasureFilterCondition.Equals;
                 case Base.Filter.NumberFilterOption.GreaterThan: return Model.DataSources.FilterInfos.MeasureFilterCondition.GreaterThan;
-                case Base.Filter.NumberFilterOption.GreaterThanOrEqualTo: return Model.DataSources.FilterInfos.MeasureFilterCondition.GreaterThanOrEqualTo;
-                case Base.Filter.NumberFilterOption.Between: return Model.DataSources.FilterInfos.MeasureFilterCondition.Between;
+                case Base.Filter.NumberFilterOption.GreaterThanOrEquals: return Model.DataSources.FilterInfos.MeasureFilterCondition.GreaterThanOrEqualTo;
+                case Base.Filter.NumberFilterOption.IsBetween: return Model.DataSources.FilterInfos.MeasureFilterCondition.Between;
                 case Base.Filter.NumberFilterOption.Top: return Model.DataSources.FilterInfos.MeasureFilterCondition.Top;
-                case Base.Filter.NumberFilterOption.LessThan: return Model.DataSources.FilterInfos.MeasureFilterCondition.LassThan;
-                case Base.Filter.NumberFilterOption.LessThanOrEqualTo: return Model.DataSources.FilterInfos.MeasureFilterCondition.LessThanOrEqualTo;
-                case Base.Filter.NumberFilterOption.NotEqualTo: return Model.DataSources.FilterInfos.MeasureFilterCondition.NotEqualTo;
+                case Base.Filter.NumberFilterOption.LessThan: return Model.DataSources.FilterInfos.MeasureFilterCondition.LessThan;
+                case Base.Filter.NumberFilterOption.LessThanOrEquals: return Model.DataSources.FilterInfos.MeasureFilterCondition.LessThanOrEqualTo;
+                case Base.Filter.NumberFilterOption.NotEquals: return Model.DataSources.FilterInfos.MeasureFilterCondition.DoesNotEquals;
                 default: throw new DashboardException(DashboardErrorCode.InvalidType, ImplicitConversionExtensions.ToCustomDashboardExpectionTrace(new StackFrame(true), conditions.ToString()), true, null, System.Reflection.MethodBase.GetCurrentMethod());
             }
         }

@@ -351,9 +351,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
             // Unlike SerializeSyds, this writes the whole DataSources list with the collection
             // serializer.
             xmlDataSourceCollectionSerializer.Serialize(xmlEntryStream, wrappedDashboard.DataSources);
-            // This entry is added without a name, unlike the other entries, which are keyed by
-            // path.
-            streamCollection.Add(xmlEntryStream);
+            // Keyed by path like the entries of GenerateSydsFile.
+            streamCollection.Add(Path.ChangeExtension(Path.Combine("DataSources", "DataSource_" + dataSource.Id), "xml"), xmlEntryStream);
         }
 
         /// <summary>

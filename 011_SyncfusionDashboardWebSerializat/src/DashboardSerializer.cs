@@ -192,7 +192,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 settings.RefreshSetting.AutoRefresh = this.DashboardObject.RefreshSettings.enableAutoRefresh;
                 settings.RefreshSetting.Interval = this.DashboardObject.RefreshSettings.interval != null ? GetInterval(this.DashboardObject.RefreshSettings.interval) : 0;
                 settings.RefreshSetting.IsLiveData = this.DashboardObject.RefreshSettings.enableClientCaching;
-                settings.RefreshSetting.IsWidgetSpecfic = this.DashboardObject.RefreshSettings.isRefreshWidget;
+                settings.RefreshSetting.IsWidgetSpecific = this.DashboardObject.RefreshSettings.isRefreshWidget;
                 settings.RefreshSetting.CheckForRowCount = this.DashboardObject.RefreshSettings.isRefreshRowCount;
                 if (this.DashboardObject.RefreshSettings.widgetCollection != null)
                 {
@@ -311,7 +311,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
             var uniqueColumn = string.Empty;
             switch (connectiontype)
             {
-                case ConnectionProviderType.SQL:
+                case ConnectionProviderType.SqlServer:
                     if (string.IsNullOrEmpty(columnName))
                     {
                         uniqueColumn = "[" + schema + "].[" + tableName + "]";
@@ -331,11 +331,11 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 case ConnectionProviderType.Odbc:
                     switch (odbcType)
                     {
-                        case OdbcDbmsType.SQL:
+                        case OdbcDbmsType.MsSql:
                             uniqueColumn = "[" + schema + "_" + tableName + "].[" + columnName + "]";
                             break;
 
-                        case OdbcDbmsType.MySQL:
+                        case OdbcDbmsType.MySql:
                             uniqueColumn = "`" + schema + "_" + tableName + "`.`" + columnName + "`";
                             break;
 
@@ -599,7 +599,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 rdbSource = new DataSource();
                 rdbSource.ConnectionProperties = new Syncfusion.Dashboard.Base.Serialization.ConnectionSettings();
                 rdbSource.ConnectionProperties.OdbcDbmsServerType = OdbcDbmsType.None;
-                rdbSource.ConnectionProperties.ConnectionType = ConnectionProviderType.SQL;
+                rdbSource.ConnectionProperties.ConnectionType = ConnectionProviderType.SqlServer;
             }
 
             var expression = string.Empty;
@@ -628,10 +628,10 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             switch (type)
             {
-                case JoinType.Inner: return "Inner Join";
-                case JoinType.Left: return "Left Outer Join";
-                case JoinType.Right: return "Right Outer Join";
-                case JoinType.Full: return "Full Outer Join";
+                case JoinType.InnerJoin: return "Inner Join";
+                case JoinType.LeftOuterJoin: return "Left Outer Join";
+                case JoinType.RightOuterJoin: return "Right Outer Join";
+                case JoinType.FullOuterJoin: return "Full Outer Join";
             }
 
             return string.Empty;
@@ -664,8 +664,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                     Conditions = this.GetMeasureFilterCondition(initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator)
                                 };
 
-                                if ((initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator != FunctionType.ISEQUAL || filterColumn.MeasureFilterInfo.Conditions != Syncfusion.Dashboard.Base.Filter.NumberFilterOption.EqualTo)
-                           && (initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator != FunctionType.NOTEQUALS || filterColumn.MeasureFilterInfo.Conditions != Syncfusion.Dashboard.Base.Filter.NumberFilterOption.NotEqualTo))
+                                if ((initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator != FunctionType.ISEQUAL || filterColumn.MeasureFilterInfo.Conditions != Syncfusion.Dashboard.Base.Filter.NumberFilterOption.Equals)
+                           && (initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator != FunctionType.NOTEQUALS || filterColumn.MeasureFilterInfo.Conditions != Syncfusion.Dashboard.Base.Filter.NumberFilterOption.NotEquals))
                                 {
                                     filterColumn.MeasureFilterInfo.IsNullPresent = false;
                                 }
@@ -747,17 +747,17 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                     switch (filterType)
                                     {
                                         case FunctionType.GREATEROREQUALS:
-                                            filterColumn.DateFilterInfo.ExactDateFilterType = Syncfusion.Dashboard.Base.Filter.DateFilterType.Before;
+                                            filterColumn.DateFilterInfo.ExactDateFilterType = Syncfusion.Dashboard.Base.Filter.DateFilterType.AtLeast;
                                             filterColumn.DateFilterInfo.StartDate = dateValue[0];
                                             break;
 
                                         case FunctionType.LESSOREQUALS:
-                                            filterColumn.DateFilterInfo.ExactDateFilterType = Syncfusion.Dashboard.Base.Filter.DateFilterType.After;
+                                            filterColumn.DateFilterInfo.ExactDateFilterType = Syncfusion.Dashboard.Base.Filter.DateFilterType.AtMost;
                                             filterColumn.DateFilterInfo.EndDate = dateValue[0];
                                             break;
 
                                         case FunctionType.BETWEEN:
-                                            filterColumn.DateFilterInfo.ExactDateFilterType = Syncfusion.Dashboard.Base.Filter.DateFilterType.Between;
+                                            filterColumn.DateFilterInfo.ExactDateFilterType = Syncfusion.Dashboard.Base.Filter.DateFilterType.Range;
                                             filterColumn.DateFilterInfo.StartDate = dateValue[0];
                                             filterColumn.DateFilterInfo.EndDate = dateValue[1];
                                             break;
@@ -773,7 +773,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                 filterColumn.DateFilterInfo.Action = Syncfusion.Dashboard.Base.Filter.FilterColumnAction.Include;
                                 filterColumn.DateFilterInfo.DateFormat = initialFilterColumn.SourceQueryField.Expression != null ? this.GetDateTimeFormatForInitialFilters(FormatValueHelper.GetDateFormatFunction(initialFilterColumn.SourceQueryField)) : Syncfusion.Dashboard.Base.Data.DateTimeFormat.Date;
                                 filterColumn.DateFilterInfo.DateFilterType = (filterColumn.DateFilterInfo.DateFormat == Syncfusion.Dashboard.Base.Data.DateTimeFormat.YearMonthDay || filterColumn.DateFilterInfo.DateFormat == Syncfusion.Dashboard.Base.Data.DateTimeFormat.Date) ?
-                                                                                    Syncfusion.Dashboard.Base.Filter.InitialDateType.Exact : Syncfusion.Dashboard.Base.Filter.InitialDateType.Year;
+                                                                                    Syncfusion.Dashboard.Base.Filter.InitialDateType.Exact : Syncfusion.Dashboard.Base.Filter.InitialDateType.Basic;
                                 filterColumn.DateFilterInfo.IsExactDate = (filterColumn.DateFilterInfo.DateFormat == Syncfusion.Dashboard.Base.Data.DateTimeFormat.YearMonthDay || filterColumn.DateFilterInfo.DateFormat == Syncfusion.Dashboard.Base.Data.DateTimeFormat.Date) ? true : false;
                             }
 
@@ -1052,7 +1052,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 case FunctionType.COUNT:
                     return SummaryType.Count;
                 case FunctionType.COUNTD:
-                    return SummaryType.CountDistinct;
+                    return SummaryType.DistinctCount;
                 case FunctionType.MAX:
                     return SummaryType.Maximum;
                 case FunctionType.MIN:
@@ -1138,25 +1138,23 @@ namespace Syncfusion.Dashboard.Web.Serialization
             switch (condition)
             {
                 case FunctionType.ISEQUAL:
-                case FunctionType.ISEQUAL:
-                    return NumberFilterOption.EqualTo;
+                    return NumberFilterOption.Equals;
                 case FunctionType.NOTEQUALS:
-                case FunctionType.NOTEQUALS:
-                    return NumberFilterOption.NotEqualTo;
+                    return NumberFilterOption.NotEquals;
                 case FunctionType.GREATERTHAN:
                     return NumberFilterOption.GreaterThan;
                 case FunctionType.LESSTHAN:
                     return NumberFilterOption.LessThan;
                 case FunctionType.LESSOREQUALS:
-                    return NumberFilterOption.LessThanEqual;
+                    return NumberFilterOption.LessThanOrEquals;
                 case FunctionType.GREATEROREQUALS:
-                    return NumberFilterOption.GreaterThanEqual;
+                    return NumberFilterOption.GreaterThanOrEquals;
                 case FunctionType.BETWEEN:
-                    return NumberFilterOption.Between;
+                    return NumberFilterOption.IsBetween;
                 case FunctionType.NOTBETWEEN:
-                    return NumberFilterOption.NotBetween;
+                    return NumberFilterOption.IsNotBetween;
                 default:
-                    return NumberFilterOption.EqualTo;
+                    return NumberFilterOption.Equals;
             }
         }
 
@@ -1256,7 +1254,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
             switch (type)
             {
                 case "SQL":
-                    return ConnectionProviderType.SQL;
+                    return ConnectionProviderType.SqlServer;
                 case "MySQL":
                     return ConnectionProviderType.MySQL;
                 case "PostgreSQL":
@@ -1264,7 +1262,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 case "Oracle":
                     return ConnectionProviderType.Oracle;
                 default:
-                    return ConnectionProviderType.SQL;
+                    return ConnectionProviderType.SqlServer;
             }
         }
 
@@ -1272,7 +1270,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             ConnectionSettings connectionSetting = new ConnectionSettings();
             connectionSetting.CubeName = connection.Tag?.ToString();
-            connectionSetting.ConnectionOption = dataSource.Tables.FirstOrDefault() is DataSourceProgrammabilityTable ? ConnectionOption.StoredProcedure : ConnectionOption.Table;
+            connectionSetting.ConnectionOption = dataSource.Tables.FirstOrDefault() is DataSourceProgrammabilityTable ? ConnectionOption.StoredProcedure : ConnectionOption.TablesAndViews;
             connectionSetting.ConnectionParameters = new Syncfusion.Dashboard.Base.Data.ConnectionParameters();
             connectionSetting.ConnectionParameters.IsEncrypted = true;
             if (connectionItems["UserName"] == string.Empty || string.IsNullOrEmpty(connectionItems["Password"]))
@@ -1290,7 +1288,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
             connectionSetting.ConnectionParameters.DsnType = DsnType.None;
             connectionSetting.ConnectionParameters.ServerName = EncryptConnectionString(connectionItems["DataSource"]);
             connectionSetting.ConnectionParameters.sourceConnectionType = ConnectionProviderType.Standard;
-            connectionSetting.ConnectionType = ConnectionProviderType.SQL;
+            connectionSetting.ConnectionType = ConnectionProviderType.SqlServer;
             connectionSetting.OdbcDbmsServerType = OdbcDbmsType.None;
             connectionSetting.ConnectionParameters.UserName = EncryptConnectionString(connectionItems["UserName"]);
             connectionSetting.ConnectionParameters.Password = EncryptConnectionString(connectionItems["Password"]);
@@ -1313,7 +1311,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
         public static ConnectionSettings GetJalritiaConnectionParameter(Dictionary<string, string> connectionItems, DataSourceSerialization.DataSource dataSource, ConnectionBase connection, bool wrapBasedOnlyConnections = false)
         {
             ConnectionSettings connectionSetting = new ConnectionSettings();
-            connectionSetting.ConnectionOption = ConnectionOption.Table;
+            connectionSetting.ConnectionOption = ConnectionOption.TablesAndViews;
             connectionSetting.ConnectionParameters = new Syncfusion.Dashboard.Base.Data.ConnectionParameters();
             connectionSetting.ConnectionParameters.sourceConnectionType = ConnectionProviderType.Jalritia;
             connectionSetting.ConnectionParameters.Url = HttpContext.Current.Request.Headers["Caller"];
@@ -1337,7 +1335,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
         public static ConnectionSettings GetOracleConnectionParameter(Dictionary<string, string> connectionItems, DataSourceSerialization.DataSource dataSource, ConnectionBase connection)
         {
             ConnectionSettings connectionSetting = new ConnectionSettings();
-            connectionSetting.ConnectionOption = ConnectionOption.Table;
+            connectionSetting.ConnectionOption = ConnectionOption.TablesAndViews;
             connectionSetting.ConnectionParameters = new Syncfusion.Dashboard.Base.Data.ConnectionParameters();
             connectionSetting.ConnectionParameters.IsEncrypted = true;
             connectionSetting.ConnectionParameters.IsSecuredLogin = false;
@@ -1369,7 +1367,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             ConnectionSettings connectionSetting = new ConnectionSettings();
             connectionSetting.CubeName = connection.Tag?.ToString();
-            connectionSetting.ConnectionOption = ConnectionOption.Table;
+            connectionSetting.ConnectionOption = ConnectionOption.TablesAndViews;
             connectionSetting.ConnectionParameters = new Syncfusion.Dashboard.Base.Data.ConnectionParameters();
             connectionSetting.ConnectionParameters.IsEncrypted = true;
             connectionSetting.ConnectionParameters.IsSecuredLogin = false;
@@ -1402,7 +1400,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             ConnectionSettings connectionSetting = new ConnectionSettings();
             connectionSetting.CubeName = connection.Tag?.ToString();
-            connectionSetting.ConnectionOption = ConnectionOption.Table;
+            connectionSetting.ConnectionOption = ConnectionOption.TablesAndViews;
             connectionSetting.ConnectionParameters = new Syncfusion.Dashboard.Base.Data.ConnectionParameters();
             connectionSetting.ConnectionParameters.IsEncrypted = true;
             connectionSetting.ConnectionParameters.IsSecuredLogin = false;
@@ -1436,7 +1434,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
             string connectionString = string.Empty;
             switch (connectiontype)
             {
-                case ConnectionProviderType.SQL:
+                case ConnectionProviderType.SqlServer:
                     if (connectionItems["UserName"] == string.Empty || string.IsNullOrEmpty(connectionItems["Password"]))
                     {
                         connectionString = $"{CultureInfo.InvariantCulture}Data Source = " + connectionItems["DataSource"] + ";Trusted_Connection = true" + "; Initial Catalog = " + connectionItems["InitialCatalog"] + "; MultipleActiveResultSets=True";

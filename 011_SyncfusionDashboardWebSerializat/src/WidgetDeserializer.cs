@@ -245,12 +245,12 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 gridTemplates.Add(new GridTemplate()
                 {
                     DisplayType = conditionalFormat.GridBar == null && conditionalFormat.ConditionalFormats == null ? Model.DataSources.KpiInfo.DisplayType.None.ToString()
-                    : conditionalFormat.GridBar != null && conditionalFormat.ConditionalFormats == null ? Model.DataSources.KpiInfo.DisplayType.DataBar.ToString()
-                    : Model.DataSources.KpiInfo.DisplayType.ConditionalFormat.ToString(),
+                    : conditionalFormat.GridBar != null && conditionalFormat.ConditionalFormats == null ? Model.DataSources.KpiInfo.DisplayType.Bar.ToString()
+                    : Model.DataSources.KpiInfo.DisplayType.ConditionalFormatting.ToString(),
                     Columns = new Column()
                     {
-                        ColumnType = conditionalFormat.MappingColumnDetails.ColumnType == Base.Data.FieldType.Measure.ToString() ? Model.DataSources.Common.FieldType.Measure.ToString()
-                            : Model.DataSources.Common.FieldType.Dimension.ToString(),
+                        ColumnType = conditionalFormat.MappingColumnDetails.ColumnType == Base.Data.FieldType.Measure.ToString() ? Model.DataSources.Common.FieldType.Measures.ToString()
+                            : Model.DataSources.Common.FieldType.Dimensions.ToString(),
                         UniqueColumnName = conditionalFormat.MappingColumnDetails.UniqueColumnName
                     },
                     ConditionalFormatting = this.GetConditionalFormatting(conditionalFormat)
@@ -316,8 +316,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
                         GradDarkColor = !string.IsNullOrEmpty(conditionalFormat.GradDarkColor) ? "#" + conditionalFormat.GradDarkColor.Substring(3) : string.Empty,
                         TargetMeasureColumn = new Column()
                         {
-                            ColumnType = conditionalFormat.TargetMeasureColumnDetails.ColumnType == Base.Data.FieldType.Measure.ToString() ? Model.DataSources.Common.FieldType.Measure.ToString()
-                        : Model.DataSources.Common.FieldType.Dimension.ToString(),
+                            ColumnType = conditionalFormat.TargetMeasureColumnDetails.ColumnType == Base.Data.FieldType.Measure.ToString() ? Model.DataSources.Common.FieldType.Measures.ToString()
+                        : Model.DataSources.Common.FieldType.Dimensions.ToString(),
                             UniqueColumnName = conditionalFormat.TargetMeasureColumnDetails.UniqueColumnName,
                             DisplayName = conditionalFormat.ColumnName
                         },
@@ -528,9 +528,9 @@ namespace Syncfusion.Dashboard.Web.Serialization
             // Any field type outside the three listed falls back to Dimension.
             switch (fieldType)
             {
-                case Model.DataSources.Common.FieldType.Dimension:
+                case Model.DataSources.Common.FieldType.Dimensions:
                     return ColorColumnType.Dimension;
-                case Model.DataSources.Common.FieldType.Measure:
+                case Model.DataSources.Common.FieldType.Measures:
                     return ColorColumnType.Measure;
                 case Model.DataSources.Common.FieldType.Expression:
                     return ColorColumnType.Expression;
@@ -757,21 +757,19 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             // Any rotation not listed, including none, stays "None".
             string labelValue = "None";
-            if (ValueLabelRotation == AxisLabelRotation.Rotate90)
+            if (ValueLabelRotation == AxisLabelRotation.Minus90Degree)
             {
-                // The stored and designer angle signs are opposite: Rotate90 maps to "-90" and
-                // Rotate270 to "+90". Rotate45 maps to "+45" and Anticlockwise45 to "-45".
                 labelValue = "-90";
             }
-            else if (ValueLabelRotation == AxisLabelRotation.Rotate270)
+            else if (ValueLabelRotation == AxisLabelRotation.Plus90Degree)
             {
                 labelValue = "+90";
             }
-            else if (ValueLabelRotation == AxisLabelRotation.Rotate45)
+            else if (ValueLabelRotation == AxisLabelRotation.Plus45Degree)
             {
                 labelValue = "+45";
             }
-            else if (ValueLabelRotation == AxisLabelRotation.Anticlockwise45)
+            else if (ValueLabelRotation == AxisLabelRotation.Minus45Degree)
             {
                 labelValue = "-45";
             }
@@ -956,7 +954,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 UniqueName = DatePickerReport.DashboardItem.Name,
                 LimitDates = datePickerItem.LimitDates,
                 HighlightAvailableDates = datePickerItem.HighlightAvailableDates,
-                Type = datePickerItem.ShowRangeView == true ? Model.DOM.DatePicker.DatePickerType.DateRange : Model.DOM.DatePicker.DatePickerType.DateTimePicker,
+                Type = datePickerItem.ShowRangeView == true ? Model.DOM.DatePicker.DatePickerType.Range : Model.DOM.DatePicker.DatePickerType.DateTimePicker,
                 SelectedFilterValues = this.GetSelectedFilterValues(DatePickerReport.DashboardItem.SelectedFilterValues)
             };
         }
@@ -1055,7 +1053,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 UniqueId = GaugeReport.DashboardItem.Id.ToString(),
                 SelectedFilterValues = this.GetSelectedFilterValues(GaugeReport.DashboardItem.SelectedFilterValues),
                 UrlLink = this.UrlLinkPorting(GaugeReport.DashboardItem),
-                Direction = gauge.Properties.ValueDirection == "HigherValuesAreBetter" || gauge.Properties.ValueDirection == "HighIsGood" ? Model.DOM.Gauge.Direction.HigherValuesAreBetter : Model.DOM.Gauge.Direction.LowerValuesAreBetter,
+                Direction = gauge.Properties.ValueDirection == "HigherValuesAreBetter" || gauge.Properties.ValueDirection == "HighIsGood" ? Model.DOM.Gauge.Direction.HighIsGood : Model.DOM.Gauge.Direction.LowIsGood,
             };
         }
 
@@ -1371,9 +1369,9 @@ namespace Syncfusion.Dashboard.Web.Serialization
                         FontFamily = item.FontFamily,
                         FontColor = item.ForegroundColor != null ? "#" + item.ForegroundColor.Substring(3) : "#000000",
                         FontSize = item.FontSize.ToString() + "px",
-                        FontWeight = item.Bold ? FontWeight.bold.ToString() : FontWeight.normal.ToString(),
-                        FontStyle = item.Italic ? FontStyle.italic.ToString() : FontStyle.normal.ToString(),
-                        TextDecoration = item.Underline ? TextDecoration.underline.ToString() : TextDecoration.none.ToString(),
+                        FontWeight = item.Bold ? FontWeight.Bold.ToString() : FontWeight.Normal.ToString(),
+                        FontStyle = item.Italic ? FontStyle.Italic.ToString() : FontStyle.Normal.ToString(),
+                        TextDecoration = item.Underline ? TextDecoration.Underline.ToString() : TextDecoration.None.ToString(),
                         TextHighlightColor = item.BackgroundColor != null ? "#" + item.BackgroundColor.Substring(3) : "#ffffff",
                     }
                 };
@@ -1426,12 +1424,12 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 // KPI fields act as measures, and date-time fields act as dimensions. Unknown
                 // types become dimensions.
                 case Base.Data.FieldType.KPI:
-                    return Model.DataSources.Common.FieldType.Measure;
+                    return Model.DataSources.Common.FieldType.Measures;
                 case Base.Data.FieldType.Dimension:
                 case Base.Data.FieldType.DateTime:
-                    return Model.DataSources.Common.FieldType.Dimension;
+                    return Model.DataSources.Common.FieldType.Dimensions;
                 default:
-                    return Model.DataSources.Common.FieldType.Dimension;
+                    return Model.DataSources.Common.FieldType.Dimensions;
             }
         }
 
@@ -1698,11 +1696,11 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                             // sparkline container.
                                             if (report.DashboardItem.WidgetType == global::Syncfusion.Dashboard.Base.Serialization.ItemType.BulletGraph)
                                             {
-                                                if (item.AxisType == Base.Data.AxisType.CustomValue)
+                                                if (item.AxisType == Base.Data.AxisType.Custom)
                                                 {
                                                     calculationFields.Add(tempField);
                                                 }
-                                                else if (item.AxisType == Base.Data.AxisType.Sparkline)
+                                                else if (item.AxisType == Base.Data.AxisType.SparklineColumn)
                                                 {
                                                     additionalFields.Add(tempField);
                                                 }
@@ -1867,7 +1865,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 Id = column?.Id,
                 Name = field.Caption,
                 FieldType = this.GetSupportedFieldType(field.CustomColumnType),
-                SummaryTypeEnum = field.CustomColumnType == Base.Data.FieldType.Measure || field.CustomColumnType == Base.Data.FieldType.KPI ? Model.DataSources.Common.SummaryType.None : this.GetSummaryType(field.SummaryType),
+                SummaryTypeEnum = field.CustomColumnType == Base.Data.FieldType.Measure || field.CustomColumnType == Base.Data.FieldType.KPI ? Model.DataSources.Common.SummaryType.NONE : this.GetSummaryType(field.SummaryType),
                 MeasureFormatting = this.MeasureFormattingInfo(field),
                 DateTimeFormat = this.GetSupportedDateTimeFormat(field.DateTimeFormat, field.ActualDataType),
                 FilterInfo = this.FilterInfo(field, dataSetID, isNestedFilter),
@@ -1912,35 +1910,35 @@ namespace Syncfusion.Dashboard.Web.Serialization
         public Model.DataSources.Common.SummaryType GetSummaryType(string oldSummaryType)
         {
             // Unknown or null summary text maps to None.
-            Model.DataSources.Common.SummaryType summaryType = Model.DataSources.Common.SummaryType.None;
+            Model.DataSources.Common.SummaryType summaryType = Model.DataSources.Common.SummaryType.NONE;
             switch (oldSummaryType)
             {
                 case "Sum":
-                    summaryType = Model.DataSources.Common.SummaryType.Sum;
+                    summaryType = Model.DataSources.Common.SummaryType.SUM;
                     break;
                 case "Average":
-                    summaryType = Model.DataSources.Common.SummaryType.Average;
+                    summaryType = Model.DataSources.Common.SummaryType.AVG;
                     break;
                 case "Maximum":
-                    summaryType = Model.DataSources.Common.SummaryType.Maximum;
+                    summaryType = Model.DataSources.Common.SummaryType.MAX;
                     break;
                 case "Minimum":
-                    summaryType = Model.DataSources.Common.SummaryType.Minimum;
+                    summaryType = Model.DataSources.Common.SummaryType.MIN;
                     break;
                 case "StandardDeviation":
-                    summaryType = Model.DataSources.Common.SummaryType.StandardDeviation;
+                    summaryType = Model.DataSources.Common.SummaryType.STDEV;
                     break;
                 case "Variance":
-                    summaryType = Model.DataSources.Common.SummaryType.Variance;
+                    summaryType = Model.DataSources.Common.SummaryType.VAR;
                     break;
                 case "Count":
-                    summaryType = Model.DataSources.Common.SummaryType.Count;
+                    summaryType = Model.DataSources.Common.SummaryType.COUNT;
                     break;
                 case "DistinctCount":
                     summaryType = Model.DataSources.Common.SummaryType.DistinctCount;
                     break;
                 case "Custom":
-                    summaryType = Model.DataSources.Common.SummaryType.Custom;
+                    summaryType = Model.DataSources.Common.SummaryType.CUSTOM;
                     break;
             }
 
@@ -2252,15 +2250,15 @@ namespace Syncfusion.Dashboard.Web.Serialization
             switch (filterOption)
             {
                 case NumberFilterOption.GreaterThan: return "Greater Than";
-                case NumberFilterOption.GreaterThanOrEqualTo: return "Greater Than Or Equal To";
-                case NumberFilterOption.Between: return "Between";
-                case NumberFilterOption.NotBetween: return "Not Between";
+                case NumberFilterOption.GreaterThanOrEquals: return "Greater Than Or Equal To";
+                case NumberFilterOption.IsBetween: return "Between";
+                case NumberFilterOption.IsNotBetween: return "Not Between";
                 case NumberFilterOption.LessThan: return "Less Than";
-                case NumberFilterOption.LessThanOrEqualTo: return "Less Than or Equal To";
-                case NumberFilterOption.NotEqual: return "Does Not Equal";
+                case NumberFilterOption.LessThanOrEquals: return "Less Than or Equal To";
+                case NumberFilterOption.NotEquals: return "Does Not Equal";
 
                 // Equal and any unlisted option both give "Equals".
-                case NumberFilterOption.Equal:
+                case NumberFilterOption.Equals:
                 default: return "Equals";
             }
         }
@@ -2307,7 +2305,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 filterInfo.DimensionFilterInfo.IsAllowFilteringApplied = fields.FilterFieldInfo.DimensionFilterInfo.Text == null ? false : true;
                 filterInfo.DimensionFilterInfo.AllowFilterInfo = fields.FilterFieldInfo.DimensionFilterInfo.Text == null ? null : new Model.DataSources.FilterInfos.AllowFilteringInfo()
                 {
-                    IsInclude = fields == null || fields.FilterFieldInfo.DimensionFilterInfo.Conditions != Base.Filter.TextFilterOption.DoesNotEndWith ? false : true,
+                    IsInclude = fields == null || fields.FilterFieldInfo.DimensionFilterInfo.Conditions != Base.Filter.TextFilterOption.NotEndsWith ? false : true,
                     FilterValues = fields.FilterFieldInfo?.DimensionFilterInfo.Text,
                     IsCheckAll = fields.FilterFieldInfo.DimensionFilterInfo.ClearAllSelection
                 };
@@ -2335,19 +2333,19 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     // it is still attached and marked applied.
                     switch (fields.FilterFieldInfo.DateFilterInfo.ExactDateFilterType)
                     {
-                        case Syncfusion.Dashboard.Base.Filter.DateFilterType.AfterTheDate:
-                            dateFormatInfoModel.DateFormatCondition = DateFormatOption.Ahead.ToString();
-                            dateFormatInfoModel.DateFormatConditionEnum = DateFormatOption.Ahead;
+                        case Syncfusion.Dashboard.Base.Filter.DateFilterType.AtLeast:
+                            dateFormatInfoModel.DateFormatCondition = DateFormatOption.StartDate.ToString();
+                            dateFormatInfoModel.DateFormatConditionEnum = DateFormatOption.StartDate;
                             dateFormatInfoModel.StartDate = DateTime.ParseExact(fields.FilterFieldInfo.DateFilterInfo.StartDate, newFormat, CultureInfo.InvariantCulture).ToString(oldFormat, CultureInfo.InvariantCulture);
                             break;
-                        case Syncfusion.Dashboard.Base.Filter.DateFilterType.BeforeTheDate:
-                            dateFormatInfoModel.DateFormatCondition = DateFormatOption.Behind.ToString();
-                            dateFormatInfoModel.DateFormatConditionEnum = DateFormatOption.Behind;
+                        case Syncfusion.Dashboard.Base.Filter.DateFilterType.AtMost:
+                            dateFormatInfoModel.DateFormatCondition = DateFormatOption.EndDate.ToString();
+                            dateFormatInfoModel.DateFormatConditionEnum = DateFormatOption.EndDate;
                             dateFormatInfoModel.EndDate = DateTime.ParseExact(fields.FilterFieldInfo.DateFilterInfo.EndDate, newFormat, CultureInfo.InvariantCulture).ToString(oldFormat, CultureInfo.InvariantCulture);
                             break;
-                        case Syncfusion.Dashboard.Base.Filter.DateFilterType.Between:
-                            dateFormatInfoModel.DateFormatCondition = DateFormatOption.Between.ToString();
-                            dateFormatInfoModel.DateFormatConditionEnum = DateFormatOption.Between;
+                        case Syncfusion.Dashboard.Base.Filter.DateFilterType.Range:
+                            dateFormatInfoModel.DateFormatCondition = DateFormatOption.Range.ToString();
+                            dateFormatInfoModel.DateFormatConditionEnum = DateFormatOption.Range;
                             dateFormatInfoModel.StartDate = DateTime.ParseExact(fields.FilterFieldInfo.DateFilterInfo.StartDate, newFormat, CultureInfo.InvariantCulture).ToString(oldFormat, CultureInfo.InvariantCulture);
                             dateFormatInfoModel.EndDate = DateTime.ParseExact(fields.FilterFieldInfo.DateFilterInfo.EndDate, newFormat, CultureInfo.InvariantCulture).ToString(oldFormat, CultureInfo.InvariantCulture);
                             break;
@@ -2383,7 +2381,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 filterInfo.DimensionFilterInfo.ConditionFilterInfo = new Model.DataSources.FilterInfos.ConditionFilteringInfo()
                 {
                     ColumnName = fields.ConditionMeasureName,
-                    ConditionSummaryTypeEnum = fields.MeasureConditions,
+                    ConditionSummaryTypeEnum = (Model.DataSources.FilterInfos.NumberFilterOption)fields.MeasureConditions,
                     SummaryTypeEnum = fields.ConditionSummaryType.ToDOMSummaryType(),
                     Values = fields.Values.Select(item => item.ToString()).ToList(),
                     ColumnId = fields.ConditionMeasureName,
@@ -2443,7 +2441,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
             {
                 Culture = fields.FormatProperties.Culture,
                 DecimalPoints = fields.FormatProperties.DecimalPoints,
-                FormatType = fields.FormatProperties.FormatType == Base.Data.DataValueFormat.None ? Model.DataSources.Common.MeasureFormatting.DataValueFormat.None : (Model.DataSources.Common.MeasureFormatting.DataValueFormat)Enum.Parse(typeof(Model.DataSources.Common.MeasureFormatting.DataValueFormat), fields.FormatProperties.FormatType.ToString()),
+                FormatType = fields.FormatProperties.FormatType == Base.Data.DataValueFormat.Default ? Model.DataSources.Common.MeasureFormatting.DataValueFormat.None : (Model.DataSources.Common.MeasureFormatting.DataValueFormat)Enum.Parse(typeof(Model.DataSources.Common.MeasureFormatting.DataValueFormat), fields.FormatProperties.FormatType.ToString()),
                 Prefix = fields.FormatProperties.Prefix,
                 Suffix = fields.FormatProperties.Suffix,
                 DecimalSeparator =

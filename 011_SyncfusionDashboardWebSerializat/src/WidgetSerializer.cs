@@ -305,8 +305,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 case Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common.LinkType.Status:
                     return Syncfusion.Dashboard.Base.Serialization.LinkType.Status;
 
-                case Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common.LinkType.URL:
-                    return Syncfusion.Dashboard.Base.Serialization.LinkType.URL;
+                case Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common.LinkType.Url:
+                    return Syncfusion.Dashboard.Base.Serialization.LinkType.Url;
                 default:
                     return Dashboard.Base.Serialization.LinkType.None;
             }
@@ -349,7 +349,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                         GridBar = GetGridBar(item),
                         MappingColumnDetails = new ColumnDetails
                         {
-                            ColumnType = item.Columns.ColumnType == Model.DataSources.Common.FieldType.Dimension.ToString() ? Base.Data.FieldType.Dimension.ToString() : Base.Data.FieldType.Measure.ToString(),
+                            ColumnType = item.Columns.ColumnType == Model.DataSources.Common.FieldType.Dimensions.ToString() ? Base.Data.FieldType.Dimension.ToString() : Base.Data.FieldType.Measure.ToString(),
                             UniqueColumnName = item.Columns.UniqueColumnName
                         }
                     });
@@ -361,7 +361,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                         ConditionalFormats = GetConditionalFormat(item),
                         MappingColumnDetails = new ColumnDetails
                         {
-                            ColumnType = item.Columns.ColumnType == Model.DataSources.Common.FieldType.Dimension.ToString() ? Base.Data.FieldType.Dimension.ToString() : Base.Data.FieldType.Measure.ToString(),
+                            ColumnType = item.Columns.ColumnType == Model.DataSources.Common.FieldType.Dimensions.ToString() ? Base.Data.FieldType.Dimension.ToString() : Base.Data.FieldType.Measure.ToString(),
                             UniqueColumnName = item.Columns.UniqueColumnName
                         }
                     });
@@ -375,7 +375,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
             {
                 BarColumnDetails = new ColumnDetails
                 {
-                    ColumnType = gridTemplate.Columns.ColumnType == Model.DataSources.Common.FieldType.Dimension.ToString() ? Base.Data.FieldType.Dimension.ToString() : Base.Data.FieldType.Measure.ToString(),
+                    ColumnType = gridTemplate.Columns.ColumnType == Model.DataSources.Common.FieldType.Dimensions.ToString() ? Base.Data.FieldType.Dimension.ToString() : Base.Data.FieldType.Measure.ToString(),
                     UniqueColumnName = gridTemplate.Columns.UniqueColumnName
                 }
             };
@@ -391,10 +391,10 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     GradDarkColor = (!string.IsNullOrEmpty(conditionalformatting.GradDarkColor)) ? "#FF" + conditionalformatting.GradDarkColor.Substring(1) : string.Empty,
                     TargetMeasureColumnDetails = new ColumnDetails
                     {
-                        ColumnType = conditionalformatting.TargetMeasureColumn.ColumnType == Model.DataSources.Common.FieldType.Dimension.ToString() ? Base.Data.FieldType.Dimension.ToString() : Base.Data.FieldType.Measure.ToString(),
+                        ColumnType = conditionalformatting.TargetMeasureColumn.ColumnType == Model.DataSources.Common.FieldType.Dimensions.ToString() ? Base.Data.FieldType.Dimension.ToString() : Base.Data.FieldType.Measure.ToString(),
                         UniqueColumnName = conditionalformatting.TargetMeasureColumn.UniqueColumnName
                     },
-                    SummaryType = conditionalformatting.TargetMeasureColumn.ColumnType == Model.DataSources.Common.FieldType.Measure.ToString() ? GetMeasureConditionType(conditionalformatting.MeasureConditionTypeEnum) :
+                    SummaryType = conditionalformatting.TargetMeasureColumn.ColumnType == Model.DataSources.Common.FieldType.Measures.ToString() ? GetMeasureConditionType(conditionalformatting.MeasureConditionTypeEnum) :
                     GetDimensionConditionType(conditionalformatting.DimensionConditionTypeEnum),
                     Name = conditionalformatting.Name,
                     MappingColor = conditionalformatting.MappingColor,
@@ -489,8 +489,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     return ConditionalSummaryType.Recent;
                 case DimensionConditionType.Earliest:
                     return ConditionalSummaryType.Earliest;
-                case DimensionConditionType.Equal:
-                    return ConditionalSummaryType.Equal;
+                case DimensionConditionType.Equals:
+                    return ConditionalSummaryType.Equals;
                 default:
                     return ConditionalSummaryType.None;
             }
@@ -568,8 +568,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 PieDoughnutCoefficient = 0.8,
                 AngleValue = getLabelRoationValue(chart.Axis.CategoryAxis.LabelRotation),
                 PrimaryAxisFormatProperties = new MeasureFormat(),
-                PrimaryAxisFormat = DataValueFormat.None,
-                SecondaryAxisFormat = DataValueFormat.None,
+                PrimaryAxisFormat = DataValueFormat.Default,
+                SecondaryAxisFormat = DataValueFormat.Default,
                 SecondaryAxisFormatProperties = new MeasureFormat(),
                 AllowDrilldown = chart.IsEnableDrillDown,
                 IsBasicChartType = chart.IsBasicChartType,
@@ -740,22 +740,22 @@ namespace Syncfusion.Dashboard.Web.Serialization
 
         private AxisLabelRotation getLabelRoationValue(string ValueLabelRotation)
         {
-            AxisLabelRotation labelRotation = AxisLabelRotation.Auto;
+            AxisLabelRotation labelRotation = AxisLabelRotation.Default;
             if (ValueLabelRotation == "-90")
             {
-                labelRotation = AxisLabelRotation.Rotate90;
+                labelRotation = AxisLabelRotation.Minus90Degree;
             }
             else if (ValueLabelRotation == "+90")
             {
-                labelRotation = AxisLabelRotation.Rotate90Inverse;
+                labelRotation = AxisLabelRotation.Plus90Degree;
             }
             else if (ValueLabelRotation == "+45")
             {
-                labelRotation = AxisLabelRotation.Rotate45Inverse;
+                labelRotation = AxisLabelRotation.Plus45Degree;
             }
             else if (ValueLabelRotation == "-45")
             {
-                labelRotation = AxisLabelRotation.Rotate45;
+                labelRotation = AxisLabelRotation.Minus45Degree;
             }
             return labelRotation;
         }
@@ -802,7 +802,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     SubtitleText = card.SubTitleSettings.Visibility ? (!string.IsNullOrEmpty(card.SubTitleSettings.Text)) ? card.SubTitleSettings.Text : " " : string.Empty,
                     SubtitleTextFontSize = string.Empty,
                     SubtitleForeground = card.SubTitleSettings.Color,
-                    TargetValueType = card.SecondaryValueType == "Variation" || card.SecondaryValueType == "variance" ? TargetValueType.Variation : TargetValueType.Variance,
+                    TargetValueType = card.SecondaryValueType == "Variation" || card.SecondaryValueType == "variance" ? TargetValueType.Variance : TargetValueType.Variance,
                     VariationType = type,
                     HasCustomTitle = card.HasCustomTitle,
                     AdditionalValueAlignment = card.AdditionalValueAlignment.ToString().ToLower(),
@@ -939,8 +939,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
             // Port dom to associate properties with specific datasource
             var treeMapitem = new TreeMapItem();
 
-            treeMapitem.Type = ItemType.Treemap;
-            treeMapitem.WidgetType = ItemType.Treemap;
+            treeMapitem.Type = ItemType.TreeMap;
+            treeMapitem.WidgetType = ItemType.TreeMap;
             treeMapitem.Version = ConfigFileResolver.ConfigInfo.Version;
             treeMapitem.Properties = new TreeMapItemSettings
             {
@@ -1068,8 +1068,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             var ComboBoxItem = new ComboBoxItem
             {
-                Type = ItemType.Combobox,
-                WidgetType = ItemType.Combobox,
+                Type = ItemType.FilterComboBox,
+                WidgetType = ItemType.FilterComboBox,
                 Version = ConfigFileResolver.ConfigInfo.Version,
                 EnableMultipleSelection = comboBox.EnableMultiSelection,
                 EnableMultiSelection = comboBox.EnableMultiSelection,
@@ -1091,8 +1091,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
             var DatePickerItem = new DatePickerItem
             {
 
-                Type = ItemType.DatePickerItem,
-                WidgetType = ItemType.DatePickerItem,
+                Type = ItemType.DatePicker,
+                WidgetType = ItemType.DatePicker,
                 Version = ConfigFileResolver.ConfigInfo.Version,
 
                 HighlightAvailableDates = datePicker.HighlightAvailableDates,
@@ -1116,8 +1116,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             var listBoxItem = new ListBoxItem
             {
-                Type = ItemType.Listbox,
-                WidgetType = ItemType.Listbox,
+                Type = ItemType.ListBox,
+                WidgetType = ItemType.ListBox,
                 Version = ConfigFileResolver.ConfigInfo.Version,
                 Properties = new ListBoxItemProperties
                 {
@@ -1219,8 +1219,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
             // Port dom to associate properties with specific datasource
             var Item = new RTEItem
             {
-                Type = ItemType.RTEditor,
-                WidgetType = ItemType.RTEditor,
+                Type = ItemType.RichTextEditor,
+                WidgetType = ItemType.RichTextEditor,
                 Version = ConfigFileResolver.ConfigInfo.Version,
                 Data = rtEditor.Value,
                 VerticalPositioning = rtEditor.VerticalAlign
@@ -1643,12 +1643,12 @@ namespace Syncfusion.Dashboard.Web.Serialization
                             }
                             else if (schemaPosition == "AdditionalColumn")
                             {
-                                fieldInfo.AxisType = Syncfusion.Dashboard.Base.Data.AxisType.AdditionalValueColumn;
+                                fieldInfo.AxisType = Syncfusion.Dashboard.Base.Data.AxisType.AdditionalColumn;
                                 report.RelationalReport.ColumnElements.Add(fieldInfo);
                             }
                             else if (schemaPosition == "SparklineColumn")
                             {
-                                fieldInfo.AxisType = Syncfusion.Dashboard.Base.Data.AxisType.Sparkline;
+                                fieldInfo.AxisType = Syncfusion.Dashboard.Base.Data.AxisType.SparklineColumn;
                                 report.RelationalReport.ColumnElements.Add(fieldInfo);
                             }
                         }
@@ -1696,10 +1696,10 @@ namespace Syncfusion.Dashboard.Web.Serialization
                         position = "Column";
                     }
                     break;
-                case ItemType.Combobox:
-                case ItemType.Listbox:
+                case ItemType.FilterComboBox:
+                case ItemType.ListBox:
                 case ItemType.RangeSlider:
-                case ItemType.DatePickerItem:
+                case ItemType.DatePicker:
                     position = "Column";
                     break;
                 case ItemType.BubbleMap:
@@ -1726,7 +1726,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                         position = "Row";
                     }
                     break;
-                case ItemType.Treemap:
+                case ItemType.TreeMap:
                     if (id == "Value")
                     {
                         position = "Column";
@@ -1812,7 +1812,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 // Measures and custom-sorted fields take the custom order, which is null for a
                 // measure without custom sorting. Other dimensions default to alphabetical
                 // ascending.
-                schemaInfo.SourceQueryField.Sorting = field.CustomSorting != null || field.FieldType == Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.FieldType.Measure
+                schemaInfo.SourceQueryField.Sorting = field.CustomSorting != null || field.FieldType == Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.FieldType.Measures
                     ? field?.CustomSorting?.ToQueryCustomOrderDOM()
                     : new AlphabeticOrder() { Order = QueryOrder.Asc };
 
@@ -1825,7 +1825,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     dataSource.Name,
                     providerType,
                     dataSource.Tables.FirstOrDefault() is DataSourceCustomQueryTable,
-                    table is DataSourceProgrammabilityTable ? ConnectionOption.StoredProcedure : ConnectionOption.Table);
+                    table is DataSourceProgrammabilityTable ? ConnectionOption.StoredProcedure : ConnectionOption.TablesAndViews);
 
                 fieldInfo.UniqueColumnName = field.UniqueColumnName;
 
@@ -1839,12 +1839,12 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 // forced to Measure or Dimension from the incoming field type.
                 if (controlType != ItemType.RangeSlider)
                 {
-                    fieldInfo.CustomColumnType = field.FieldType == Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.FieldType.Measure
+                    fieldInfo.CustomColumnType = field.FieldType == Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.FieldType.Measures
                     ? Base.Data.FieldType.Measure
                     : Base.Data.FieldType.Dimension;
                 }
 
-                if (controlType == ItemType.DatePickerItem)
+                if (controlType == ItemType.DatePicker)
                 {
                     var filterInfos = field?.FilterInfo?.RelativeDateOptions;
                     // A date picker uses RelativeDate format only when relative date options
@@ -1894,7 +1894,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                         Culture = field.MeasureFormatting.Culture,
                         DecimalPoints = field.MeasureFormatting.DecimalPoints,
                         FormatType = field.MeasureFormatting.FormatType.ConvertToXmlFormat(),
-                        NegativeValueFormat = NegativeValueFormat.DefaultNegativeNumberFormat,
+                        NegativeValueFormat = NegativeValueFormat.Default,
                         Prefix = string.IsNullOrEmpty(field.MeasureFormatting.Prefix) ? string.Empty : field.MeasureFormatting.Prefix,
                         Suffix = string.IsNullOrEmpty(field.MeasureFormatting.Suffix) ? string.Empty : field.MeasureFormatting.Suffix,
                         DecimalSeparator = new Separators
@@ -1907,7 +1907,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                             AliasValue = field.MeasureFormatting.GroupSeparator.AliasValue,
                             CurrentValue = field.MeasureFormatting.GroupSeparator.CurrentValue
                         },
-                        Unit = field.MeasureFormatting.Unit
+                        Unit = (Base.Data.NumberFormat)field.MeasureFormatting.Unit
                     };
                 }
                 else
@@ -1932,12 +1932,12 @@ namespace Syncfusion.Dashboard.Web.Serialization
 
                 // Dimensions with no custom sort get alphabetical ascending. Measures without one
                 // keep SortFieldInfo unset.
-                if (field.CustomSorting == null && field.FieldType == Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.FieldType.Dimension)
+                if (field.CustomSorting == null && field.FieldType == Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.FieldType.Dimensions)
                 {
                     fieldInfo.SortFieldInfo = new SortColumnSettings
                     {
-                        CustomSortOrder = Dashboard.Base.Data.Common.CustomSortOrder.Alphabetic,
-                        SortDirection = Dashboard.Base.Data.SortDirection.Asc
+                        CustomSortOrder = Dashboard.Base.Data.Common.CustomSortOrder.IsAlphabetic,
+                        SortDirection = Dashboard.Base.Data.SortDirection.Ascending
                     };
                 }
 
@@ -1984,8 +1984,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                     var standardFormat = "yyyy-MM-dd HH:mm:ss";
                                     switch (field.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.DateFormatConditionEnum)
                                     {
-                                        case DateFormatOption.FromAndTo:
-                                            fieldInfo.FilterFieldInfo.DateFilterInfo.ExactDateFilterType = DateFilterType.FromAndTo;
+                                        case DateFormatOption.Range:
+                                            fieldInfo.FilterFieldInfo.DateFilterInfo.ExactDateFilterType = DateFilterType.Range;
                                             fieldInfo.FilterFieldInfo.DateFilterInfo.StartDate = DateTime
                                                 .ParseExact(field.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.StartDate, oldFormat, CultureInfo.InvariantCulture)
                                                 .ToString(standardFormat, CultureInfo.InvariantCulture);
@@ -1993,14 +1993,14 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                                 .ParseExact(field.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.EndDate, oldFormat, CultureInfo.InvariantCulture)
                                                 .ToString(standardFormat, CultureInfo.InvariantCulture);
                                             break;
-                                        case DateFormatOption.From:
-                                            fieldInfo.FilterFieldInfo.DateFilterInfo.ExactDateFilterType = DateFilterType.From;
+                                        case DateFormatOption.StartDate:
+                                            fieldInfo.FilterFieldInfo.DateFilterInfo.ExactDateFilterType = DateFilterType.AtLeast;
                                             fieldInfo.FilterFieldInfo.DateFilterInfo.StartDate = DateTime
                                                 .ParseExact(field.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.StartDate, oldFormat, CultureInfo.InvariantCulture)
                                                 .ToString(standardFormat, CultureInfo.InvariantCulture);
                                             break;
-                                        case DateFormatOption.To:
-                                            fieldInfo.FilterFieldInfo.DateFilterInfo.ExactDateFilterType = DateFilterType.To;
+                                        case DateFormatOption.EndDate:
+                                            fieldInfo.FilterFieldInfo.DateFilterInfo.ExactDateFilterType = DateFilterType.AtMost;
                                             fieldInfo.FilterFieldInfo.DateFilterInfo.EndDate = DateTime
                                             .ParseExact(field.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.EndDate, oldFormat, CultureInfo.InvariantCulture)
                                             .ToString(standardFormat, CultureInfo.InvariantCulture);
@@ -2044,7 +2044,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
 
                                     fieldInfo.FilterFieldInfo.DateFilterInfo.DateFilterList = field.FilterInfo.DimensionFilterInfo.AllowFilterInfo.FilterValues;
                                     fieldInfo.FilterFieldInfo.DateFilterInfo.DateFormat = field.DateTimeFormat.ToDateTimeFormatDOM();
-                                    fieldInfo.FilterFieldInfo.DateFilterInfo.ExactDateFilterType = DateFilterType.FromAndTo;
+                                    fieldInfo.FilterFieldInfo.DateFilterInfo.ExactDateFilterType = DateFilterType.Range;
                                 }
                             }
                             else
@@ -2067,15 +2067,15 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                 field.FilterInfo.DimensionFilterInfo.AllowFilterInfo.FilterValues.Remove("(Null)");
                                 field.FilterInfo.DimensionFilterInfo.AllowFilterInfo.FilterValues.Remove("(Blanks)");
 
-                                fieldInfo.IsInclude = fieldInfo.FilterFieldInfo.DimensionFilterInfo.Conditions == TextFilterOption.Equal;
+                                fieldInfo.IsInclude = fieldInfo.FilterFieldInfo.DimensionFilterInfo.Conditions == TextFilterOption.Equals;
 
                                 // With NotEqual, the markers name values to leave out, so the
                                 // flags are inverted to say whether blanks and nulls stay in.
-                                if (fieldInfo.FilterFieldInfo.DimensionFilterInfo.Conditions == TextFilterOption.NotEqual)
+                                if (fieldInfo.FilterFieldInfo.DimensionFilterInfo.Conditions == TextFilterOption.DoesNotEquals)
                                 {
                                     fieldInfo.FilterFieldInfo.HasEmpty = !fieldInfo.FilterFieldInfo.HasEmpty;
                                 }
-                                if (fieldInfo.FilterFieldInfo.DimensionFilterInfo.Conditions == TextFilterOption.NotEqual)
+                                if (fieldInfo.FilterFieldInfo.DimensionFilterInfo.Conditions == TextFilterOption.DoesNotEquals)
                                 {
                                     fieldInfo.FilterFieldInfo.HasNull = !fieldInfo.FilterFieldInfo.HasNull;
                                 }
@@ -2111,7 +2111,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                             fieldInfo.HasCondition = true;
                             fieldInfo.ConditionMeasureName = field.FilterInfo.DimensionFilterInfo.ConditionFilterInfo.ColumnId;
                             fieldInfo.ConditionSummaryType = field.FilterInfo.DimensionFilterInfo.ConditionFilterInfo.SummaryTypeEnum.ToSummaryTypeDOM();
-                            fieldInfo.MeasureConditions = field.FilterInfo.DimensionFilterInfo.ConditionFilterInfo.ConditionSummaryTypeEnum;
+                            fieldInfo.MeasureConditions = (NumberFilterOption)field.FilterInfo.DimensionFilterInfo.ConditionFilterInfo.ConditionSummaryTypeEnum;
                             foreach (var item in field.FilterInfo.DimensionFilterInfo.ConditionFilterInfo.Values)
                             {
                                 fieldInfo.Values.Add(Convert.ToDouble(item));
@@ -2175,7 +2175,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
             switch (customSortType)
             {
                 case "Alphabetic":
-                    return Syncfusion.Dashboard.Base.Data.Common.CustomSortOrder.Alphabetic;
+                    return Syncfusion.Dashboard.Base.Data.Common.CustomSortOrder.IsAlphabetic;
                 case "DataSource":
                     return Syncfusion.Dashboard.Base.Data.Common.CustomSortOrder.DataSource;
                 case "Field":
@@ -2199,9 +2199,9 @@ namespace Syncfusion.Dashboard.Web.Serialization
             switch (sortOrder)
             {
                 case "Ascending":
-                    return SortDirection.Asc;
+                    return SortDirection.Ascending;
                 case "Descending":
-                    return SortDirection.Desc;
+                    return SortDirection.Descending;
                 default:
                     // Text other than "Ascending" or "Descending" defers to the sort field's
                     // condition.
@@ -2256,18 +2256,18 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             bool isTrue = true;
 
-            TextFilterOption filtercondition = TextFilterOption.Equal;
+            TextFilterOption filtercondition = TextFilterOption.Equals;
             // true maps to Equal and false maps to NotEqual.
             if (allowFilteringConditions)
             {
                 if (allowFilteringConditions == isTrue)
                 {
-                    filtercondition = TextFilterOption.Equal;
+                    filtercondition = TextFilterOption.Equals;
                 }
             }
             else
             {
-                filtercondition = TextFilterOption.NotEqual;
+                filtercondition = TextFilterOption.DoesNotEquals;
             }
             return filtercondition;
         }
@@ -2291,20 +2291,20 @@ namespace Syncfusion.Dashboard.Web.Serialization
         /// <param name="connectionType">The parameter will return the Connection type</param>
         private OdbcDbmsType GetOdbcDbmsType(string connectionType)
         {
-            OdbcDbmsType type = OdbcDbmsType.SQL;
+            OdbcDbmsType type = OdbcDbmsType.MsSql;
             switch (connectionType)
             {
                 case "MySQL":
-                    type = OdbcDbmsType.MySQL;
+                    type = OdbcDbmsType.MySql;
                     break;
                 case "SQL":
-                    type = OdbcDbmsType.SQL;
+                    type = OdbcDbmsType.MsSql;
                     break;
                 case "Oracle":
                     type = OdbcDbmsType.Oracle;
                     break;
                 case "PostgreSQL":
-                    type = OdbcDbmsType.SQL;
+                    type = OdbcDbmsType.MsSql;
                     break;
                 default:
                     break;

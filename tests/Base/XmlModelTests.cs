@@ -9,6 +9,7 @@ using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 using Xunit;
 using DataSource = Syncfusion.Dashboard.Base.Serialization.DataSource;
+using Header = Syncfusion.Dashboard.Base.Serialization.KeyValuePair<string, string>;
 
 namespace Tests.Base
 {
@@ -51,7 +52,7 @@ namespace Tests.Base
                     {
                         Url = "http://example.test/orders.json",
                         RefreshInterval = RefreshInterval.OneHours,
-                        Headers = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("Authorization", "Bearer abc") }
+                        Headers = new List<Header> { new Header("Authorization", "Bearer abc") }
                     }
                 }
             };
@@ -140,6 +141,16 @@ namespace Tests.Base
             Assert.Equal(new List<double> { 10, 99.5 }, filter.MeasureFilterInfo.Values);
             Assert.Equal("2024-01-01", filter.DateFilterInfo.StartDate);
             Assert.Equal(new List<string> { "2024" }, filter.DateFilterInfo.DateFilterList);
+        }
+
+        [Fact]
+        public void MeasureFormatSeparatorsFollowFormatType()
+        {
+            // Only FormatType is saved; the legacy Type stays unset on files this code writes.
+            var format = new MeasureFormat { Culture = "en-US", FormatType = DataValueFormat.Number };
+
+            Assert.Equal(",", format.GroupSeparator.CurrentValue);
+            Assert.Equal(".", format.DecimalSeparator.CurrentValue);
         }
     }
 }

@@ -164,15 +164,15 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
         {
             switch (type)
             {
-                case SimplifiedDataType.Bool:
+                case SimplifiedDataType.Boolean:
                     return SqlDbType.Bit;
-                case SimplifiedDataType.DateTime:
+                case SimplifiedDataType.Date:
                     return SqlDbType.DateTime;
                 case SimplifiedDataType.Integer:
                     return SqlDbType.Int;
-                case SimplifiedDataType.Number:
+                case SimplifiedDataType.Real:
                     return SqlDbType.Real;
-                case SimplifiedDataType.Image:
+                case SimplifiedDataType.Byte:
                     return SqlDbType.Image;
                 default:
                     return SqlDbType.NVarChar;
@@ -343,9 +343,9 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
         {
             switch (o)
             {
-                case QueryOrder.Ascending:
+                case QueryOrder.Asc:
                     return Resources.SqlAsc;
-                case QueryOrder.Descending:
+                case QueryOrder.Desc:
                     return Resources.SqlDesc;
                 default:
                     return string.Empty;
@@ -457,42 +457,42 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
         {
             switch (f)
             {
-                case FunctionType.Average:
+                case FunctionType.AVG:
                     return Resources.SqlAvg;
-                case FunctionType.Count:
-                case FunctionType.CountDistinct:
+                case FunctionType.COUNT:
+                case FunctionType.COUNTD:
                     return Resources.SqlCount;
-                case FunctionType.Maximum:
+                case FunctionType.MAX:
                     return Resources.SqlMax;
-                case FunctionType.Minimum:
+                case FunctionType.MIN:
                     return Resources.SqlMin;
-                case FunctionType.StandardDeviation:
+                case FunctionType.STDEV:
                     return Resources.SqlStdev;
-                case FunctionType.StandardDeviationPopulation:
+                case FunctionType.STDEVP:
                     return Resources.SqlStdevP;
-                case FunctionType.Sum:
+                case FunctionType.SUM:
                     return Resources.SqlSum;
-                case FunctionType.Variance:
+                case FunctionType.VAR:
                     return Resources.SqlVar;
-                case FunctionType.VariancePopulation:
+                case FunctionType.VARP:
                     return Resources.SqlVarP;
-                case FunctionType.Equals:
+                case FunctionType.ISEQUAL:
                     return Resources.SqlEquals;
-                case FunctionType.NotEquals:
+                case FunctionType.NOTEQUALS:
                     return Resources.SqlDifferent;
-                case FunctionType.GreaterOrEquals:
+                case FunctionType.GREATEROREQUALS:
                     return Resources.SqlGreaterOrEquals;
-                case FunctionType.GreaterThan:
+                case FunctionType.GREATERTHAN:
                     return Resources.SqlGreaterThan;
-                case FunctionType.LessOrEquals:
+                case FunctionType.LESSOREQUALS:
                     return Resources.SqlLessOrEquals;
-                case FunctionType.LessThan:
+                case FunctionType.LESSTHAN:
                     return Resources.SqlLessThan;
-                case FunctionType.ToDate:
+                case FunctionType.DATE:
                     return Resources.SqlDate;
-                case FunctionType.ToDateTime:
+                case FunctionType.DATETIME:
                     return Resources.SqlDatetime;
-                case FunctionType.ToTime:
+                case FunctionType.TIME:
                     return Resources.SqlTime;
                 default:
                     return null;
@@ -516,7 +516,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
                 throw new DashboardParameterNullException("args");
             }
 
-            if (type == FunctionType.CountDistinct)
+            if (type == FunctionType.COUNTD)
             {
                 return string.Format(CultureInfo.InvariantCulture, Resources.SqlFunctionFormat, new object[]
 		{
@@ -529,7 +529,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 		});
             }
 
-            if (((type == FunctionType.Sum || type == FunctionType.Average) && type.IsAggregate()) || type == FunctionType.None)
+            if (((type == FunctionType.SUM || type == FunctionType.AVG) && type.IsAggregate()) || type == FunctionType.NONE)
             {
                 if (IsInteger(sqlDataType))
                 {
@@ -567,31 +567,31 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
             switch (type)
             {
                 // arithmetical operators
-                case FunctionType.Add:
+                case FunctionType.ADD:
                     return string.Format(CultureInfo.InvariantCulture, "( {0} + {1} )", new object[]
 		{
 			args[0],
 			args[1]
 		});
-                case FunctionType.Subtract:
+                case FunctionType.SUBSTRACT:
                     return string.Format(CultureInfo.InvariantCulture, "( {0} - {1} )", new object[]
 		{
 			args[0],
 			args[1]
 		});
-                case FunctionType.Multiply:
+                case FunctionType.MULTIPLY:
                     return string.Format(CultureInfo.InvariantCulture, "( {0} * {1} )", new object[]
 		{
 			args[0],
 			args[1]
 		});
-                case FunctionType.Divide:
+                case FunctionType.DIVISION:
                     return string.Format(CultureInfo.InvariantCulture, "( {0} / {1} )", new object[]
 		{
 			args[0],
 			args[1]
 		});
-                case FunctionType.Modulo:
+                case FunctionType.MODULO:
                     return string.Format(CultureInfo.InvariantCulture, "( {0} % {1} )", new object[]
 		{
 			args[0],
@@ -599,71 +599,66 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 		});
 
                 // boolean operators
-                case FunctionType.BooleanAnd:
+                case FunctionType.AND:
                     return string.Format(CultureInfo.InvariantCulture, "( {0} {1} {2} )", new object[]
 		{
 			args[0],
 			Resources.SqlAnd,
 			args[1]
 		});
-                case FunctionType.BooleanOr:
+                case FunctionType.OR:
                     return string.Format(CultureInfo.InvariantCulture, "( {0} {1} {2} )", new object[]
 		{
 			args[0],
 			Resources.SqlOr,
 			args[1]
 		});
-                case FunctionType.BooleanNot:
+                case FunctionType.NOT:
                     return string.Format(CultureInfo.InvariantCulture, Resources.SqlFunctionFormat, new object[]
 		{
 			Resources.SqlNot,
 			args[0]
 		});
                 // functions with a single, simple parameter
-                case FunctionType.Negation:
-                case FunctionType.Upper:
-                case FunctionType.Lower:
-                case FunctionType.Square:
-                case FunctionType.Sin:
-                case FunctionType.Cos:
-                case FunctionType.Tan:
-                case FunctionType.Asin:
-                case FunctionType.Acos:
-                case FunctionType.Atan:
-                case FunctionType.Log:
-                case FunctionType.BoolToInt:
-                case FunctionType.BoolToDouble:
-                case FunctionType.BoolToString:
-                case FunctionType.ToInt:
-                case FunctionType.ToDouble:
-                case FunctionType.ToString:
-                case FunctionType.CountWithoutNulls:
-                case FunctionType.CountNulls:
-                case FunctionType.Percentile:
-                case FunctionType.DateFormatYear:
-                case FunctionType.DateFormatMonthOfYear:
+                case FunctionType.NEGATION:
+                case FunctionType.UPPER:
+                case FunctionType.LOWER:
+                case FunctionType.SQUARE:
+                case FunctionType.SIN:
+                case FunctionType.COS:
+                case FunctionType.TAN:
+                case FunctionType.ASIN:
+                case FunctionType.ACOS:
+                case FunctionType.ATAN:
+                case FunctionType.LOG:
+                case FunctionType.BOOLTOINT:
+                case FunctionType.BOOLTODOUBLE:
+                case FunctionType.BOOLTOSTRING:
+                case FunctionType.TOINT:
+                case FunctionType.TODOUBLE:
+                case FunctionType.TOSTRING:
+                case FunctionType.COUNTWITHOUTNULLS:
+                case FunctionType.COUNTNULLS:
+                case FunctionType.PERCENTILE:
+                case FunctionType.YEAR:
+                case FunctionType.MONTH:
                     return string.Format(CultureInfo.InvariantCulture, Resources.SqlFunctionFormat, new object[]
 		{
 			type,
 			args[0]
 		});
-                case FunctionType.Now:
-                    return string.Format(CultureInfo.InvariantCulture, Resources.SqlParameterLessFunctionFormat, new object[]
-		{
-			type
-		});
-                case FunctionType.Atan2:
-                case FunctionType.Round:
-                case FunctionType.Power:
-                case FunctionType.Root:
-                case FunctionType.GeoDistance:
+                case FunctionType.ATAN2:
+                case FunctionType.ROUND:
+                case FunctionType.POWER:
+                case FunctionType.SQRT:
+                case FunctionType.GEODISTANCE:
                     return string.Format(CultureInfo.InvariantCulture, Resources.SqlFunctionFormat, new object[]
 		{
 			type,
 			string.Join(", ", args)
 		});
                 // functions that are sql fragments
-                case FunctionType.Contains:
+                case FunctionType.CONTAINS:
                     return GetBooleanFunction(
                         string.Format(CultureInfo.InvariantCulture, Resources.SqlLikeFormat, new object[]
 			{
@@ -673,7 +668,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 					DoQuotes(args[1]?.Remove(args[1].Length - 1, 1).Remove(0, 1))
 				})
 			}), expectedType);
-                case FunctionType.EndsWith:
+                case FunctionType.ENDSWITH:
                     return
                         GetBooleanFunction(
                             string.Format(CultureInfo.InvariantCulture, Resources.SqlLikeFormat, new object[]
@@ -684,7 +679,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 					DoQuotes(args[1]?.Remove(args[1].Length - 1, 1).Remove(0, 1))
 				})
 			}), expectedType);
-                case FunctionType.StartsWith:
+                case FunctionType.STARTSWITH:
                     return
                         GetBooleanFunction(
                             string.Format(CultureInfo.InvariantCulture, Resources.SqlLikeFormat, new object[]
@@ -696,13 +691,13 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 				})
 			}), expectedType);
                 // functions with multiple simple parameters
-                case FunctionType.Substring:
+                case FunctionType.SUBSTR:
                     return string.Format(CultureInfo.InvariantCulture, Resources.SqlFunctionFormat, new object[]
 		{
 			Resources.SqlSubstring,
 			string.Join(", ", args)
 		});
-                case FunctionType.DateDifference:
+                case FunctionType.DAYDIFF:
                     return string.Format(CultureInfo.InvariantCulture, Resources.SqlFunctionFormat, new object[]
 		{
 			Resources.SqlDateDiff,
@@ -713,7 +708,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 				args[1]
 			})
 		});
-                case FunctionType.DateIncrement:
+                case FunctionType.DAYADD:
                     return string.Format(CultureInfo.InvariantCulture, Resources.SqlFunctionFormat, new object[]
 		{
 			Resources.SqlDateAdd,
@@ -724,72 +719,72 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 				args[1]
 			})
 		});
-                case FunctionType.DateFormatHour:
-                case FunctionType.DateFormatMinute:
-                case FunctionType.DateFormatSecond:
-                case FunctionType.DateFormatQuarter:
-                case FunctionType.DateFormatDayOfYear:
-                case FunctionType.DateFormatWeek:
+                case FunctionType.HOUR:
+                case FunctionType.MINUTE:
+                case FunctionType.SECOND:
+                case FunctionType.QUARTER:
+                case FunctionType.DAYOFYEAR:
+                case FunctionType.WEEK:
                     return GetDatePartFunction(type, args[0]);
-                case FunctionType.DateFormatDayOfWeek:
+                case FunctionType.DAYOFWEEK:
                     return GetDayOfWeekFunction(args[0]);
-                case FunctionType.DateFormatQuarterName:
+                case FunctionType.QUARTERYEAR:
                     return GetQuarterYearFunction(sqlDataType, args[0]);
-                case FunctionType.DateFormatMonthOfYearName:
+                case FunctionType.MONTHYEAR:
                     return GetMonthYearFunction(sqlDataType, args[0]);
-                case FunctionType.ToDate:
-                case FunctionType.ToDateTime:
-                case FunctionType.ToTime:
-                case FunctionType.AsDateTime:
-                case FunctionType.AsTimeSpan:
+                case FunctionType.DATE:
+                case FunctionType.DATETIME:
+                case FunctionType.TIME:
+                case FunctionType.ASDATETIME:
+                case FunctionType.ASTIMESPAN:
                     return GetCastDateFunction(type, args[0]);
-                case FunctionType.DateFormatWeekOfYear:
+                case FunctionType.WEEKYEAR:
                     return GetWeekYearFunction(type, args[0]);
-                case FunctionType.DateFormatDateAndHour:
+                case FunctionType.DATEHOUR:
                     return GetDateHourFormatString(type, args[0]);
-                case FunctionType.DateFormatWeekOfYearName:
+                case FunctionType.WEEKOFYEAR:
                     return GetWeekOfYearString(type, args[0]);
-                case FunctionType.SysDate:
+                case FunctionType.NOW:
                     return Resources.SqlNow;
-                case FunctionType.TodayDate:
+                case FunctionType.TODAY:
                     return string.Format(CultureInfo.InvariantCulture, Resources.SqlCastFormat, new object[]
 		{
 			Resources.SqlNow,
 			Resources.SqlDate
 		});
-                case FunctionType.If:
+                case FunctionType.IF:
                     return string.Format(CultureInfo.InvariantCulture, Resources.SqlCaseWhenElseFormat, new object[]
 		{
 			args[0],
 			args[1],
 			args[2]
 		});
-                case FunctionType.IsNotNull:
+                case FunctionType.ISNOTNULL:
                     return GetBooleanFunction(string.Format(CultureInfo.InvariantCulture, "{0} {1}", new object[]
 		{
 			args[0],
 			Resources.SqlIsNotNull
 		}), expectedType);
-                case FunctionType.IsNull:
+                case FunctionType.ISNULL:
                     return GetBooleanFunction(string.Format(CultureInfo.InvariantCulture, "{0} {1}", new object[]
 		{
 			args[0],
 			Resources.SqlIsNull
 		}), expectedType);
-                case FunctionType.NullIf:
+                case FunctionType.IFNULL:
                     return string.Format(CultureInfo.InvariantCulture, Resources.SqlFunctionFormat, new object[]
 		{
 			Resources.SqlIsNullFunction,
 			string.Join(", ", args)
 		});
                 // boolean fragments
-                case FunctionType.GreaterOrEquals:
-                case FunctionType.GreaterThan:
-                case FunctionType.LessOrEquals:
-                case FunctionType.LessThan:
-                case FunctionType.Equals:
-                case FunctionType.NotEquals:
-                case FunctionType.Like:
+                case FunctionType.GREATEROREQUALS:
+                case FunctionType.GREATERTHAN:
+                case FunctionType.LESSOREQUALS:
+                case FunctionType.LESSTHAN:
+                case FunctionType.ISEQUAL:
+                case FunctionType.NOTEQUALS:
+                case FunctionType.LIKE:
                     return
                         GetBooleanFunction(
                             string.Format(CultureInfo.InvariantCulture, Resources.SqlComparisonFormat, new object[]
@@ -799,7 +794,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 				args[1]
 			}), expectedType);
 
-                case FunctionType.In:
+                case FunctionType.IN:
                     return
                         GetBooleanFunction(
                             string.Format(CultureInfo.InvariantCulture, "{0} {1}", new object[]
@@ -812,7 +807,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 				})
 			}), expectedType);
 
-                case FunctionType.NotIn:
+                case FunctionType.NOTIN:
                     return
                         GetBooleanFunction(
                             string.Format(CultureInfo.InvariantCulture, "{0} {1}", new object[]
@@ -829,7 +824,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 				})
 			}), expectedType);
 
-                case FunctionType.NotLike:
+                case FunctionType.NOTCONTAINS:
                     return
                         GetBooleanFunction(
                             string.Format(CultureInfo.InvariantCulture, "{0} {1}", new object[]
@@ -848,7 +843,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 					})
 				})
 			}), expectedType);
-                case FunctionType.Between:
+                case FunctionType.BETWEEN:
                     return
                         GetBooleanFunction(
                             string.Format(CultureInfo.InvariantCulture, "{0} {1}", new object[]
@@ -860,7 +855,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 					args[2]
 				})
 			}), expectedType);
-                case FunctionType.NotBetween:
+                case FunctionType.NOTBETWEEN:
                     return
                         GetBooleanFunction(
                             string.Format(CultureInfo.InvariantCulture, "{0} {1}", new object[]
@@ -872,7 +867,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 					args[2]
 				})
 			}), expectedType);
-                case FunctionType.RelativeDateRange:
+                case FunctionType.RELATIVEDATE:
                     return BuildRelativeDateFunction(expectedType, args);
                 default:
                     throw new NotImplementedException();
@@ -887,28 +882,28 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
         {
             switch (comparisonFunctionType)
             {
-                case FunctionType.GreaterOrEquals:
-                case FunctionType.GreaterThan:
-                case FunctionType.LessOrEquals:
-                case FunctionType.LessThan:
-                case FunctionType.Equals:
-                case FunctionType.NotEquals:
+                case FunctionType.GREATEROREQUALS:
+                case FunctionType.GREATERTHAN:
+                case FunctionType.LESSOREQUALS:
+                case FunctionType.LESSTHAN:
+                case FunctionType.ISEQUAL:
+                case FunctionType.NOTEQUALS:
                     return comparisonFunctionType.ToSql();
-                case FunctionType.Like:
+                case FunctionType.LIKE:
                     return Resources.SqlLike;
-                case FunctionType.In:
+                case FunctionType.IN:
                     return Resources.In;
-                case FunctionType.Between:
+                case FunctionType.BETWEEN:
                     return Resources.Between;
-                case FunctionType.Contains:
+                case FunctionType.CONTAINS:
                     return Resources.Contains;
-                case FunctionType.StartsWith:
+                case FunctionType.STARTSWITH:
                     return Resources.StartsWith;
-                case FunctionType.EndsWith:
+                case FunctionType.ENDSWITH:
                     return Resources.EndsWith;
-                case FunctionType.IsNotNull:
+                case FunctionType.ISNOTNULL:
                     return Resources.SqlIsNotNull;
-                case FunctionType.IsNull:
+                case FunctionType.ISNULL:
                     return Resources.SqlIsNull;
                 default:
                     throw new NotImplementedException();
@@ -923,16 +918,16 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
             string type = string.Empty;
             switch (t)
             {
-                case JoinType.Inner:
+                case JoinType.InnerJoin:
                     type = Resources.SqlInner;
                     break;
-                case JoinType.Left:
+                case JoinType.LeftOuterJoin:
                     type = Resources.SqlLeft;
                     break;
-                case JoinType.Right:
+                case JoinType.RightOuterJoin:
                     type = Resources.SqlRight;
                     break;
-                case JoinType.Full:
+                case JoinType.FullOuterJoin:
                     type = Resources.SqlFull;
                     break;
                 default:
@@ -1103,15 +1098,15 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
                 {
                     return SimplifiedDataType.Integer;
                 }
-                return SimplifiedDataType.Number;
+                return SimplifiedDataType.Real;
             }
             if (type.IsDateType())
             {
-                return SimplifiedDataType.DateTime;
+                return SimplifiedDataType.Date;
             }
             if (type == SqlDataType.Bit)
             {
-                return SimplifiedDataType.Bool;
+                return SimplifiedDataType.Boolean;
             }
             if (type == SqlDataType.Time)
             {
@@ -1119,7 +1114,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
             }
             if ((type == SqlDataType.Image) || (type.IsBinaryType()))
             {
-                return SimplifiedDataType.Image;
+                return SimplifiedDataType.Byte;
             }
             return SimplifiedDataType.String;
         }
@@ -1127,7 +1122,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
         /// <summary>
         /// Returns true if given sql type is integer type.
         /// </summary>
-        public static bool IsInteger(SqlDataType actualDataType)
+        public static bool IsInteger(this SqlDataType actualDataType)
         {
             return actualDataType == SqlDataType.TinyInt || actualDataType == SqlDataType.SmallInt ||
                    actualDataType == SqlDataType.Int || actualDataType == SqlDataType.BigInt;
@@ -1141,7 +1136,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
         /// <param name="count">Value to be incremented. ex.(10 days, 10 year)</param>
         /// <param name="referenceDate">Reference date for Period of Range.</param>
         /// <returns>The start date in SQL string format.</returns>
-        internal static string BuildRelativeStartDateString(RelativeDateRange range, RelativeDatePeriod period,
+        internal static string BuildRelativeStartDateString(this RelativeDateRange range, RelativeDatePeriod period,
             int count, string referenceDate)
         {
             if (range >= RelativeDateRange.Year && range <= RelativeDateRange.Hour)
@@ -1157,21 +1152,21 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
                 int deltaYears = 0;
                 switch (period)
                 {
-                    case RelativeDatePeriod.Begins:
+                    case RelativeDatePeriod.Previous:
                         deltaYears = -1;
                         break;
-                    case RelativeDatePeriod.N:
+                    case RelativeDatePeriod.Past:
                         deltaYears = -count;
                         break;
-                    case RelativeDatePeriod.From:
-                    case RelativeDatePeriod.BeginNext:
+                    case RelativeDatePeriod.NextN:
+                    case RelativeDatePeriod.Upcoming:
                         deltaYears = 1;
                         break;
                 }
 
                 return
                     GetDateAddFunction(range.ToSql(),
-                        ToSql(FunctionType.Add, SimplifiedDataType.Integer, SqlDataType.Date,
+                        ToSql(FunctionType.ADD, SimplifiedDataType.Integer, SqlDataType.Date,
                             GetDateDiffFunction(range, 0, referenceDate),
                             deltaYears.ToString(CultureInfo.InvariantCulture)),
                         0);
@@ -1187,7 +1182,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
         /// <param name="count">Value to be incremented. ex.(10 days, 10 year)</param>
         /// <param name="referenceDate">Reference date for Period of Range.</param>
         /// <returns>The end date in SQL string format.</returns>
-        internal static string BuildRelativeEndDateString(RelativeDateRange range, RelativeDatePeriod period, int count,
+        internal static string BuildRelativeEndDateString(this RelativeDateRange range, RelativeDatePeriod period, int count,
             string referenceDate)
         {
 
@@ -1208,16 +1203,16 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
                     case RelativeDatePeriod.Current:
                         deltaYears = 1;
                         break;
-                    case RelativeDatePeriod.Begins:
+                    case RelativeDatePeriod.Previous:
                         deltaYears = 0;
                         break;
-                    case RelativeDatePeriod.BeginNext:
+                    case RelativeDatePeriod.Upcoming:
                         deltaYears = 2;
                         break;
-                    case RelativeDatePeriod.N:
+                    case RelativeDatePeriod.Past:
                         deltaYears = 0;
                         break;
-                    case RelativeDatePeriod.From:
+                    case RelativeDatePeriod.NextN:
                         deltaYears = 1 + count;
                         break;
                 }
@@ -1226,7 +1221,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
                 return
                     GetDateAddFunction(Resources.SqlSecond, -1,
                         GetDateAddFunction(range.ToSql(),
-                            ToSql(FunctionType.Add, SimplifiedDataType.Integer, SqlDataType.Date,
+                            ToSql(FunctionType.ADD, SimplifiedDataType.Integer, SqlDataType.Date,
                                 GetDateDiffFunction(range, 0, referenceDate),
                                 deltaYears.ToString(CultureInfo.InvariantCulture)), 0));
             }
@@ -1253,7 +1248,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
             const int ArgsExpectedLength = 5;
             if (args == null || args.Length != ArgsExpectedLength)
             {
-                throw new DashboardException(DashboardErrorCode.InvalidFunctionValidationFormat,
+                throw new DashboardException(DashboardErrorCode.IQ_ValidationError,
                     Resources.Err_FailToParseRelativeDateExpression);
             }
 
@@ -1263,23 +1258,23 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
             if (!Enum.TryParse(args[1], out range) ||
                     !Enum.TryParse(args[2], out period))
             {
-                throw new DashboardException(DashboardErrorCode.InvalidFunctionValidationFormat,
+                throw new DashboardException(DashboardErrorCode.IQ_ValidationError,
                     Resources.Err_FailToParseRelativeDateExpression);
             }
 
             int count;
             if (!int.TryParse(args[3], out count))
             {
-                throw new DashboardException(DashboardErrorCode.InvalidFunctionValidationFormat,
+                throw new DashboardException(DashboardErrorCode.IQ_ValidationError,
                     Resources.Err_FailToParseRelativeDateExpression);
             }
             string referenceDate = args[4];
             FunctionType functionAsValue;
             if (Enum.TryParse(referenceDate, out functionAsValue))
             {
-                if (functionAsValue == FunctionType.TodayDate || functionAsValue == FunctionType.SysDate)
+                if (functionAsValue == FunctionType.TODAY || functionAsValue == FunctionType.NOW)
                 {
-                    referenceDate = ToSql(functionAsValue, SimplifiedDataType.DateTime, SqlDataType.Date);
+                    referenceDate = ToSql(functionAsValue, SimplifiedDataType.Date, SqlDataType.Date);
                 }
                 else
                 {
@@ -1292,7 +1287,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
             }
 
             return
-                ToSql(FunctionType.Between, expectedType, SqlDataType.Date,
+                ToSql(FunctionType.BETWEEN, expectedType, SqlDataType.Date,
                     fieldName,
                     BuildRelativeStartDateString(range, period, count, referenceDate),
                     BuildRelativeEndDateString(range, period, count, referenceDate));
@@ -1329,7 +1324,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 
         private static string GetCastDateFunction(FunctionType function, string arg)
         {
-            if (function == FunctionType.ToDate || function == FunctionType.AsDateTime || function == FunctionType.AsTimeSpan)
+            if (function == FunctionType.DATE || function == FunctionType.ASDATETIME || function == FunctionType.ASTIMESPAN)
             {
                 return string.Format(CultureInfo.InvariantCulture, Resources.SqlDateCastFormat,
                     new object[] {arg});
@@ -1343,7 +1338,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 
         private static string GetBooleanFunction(string function, SimplifiedDataType expectedType)
         {
-            if (expectedType == SimplifiedDataType.Bool)
+            if (expectedType == SimplifiedDataType.Boolean)
             {
                 return function;
             }
@@ -1359,21 +1354,21 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
         {
             switch (datepartFunction)
             {
-                case FunctionType.DateFormatHour:
+                case FunctionType.HOUR:
                     return Resources.SqlHour;
-                case FunctionType.DateFormatMinute:
+                case FunctionType.MINUTE:
                     return Resources.SqlMinute;
-                case FunctionType.DateFormatSecond:
+                case FunctionType.SECOND:
                     return Resources.SqlSecond;
-                case FunctionType.DateFormatQuarter:
+                case FunctionType.QUARTER:
                     return Resources.SqlQuarter;
-                case FunctionType.DateFormatDayOfWeek:
+                case FunctionType.DAYOFWEEK:
                     return Resources.SqlWeekDay;
-                case FunctionType.DateFormatDayOfYear:
+                case FunctionType.DAYOFYEAR:
                     return Resources.SqlDayOfYear;
-                case FunctionType.DateFormatWeek:
+                case FunctionType.WEEK:
                     return Resources.SqlWeek;
-                case FunctionType.DateFormatYear:
+                case FunctionType.YEAR:
                     return Resources.SqlYear;
                 default:
                     throw new NotImplementedException();
@@ -1413,23 +1408,23 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 
         private static string GetDayOfWeekFunction(string fieldArg)
         {
-            return string.Format(CultureInfo.InvariantCulture, "{0}", GetDatePartFunction(FunctionType.DateFormatDayOfWeek, fieldArg));
+            return string.Format(CultureInfo.InvariantCulture, "{0}", GetDatePartFunction(FunctionType.DAYOFWEEK, fieldArg));
         }
 
         private static string GetQuarterYearFunction(SqlDataType sqlDataType, string fieldArg)
         {
-            return ToSql(FunctionType.Add, SimplifiedDataType.Integer, sqlDataType,
-                ToSql(FunctionType.Multiply, SimplifiedDataType.Integer, sqlDataType,
-                    ToSql(FunctionType.DateFormatYear, SimplifiedDataType.Integer, sqlDataType, fieldArg),
-                    "10"), ToSql(FunctionType.DateFormatQuarter, SimplifiedDataType.Integer, sqlDataType, fieldArg));
+            return ToSql(FunctionType.ADD, SimplifiedDataType.Integer, sqlDataType,
+                ToSql(FunctionType.MULTIPLY, SimplifiedDataType.Integer, sqlDataType,
+                    ToSql(FunctionType.YEAR, SimplifiedDataType.Integer, sqlDataType, fieldArg),
+                    "10"), ToSql(FunctionType.QUARTER, SimplifiedDataType.Integer, sqlDataType, fieldArg));
         }
 
         private static string GetMonthYearFunction(SqlDataType sqlDataType, string fieldArg)
         {
-            return ToSql(FunctionType.Add, SimplifiedDataType.Integer, sqlDataType,
-                ToSql(FunctionType.Multiply, SimplifiedDataType.Integer, sqlDataType,
-                    ToSql(FunctionType.DateFormatYear, SimplifiedDataType.Integer, sqlDataType, fieldArg),
-                    "100"), ToSql(FunctionType.DateFormatMonthOfYear, SimplifiedDataType.Integer, sqlDataType, fieldArg));
+            return ToSql(FunctionType.ADD, SimplifiedDataType.Integer, sqlDataType,
+                ToSql(FunctionType.MULTIPLY, SimplifiedDataType.Integer, sqlDataType,
+                    ToSql(FunctionType.YEAR, SimplifiedDataType.Integer, sqlDataType, fieldArg),
+                    "100"), ToSql(FunctionType.MONTH, SimplifiedDataType.Integer, sqlDataType, fieldArg));
         }
 
         private static bool IsMoney(SqlDataType actualDataType)

@@ -48,16 +48,15 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
         {
             switch (type)
             {
-                case SimplifiedDataType.Binary:
+                case SimplifiedDataType.Byte:
                     return string.Format(CultureInfo.InvariantCulture, "{0}({1})", Properties.Resources.SqlByte, Properties.Resources.SqlMax);
                 case SimplifiedDataType.Boolean:
                     return Properties.Resources.SqlBit;
                 case SimplifiedDataType.Date:
-                case SimplifiedDataType.DateTime:
                     return Properties.Resources.SqlDatetime;
                 case SimplifiedDataType.Integer:
                     return Properties.Resources.SqlNumeric;
-                case SimplifiedDataType.Decimal:
+                case SimplifiedDataType.Real:
                     return Properties.Resources.SqlFloat;
                 default:
                     return string.Format(CultureInfo.InvariantCulture, "{0}({1})", Properties.Resources.SqlVarChar, Properties.Resources.SqlMax);
@@ -395,7 +394,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
             QueryProgrammabilityTable table;
             if ((table = t as QueryProgrammabilityTable) != null)
             {
-                if (table.Type == Core.Connection.ProgrammabilityType.Stored)
+                if (table.Type == Core.Connection.ProgrammabilityType.StoredProcedure)
                 {
                     return "[" + t.Id.Replace('.', '_') + "]";
                 }
@@ -757,7 +756,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
         /// <returns>Field id.</returns>
         private string BuildFieldId(string tableId, QueryField f)
         {
-            return GetBracketName(string.Format(CultureInfo.InvariantCulture, "{0}.{1}", tableId, f?.Alias ?? f?.Id));
+            return string.Format(CultureInfo.InvariantCulture, "{0}.{1}", tableId, GetBracketName(f?.Alias ?? f?.Id));
         }
 
         /// <summary>
@@ -806,7 +805,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
             string dimensionColumnFullName = this.BuildQueryFieldString(t, false);
             if (t.IsTop)
             {
-                filter = t.Filter.Elements.Find(i => i.Element.FilterType == FunctionType.SORTBY);
+                filter = t.Filter.Elements.Find(i => i.Element.FilterType == FunctionType.TOP);
                 measureColumnFullName = this.BuildQueryFieldString(filter.Element.ColumnInfo.SourceQueryField, false);
             }
 
@@ -863,7 +862,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
             {
                 if (f.Filter != null)
                 {
-                    IEnumerable<AndOrElement<FilterInfo>> filterElementList = f.Filter?.Elements?.Where(i => ((i.Element.FilterType == FunctionType.IN || i.Element.FilterType == FunctionType.SORTBY) && (!i.Element.ColumnInfo.SourceQueryField.IsAggregate() && !i.Element.ColumnInfo.IsFormat)));
+                    IEnumerable<AndOrElement<FilterInfo>> filterElementList = f.Filter?.Elements?.Where(i => ((i.Element.FilterType == FunctionType.IN || i.Element.FilterType == FunctionType.TOP) && (!i.Element.ColumnInfo.SourceQueryField.IsAggregate() && !i.Element.ColumnInfo.IsFormat)));
                     foreach (var filter in filterElementList)
                     {
                         groupByColumns.Add(this.BuildQueryFieldString(filter.Element.ColumnInfo.SourceQueryField, false));
@@ -1146,7 +1145,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
                     return false;
                 }));
                 dimensionFields.Add(topNField);
-                this.ApplyInnerJoinToSelectNestedTopNRecords(query, topNField?.Filter?.Elements.Find(k => k.Element.FilterType == FunctionType.SORTBY), ref count, queryObj.MainFilterFields, queryObj, dimensionFields);
+                this.ApplyInnerJoinToSelectNestedTopNRecords(query, topNField?.Filter?.Elements.Find(k => k.Element.FilterType == FunctionType.TOP), ref count, queryObj.MainFilterFields, queryObj, dimensionFields);
                 count++;
             }
 
@@ -1197,7 +1196,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
                 }
             }
 
-            if (topNSchema != null && topNSchema.Element.FilterType == FunctionType.SORTBY)
+            if (topNSchema != null && topNSchema.Element.FilterType == FunctionType.TOP)
             {
                 innerJoinTableColumnCondition += " " + Properties.Resources.SqlAnd + " (" + innerJoinTableName + "." + innerJoinTableRowIndexColumnAliasName + " <= " + topNSchema.Element.Rank + ")";
                 innerJoinTableMeasureColumn = this.BuildQueryFieldString(topNSchema.Element.ColumnInfo.SourceQueryField, false);
@@ -1243,7 +1242,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
                     dimensionIndex++;
                 }
 
-                if (topNSchema != null && topNSchema.Element.FilterType == FunctionType.SORTBY)
+                if (topNSchema != null && topNSchema.Element.FilterType == FunctionType.TOP)
                 {
                     innerJoinTable.Append(",");
                     innerJoinTable.Append(Properties.Resources.RowUnderscoreNumber + "() " + Properties.Resources.SqlOver + "(" + this.GetPartitionByClausesQuery(uniqueDimensionFields) + this.GetOrderByClauseQuery(measureColumnFullName, topNSchema.Element.Order) + ") " + Properties.Resources.SqlAs + " " + rowIndexColumnAliasName);
@@ -1350,9 +1349,9 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
         private string GetOrderByClauseQuery(string columnFullName, QueryOrder order)
         {
             StringBuilder innerJoinTable = new StringBuilder();
-            if (order != QueryOrder.None && !string.IsNullOrWhiteSpace(columnFullName))
+            if (order != QueryOrder.Undefined && !string.IsNullOrWhiteSpace(columnFullName))
             {
-                string sortDirection = order == QueryOrder.Ascending ? Properties.Resources.SqlAsc : Properties.Resources.SqlDesc;
+                string sortDirection = order == QueryOrder.Asc ? Properties.Resources.SqlAsc : Properties.Resources.SqlDesc;
                 innerJoinTable.Append(" " + Properties.Resources.SqlOrderBy + " ");
                 innerJoinTable.Append(columnFullName + " " + sortDirection);
             }
@@ -1385,7 +1384,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
         private string GetDataTypeCasting(string fieldString, SimplifiedDataType desiredType, SimplifiedDataType actualDataType)
         {
             string output = fieldString;
-            if (actualDataType == SimplifiedDataType.Date || actualDataType == SimplifiedDataType.DateTime)
+            if (actualDataType == SimplifiedDataType.Date || actualDataType == SimplifiedDataType.Date)
             {
                 if (desiredType == SimplifiedDataType.Integer)
                 {
@@ -1399,7 +1398,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
             {
                 format = string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlCastFormat, string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlCastFormat, output, this.GetStringType(SimplifiedDataType.String)), this.GetStringType(desiredType));
             }
-            else if (desiredType == SimplifiedDataType.String && actualDataType == SimplifiedDataType.Decimal)
+            else if (desiredType == SimplifiedDataType.String && actualDataType == SimplifiedDataType.Real)
             {
                 format = string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlCastFormat, string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlFormatFormat, output + ", 'G'"), this.GetStringType(desiredType));
             }
@@ -1410,9 +1409,9 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
 
             if (desiredType.ToString() != SimplifiedDataType.String.ToString())
             {
-                if (desiredType.ToString() != SimplifiedDataType.Binary.ToString())
+                if (desiredType.ToString() != SimplifiedDataType.Byte.ToString())
                 {
-                    output = string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlConditionalConversionFormat, string.Format(CultureInfo.InvariantCulture, desiredType == SimplifiedDataType.Date ? Properties.Resources.SqlIsDateFormat : desiredType == SimplifiedDataType.Integer ? string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlIsNumberFormat + " " + Properties.Resources.SqlAnd + " NOT {1} Like '%[^a-zA-Z0-9.]%'", string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlCastFormat, fieldString, this.GetStringType(SimplifiedDataType.String)), fieldString) : Properties.Resources.SqlIsNumberFormat, desiredType == SimplifiedDataType.Date ? (actualDataType == SimplifiedDataType.String ? string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlCastFormat, fieldString, this.GetStringType(SimplifiedDataType.String)) : actualDataType != SimplifiedDataType.Binary ? format : fieldString) : fieldString), desiredType == SimplifiedDataType.Integer ? string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlCastFormat, string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlCastFormat, fieldString, this.GetStringType(SimplifiedDataType.String)), this.GetStringType(SimplifiedDataType.Integer)) : format);
+                    output = string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlConditionalConversionFormat, string.Format(CultureInfo.InvariantCulture, desiredType == SimplifiedDataType.Date ? Properties.Resources.SqlIsDateFormat : desiredType == SimplifiedDataType.Integer ? string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlIsNumberFormat + " " + Properties.Resources.SqlAnd + " NOT {1} Like '%[^a-zA-Z0-9.]%'", string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlCastFormat, fieldString, this.GetStringType(SimplifiedDataType.String)), fieldString) : Properties.Resources.SqlIsNumberFormat, desiredType == SimplifiedDataType.Date ? (actualDataType == SimplifiedDataType.String ? string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlCastFormat, fieldString, this.GetStringType(SimplifiedDataType.String)) : actualDataType != SimplifiedDataType.Byte ? format : fieldString) : fieldString), desiredType == SimplifiedDataType.Integer ? string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlCastFormat, string.Format(CultureInfo.InvariantCulture, Properties.Resources.SqlCastFormat, fieldString, this.GetStringType(SimplifiedDataType.String)), this.GetStringType(SimplifiedDataType.Integer)) : format);
                     return output;
                 }
             }

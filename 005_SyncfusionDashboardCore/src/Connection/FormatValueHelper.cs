@@ -133,7 +133,7 @@ namespace Syncfusion.Dashboard.Core.Connection
         /// <param name="formatedValue">The formatted value.</param>
         /// <param name="formatFunction">function for getting value.</param>
         /// <returns>Corresponding value </returns>
-        public static object GetValueFromFormatedValue(object formatedValue, FunctionType formatFunction)
+        public static object GetValueFromFormatedValue(this object formatedValue, FunctionType formatFunction)
         {
             if (formatedValue == null)
             {

@@ -121,6 +121,9 @@ namespace Syncfusion.Dashboard.Core.Connection
 		DateWithoutTime, MYStandard, MMMyy, Yearmonth, Yearquarter, Yearweek,
 		Hour12, DateTimeHour12, Hour24DateTime, ToDayString, DateTimeYear, MonthNumberToString,
 		DayDateTime, MinutesDateTime, QuarterDateTime, SecondsDateTime, WeekDateTime, DateString,
-		TimeString, LastEndedDate, LastStartedDate, NextEndedDate, NextStartedDate
+		TimeString, LastEndedDate, LastStartedDate, NextEndedDate, NextStartedDate,
+		NEGATION, SQUARE, BOOLTOINT, BOOLTODOUBLE, BOOLTOSTRING, TOINT, TODOUBLE, TOSTRING,
+		COUNTWITHOUTNULLS, COUNTNULLS, PERCENTILE, ATAN2, GEODISTANCE, ASDATETIME, ASTIMESPAN,
+		QuarterName, YearQuarterName, YearMonthName, DayOfWeekName, DayOfWeekString, WildCard, DoesNotContainsorIsNull, DoesNotEqualsorIsNull
 	}
 }

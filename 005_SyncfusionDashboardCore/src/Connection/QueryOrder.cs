@@ -9,6 +9,9 @@ namespace Syncfusion.Dashboard.Core.Connection
 
         Asc,
 
-        Desc
+        Desc,
+        Top,
+        Bottom,
+        DataSource
     }
 }

@@ -22,7 +22,8 @@ namespace Syncfusion.Dashboard.Core.CustomColor
     {
         Measure,
         Dimension,
-        DateTime
+        DateTime,
+        Expression
     }
 
     /// <summary>
@@ -33,6 +34,7 @@ namespace Syncfusion.Dashboard.Core.CustomColor
         URL,
         Default,
         Embedded,
+        Icon
     }
 
     /// <summary>
@@ -46,7 +48,10 @@ namespace Syncfusion.Dashboard.Core.CustomColor
         BorderColor,
         TitleColor,
         Icon,
-        Font
+        Font,
+        BorderType,
+        BorderWidth,
+        Image
     }
     
 }

@@ -59,6 +59,11 @@ namespace Syncfusion.Dashboard.Core.Exceptions
         DS_DashboardServiceLoad,
         DS_DashboardDataNotficationEvalution,
         DS_CommunicationError,
-        OA_Exception
+        OA_Exception,
+        InvalidDashboardProperty,
+        InvalidType,
+        SourceFieldConversionError,
+        None,
+        RecordSetOutOfRange
     }
 }

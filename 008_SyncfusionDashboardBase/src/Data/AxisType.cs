@@ -16,6 +16,9 @@ namespace Syncfusion.Dashboard.Base.Data
         Custom,
         Bubble,
         AdditionalColumn,
-        SparklineColumn
+        SparklineColumn,
+        Start,
+        End,
+        Size
     }
 }

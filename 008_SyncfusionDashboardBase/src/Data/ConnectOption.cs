@@ -5,6 +5,7 @@ namespace Syncfusion.Dashboard.Base.Data
         /// <summary>
         /// The only member, ConnectionString, is 0.
         /// </summary>
-        ConnectionString
+        ConnectionString,
+        Default
     }
 }

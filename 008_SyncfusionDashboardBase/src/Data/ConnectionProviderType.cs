@@ -31,6 +31,9 @@ namespace Syncfusion.Dashboard.Base.Data
         GoogleCloudPostgreSQL,
         MemSQL,
         Jalritia,
-        Unknown
+        Unknown,
+        Access,
+        Snowflake,
+        Standard
     }
 }

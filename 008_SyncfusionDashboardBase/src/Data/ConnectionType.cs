@@ -6,5 +6,6 @@ namespace Syncfusion.Dashboard.Base.Data
         /// Relational is the only member, with value 0.
         /// </summary>
         Relational,
+        Standard
     }
 }

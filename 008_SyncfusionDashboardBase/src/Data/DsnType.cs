@@ -8,7 +8,7 @@ namespace Syncfusion.Dashboard.Base.Data
         UserDsn,
         SystemDsn,
         UserDSN,
-        SystemDSN
-
+        SystemDSN,
+        None
     }
 }

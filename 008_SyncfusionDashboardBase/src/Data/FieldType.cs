@@ -13,6 +13,8 @@ namespace Syncfusion.Dashboard.Base.Data
         [JsonProperty(PropertyName = "dimension")]
         Dimension,
         CalculatedMeasure,
-        CalculatedDimension
+        CalculatedDimension,
+        DateTime,
+        KPI
     }
 }

@@ -10,6 +10,8 @@ namespace Syncfusion.Dashboard.Base.Data
         MySql,
         Oracle,
         MsAccess,
-        Hive
+        Hive,
+        DashMpp,
+        Exasol
     }
 }

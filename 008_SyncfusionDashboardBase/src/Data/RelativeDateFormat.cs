@@ -12,5 +12,11 @@ namespace Syncfusion.Dashboard.Base.Data
         Week,
         Day,
         Hour,
+        LastDay,
+        LastMonth,
+        LastYear,
+        NextDay,
+        NextMonth,
+        NextYear
     }
 }

@@ -7,6 +7,7 @@ namespace Syncfusion.Dashboard.Base.Data
         /// </summary>
         Ascending,
         Descending,
-        None
+        None,
+        BasedOnSortFieldCondition
     }
 }

@@ -17,5 +17,13 @@ namespace Syncfusion.Dashboard.Base.Data
         WeightedAverage,
         Custom,
         NotAssigned,
+        CountNonBlank,
+        CountNonNull,
+        CountNoOp,
+        Day,
+        DistinctCountNonNull,
+        Geomean,
+        Median,
+        Mode
     }
 }

@@ -11,6 +11,9 @@ namespace Syncfusion.Dashboard.Base.Filter
         Exclude,
         Single,
         Range,
-        Like
+        Like,
+        Custom,
+        Relative,
+        NoFilter
     }   
 }

@@ -12,6 +12,7 @@ namespace Syncfusion.Dashboard.Base.Filter
         LessThanOrEquals,
         GreaterThanOrEquals,
         IsBetween,
-        IsNotBetween
+        IsNotBetween,
+        Top
     }
 }

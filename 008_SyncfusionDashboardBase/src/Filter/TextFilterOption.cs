@@ -15,6 +15,10 @@ namespace Syncfusion.Dashboard.Base.Filter
         IsNotNull,
         IsEmpty,
         IsNotEmpty,
-        Equals
+        Equals,
+        DoesNotEquals,
+        NotBeginsWith,
+        NotEndsWith,
+        None
     }
 }

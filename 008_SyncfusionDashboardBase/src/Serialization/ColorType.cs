@@ -6,6 +6,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         /// SingleColor is 0, so an unset color type reads SingleColor.
         /// </summary>
         SingleColor,
-        GradientColor
+        GradientColor,
+        Text,
+        Background
     }
 }

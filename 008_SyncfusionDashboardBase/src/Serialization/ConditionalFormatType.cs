@@ -9,5 +9,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
         Row,
 
         Indication,
+        Cell
     }
 }

@@ -15,6 +15,17 @@ namespace Syncfusion.Dashboard.Base.Serialization
         Contains,
         NotContains,
         StartsWith,
-        EndsWith
+        EndsWith,
+        Average,
+        Count,
+        DistinctCount,
+        Earliest,
+        First,
+        Last,
+        Max,
+        Min,
+        None,
+        Recent,
+        Sum
     }
 }

@@ -14,6 +14,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         Past,
         Upcoming,
         Upcome,
-        Custom
+        Custom,
+        DateRange,
+        First,
+        MonthToDate,
+        QuarterToDate,
+        WeekToDate,
+        YearToDate
     }
 }

@@ -36,6 +36,16 @@ namespace Syncfusion.Dashboard.Base.Serialization
         FilterItem,
         CustomWidget,
         RichTextEditor,
-        DrillDownChart
+        DrillDownChart,
+        Area,
+        BoxWhiskerChart,
+        CircularGauge,
+        Column,
+        ColumnChart,
+        Pyramid,
+        RangeChart,
+        RangeColumn,
+        ScatterChart,
+        TimeLineSlider
     }
 }

@@ -7,6 +7,10 @@ namespace Syncfusion.Dashboard.Base.Serialization
         /// </summary>
         Dashboard,
         Tab,
-        Url
+        Url,
+        Cell,
+        Row,
+        Status,
+        None
     }
 }

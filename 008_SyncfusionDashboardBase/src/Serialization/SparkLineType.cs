@@ -7,6 +7,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
         /// </summary>
         Line,
         Area,
-        Column
+        Column,
+        WinLoss
     }
 }

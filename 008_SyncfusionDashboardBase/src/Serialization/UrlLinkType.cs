@@ -6,6 +6,10 @@ namespace Syncfusion.Dashboard.Base.Serialization
         /// Row is 0, so an unset link type reads Row.
         /// </summary>
         Row,
-        Column
+        Column,
+        Report,
+        Url,
+        Split,
+        Combined
     }
 }

@@ -3,10 +3,11 @@ namespace Syncfusion.Dashboard.Base.Serialization
     public enum UserFunctionType
     {
         /// <summary>
-        /// There is no None member, so an unset value reads CurrentUser (0).
+        /// None is the last member, so an unset value still reads CurrentUser (0).
         /// </summary>
         CurrentUser,
         FullName,
-        Email
+        Email,
+        None
     }
 }

@@ -47,7 +47,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
             else
             {
                 string uniqueColumnName = colorSettingList.SelectedColumn.UniqueColumnName;
-                string widgetPropertyItem = WidgetProperty.Fill.ToString();
+                string widgetPropertyItem = WidgetProperty.FillColor.ToString();
                 DataColumn dataColumn = GetDataColumn(dataTable, uniqueColumnName, widgetPropertyItem);
                 // Without advanced rules every row gets the first default color; First throws when
                 // DefaultColors is empty.
@@ -68,7 +68,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
             else
             {
                 string uniqueColumnName = colorSettingList.SelectedColumn.UniqueColumnName;
-                string widgetPropertyItem = WidgetProperty.Fill.ToString();
+                string widgetPropertyItem = WidgetProperty.FillColor.ToString();
                 SetDefaultDimensionColor(dataTable, uniqueColumnName, widgetPropertyItem, colorSettingList.DefaultSettings, isValid);
             }
         }
@@ -134,7 +134,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
             {
                 // Fill cells still empty after the range columns are created get the next palette
                 // color by row position, so the palette repeats every 15 rows.
-                if (colorRangeSettingList.Any(i => i.PropertyColorPair.Any(j => j.WidgetProperties == WidgetProperty.Fill)) && string.IsNullOrEmpty(row[columnSchema["Fill"]].ToString()))
+                if (colorRangeSettingList.Any(i => i.PropertyColorPair.Any(j => j.WidgetProperties == WidgetProperty.FillColor)) && string.IsNullOrEmpty(row[columnSchema["Fill"]].ToString()))
                     row[columnSchema["Fill"]] = colorPalette[count % colorPalette.Count()];
                 count++;
 
@@ -154,7 +154,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
             {
                 switch (property.WidgetProperties)
                 {
-                    case WidgetProperty.Fill:
+                    case WidgetProperty.FillColor:
                         if (isConditionSatisfied)
                         {
                             row[colorSchemas[property.WidgetProperties.ToString()]] = property.RangeColor.StartColor;
@@ -173,7 +173,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
                         row[colorSchemas[property.WidgetProperties.ToString()]] = isConditionSatisfied ? property.RangeColor.StartColor : string.Empty;
                         break;
 
-                    case WidgetProperty.IconType:
+                    case WidgetProperty.Icon:
                         row[colorSchemas[property.WidgetProperties.ToString()]] = isConditionSatisfied ? property.RangeColor.StartColor : string.Empty;
                         break;
                     case WidgetProperty.Image:
@@ -208,7 +208,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
             {
                 switch (range.MeasureCondition)
                 {
-                    case CMeasureConditionType.Equal:
+                    case CMeasureConditionType.Equals:
                         foreach (DataRow data in dataTable.Rows)
                         {
                             GetColorValueForMeasure(range, basedon, columnSchema, data, colorSettingList.DefaultSettings, Math.Round(Convert.ToDouble(data[basedon]), 2) == range.StartRange);
@@ -220,7 +220,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
                             GetColorValueForMeasure(range, basedon, columnSchema, data, colorSettingList.DefaultSettings, Math.Round(Convert.ToDouble(data[basedon]), 2) > range.StartRange);
                         }
                         break;
-                    case CMeasureConditionType.GreaterThanEqualTo:
+                    case CMeasureConditionType.GreaterThanOrEqualTo:
                         foreach (DataRow data in dataTable.Rows)
                         {
                             GetColorValueForMeasure(range, basedon, columnSchema, data, colorSettingList.DefaultSettings, Math.Round(Convert.ToDouble(data[basedon]), 2) >= range.StartRange);
@@ -232,19 +232,19 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
                             GetColorValueForMeasure(range, basedon, columnSchema, data, colorSettingList.DefaultSettings, Math.Round(Convert.ToDouble(data[basedon]), 2) < range.StartRange);
                         }
                         break;
-                    case CMeasureConditionType.LessThanEqualTo:
+                    case CMeasureConditionType.LessThanOrEqalTo:
                         foreach (DataRow data in dataTable.Rows)
                         {
                             GetColorValueForMeasure(range, basedon, columnSchema, data, colorSettingList.DefaultSettings, Math.Round(Convert.ToDouble(data[basedon]), 2) <= range.StartRange);
                         }
                         break;
-                    case CMeasureConditionType.InRange:
+                    case CMeasureConditionType.Between:
                         foreach (DataRow data in dataTable.Rows)
                         {
                             GetColorValueForMeasure(range, basedon, columnSchema, data, colorSettingList.DefaultSettings, ((Math.Round(Convert.ToDouble(data[basedon]), 2) >= range.StartRange) && (Math.Round(Convert.ToDouble(data[basedon]), 2) <= range.EndRange)));
                         }
                         break;
-                    case CMeasureConditionType.NotInRange:
+                    case CMeasureConditionType.NotBetween:
                         foreach (DataRow data in dataTable.Rows)
                         {
                             // True when the value falls below StartRange or above EndRange; both
@@ -253,7 +253,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
                             GetColorValueForMeasure(range, basedon, columnSchema, data, colorSettingList.DefaultSettings, (!(Math.Round(Convert.ToDouble(data[basedon]), 2) >= range.StartRange) || !(Math.Round(Convert.ToDouble(data[basedon]), 2) <= range.EndRange)));
                         }
                         break;
-                    case CMeasureConditionType.NotEqual:
+                    case CMeasureConditionType.NotEquals:
                         foreach (DataRow data in dataTable.Rows)
                         {
                             GetColorValueForMeasure(range, basedon, columnSchema, data, colorSettingList.DefaultSettings, Math.Round(Convert.ToDouble(data[basedon]), 2) != range.StartRange);
@@ -273,7 +273,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
             {
                 switch (property.WidgetProperties)
                 {
-                    case WidgetProperty.Fill:
+                    case WidgetProperty.FillColor:
                         if (isValid)
                         {
                             row[columnSchema[property.WidgetProperties.ToString()]] = property.RangeColor.StartColor;
@@ -287,7 +287,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
                             row[columnSchema[property.WidgetProperties.ToString()]] = property.RangeColor.StartColor;
                         }
                         break;
-                    case WidgetProperty.IconType:
+                    case WidgetProperty.Icon:
                         if (isValid)
                         {
                             row[columnSchema[property.WidgetProperties.ToString()]] = property.RangeColor.StartColor;

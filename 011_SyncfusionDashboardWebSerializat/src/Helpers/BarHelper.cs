@@ -40,7 +40,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 {
                     // The new column is named after the source column plus "_Bar", and the row
                     // cell is keyed the same way.
-                    queryResultTable.AddColumn(column[n].UniqueColumnName + "_Bar", SimplifiedDataType.Text, column[n].UniqueColumnName + "_Bar");
+                    queryResultTable.AddColumn(column[n].UniqueColumnName + "_Bar", SimplifiedDataType.String, column[n].UniqueColumnName + "_Bar");
 
                     foreach (var row in queryResultTable.Rows)
                     {

@@ -71,7 +71,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 {
                     // One "color" column per formatted grid column holds the JSON of the rule
                     // applied to each row.
-                    queryResultTable.AddColumn(gridColumnInfo.Columns.UniqueColumnName + "color", SimplifiedDataType.Text, gridColumnInfo.Columns.UniqueColumnName + "color");
+                    queryResultTable.AddColumn(gridColumnInfo.Columns.UniqueColumnName + "color", SimplifiedDataType.String, gridColumnInfo.Columns.UniqueColumnName + "color");
 
                     foreach (var row in queryResultTable.Rows)
                     {
@@ -82,7 +82,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                             var classValue = gridColumnInfo.ConditionalFormatting[n];
 
                             // Rules of type OnGridColumn are skipped here and write nothing.
-                            if (classValue.FormatTypeEnum != ConditionalFormatType.OnGridColumn)
+                            if (classValue.FormatTypeEnum != ConditionalFormatType.Column)
                             {
                                 string color = string.Empty;
                                 string columnName = string.Empty;
@@ -90,14 +90,14 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
 
                                 // A column type other than Dimension or Measure is treated as a
                                 // measure for comparisons but uses the dimension condition type.
-                                bool isDimension = classValue.TargetMeasureColumn.ColumnType == FieldType.Dimension.ToString();
+                                bool isDimension = classValue.TargetMeasureColumn.ColumnType == FieldType.Dimensions.ToString();
 
-                                var conditionType = classValue.TargetMeasureColumn.ColumnType == FieldType.Measure.ToString() ? classValue.MeasureConditionTypeEnum.GetMeasureConditionType() : classValue.DimensionConditionTypeEnum.GetDimensionConditionType();
+                                var conditionType = classValue.TargetMeasureColumn.ColumnType == FieldType.Measures.ToString() ? WidgetSerializer.GetMeasureConditionType(classValue.MeasureConditionTypeEnum) : WidgetSerializer.GetDimensionConditionType(classValue.DimensionConditionTypeEnum);
 
                                 // Graded colouring applies only to measures, and only when min and
                                 // max values were supplied; otherwise it falls through to the
                                 // plain conditions.
-                                if (!isDimension && classValue.ColorStyleEnum == ColorType.Graded && minandMaxValues != null && minandMaxValues.Count > 0)
+                                if (!isDimension && classValue.ColorStyleEnum == ColorType.GradientColor && minandMaxValues != null && minandMaxValues.Count > 0)
                                 {
                                     if ((minandMaxValues.ContainsKey("Max_" + classValue.TargetMeasureColumn.UniqueColumnName) && minandMaxValues.ContainsKey("Min_" + classValue.TargetMeasureColumn.UniqueColumnName)) || (minandMaxValues.ContainsKey("[Measures].[MAX_" + classValue.TargetMeasureColumn.UniqueColumnName.Split('.')[1].Replace("[", string.Empty)) && minandMaxValues.ContainsKey("[Measures].[MIN_" + classValue.TargetMeasureColumn.UniqueColumnName.Split('.')[1].Replace("[", string.Empty))))
                                     {
@@ -175,10 +175,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                     case ConditionalSummaryType.LessThan:
                                         color = (comparingValue < value) ? classValue.Styles.BackgroundColor : string.Empty;
                                         break;
-                                    case ConditionalSummaryType.LessThanOrEqualTo:
+                                    case ConditionalSummaryType.LessThanOrEqual:
                                         color = (comparingValue <= value) ? classValue.Styles.BackgroundColor : string.Empty;
                                         break;
-                                    case ConditionalSummaryType.GreaterThanOrEqualTo:
+                                    case ConditionalSummaryType.GreaterThanOrEqual:
                                         color = (comparingValue >= value) ? classValue.Styles.BackgroundColor : string.Empty;
                                         break;
                                     case ConditionalSummaryType.GreaterThan:
@@ -197,10 +197,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                         // one.
                                         color = columnName.Contains(text) ? classValue.Styles.BackgroundColor : string.Empty;
                                         break;
-                                    case ConditionalSummaryType.Notcontains:
+                                    case ConditionalSummaryType.NotContains:
                                         color = !columnName.Contains(text) ? classValue.Styles.BackgroundColor : string.Empty;
                                         break;
-                                    case ConditionalSummaryType.BeginsWith:
+                                    case ConditionalSummaryType.StartsWith:
                                         // BeginsWith and EndsWith ignore case even when the rule
                                         // is case-sensitive.
                                         color = columnName.StartsWith(text, StringComparison.OrdinalIgnoreCase) ? classValue.Styles.BackgroundColor : string.Empty;

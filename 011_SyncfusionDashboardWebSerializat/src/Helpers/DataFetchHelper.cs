@@ -118,11 +118,11 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                 break;
                         }
                     }
-                    else if (field.CustomSorting == null && field.FieldType != FieldType.Measure)
+                    else if (field.CustomSorting == null && field.FieldType != FieldType.Measures)
                     {
                         sourceField.SourceQueryField.Sorting = new AlphabeticOrder()
                         {
-                            Order = QueryOrder.Ascending
+                            Order = QueryOrder.Asc
                         };
                     }
                     sourceField.UniqueColumnName = field.UniqueColumnName;
@@ -196,8 +196,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             {
                 if (i.UniqueColumnName == kpiColumn.KPIColumnInfo.ActualColumn.UniqueColumnName)
                 {
-                    if (i.DesiredType == SimplifiedDataType.Numeric || i.DesiredType == SimplifiedDataType.Float)
-                        return fieldInfos.Where(j => j.UniqueColumnName == i.UniqueColumnName).FirstOrDefault().SummaryTypeEnum != SummaryType.None;
+                    if (i.DesiredType == SimplifiedDataType.Real || i.DesiredType == SimplifiedDataType.Real)
+                        return fieldInfos.Where(j => j.UniqueColumnName == i.UniqueColumnName).FirstOrDefault().SummaryTypeEnum != SummaryType.NONE;
                 }
                 return false;
             }))
@@ -206,8 +206,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 {
                     if (i.UniqueColumnName == kpiColumn.KPIColumnInfo.TargetColumn.UniqueColumnName)
                     {
-                        if (i.DesiredType == SimplifiedDataType.Numeric || i.DesiredType == SimplifiedDataType.Float)
-                            return fieldInfos.Where(j => j.UniqueColumnName == i.UniqueColumnName).FirstOrDefault().SummaryTypeEnum != SummaryType.None;
+                        if (i.DesiredType == SimplifiedDataType.Real || i.DesiredType == SimplifiedDataType.Real)
+                            return fieldInfos.Where(j => j.UniqueColumnName == i.UniqueColumnName).FirstOrDefault().SummaryTypeEnum != SummaryType.NONE;
                     }
                     return false;
                 }))
@@ -291,15 +291,15 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                             // Before sends StartDate with GreaterThanOrEqual, and After sends
                             // EndDate with LessThanOrEqual. Any other option keeps the
                             // Include/Exclude operator and sets no value.
-                            case DateFormatOption.Before:
+                            case DateFormatOption.StartDate:
                                 allowValuesFilter.Value = DateTime.ParseExact(fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.StartDate, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture).ToValueInfo(DashboardObject);
                                 allowValuesFilter.Operator = FunctionType.GREATEROREQUALS;
                                 break;
-                            case DateFormatOption.After:
+                            case DateFormatOption.EndDate:
                                 allowValuesFilter.Value = DateTime.ParseExact(fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.EndDate, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture).ToValueInfo(DashboardObject);
                                 allowValuesFilter.Operator = FunctionType.LESSOREQUALS;
                                 break;
-                            case DateFormatOption.Between:
+                            case DateFormatOption.Range:
                                 // Between sends "start,end", both in the standard format, with
                                 // RangeInclude.
                                 allowValuesFilter.Value = string.Join(",", new string[] { fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.StartDate, fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.EndDate }.Select(d => DateTime.ParseExact(d, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture))).ToValueInfo(DashboardObject);
@@ -423,7 +423,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                         topNFilter.Rank = fieldInfo.FilterInfo.DimensionFilterInfo.TopNFilterInfo.NoOfRecords;
                         // Top ranks in descending order so the largest values come first; any
                         // other mode ranks ascending.
-                        topNFilter.Order = fieldInfo.FilterInfo.DimensionFilterInfo.TopNFilterInfo.ModeEnum == FilterRange.Top ? QueryOrder.Descending : QueryOrder.Ascending;
+                        topNFilter.Order = fieldInfo.FilterInfo.DimensionFilterInfo.TopNFilterInfo.ModeEnum == FilterRange.Top ? QueryOrder.Desc : QueryOrder.Asc;
                         topNFilter.IsHierarchicalFilter = fieldInfo.FilterInfo.DimensionFilterInfo.TopNFilterInfo.IsHierarchicalFilter;
                         topNFilter.ColumnInfo = new InnerColumnInfo()
                         {
@@ -525,7 +525,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         /// </summary>
         public DataSourceField ApplySummaryType(DataSourceField sourceField, FieldInfo fieldInfo)
         {
-            if (fieldInfo.SummaryTypeEnum != SummaryType.None)
+            if (fieldInfo.SummaryTypeEnum != SummaryType.NONE)
             {
                 var function = DataSourceFieldExtensions.BuildAggregateFunction(sourceField, ConvertToFunctionType(fieldInfo.SummaryTypeEnum)).Expression as OneArgFunctionInfo;
                 sourceField.SourceQueryField.Expression = function.ToExpressionField();
@@ -549,8 +549,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case Base.Data.SummaryType.Count: return FunctionType.COUNT;
                 case Base.Data.SummaryType.CountNonBlank: return FunctionType.COUNT;
                 case Base.Data.SummaryType.DistinctCount: return FunctionType.COUNTD;
-                case Base.Data.SummaryType.Max: return FunctionType.MAX;
-                case Base.Data.SummaryType.Min: return FunctionType.MIN;
+                case Base.Data.SummaryType.Maximum: return FunctionType.MAX;
+                case Base.Data.SummaryType.Minimum: return FunctionType.MIN;
                 case Base.Data.SummaryType.Variance: return FunctionType.VAR;
                 case Base.Data.SummaryType.StandardDeviation: return FunctionType.STDEV;
                 case Base.Data.SummaryType.None: return FunctionType.NONE;
@@ -564,12 +564,12 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             {
                 case NumberFilterOption.Equals: return FunctionType.ISEQUAL;
                 case NumberFilterOption.GreaterThan: return FunctionType.GREATERTHAN;
-                case NumberFilterOption.GreaterThanOrEqualTo: return FunctionType.GREATEROREQUALS;
-                case NumberFilterOption.LessThanorEqualTo: return FunctionType.LESSOREQUALS;
-                case NumberFilterOption.Between: return FunctionType.BETWEEN;
-                case NumberFilterOption.NotBetween: return FunctionType.NOTBETWEEN;
+                case NumberFilterOption.GreaterThanOrEquals: return FunctionType.GREATEROREQUALS;
+                case NumberFilterOption.LessThanOrEquals: return FunctionType.LESSOREQUALS;
+                case NumberFilterOption.IsBetween: return FunctionType.BETWEEN;
+                case NumberFilterOption.IsNotBetween: return FunctionType.NOTBETWEEN;
                 case NumberFilterOption.LessThan: return FunctionType.LESSTHAN;
-                case NumberFilterOption.NotEqual: return FunctionType.NOTEQUALS;
+                case NumberFilterOption.NotEquals: return FunctionType.NOTEQUALS;
                 default: throw new DashboardException(DashboardErrorCode.SourceFieldConversionError, new StackFrame(true).ToCustomDashboardExpectionTrace(type.ToString()), true, null, MethodBase.GetCurrentMethod());
             }
         }
@@ -578,16 +578,16 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (type)
             {
-                case SummaryType.Average: return FunctionType.AVG;
-                case SummaryType.Count: return FunctionType.COUNT;
+                case SummaryType.AVG: return FunctionType.AVG;
+                case SummaryType.COUNT: return FunctionType.COUNT;
                 case SummaryType.CountNonBlank: return FunctionType.COUNT;
                 case SummaryType.DistinctCount: return FunctionType.COUNTD;
-                case SummaryType.Max: return FunctionType.MAX;
-                case SummaryType.Min: return FunctionType.MIN;
-                case SummaryType.StandardDeviation: return FunctionType.STDEV;
-                case SummaryType.Sum: return FunctionType.SUM;
-                case SummaryType.Variance: return FunctionType.VAR;
-                case SummaryType.None: return FunctionType.NONE;
+                case SummaryType.MAX: return FunctionType.MAX;
+                case SummaryType.MIN: return FunctionType.MIN;
+                case SummaryType.STDEV: return FunctionType.STDEV;
+                case SummaryType.SUM: return FunctionType.SUM;
+                case SummaryType.VAR: return FunctionType.VAR;
+                case SummaryType.NONE: return FunctionType.NONE;
                 case SummaryType.Text: return FunctionType.Text;
                 default: throw new DashboardException(DashboardErrorCode.SourceFieldConversionError, new StackFrame(true).ToCustomDashboardExpectionTrace(type.ToString()), true, null, MethodBase.GetCurrentMethod());
             }
@@ -630,8 +630,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case RelativeDateFormat.Month: return FunctionType.MONTH;
                 case RelativeDateFormat.Year: return FunctionType.YEAR;
                 case RelativeDateFormat.Quarter: return FunctionType.QUARTER;
-                case RelativeDateFormat.WeekOfYear: return FunctionType.WEEKOFYEAR;
-                case RelativeDateFormat.DayOfMonth: return FunctionType.DAY;
+                case RelativeDateFormat.Week: return FunctionType.WEEKOFYEAR;
                 default: throw new DashboardException(DashboardErrorCode.SourceFieldConversionError, new StackFrame(true).ToCustomDashboardExpectionTrace(type.ToString()), true, null, MethodBase.GetCurrentMethod());
             }
         }
@@ -647,7 +646,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case DateInstance.Next: return FunctionType.NEXT;
                 case DateInstance.NextEnded: return FunctionType.NextEndedDate;
                 case DateInstance.NextStarted: return FunctionType.NextStartedDate;
-                case DateInstance.Earlier: return FunctionType.PREVIOUS;
+                case DateInstance.Previous: return FunctionType.PREVIOUS;
                 default: throw new DashboardException(DashboardErrorCode.SourceFieldConversionError, new StackFrame(true).ToCustomDashboardExpectionTrace(type.ToString()), true, null, MethodBase.GetCurrentMethod());
             }
         }
@@ -683,8 +682,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (sortOrder)
             {
-                case "Ascending": return QueryOrder.Ascending;
-                case "Descending": return QueryOrder.Descending;
+                case "Ascending": return QueryOrder.Asc;
+                case "Descending": return QueryOrder.Desc;
                 default: return QueryOrder.DataSource;
             }
         }

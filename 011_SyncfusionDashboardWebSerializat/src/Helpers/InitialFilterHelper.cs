@@ -118,7 +118,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                 // The filter is added to the group assigned above
                                                 // with AND, so it sits beside any filter the field
                                                 // already carried.
-                                                requiredFieldInfo.SourceQueryField.Filter.Add(filterInfo, AndOrOperator.AND);
+                                                requiredFieldInfo.SourceQueryField.Filter.Add(filterInfo, AndOrOperator.And);
                                             }
                                         }
 
@@ -146,7 +146,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                     // "A,B".
                                                     filterInfo.Value = string.Join(",", modelInfo.DimensionFilterSchemaInfo.FilterValues.Select(j => j.ToString())).ToValueInfo(this.DashboardObject);
                                                     andOrFilter = andOrFilter ?? new AndOrFilter();
-                                                    andOrFilter.Add(filterInfo, AndOrOperator.AND);
+                                                    andOrFilter.Add(filterInfo, AndOrOperator.And);
                                                 }
 
                                                 // Ranking can apply even when no value list was
@@ -200,7 +200,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                         // A group is made here when no value list came
                                                         // first, so ranking alone still yields a filter.
                                                         andOrFilter = andOrFilter ?? new AndOrFilter();
-                                                        andOrFilter.Add(fieldInfo, AndOrOperator.AND);
+                                                        andOrFilter.Add(fieldInfo, AndOrOperator.And);
                                                     }
                                                 }
 
@@ -244,21 +244,21 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                     {
                                                         // GreaterThan is sent as greater-than-or-equal, so
                                                         // the start date itself is kept.
-                                                        case DateFormatOption.GreaterThan:
+                                                        case DateFormatOption.StartDate:
                                                             var val1 = DateTime.ParseExact(modelInfo.DateFilterSchemaInfo.DateFormatInfo.StartDate, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture);
                                                             dateFilterFieldInfo.Value = val1.ToValueInfo(this.DashboardObject);
                                                             dateFilterFieldInfo.Operator = FunctionType.GREATEROREQUALS;
                                                             break;
                                                         // LessThan is sent as less-than-or-equal, so the end
                                                         // date itself is kept.
-                                                        case DateFormatOption.LessThan:
+                                                        case DateFormatOption.EndDate:
                                                             var val2 = DateTime.ParseExact(modelInfo.DateFilterSchemaInfo.DateFormatInfo.EndDate, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture);
                                                             dateFilterFieldInfo.Value = val2.ToValueInfo(this.DashboardObject);
                                                             dateFilterFieldInfo.Operator = FunctionType.LESSOREQUALS;
                                                             break;
                                                         // Both dates are converted and comma-joined into one
                                                         // between value, start first and end second.
-                                                        case DateFormatOption.Between:
+                                                        case DateFormatOption.Range:
                                                             var val3 = new[] { modelInfo.DateFilterSchemaInfo.DateFormatInfo.StartDate, modelInfo.DateFilterSchemaInfo.DateFormatInfo.EndDate }.Select(d => DateTime.ParseExact(d, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture));
                                                             dateFilterFieldInfo.Value = string.Join(",", val3).ToValueInfo(this.DashboardObject);
                                                             dateFilterFieldInfo.Operator = FunctionType.BETWEEN;
@@ -268,7 +268,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                     // filter, with no value and the Any or NotAny
                                                     // operator.
                                                     andOrFilter = andOrFilter ?? new AndOrFilter();
-                                                    andOrFilter.Add(dateFilterFieldInfo, AndOrOperator.AND);
+                                                    andOrFilter.Add(dateFilterFieldInfo, AndOrOperator.And);
                                                 }
                                                 else if (modelInfo.DateFilterSchemaInfo.FilterValues != null && type != FunctionType.DATE)
                                                 {
@@ -279,7 +279,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                     // are joined.
                                                     dateFilterFieldInfo.Value = string.Join(",", modelInfo.DateFilterSchemaInfo.FilterValues.Select(j => FormatValueHelper.GetValueFromFormatedValue(j, type).ToString())).ToValueInfo(this.DashboardObject);
                                                     andOrFilter = andOrFilter ?? new AndOrFilter();
-                                                    andOrFilter.Add(dateFilterFieldInfo, AndOrOperator.AND);
+                                                    andOrFilter.Add(dateFilterFieldInfo, AndOrOperator.And);
                                                 }
 
                                                 // Plain columns are wrapped in the date-part
@@ -330,7 +330,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                         // A group is made here when no value filter came
                                                         // first, so ranking alone still yields a filter.
                                                         andOrFilter = andOrFilter ?? new AndOrFilter();
-                                                        andOrFilter.Add(fieldInfo, AndOrOperator.AND);
+                                                        andOrFilter.Add(fieldInfo, AndOrOperator.And);
                                                     }
                                                 }
 
@@ -368,7 +368,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
 
                                                     filterInfo.Value = string.Join(",", values).ToValueInfo(this.DashboardObject);
                                                     andOrFilter = andOrFilter ?? new AndOrFilter();
-                                                    andOrFilter.Add(filterInfo, AndOrOperator.AND);
+                                                    andOrFilter.Add(filterInfo, AndOrOperator.And);
                                                 }
 
                                                 // Null is matched by a separate equals-null filter,
@@ -382,7 +382,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                     // is joined with OR so those rows are kept as well.
                                                     if (andOrFilter.Elements.Count > 0)
                                                     {
-                                                        andOrFilter.Add(filterInfo, AndOrOperator.OR);
+                                                        andOrFilter.Add(filterInfo, AndOrOperator.Or);
                                                     }
                                                     else
                                                     {
@@ -390,7 +390,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                         // the group and takes the filter type that the value
                                                         // filter would otherwise carry.
                                                         filterInfo.FilterType = FunctionType.ALLOW;
-                                                        andOrFilter.Add(filterInfo, AndOrOperator.AND);
+                                                        andOrFilter.Add(filterInfo, AndOrOperator.And);
                                                     }
                                                 }
 
@@ -428,7 +428,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                         // A group is made here when no value or null filter
                                                         // came first.
                                                         andOrFilter = andOrFilter ?? new AndOrFilter();
-                                                        andOrFilter.Add(fieldInfo, AndOrOperator.AND);
+                                                        andOrFilter.Add(fieldInfo, AndOrOperator.And);
                                                     }
                                                 }
 
@@ -515,8 +515,6 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case "Contains":
                     return FunctionType.CONTAINS;
 
-                // "Not Contains" and "NotContains" map to two different operator values. Keep each
-                // spelling paired with its own value.
                 case "Not Contains":
                     return FunctionType.NOTCONTAINS;
 
@@ -618,10 +616,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         ///The <see cref="FunctionType" />
         public static FunctionType ConvertSummaryTypeToFunctionType(SummaryType summaryType)
         {
-            // Avg maps to Average. NONE, Average and any unknown summary all map to Sum.
+            // NONE and any unknown summary map to Sum.
             switch (summaryType)
             {
-                case SummaryType.Avg:
+                case SummaryType.Average:
                     return FunctionType.AVG;
                 case SummaryType.Median:
                     return FunctionType.Median;
@@ -638,9 +636,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return FunctionType.COUNTD;
                 case SummaryType.DistinctCountNonNull:
                     return FunctionType.COUNTD;
-                case SummaryType.NONE:
+                case SummaryType.None:
                     return FunctionType.SUM;
-                case SummaryType.Average:
                 default:
                     return FunctionType.SUM;
             }
@@ -664,7 +661,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return FunctionType.MONTH;
                 case DateTimeFormat.MonthYear:
                     return FunctionType.MONTHYEAR;
-                case DateTimeFormat.DayOfTheWeek:
+                case DateTimeFormat.DayOfWeek:
                     return FunctionType.DAYOFWEEK;
                 case DateTimeFormat.TrendWeek:
                 case DateTimeFormat.WeekOfYear:

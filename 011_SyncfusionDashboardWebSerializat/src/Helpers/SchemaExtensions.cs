@@ -37,14 +37,14 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (Order)
             {
-                case QueryOrder.Ascending:
+                case QueryOrder.Asc:
                     return SortDirection.Ascending;
-                case QueryOrder.Descending:
+                case QueryOrder.Desc:
                     return SortDirection.Descending;
-                case QueryOrder.None:
-                    return SortDirection.UnSorted;
+                case QueryOrder.Undefined:
+                    return SortDirection.None;
                 default:
-                    return SortDirection.UnSorted;
+                    return SortDirection.None;
 
             }
         }
@@ -56,13 +56,13 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (direction)
             {
                 case Model.DataSources.Common.SortingOrder.Ascending:
-                    return QueryOrder.Ascending;
+                    return QueryOrder.Asc;
                 case Model.DataSources.Common.SortingOrder.Descending:
-                    return QueryOrder.Descending;
-                case Model.DataSources.Common.SortingOrder.UnSorted:
-                    return QueryOrder.None;
+                    return QueryOrder.Desc;
+                case Model.DataSources.Common.SortingOrder.None:
+                    return QueryOrder.Undefined;
                 default:
-                    return QueryOrder.None;
+                    return QueryOrder.Undefined;
             }
         }
 
@@ -97,11 +97,11 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (sortOrder)
             {
                 case "Ascending":
-                    return QueryOrder.Ascending;
+                    return QueryOrder.Asc;
                 case "Descending":
-                    return QueryOrder.Descending;
+                    return QueryOrder.Desc;
                 default:
-                    return QueryOrder.None;
+                    return QueryOrder.Undefined;
             }
         }
 
@@ -112,29 +112,29 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         /// </summary>
         public static Model.DataSources.Common.SummaryType GetSummaryTypeFromString(string oldSummaryType)
         {
-            DomDataSources.Common.SummaryType summaryOption = DomDataSources.Common.SummaryType.None;
+            DomDataSources.Common.SummaryType summaryOption = DomDataSources.Common.SummaryType.NONE;
             switch (oldSummaryType)
             {
                 case "Sum":
-                    summaryOption = DomDataSources.Common.SummaryType.Sum;
+                    summaryOption = DomDataSources.Common.SummaryType.SUM;
                     break;
                 case "Average":
-                    summaryOption = DomDataSources.Common.SummaryType.Average;
+                    summaryOption = DomDataSources.Common.SummaryType.AVG;
                     break;
                 case "Maximum":
-                    summaryOption = DomDataSources.Common.SummaryType.Maximum;
+                    summaryOption = DomDataSources.Common.SummaryType.MAX;
                     break;
                 case "Minimum":
-                    summaryOption = DomDataSources.Common.SummaryType.Minimum;
+                    summaryOption = DomDataSources.Common.SummaryType.MIN;
                     break;
                 case "StandardDeviation":
-                    summaryOption = DomDataSources.Common.SummaryType.StandardDeviation;
+                    summaryOption = DomDataSources.Common.SummaryType.STDEV;
                     break;
                 case "Variance":
-                    summaryOption = DomDataSources.Common.SummaryType.Variance;
+                    summaryOption = DomDataSources.Common.SummaryType.VAR;
                     break;
                 case "Count":
-                    summaryOption = DomDataSources.Common.SummaryType.Count;
+                    summaryOption = DomDataSources.Common.SummaryType.COUNT;
                     break;
                 case "DistinctCount":
                     summaryOption = DomDataSources.Common.SummaryType.DistinctCount;
@@ -156,28 +156,28 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return DateTimeFormat.DayOfWeek;
                 case Model.DataSources.Common.DateTimeFormat.DayOfYear:
                     return DateTimeFormat.DayOfYear;
-                case Model.DataSources.Common.DateTimeFormat.Days:
-                    return DateTimeFormat.Days;
+                case Model.DataSources.Common.DateTimeFormat.Day:
+                    return DateTimeFormat.Day;
                 case Model.DataSources.Common.DateTimeFormat.HalfYears:
                     return DateTimeFormat.HalfYears;
-                case Model.DataSources.Common.DateTimeFormat.Hours:
-                    return DateTimeFormat.Hours;
+                case Model.DataSources.Common.DateTimeFormat.Hour:
+                    return DateTimeFormat.Hour;
                 case Model.DataSources.Common.DateTimeFormat.Milliseconds:
                     return DateTimeFormat.Milliseconds;
-                case Model.DataSources.Common.DateTimeFormat.Minutes:
-                    return DateTimeFormat.Minutes;
-                case Model.DataSources.Common.DateTimeFormat.Months:
-                    return DateTimeFormat.Months;
+                case Model.DataSources.Common.DateTimeFormat.Minute:
+                    return DateTimeFormat.Minute;
+                case Model.DataSources.Common.DateTimeFormat.Month:
+                    return DateTimeFormat.Month;
                 case Model.DataSources.Common.DateTimeFormat.MonthsFull:
                     return DateTimeFormat.MonthsFull;
                 case Model.DataSources.Common.DateTimeFormat.MonthsShort:
                     return DateTimeFormat.MonthsShort;
-                case Model.DataSources.Common.DateTimeFormat.Quarters:
-                    return DateTimeFormat.Quarters;
-                case Model.DataSources.Common.DateTimeFormat.Years:
-                    return DateTimeFormat.Years;
-                case Model.DataSources.Common.DateTimeFormat.Seconds:
-                    return DateTimeFormat.Seconds;
+                case Model.DataSources.Common.DateTimeFormat.Quarter:
+                    return DateTimeFormat.Quarter;
+                case Model.DataSources.Common.DateTimeFormat.Year:
+                    return DateTimeFormat.Year;
+                case Model.DataSources.Common.DateTimeFormat.Second:
+                    return DateTimeFormat.Second;
                 case Model.DataSources.Common.DateTimeFormat.None:
                     return DateTimeFormat.None;
                 case Model.DataSources.Common.DateTimeFormat.WeekOfMonth:
@@ -201,7 +201,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case Model.DataSources.Common.DateTimeFormat.DayOfWeekNameTypeWithOrder:
                     return DateTimeFormat.DayOfWeekNameTypeWithOrder;
                 default:
-                    return DateTimeFormat.Days;
+                    return DateTimeFormat.Day;
 
             }
         }
@@ -214,13 +214,13 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (columnType)
             {
                 case FunctionType.MEASURE:
-                    return DOM.DataSources.Common.FieldType.Dimension;
+                    return DOM.DataSources.Common.FieldType.Dimensions;
 
                 case FunctionType.DIMENSION:
-                    return DOM.DataSources.Common.FieldType.Measure;
+                    return DOM.DataSources.Common.FieldType.Measures;
 
                 default:
-                    return DOM.DataSources.Common.FieldType.Dimension;
+                    return DOM.DataSources.Common.FieldType.Dimensions;
             }
         }
         /// <summary>
@@ -230,10 +230,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (columnType)
             {
-                case DomDataSources.Common.FieldType.Measure:
+                case DomDataSources.Common.FieldType.Measures:
                     return FunctionType.MEASURE;
 
-                case DomDataSources.Common.FieldType.Dimension:
+                case DomDataSources.Common.FieldType.Dimensions:
                 case DomDataSources.Common.FieldType.NamedSet:
                     return FunctionType.DIMENSION;
                 default:
@@ -249,11 +249,11 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (columnType)
             {
                 case Base.Data.FieldType.Dimension:
-                case Base.Data.FieldType.CalcDimension:
+                case Base.Data.FieldType.CalculatedDimension:
                     return FunctionType.DIMENSION;
 
                 case Base.Data.FieldType.Measure:
-                case Base.Data.FieldType.CalculatedField:
+                case Base.Data.FieldType.CalculatedMeasure:
                     return FunctionType.MEASURE;
 
                 default:
@@ -273,22 +273,22 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return DateTimeFormat.DayOfYear;
                 case DateTimeFormatForFilter.DayOfWeek:
                     return DateTimeFormat.DayOfWeek;
-                case DateTimeFormatForFilter.Days:
-                    return DateTimeFormat.Days;
+                case DateTimeFormatForFilter.Day:
+                    return DateTimeFormat.Day;
                 case DateTimeFormatForFilter.HalfYearsWithOrdering:
                     return DateTimeFormat.HalfYearNameTypeWithOrder;
-                case DateTimeFormatForFilter.Hours:
-                    return DateTimeFormat.Hours;
-                case DateTimeFormatForFilter.MonthYears:
+                case DateTimeFormatForFilter.Hour:
+                    return DateTimeFormat.Hour;
+                case DateTimeFormatForFilter.MonthYear:
                     return DateTimeFormat.MonthsFull;
                 case DateTimeFormatForFilter.MonthsYearsAbbr:
                     return DateTimeFormat.MonthsShort;
-                case DateTimeFormatForFilter.Quarters:
-                    return DateTimeFormat.Quarters;
-                case DateTimeFormatForFilter.Years:
-                    return DateTimeFormat.Years;
-                case DateTimeFormatForFilter.Seconds:
-                    return DateTimeFormat.Seconds;
+                case DateTimeFormatForFilter.Quarter:
+                    return DateTimeFormat.Quarter;
+                case DateTimeFormatForFilter.Year:
+                    return DateTimeFormat.Year;
+                case DateTimeFormatForFilter.Second:
+                    return DateTimeFormat.Second;
                 case DateTimeFormatForFilter.WeekOfMonth:
                     return DateTimeFormat.WeekOfMonth;
                 case DateTimeFormatForFilter.WeekOfYear:
@@ -300,7 +300,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case DateTimeFormatForFilter.WeekOfYearWithOrdering:
                     return DateTimeFormat.WeekOfYearNameTypeWithOrder;
                 default:
-                    return DateTimeFormat.Days;
+                    return DateTimeFormat.Day;
             }
         }
 
@@ -312,26 +312,23 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (summaryType)
             {
-                case DomDataSources.Common.SummaryType.Average:
+                case DomDataSources.Common.SummaryType.AVG:
                     return FunctionType.AVG;
-                case DomDataSources.Common.SummaryType.Count:
+                case DomDataSources.Common.SummaryType.COUNT:
                     return FunctionType.COUNT;
                 case DomDataSources.Common.SummaryType.DistinctCount:
-                case DomDataSources.Common.SummaryType.CountDistinct:
                     return FunctionType.COUNTD;
-                case DomDataSources.Common.SummaryType.Maximum:
+                case DomDataSources.Common.SummaryType.MAX:
                     return FunctionType.MAX;
-                case DomDataSources.Common.SummaryType.Minimum:
+                case DomDataSources.Common.SummaryType.MIN:
                     return FunctionType.MIN;
-                case DomDataSources.Common.SummaryType.None:
+                case DomDataSources.Common.SummaryType.NONE:
                     return FunctionType.Variable;
-                case DomDataSources.Common.SummaryType.StandardDeviation:
+                case DomDataSources.Common.SummaryType.STDEV:
                     return FunctionType.STDEV;
-                case DomDataSources.Common.SummaryType.Total:
+                case DomDataSources.Common.SummaryType.SUM:
                     return FunctionType.SUM;
-                case DomDataSources.Common.SummaryType.Sum:
-                    return FunctionType.SUM;
-                case DomDataSources.Common.SummaryType.Variance:
+                case DomDataSources.Common.SummaryType.VAR:
                     return FunctionType.VAR;
                 case DomDataSources.Common.SummaryType.TextCount:
                     return FunctionType.Text;
@@ -346,23 +343,23 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         {
             switch (summaryType)
             {
-                case DomDataSources.Common.SummaryType.Average:
+                case DomDataSources.Common.SummaryType.AVG:
                     return Base.Data.SummaryType.Average;
-                case DomDataSources.Common.SummaryType.Count:
+                case DomDataSources.Common.SummaryType.COUNT:
                     return Base.Data.SummaryType.Count;
                 case DomDataSources.Common.SummaryType.DistinctCount:
                     return Base.Data.SummaryType.DistinctCount;
-                case DomDataSources.Common.SummaryType.Maximum:
+                case DomDataSources.Common.SummaryType.MAX:
                     return Base.Data.SummaryType.Maximum;
-                case DomDataSources.Common.SummaryType.Minimum:
+                case DomDataSources.Common.SummaryType.MIN:
                     return Base.Data.SummaryType.Minimum;
-                case DomDataSources.Common.SummaryType.None:
+                case DomDataSources.Common.SummaryType.NONE:
                     return Base.Data.SummaryType.None;
-                case DomDataSources.Common.SummaryType.StandardDeviation:
+                case DomDataSources.Common.SummaryType.STDEV:
                     return Base.Data.SummaryType.StandardDeviation;
-                case DomDataSources.Common.SummaryType.Sum:
+                case DomDataSources.Common.SummaryType.SUM:
                     return Base.Data.SummaryType.Sum;
-                case DomDataSources.Common.SummaryType.Variance:
+                case DomDataSources.Common.SummaryType.VAR:
                     return Base.Data.SummaryType.Variance;
                 default:
                     return Base.Data.SummaryType.None;
@@ -376,32 +373,32 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (type)
             {
                 case Base.Data.SummaryType.Sum:
-                    return DomDataSources.Common.SummaryType.Sum;
+                    return DomDataSources.Common.SummaryType.SUM;
                 case Base.Data.SummaryType.Average:
-                    return DomDataSources.Common.SummaryType.Average;
+                    return DomDataSources.Common.SummaryType.AVG;
 
                 case Base.Data.SummaryType.Minimum:
 
-                    return DomDataSources.Common.SummaryType.Minimum;
+                    return DomDataSources.Common.SummaryType.MIN;
 
                 case Base.Data.SummaryType.Maximum:
-                    return DomDataSources.Common.SummaryType.Maximum;
+                    return DomDataSources.Common.SummaryType.MAX;
 
                 case Base.Data.SummaryType.Count:
-                    return DomDataSources.Common.SummaryType.Count;
+                    return DomDataSources.Common.SummaryType.COUNT;
 
                 case Base.Data.SummaryType.DistinctCount:
                     return DomDataSources.Common.SummaryType.DistinctCount;
 
                 case Base.Data.SummaryType.StandardDeviation:
-                    return DomDataSources.Common.SummaryType.StandardDeviation;
+                    return DomDataSources.Common.SummaryType.STDEV;
 
                 case Base.Data.SummaryType.Variance:
-                    return DomDataSources.Common.SummaryType.Variance;
+                    return DomDataSources.Common.SummaryType.VAR;
                 case Base.Data.SummaryType.None:
-                    return DomDataSources.Common.SummaryType.None;
+                    return DomDataSources.Common.SummaryType.NONE;
                 default:
-                    return DomDataSources.Common.SummaryType.Sum;
+                    return DomDataSources.Common.SummaryType.SUM;
             }
         }
         /// <summary>
@@ -412,20 +409,20 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
 
             switch (type)
             {
-                case DateTimeFormat.Days:
-                    return DomDataSources.Common.DateTimeFormat.Days;
-                case DateTimeFormat.Hours:
-                    return DomDataSources.Common.DateTimeFormat.Hours;
+                case DateTimeFormat.Day:
+                    return DomDataSources.Common.DateTimeFormat.Day;
+                case DateTimeFormat.Hour:
+                    return DomDataSources.Common.DateTimeFormat.Hour;
                 case DateTimeFormat.MonthsShort:
                     return DomDataSources.Common.DateTimeFormat.MonthsShort;
-                case DateTimeFormat.Years:
-                    return DomDataSources.Common.DateTimeFormat.Years;
-                case DateTimeFormat.Months:
-                    return DomDataSources.Common.DateTimeFormat.Months;
+                case DateTimeFormat.Year:
+                    return DomDataSources.Common.DateTimeFormat.Year;
+                case DateTimeFormat.Month:
+                    return DomDataSources.Common.DateTimeFormat.Month;
                 case DateTimeFormat.WeekOfYear:
                     return DomDataSources.Common.DateTimeFormat.WeekOfYear;
-                case DateTimeFormat.Quarters:
-                    return DomDataSources.Common.DateTimeFormat.Quarters;
+                case DateTimeFormat.Quarter:
+                    return DomDataSources.Common.DateTimeFormat.Quarter;
                 case DateTimeFormat.DayOfYear:
                     return DomDataSources.Common.DateTimeFormat.DayOfYear;
                 case DateTimeFormat.HalfYears:
@@ -440,8 +437,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return DomDataSources.Common.DateTimeFormat.YearsShort;
                 case DateTimeFormat.YearsFull:
                     return DomDataSources.Common.DateTimeFormat.YearsFull;
-                case DateTimeFormat.Minutes:
-                    return DomDataSources.Common.DateTimeFormat.Minutes;
+                case DateTimeFormat.Minute:
+                    return DomDataSources.Common.DateTimeFormat.Minute;
                 case DateTimeFormat.Milliseconds:
                     return DomDataSources.Common.DateTimeFormat.Milliseconds;
                 case DateTimeFormat.YearDecade:
@@ -459,7 +456,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case DateTimeFormat.YearAndDecadeSecond:
                     return DomDataSources.Common.DateTimeFormat.YearDecadeSecond;
                 default:
-                    return DomDataSources.Common.DateTimeFormat.Days;
+                    return DomDataSources.Common.DateTimeFormat.Day;
             }
 
         }
@@ -474,22 +471,22 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             {
                 case DateTimeFormat.DayOfWeek:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.DayOfWeek;
-                case DateTimeFormat.Days:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Days;
+                case DateTimeFormat.Day:
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Day;
                 case DateTimeFormat.HalfYearNameTypeWithOrder:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.HalfYearsWithOrdering;
-                case DateTimeFormat.Hours:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Hours;
-                case DateTimeFormat.Minutes:
+                case DateTimeFormat.Hour:
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Hour;
+                case DateTimeFormat.Minute:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.AbsoluteDate;
                 case DateTimeFormat.MonthsFull:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthYears;
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthYear;
                 case DateTimeFormat.MonthsShort:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthsYearsAbbr;
-                case DateTimeFormat.Quarters:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Quarters;
-                case DateTimeFormat.Seconds:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Seconds;
+                case DateTimeFormat.Quarter:
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Quarter;
+                case DateTimeFormat.Second:
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Second;
                 case DateTimeFormat.Week:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.Week;
                 case DateTimeFormat.WeekOfMonth:
@@ -498,12 +495,12 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.WeekOfYear;
                 case DateTimeFormat.WeekOfYearNameTypeWithOrder:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.WeekOfYearWithOrdering;
-                case DateTimeFormat.Years:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Years;
+                case DateTimeFormat.Year:
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Year;
                 case DateTimeFormat.YearsFull:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.YearsFull;
                 default:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Days;
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Day;
             }
         }
 
@@ -516,7 +513,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         /// </summary>
         public static Core.DataSources.DataSourceField ToDataSourceFieldDOM(this DomDataSources.Common.FieldInfo fieldInfo, Core.DataSources.DataSourceField sourceField)
         {
-            if (fieldInfo.SummaryTypeEnum != DomDataSources.Common.SummaryType.None && fieldInfo.FieldType != DomDataSources.Common.FieldType.Dimension)
+            if (fieldInfo.SummaryTypeEnum != DomDataSources.Common.SummaryType.NONE && fieldInfo.FieldType != DomDataSources.Common.FieldType.Dimensions)
             {
 
                 // The aggregate is built from the field's current definition. Only its inner
@@ -529,13 +526,13 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             }
             // DesiredType is checked, not the original column type. A column converted to DateTime
             // is grouped by date, and a DateTime column converted away from it is not.
-            if (sourceField.SourceQueryField.DesiredType == SimplifiedDataType.DateTime && fieldInfo.DateTimeFormat != DomDataSources.Common.DateTimeFormat.None)
+            if (sourceField.SourceQueryField.DesiredType == SimplifiedDataType.Date && fieldInfo.DateTimeFormat != DomDataSources.Common.DateTimeFormat.None)
             {
                 sourceField.SourceQueryField.Expression = sourceField.BuildDateFormatFunction(ConvertToFunctionType(fieldInfo.DateTimeFormat));
             }
             // None is the only summary that clears the expression. Every other summary keeps
             // whatever expression the steps above produced.
-            if (fieldInfo.SummaryTypeEnum == DomDataSources.Common.SummaryType.None)
+            if (fieldInfo.SummaryTypeEnum == DomDataSources.Common.SummaryType.NONE)
                 sourceField.SourceQueryField.Expression = null;
             return sourceField;
         }
@@ -545,17 +542,17 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         /// </summary>
         internal static DataValueFormat ConvertToXmlFormat(this DomDataSources.Common.MeasureFormatting.DataValueFormat dataValueFormat)
         {
-            var dataFormat = DataValueFormat.None;
+            var dataFormat = DataValueFormat.Default;
             switch (dataValueFormat)
             {
                 case DomDataSources.Common.MeasureFormatting.DataValueFormat.Currency:
                     dataFormat = DataValueFormat.Currency;
                     break;               
                 case DomDataSources.Common.MeasureFormatting.DataValueFormat.Number:
-                    dataFormat = DataValueFormat.Measure;
+                    dataFormat = DataValueFormat.Number;
                     break;
                 case DomDataSources.Common.MeasureFormatting.DataValueFormat.Percentage:
-                    dataFormat = DataValueFormat.Percentage;
+                    dataFormat = DataValueFormat.Percent;
                     break;               
             }
             return dataFormat;
@@ -577,22 +574,22 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     EnumFilterCondition = NumberFilterOption.GreaterThan;
                     break;
                 case "Greater Than Or Equal To":
-                    EnumFilterCondition = NumberFilterOption.GreaterThanOrEqualTo;
+                    EnumFilterCondition = NumberFilterOption.GreaterThanOrEquals;
                     break;
                 case "Between":
-                    EnumFilterCondition = NumberFilterOption.Between;
+                    EnumFilterCondition = NumberFilterOption.IsBetween;
                     break;
                 case "Not Between":
-                    EnumFilterCondition = NumberFilterOption.NotBetween;
+                    EnumFilterCondition = NumberFilterOption.IsNotBetween;
                     break;
                 case "Less Than":
                     EnumFilterCondition = NumberFilterOption.LessThan;
                     break;
                 case "Less Than or Equal To":
-                    EnumFilterCondition = NumberFilterOption.LessThanOrEqualTo;
+                    EnumFilterCondition = NumberFilterOption.LessThanOrEquals;
                     break;
                 case "Does Not Equal":
-                    EnumFilterCondition = NumberFilterOption.DoesNotEqual;
+                    EnumFilterCondition = NumberFilterOption.NotEquals;
                     break;
             }
             return EnumFilterCondition;
@@ -722,7 +719,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             baseField.Caption = field.KPIColumnInfo.DisplayColumnName;
 
             // Anything other than Dimension, including NamedSet, is stored as Measure.
-            baseField.CustomColumnType = field.FieldType == DomDataSources.Common.FieldType.Dimension ? Base.Data.FieldType.Dimension : Base.Data.FieldType.Measure;
+            baseField.CustomColumnType = field.FieldType == DomDataSources.Common.FieldType.Dimensions ? Base.Data.FieldType.Dimension : Base.Data.FieldType.Measure;
 
             if (field.MeasureFormatting != null)
             {
@@ -734,7 +731,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     Culture = field.MeasureFormatting.Culture,
                     DecimalPoints = field.MeasureFormatting.DecimalPoints,
                     FormatType = field.MeasureFormatting.FormatType.ConvertToXmlFormat(),
-                    NegativeValueFormat = Base.Data.NegativeValueFormat.DefaultFormat,
+                    NegativeValueFormat = Base.Data.NegativeValueFormat.Default,
                     DecimalSeparator = new Base.Data.Separators
                     {
                         AliasValue = field.MeasureFormatting.DecimalSeparator.AliasValue,
@@ -794,14 +791,14 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case DomDataSources.Common.DateTimeFormat.HalfYears:
                     return FunctionType.HalfYear;
 
-                case DomDataSources.Common.DateTimeFormat.Days:
+                case DomDataSources.Common.DateTimeFormat.Day:
                     return FunctionType.DAY;
 
                 case DomDataSources.Common.DateTimeFormat.YearsShort:
                 case DomDataSources.Common.DateTimeFormat.YearsFull:
                     return FunctionType.YEAR;
 
-                case DomDataSources.Common.DateTimeFormat.Years:
+                case DomDataSources.Common.DateTimeFormat.Year:
                     return FunctionType.YearBasedOnFiscalYear;
 
                 case DomDataSources.Common.DateTimeFormat.WeekOfMonth:
@@ -813,7 +810,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case DomDataSources.Common.DateTimeFormat.Week:
                     return FunctionType.WEEK;
 
-                case DomDataSources.Common.DateTimeFormat.Hours:
+                case DomDataSources.Common.DateTimeFormat.Hour:
                     return FunctionType.HOUR;
 
                 case DomDataSources.Common.DateTimeFormat.MonthsShort:
@@ -822,13 +819,13 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case DomDataSources.Common.DateTimeFormat.MonthsFull:
                     return FunctionType.LongMonth;
 
-                case DomDataSources.Common.DateTimeFormat.Quarters:
+                case DomDataSources.Common.DateTimeFormat.Quarter:
                     return FunctionType.QuarterOfFiscalYear;
 
                 case DomDataSources.Common.DateTimeFormat.Milliseconds:
                     return FunctionType.Millisecond;
 
-                case DomDataSources.Common.DateTimeFormat.Seconds:
+                case DomDataSources.Common.DateTimeFormat.Second:
                     return FunctionType.SECOND;
 
                 case DomDataSources.Common.DateTimeFormat.DayOfWeekNameTypeWithOrder:
@@ -899,13 +896,13 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case FunctionType.DAYOFYEAR:
                     return Base.Data.DateTimeFormat.DayOfYear;
                 case FunctionType.DAY:
-                    return Base.Data.DateTimeFormat.Days;
+                    return Base.Data.DateTimeFormat.Day;
                 case FunctionType.HalfYearWithNameTypeAndOrder:
                     return Base.Data.DateTimeFormat.HalfYearNameTypeWithOrder;
                 case FunctionType.HalfYear:
                     return Base.Data.DateTimeFormat.HalfYears;
                 case FunctionType.HOUR:
-                    return Base.Data.DateTimeFormat.Hours;
+                    return Base.Data.DateTimeFormat.Hour;
                 case FunctionType.Millisecond:
                     return Base.Data.DateTimeFormat.Milliseconds;
                 case FunctionType.LongMonth:
@@ -913,9 +910,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case FunctionType.ShortMonth:
                     return Base.Data.DateTimeFormat.MonthsShort;
                 case FunctionType.QuarterOfFiscalYear:
-                    return Base.Data.DateTimeFormat.Quarters;
+                    return Base.Data.DateTimeFormat.Quarter;
                 case FunctionType.SECOND:
-                    return Base.Data.DateTimeFormat.Seconds;
+                    return Base.Data.DateTimeFormat.Second;
                 case FunctionType.WEEK:
                     return Base.Data.DateTimeFormat.Week;
                 case FunctionType.WeekOfMonth:
@@ -925,7 +922,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case FunctionType.WeekOfYearWithNameTypeAndOrder:
                     return Base.Data.DateTimeFormat.WeekOfYearNameTypeWithOrder;
                 case FunctionType.YearBasedOnFiscalYear:
-                    return Base.Data.DateTimeFormat.Years;
+                    return Base.Data.DateTimeFormat.Year;
                 case FunctionType.YEAR:
                     return Base.Data.DateTimeFormat.YearsFull;
                 case FunctionType.Variable:
@@ -945,7 +942,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (dateTimeFormat)
             {
                 case FunctionType.DAY:
-                    return DomDataSources.Common.DateTimeFormat.Days;
+                    return DomDataSources.Common.DateTimeFormat.Day;
 
                 case FunctionType.DAYOFWEEK:
                     return DomDataSources.Common.DateTimeFormat.DayOfWeek;
@@ -957,7 +954,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return DomDataSources.Common.DateTimeFormat.HalfYears;
 
                 case FunctionType.YearBasedOnFiscalYear:
-                    return DomDataSources.Common.DateTimeFormat.Years;
+                    return DomDataSources.Common.DateTimeFormat.Year;
 
                 case FunctionType.WeekOfMonth:
                     return DomDataSources.Common.DateTimeFormat.WeekOfMonth;
@@ -969,7 +966,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return DomDataSources.Common.DateTimeFormat.WeekOfYear;
 
                 case FunctionType.HOUR:
-                    return DomDataSources.Common.DateTimeFormat.Hours;
+                    return DomDataSources.Common.DateTimeFormat.Hour;
 
                 case FunctionType.ShortMonth:
                     return DomDataSources.Common.DateTimeFormat.MonthsShort;
@@ -978,10 +975,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return DomDataSources.Common.DateTimeFormat.MonthsFull;
 
                 case FunctionType.QuarterOfFiscalYear:
-                    return DomDataSources.Common.DateTimeFormat.Quarters;
+                    return DomDataSources.Common.DateTimeFormat.Quarter;
 
                 case FunctionType.SECOND:
-                    return DomDataSources.Common.DateTimeFormat.Seconds;
+                    return DomDataSources.Common.DateTimeFormat.Second;
 
                 case FunctionType.WeekOfYearWithNameTypeAndOrder:
                     return DomDataSources.Common.DateTimeFormat.WeekOfYearNameTypeWithOrder;
@@ -1009,7 +1006,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 if (isQueryMode)
                     data.Key = GetColumnKeyForQueryMode(dsField, type);
 
-                else if (connectOption == ConnectionOption.StoreProcedure)
+                else if (connectOption == ConnectionOption.StoredProcedure)
                     data.Key = "[" + dsField.SourceQueryField.Id + "]";
                 else
                     data.Key = GenerateKey(UniqueTableName, dsField.SourceQueryField.Id, type);
@@ -1030,7 +1027,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 // mapping.
                 data.DataType = dsField.SourceQueryField.Conversion == null
                     ? dsField.SourceQueryField.OutpuType.ToMainProductDataType()
-                : dsField.SourceQueryField.DesiredType == SimplifiedDataType.Double ? "Double" : dsField.SourceQueryField.DesiredType.ToMainProductDataType();
+                : dsField.SourceQueryField.DesiredType == SimplifiedDataType.Real ? "Double" : dsField.SourceQueryField.DesiredType.ToMainProductDataType();
 
                 data.DefaultDataType = dsField.SourceQueryField.Type.Type.ToMainProductDataType();
                 // This compares the field's desired type with its own type. ToDataSourceFields
@@ -1038,12 +1035,12 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 data.IsDataTypeChanged =dsField.DesiredType != dsField.Type.Type;
                 data.IsCustomSortApplied = dsField.SourceQueryField.Sorting is Core.Connection.FieldSortOrder ? true : false;
                 data.IsSelected = dsField.IsVisible;
-                data.TreeNodeType = Base.Serialization.NodeType.Column;
+                data.TreeNodeType = Base.Serialization.NodeType.TableColumn;
                 data.Caption = string.IsNullOrEmpty(dsField.SourceQueryField.Alias) ? dsField.SourceQueryField.Id : dsField.SourceQueryField.Alias;
                 // An unsorted measure and a field with no sorting both give UnSorted. Only a
                 // non-null Sorting contributes a direction.
                 data.SortDirection = dsField.SourceQueryField.Type.Type.IsMeasure() && dsField.SourceQueryField.Sorting == null ?
-                    Base.Data.SortDirection.UnSorted : (dsField.SourceQueryField.Sorting != null) ? dsField.SourceQueryField.Sorting.GetSortOrder().ToSortDirection() : Base.Data.SortDirection.UnSorted;
+                    Base.Data.SortDirection.None : (dsField.SourceQueryField.Sorting != null) ? dsField.SourceQueryField.Sorting.GetSortOrder().ToSortDirection() : Base.Data.SortDirection.None;
                 data.DataSourceName = dataSourceName;
                 // A summary name is derived from the expression. With no expression, a dimension
                 // reports "DistinctCount" and a measure reports "None". With an expression, the
@@ -1105,9 +1102,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return "Boolean";
                 case SimplifiedDataType.Integer:
                     return "Double";
-                case SimplifiedDataType.Double:
+                case SimplifiedDataType.Real:
                     return "Decimal";
-                case SimplifiedDataType.DateTime:
+                case SimplifiedDataType.Date:
                 case SimplifiedDataType.Time:
                     return "DateTime";
                 default:
@@ -1139,7 +1136,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     {
                         return SimplifiedDataType.Time;
                     }
-                    return SimplifiedDataType.DateTime;
+                    return SimplifiedDataType.Date;
                 case "bigint":
                 case "long":
                 case "short":
@@ -1153,7 +1150,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case "double":
                 case "decimal":
                 case "float":
-                    return SimplifiedDataType.Double;
+                    return SimplifiedDataType.Real;
                 default:
                     return SimplifiedDataType.String;
             }
@@ -1200,26 +1197,26 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         /// </summary>
         public static DomDataSources.Common.SummaryType FuncTypeToSummaryType(this FunctionType functionType)
         {
-            var summaryType = DomDataSources.Common.SummaryType.None;
+            var summaryType = DomDataSources.Common.SummaryType.NONE;
             switch (functionType)
             {
                 case FunctionType.SUM:
-                    summaryType = DomDataSources.Common.SummaryType.Sum;
+                    summaryType = DomDataSources.Common.SummaryType.SUM;
                     break;
                 case FunctionType.COUNT:
-                    summaryType = DomDataSources.Common.SummaryType.Count;
+                    summaryType = DomDataSources.Common.SummaryType.COUNT;
                     break;
                 case FunctionType.AVG:
-                    summaryType = DomDataSources.Common.SummaryType.Average;
+                    summaryType = DomDataSources.Common.SummaryType.AVG;
                     break;
                 case FunctionType.MAX:
-                    summaryType = DomDataSources.Common.SummaryType.Maximum;
+                    summaryType = DomDataSources.Common.SummaryType.MAX;
                     break;
                 case FunctionType.MIN:
-                    summaryType = DomDataSources.Common.SummaryType.Minimum;
+                    summaryType = DomDataSources.Common.SummaryType.MIN;
                     break;
                 case FunctionType.VAR:
-                    summaryType = DomDataSources.Common.SummaryType.Variance;
+                    summaryType = DomDataSources.Common.SummaryType.VAR;
                     break;
                 case FunctionType.COUNTD:
                     summaryType = DomDataSources.Common.SummaryType.DistinctCount;
@@ -1243,7 +1240,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case FunctionType.DAYOFWEEK:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.DayOfWeek;
                 case FunctionType.DAY:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Days;
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Day;
                 case FunctionType.WeekOfMonth:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.WeekOfMonth;
                 case FunctionType.WEEKOFYEAR:
@@ -1251,17 +1248,17 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case FunctionType.WEEK:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.Week;
                 case FunctionType.YearBasedOnFiscalYear:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Years;
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Year;
                 case FunctionType.HOUR:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Hours;
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Hour;
                 case FunctionType.LongMonth:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthYears;
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthYear;
                 case FunctionType.ShortMonth:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthsYearsAbbr;
                 case FunctionType.QuarterOfFiscalYear:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Quarters;
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Quarter;
                 case FunctionType.SECOND:
-                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Seconds;
+                    return DomDataSources.FilterInfos.DateTimeFormatForFilter.Second;
                 case FunctionType.HalfYearWithNameTypeAndOrder:
                     return DomDataSources.FilterInfos.DateTimeFormatForFilter.HalfYearsWithOrdering;
                 case FunctionType.WeekOfYearWithNameTypeAndOrder:
@@ -1285,7 +1282,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return FunctionType.AbsoluteDate;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.DayOfWeek:
                     return FunctionType.DAYOFWEEK;
-                case DomDataSources.FilterInfos.DateTimeFormatForFilter.Days:
+                case DomDataSources.FilterInfos.DateTimeFormatForFilter.Day:
                     return FunctionType.DAY;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.WeekOfMonth:
                     return FunctionType.WeekOfMonth;
@@ -1293,17 +1290,17 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     return FunctionType.WEEKOFYEAR;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.Week:
                     return FunctionType.WEEK;
-                case DomDataSources.FilterInfos.DateTimeFormatForFilter.Years:
+                case DomDataSources.FilterInfos.DateTimeFormatForFilter.Year:
                     return FunctionType.YearBasedOnFiscalYear;
-                case DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthYears:
+                case DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthYear:
                     return FunctionType.LongMonth;
-                case DomDataSources.FilterInfos.DateTimeFormatForFilter.Hours:
+                case DomDataSources.FilterInfos.DateTimeFormatForFilter.Hour:
                     return FunctionType.HOUR;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.MonthsYearsAbbr:
                     return FunctionType.ShortMonth;
-                case DomDataSources.FilterInfos.DateTimeFormatForFilter.Quarters:
+                case DomDataSources.FilterInfos.DateTimeFormatForFilter.Quarter:
                     return FunctionType.QuarterOfFiscalYear;
-                case DomDataSources.FilterInfos.DateTimeFormatForFilter.Seconds:
+                case DomDataSources.FilterInfos.DateTimeFormatForFilter.Second:
                     return FunctionType.SECOND;
                 case DomDataSources.FilterInfos.DateTimeFormatForFilter.HalfYearsWithOrdering:
                     return FunctionType.HalfYearWithNameTypeAndOrder;
@@ -1361,12 +1358,12 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
 
             switch (type)
             {
-                case Base.Data.ConnectionProviderType.MsSql:
+                case Base.Data.ConnectionProviderType.SqlServer:
                 case Base.Data.ConnectionProviderType.Odbc:
                     return key.Split(new string[] { string.Format(".[{0}]", tableName) }, StringSplitOptions.None)?.First()?.Replace("[", string.Empty)?.Replace("]", string.Empty);
-                case Base.Data.ConnectionProviderType.MySql:
+                case Base.Data.ConnectionProviderType.MySQL:
                     return key.Split(new string[] { string.Format(".`{0}`", tableName) }, StringSplitOptions.None)?.First()?.Replace("`", string.Empty)?.Replace("`", string.Empty);
-                case Base.Data.ConnectionProviderType.Postgres:
+                case Base.Data.ConnectionProviderType.PostgreSql:
                 case Base.Data.ConnectionProviderType.Snowflake:
                     return key.Split(new string[] { string.Format(".\"{0}\"", tableName) }, StringSplitOptions.None)?.First()?.Replace("\"", string.Empty);
             }
@@ -1385,7 +1382,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             // A view or plain table is chosen first, then replaced outright for stored procedures.
             // The view choice is lost for a stored-procedure connection.
             var sourceTable = table.NodeType == Base.Serialization.NodeType.View ? (Core.DataSources.DataSourceTable)new Core.DataSources.DataSourceViewTable() : new Core.DataSources.DataSourceTable();
-            if (connectionSettings.ConnectionOption == ConnectionOption.StoreProcedure)
+            if (connectionSettings.ConnectionOption == ConnectionOption.StoredProcedure)
             {
                 // Every query parameter is copied onto the procedure table. The procedure is
                 // identified by the table header.
@@ -1447,7 +1444,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case "date1":
                 case "datetime":
                 case "datetimeoffset":
-                    return SimplifiedDataType.DateTime;
+                    return SimplifiedDataType.Date;
                 case "bigint":
                 case "long":
                 case "short":
@@ -1466,11 +1463,11 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 case "money":
                 case "smallmoney":
                 case "real":
-                    return SimplifiedDataType.Double;
+                    return SimplifiedDataType.Real;
                 case "binary":
                 case "image":
                 case "varbinary":
-                    return SimplifiedDataType.Binary;
+                    return SimplifiedDataType.Byte;
                 case "timestamp":
                 case "time":
                     return SimplifiedDataType.Time;
@@ -1507,11 +1504,11 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
 
             switch (type)
             {
-                case Base.Data.ConnectionProviderType.MsSql:
+                case Base.Data.ConnectionProviderType.SqlServer:
                     return $"[DashboardSelectSubQuery].[{field.SourceQueryField.Id}]";
-                case Base.Data.ConnectionProviderType.MySql:
+                case Base.Data.ConnectionProviderType.MySQL:
                     return $"`DashboardSelectSubQuery`.`{field.SourceQueryField.Id}`";
-                case Base.Data.ConnectionProviderType.Postgres:
+                case Base.Data.ConnectionProviderType.PostgreSql:
                 case Base.Data.ConnectionProviderType.Snowflake:
                     return $"\"{field.SourceQueryField.Id}\"";
                 case Base.Data.ConnectionProviderType.Odbc:
@@ -1532,12 +1529,12 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 return null;
             switch (type)
             {
-                case Base.Data.ConnectionProviderType.MsSql:
+                case Base.Data.ConnectionProviderType.SqlServer:
                 case Base.Data.ConnectionProviderType.Odbc:
                     return string.Join(".", new List<string> { parentuniqueColumnName, currentFieldOrTableName }.Where(i => !string.IsNullOrWhiteSpace(i)).Select(j => string.Format(CultureInfo.InvariantCulture, "[" + j + "]")).ToList());
-                case Base.Data.ConnectionProviderType.MySql:
+                case Base.Data.ConnectionProviderType.MySQL:
                     return string.Join(".", new List<string> { parentuniqueColumnName, currentFieldOrTableName }.Where(i => !string.IsNullOrWhiteSpace(i)).Select(j => string.Format(CultureInfo.InvariantCulture, "`" + j + "`")).ToList());
-                case Base.Data.ConnectionProviderType.Postgres:
+                case Base.Data.ConnectionProviderType.PostgreSql:
                 case Base.Data.ConnectionProviderType.Snowflake:
                     return string.Join(".", new List<string> { parentuniqueColumnName, currentFieldOrTableName }.Where(i => !string.IsNullOrWhiteSpace(i)).Select(j => string.Format(CultureInfo.InvariantCulture, "\"" + j + "\"")).ToList());
 
@@ -1589,7 +1586,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             data.Key = expressionInfo.Name;
 
             data.ColumnType = expressionInfo.SourceQueryField.Type.Type.IsMeasure() ?
-                Base.Data.FieldType.CalculatedField : Base.Data.FieldType.CalcDimension;
+                Base.Data.FieldType.CalculatedMeasure : Base.Data.FieldType.CalculatedDimension;
 
             data.CustomColumnType = expressionInfo.SourceQueryField.OutpuType.IsMeasure() ?
                       Base.Data.FieldType.Measure : Base.Data.FieldType.Dimension;
@@ -1603,11 +1600,11 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             data.IsCustomSortApplied = expressionInfo.SourceQueryField?.Sorting is Core.Connection.FieldSortOrder ? true : false;
             data.IsDataTypeChanged = false;
             data.IsSelected = expressionInfo.IsVisible;
-            data.TreeNodeType = Base.Serialization.NodeType.Column;
+            data.TreeNodeType = Base.Serialization.NodeType.TableColumn;
             data.Caption = expressionInfo.Name;
             data.IsAggregation = expressionInfo.SourceQueryField.CustomExpression.IsAggregation;
             data.SortDirection = expressionInfo.SourceQueryField.Type.Type.IsMeasure() && expressionInfo.SourceQueryField.Sorting == null ?
-                Base.Data.SortDirection.UnSorted : (expressionInfo.SourceQueryField.Sorting != null) ? expressionInfo.SourceQueryField.Sorting.GetSortOrder().ToSortDirection() : Base.Data.SortDirection.UnSorted;
+                Base.Data.SortDirection.None : (expressionInfo.SourceQueryField.Sorting != null) ? expressionInfo.SourceQueryField.Sorting.GetSortOrder().ToSortDirection() : Base.Data.SortDirection.None;
             data.IsExpression = true;
             // An aggregating expression always reports "Custom". Otherwise the summary comes from
             // the wrapping function, or "None" when there is no expression. A non-FunctionInfo
@@ -1673,7 +1670,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
 
                     if (!string.IsNullOrEmpty(format) && format.Contains(oldFormat))
                     {
-                        string newFormat = GenerateKey(ConnectionProviderType.MsSql, OdbcDbmsType.None, item.Id, i.SourceQueryField.Id, item.Schema);
+                        string newFormat = GenerateKey(ConnectionProviderType.SqlServer, OdbcDbmsType.None, item.Id, i.SourceQueryField.Id, item.Schema);
                         ExpressionFormat = ExpressionFormat.Replace(oldFormat, newFormat);
                     }
                 }
@@ -1692,7 +1689,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             string key = string.Empty;
             switch (connectiontype)
             {
-                case ConnectionProviderType.MsSql:
+                case ConnectionProviderType.SqlServer:
                     // Only MsSql has a table-only form: with no column it yields "[dbo].[T1]",
                     // keeping schema and table as separate segments.
                     if (string.IsNullOrEmpty(columnName))
@@ -1700,12 +1697,12 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                     else
                         key = "[" + schema + "_" + tableName + "].[" + columnName + "]";
                     break;
-                case ConnectionProviderType.Postgres:
+                case ConnectionProviderType.PostgreSql:
                     // Postgres always emits the column segment, so an empty column gives
                     // "\"dbo_T1\".\"\"".
                     key = "\"" + schema + "_" + tableName + "\".\"" + columnName + "\"";
                     break;
-                case ConnectionProviderType.GenericOdbc:
+                case ConnectionProviderType.Odbc:
                     // odbcType is read only for GenericOdbc. An ODBC type not listed leaves the
                     // key empty.
                     switch (odbcType)
@@ -1727,7 +1724,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                             break;
                     }
                     break;
-                case ConnectionProviderType.MariaDb:
+                case ConnectionProviderType.MariaDB:
                     key = "`" + schema + "_" + tableName + "`.`" + columnName + "`";
                     break;
                 // Snowflake and any unlisted provider return string.Empty, not null. Callers that

@@ -37,6 +37,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM
             /// Range.
             /// </summary>
             Range,
+            SingleThumb
         }
 
         #endregion

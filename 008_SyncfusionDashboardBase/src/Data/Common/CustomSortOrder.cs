@@ -9,6 +9,8 @@ namespace Syncfusion.Dashboard.Base.Data.Common
         DataSource,
         Field,
         Manual,
-        None
+        None,
+        Ascending,
+        Descending
     }
 }

@@ -10,7 +10,7 @@ using Syncfusion.Dashboard.Core.DataSources;
 using Syncfusion.Dashboard.CoreHelpers.Widget;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common;
 using System.Globalization;
-using Separator = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.Separator;
+using Separator = Syncfusion.Dashboard.Base.Data.Separators;
 using System.Web.Script.Serialization;
 using System.Data.SqlClient;
 using System.Data.Common;
@@ -648,11 +648,11 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
             // Number-typed row fields are sorted through their date-part function. The expression
             // must be a OneArgFunctionInfo, because the "as" cast gives null and reading Type then
             // throws.
-            if (rowFields.FirstOrDefault().DesiredType == SimplifiedDataType.Number)
+            if (rowFields.FirstOrDefault().DesiredType == SimplifiedDataType.Integer)
             {
                 switch ((rowFields.FirstOrDefault().SourceQueryField.Expression.Expression as OneArgFunctionInfo).Type)
                 {
-                    case FunctionType.Year:
+                    case FunctionType.YEAR:
                         List<object> sortedYear;
                         // Any sort order other than Asc, including none, sorts descending. The
                         // same rule applies in every branch below.
@@ -669,7 +669,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                         }
                         seriesValues = sortedYear;
                         return sortedYear;
-                    case FunctionType.DayOfWeek:
+                    case FunctionType.DAYOFWEEK:
                         List<object> sortedDay;
                         if (rowFields.FirstOrDefault().SourceQueryField.Sorting.GetSortOrder() != QueryOrder.Asc)
                         {
@@ -681,7 +681,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                         }
                         seriesValues = sortedDay;
                         return sortedDay;
-                    case FunctionType.Hour:
+                    case FunctionType.HOUR:
                         List<object> sortedHour;
                         if (rowFields.FirstOrDefault().SourceQueryField.Sorting.GetSortOrder() != QueryOrder.Asc)
                         {
@@ -693,7 +693,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                         }
                         seriesValues = sortedHour;
                         return sortedHour;
-                    case FunctionType.Month:
+                    case FunctionType.MONTH:
                         List<object> sortedMonthValue;
                         if (rowFields.FirstOrDefault().SourceQueryField.Sorting.GetSortOrder() != QueryOrder.Asc)
                         {
@@ -707,7 +707,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                         }
                         seriesValues = sortedMonthValue;
                         return sortedMonthValue;
-                    case FunctionType.DateHour:
+                    case FunctionType.DATEHOUR:
                         List<object> sortedDateHour;
                         if (rowFields.FirstOrDefault().SourceQueryField.Sorting.GetSortOrder() != QueryOrder.Asc)
                         {
@@ -719,7 +719,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                         }
                         seriesValues = sortedDateHour;
                         return sortedDateHour;
-                    case FunctionType.YearMonth:
+                    case FunctionType.Yearmonth:
                         List<object> sortedYearMonth;
                         if (rowFields.FirstOrDefault().SourceQueryField.Sorting.GetSortOrder() != QueryOrder.Asc)
                         {
@@ -733,11 +733,11 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                         return sortedYearMonth;
                     // These name-based functions are sorted on the raw value. Only the two
                     // placeholder labels are mapped to null.
-                    case FunctionType.MonthName:
+                    case FunctionType.LongMonth:
                     case FunctionType.QuarterName:
                     case FunctionType.YearQuarterName:
-                    case FunctionType.QuarterYearName:
-                    case FunctionType.MonthYear:
+                    case FunctionType.QUARTERYEAR:
+                    case FunctionType.MONTHYEAR:
                     case FunctionType.YearMonthName:
                     case FunctionType.DayOfWeekName:
                         if (rowFields.FirstOrDefault().SourceQueryField.Sorting.GetSortOrder() != QueryOrder.Asc)
@@ -752,7 +752,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                             seriesValues = sortedValues;
                             return sortedValues;
                         }
-                    case FunctionType.DayMonthYear:
+                    case FunctionType.DAYMONTHYEAR:
                         List<object> sortedDayMonthYear;
                         if (rowFields.FirstOrDefault().SourceQueryField.Sorting.GetSortOrder() != QueryOrder.Asc)
                         {
@@ -764,7 +764,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                         }
                         seriesValues = sortedDayMonthYear;
                         return sortedDayMonthYear;
-                    case FunctionType.MonthDayYear:
+                    case FunctionType.MONTHDAYYEAR:
                         List<object> sortedMonthDayYear;
                         if (rowFields.FirstOrDefault().SourceQueryField.Sorting.GetSortOrder() != QueryOrder.Asc)
                         {
@@ -776,7 +776,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                         }
                         seriesValues = sortedMonthDayYear;
                         return sortedMonthDayYear;
-                    case FunctionType.Week:
+                    case FunctionType.WEEK:
                         List<object> sortedWeek;
                         if (rowFields.FirstOrDefault().SourceQueryField.Sorting.GetSortOrder() != QueryOrder.Asc)
                         {
@@ -788,7 +788,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                         }
                         seriesValues = sortedWeek;
                         return sortedWeek;
-                    case FunctionType.Quarter:
+                    case FunctionType.QUARTER:
                         List<object> sortedQuarter;
                         if (rowFields.FirstOrDefault().SourceQueryField.Sorting.GetSortOrder() != QueryOrder.Asc)
                         {

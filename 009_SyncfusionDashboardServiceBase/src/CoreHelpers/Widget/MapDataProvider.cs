@@ -11,6 +11,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
     using Web.Serialization.Model.DataSources.Common;
     using Web.Serialization.Model.DOM.Common;
     using Core;
+    using DataSource = Syncfusion.Dashboard.Core.DataSources.DataSource;
 
     /// <summary>
     ///  This class provides the data for map widget

@@ -13,6 +13,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
     using Web.Serialization.Model.DataSources.Common;
     using Web.Serialization.Model.DOM.Common;
     using Core;
+    using DataSource = Syncfusion.Dashboard.Core.DataSources.DataSource;
 
     /// <summary>
     ///  This class provides the data for range Filter.
@@ -76,7 +77,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                 var fieldContainer = dataGroupInfo.First().ContainerType;
                 if (minMaxList.Count > 0)
                 {
-                    if (levels[0].DesiredType == SimplifiedDataType.DateTime)
+                    if (levels[0].DesiredType == SimplifiedDataType.Date)
                     {
                         // A bound that cannot be parsed as a date falls back to the current time,
                         // so the slider still gets a value.
@@ -123,10 +124,10 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
         {
             switch (aggregationType)
             {
-                case FunctionType.Month:
+                case FunctionType.MONTH:
                     return Convert.ToDateTime(date, CultureInfo.InvariantCulture).ToString(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern.ToString(), CultureInfo.CurrentCulture);
 
-                case FunctionType.Year:
+                case FunctionType.YEAR:
                     if (isLastRow)
                     {
                         // A year label such as "2020" becomes 12/31/2020 for the last row and
@@ -136,7 +137,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
 
                     return Convert.ToDateTime(new DateTime(Convert.ToInt32(date, CultureInfo.CurrentCulture), 1, 1), CultureInfo.CurrentCulture).ToString(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern.ToString(), CultureInfo.CurrentCulture);
 
-                case FunctionType.YearMonth:
+                case FunctionType.Yearmonth:
                     if (isLastRow)
                     {
                         // A label like "Feb 2020" is parsed with invariant English month names;
@@ -150,7 +151,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
 
                     return DateTime.ParseExact(date, "MMM yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None).ToString(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern.ToString(), CultureInfo.CurrentCulture);
 
-                case FunctionType.YearQuarter:
+                case FunctionType.Yearquarter:
                     if (isLastRow)
                     {
                         Dictionary<string, string> quarterLastRow = new Dictionary<string, string>();
@@ -195,7 +196,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                         return Convert.ToDateTime(convertedDate, CultureInfo.CurrentCulture).ToString(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern.ToString(), CultureInfo.CurrentCulture);
                     }
 
-                case FunctionType.Date:
+                case FunctionType.DATE:
                     return Convert.ToDateTime(date, CultureInfo.CurrentCulture).ToString(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern.ToString(), CultureInfo.CurrentCulture);
 
                 default:

@@ -8,6 +8,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
     using Web.Serialization.Helpers;
     using Web.Serialization.Model.DataSources;
     using Web.Serialization.Model.DataSources.Common;
+    using DataSource = Syncfusion.Dashboard.Core.DataSources.DataSource;
 
     /// <summary>
     /// This class provides helper methods for other classes.
@@ -25,7 +26,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
         {
             // Runs two aggregate queries, one for Min and one for Max; either value is null when
             // the field is in no table or expression.
-            return new Dictionary<string, string>() { { "Min", GetValues(FunctionType.Min, requiredDS, fields, DashboardObject) }, { "Max", GetValues(FunctionType.Max, requiredDS, fields, DashboardObject) } };
+            return new Dictionary<string, string>() { { "Min", GetValues(FunctionType.MIN, requiredDS, fields, DashboardObject) }, { "Max", GetValues(FunctionType.MAX, requiredDS, fields, DashboardObject) } };
         }
 
         private static string GetValues(FunctionType functionType, DataSource requiredDS, FieldInfo fields, DashboardContainer DashboardObject)

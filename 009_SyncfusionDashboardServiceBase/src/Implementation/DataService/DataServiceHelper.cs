@@ -352,7 +352,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
                 DataSource ds = new DataSource();
                 ds.Provider = refreshData.SourceConnectionParameters.ProviderType.ToString();
 
-                if (refreshData.SourceConnectionParameters.WebConnectParameters != null && refreshData.SourceConnectionParameters.ProviderType == Base.Serialization.ProviderType.Rest)
+                if (refreshData.SourceConnectionParameters.WebConnectParameters != null && refreshData.SourceConnectionParameters.ProviderType == Base.Serialization.ProviderType.Web)
                 {
                     ds.Username = refreshData.SourceConnectionParameters.WebConnectParameters?.UserName;
                     ds.Password= refreshData.SourceConnectionParameters.WebConnectParameters?.Password;
@@ -497,7 +497,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
                     }
                 }
 
-                bool enableOAuthAndSchemeChange = refreshData.SourceConnectionParameters.WebConnectParameters?.OAuthConnection != null && ((refreshData.SourceConnectionParameters.WebConnectParameters?.OAuthConnection?.Provider == Base.Serialization.OAuthProviderType.Google && refreshData.SourceConnectionParameters.WebConnectParameters?.OAuthConnection.Service == "analytics") || refreshData.SourceConnectionParameters.SalesForceConnectParameters?.OAuthConnection.Provider == Base.Serialization.OAuthProviderType.SalesForce);
+                bool enableOAuthAndSchemeChange = refreshData.SourceConnectionParameters.WebConnectParameters?.OAuthConnection != null && ((refreshData.SourceConnectionParameters.WebConnectParameters?.OAuthConnection?.Provider == Base.Serialization.OAuthProviderType.Google && refreshData.SourceConnectionParameters.WebConnectParameters?.OAuthConnection.Service == "analytics") || refreshData.SourceConnectionParameters.SalesForceConnectParameters?.OAuthConnection.Provider == Base.Serialization.OAuthProviderType.Salesforce);
                 IntermediateDbDataMover dataMover = new IntermediateDbDataMover(connectionStringBuilder, GetGoogleAnalyticsV3Settings());
                 dataMover.RefreshTables(tableSchema, ds.SelectedTableSchema, enableOAuthAndSchemeChange);
                 return new DataServiceResponse { Status = true, Message = "Datasource has been refreshed successfully." };

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Syncfusion.Dashboard.Base.Data;
+using FilterInfo = Syncfusion.Dashboard.Core.Connection.FilterInfo;
 
 namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
 {
@@ -75,7 +76,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
                             switch (modelInfo.Type)
                                 {
                                 ////Measure//
-                                case InitialFilterType.MeasureSchema:
+                                case InitialFilterType.Measure:
                                     if (modelInfo.MeasureFilterSchemaInfo != null)
                                         {
                                         var info = new FilterInfo(this.DashboardObject);
@@ -85,7 +86,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
                                             // ignored. An "Equals" condition becomes IsNull and
                                             // any other condition becomes IsNotNull, each with a
                                             // null value.
-                                            info.Operator = (modelInfo.MeasureFilterSchemaInfo.MeasureFilterCondition == MeasureFilterCondition.Equals.ToString()) ? FunctionType.IsNull : FunctionType.IsNotNull;
+                                            info.Operator = (modelInfo.MeasureFilterSchemaInfo.MeasureFilterCondition == MeasureFilterCondition.Equals.ToString()) ? FunctionType.ISNULL : FunctionType.ISNOTNULL;
                                             string value = null;
                                             info.Value = value.ToValueInfo(this.DashboardObject);
                                         }
@@ -97,7 +98,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
                                             // "10,20". These two conditions need at least two
                                             // entries in FilterValues, and every other condition
                                             // needs at least one, or indexing throws.
-                                            var valueToDisplay = (modelInfo.MeasureFilterSchemaInfo.MeasureFilterCondition == MeasureFilterCondition.IsBetween.ToString() || modelInfo.MeasureFilterSchemaInfo.MeasureFilterCondition == MeasureFilterCondition.IsNotBetween.ToString()) ? modelInfo.MeasureFilterSchemaInfo.FilterValues[0] + "," + modelInfo.MeasureFilterSchemaInfo.FilterValues[1] : modelInfo.MeasureFilterSchemaInfo.FilterValues[0];
+                                            var valueToDisplay = (modelInfo.MeasureFilterSchemaInfo.MeasureFilterCondition == MeasureFilterCondition.Between.ToString() || modelInfo.MeasureFilterSchemaInfo.MeasureFilterCondition == MeasureFilterCondition.NotBetween.ToString()) ? modelInfo.MeasureFilterSchemaInfo.FilterValues[0] + "," + modelInfo.MeasureFilterSchemaInfo.FilterValues[1] : modelInfo.MeasureFilterSchemaInfo.FilterValues[0];
                                             info.Value = valueToDisplay.ToValueInfo(this.DashboardObject);
                                         }
                                         requiredFieldInfo.SourceQueryField.Filter.Add(info);
@@ -107,13 +108,13 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
 
                                 ////Dimension  ////Text////Numeric
                                 ////Numeric and date field cannot be included/excluded//
-                                case InitialFilterType.DimensionSchema:
+                                case InitialFilterType.Dimension:
                                     if (modelInfo.DimensionFilterSchemaInfo != null)
                                         {
                                         // For a dimension, "Equals" turns into a list match.
                                         // IsInclude picks Inclusion over Exclusion, and any other
                                         // condition goes through the string mapping.
-                                        var info = new FilterInfo(this.DashboardObject) { Operator = (modelInfo.DimensionFilterSchemaInfo.DimensionFilterCondition == DimensionFilterCondition.Equals.ToString()) ? modelInfo.DimensionFilterSchemaInfo.IsInclude ? FunctionType.Inclusion : FunctionType.Exclusion : this.ConvertToFunctionType_InitialFilter(modelInfo.DimensionFilterSchemaInfo.DimensionFilterCondition.ToString()) };
+                                        var info = new FilterInfo(this.DashboardObject) { Operator = (modelInfo.DimensionFilterSchemaInfo.DimensionFilterCondition == DimensionFilterCondition.Equals.ToString()) ? modelInfo.DimensionFilterSchemaInfo.IsInclude ? FunctionType.IN : FunctionType.NOTIN : this.ConvertToFunctionType_InitialFilter(modelInfo.DimensionFilterSchemaInfo.DimensionFilterCondition.ToString()) };
                                         // All selected values are joined with commas into one
                                         // value. For example, A, B and C become "A,B,C". A value
                                         // that holds a comma itself can't be told apart from the
@@ -140,7 +141,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
                                                 // "Top" sorts descending so that the largest values
                                                 // come first. Anything else sorts ascending, which
                                                 // gives the bottom items.
-                                                topNFilter.SourceQueryField.Order = modelInfo.DimensionFilterSchemaInfo.TopNFilterConditionInfo.TopNCondition == TopNCondition.Top.ToString() ? QueryOrder.Descending : QueryOrder.Ascending;
+                                                topNFilter.SourceQueryField.Order = modelInfo.DimensionFilterSchemaInfo.TopNFilterConditionInfo.TopNCondition == TopNCondition.Top.ToString() ? QueryOrder.Desc : QueryOrder.Asc;
                                                 // If NumberOfItems is null, Convert.ToInt32 returns
                                                 // 0.
                                                 topNFilter.FilterRankLimit = Convert.ToInt32(modelInfo.DimensionFilterSchemaInfo?.TopNFilterConditionInfo?.NumberOfItems);
@@ -155,14 +156,14 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
 
                                     break;
 
-                                case InitialFilterType.DateSchema:
+                                case InitialFilterType.Date:
                                     if (modelInfo.DateFilterSchemaInfo != null)
                                         {
                                         {
                                             // The format is set twice from the same condition:
                                             // once here as the filter's Format, and again below to
                                             // turn each shown value back into its raw form.
-                                            var info = new FilterInfo(this.DashboardObject) { Operator = modelInfo.DateFilterSchemaInfo.IsInclude ? FunctionType.Inclusion : FunctionType.Exclusion, Format = this.ConvertToFunctionType_InitialFilter(modelInfo.DateFilterSchemaInfo.DateAndTimeFormatCondition.ToString()) };
+                                            var info = new FilterInfo(this.DashboardObject) { Operator = modelInfo.DateFilterSchemaInfo.IsInclude ? FunctionType.IN : FunctionType.NOTIN, Format = this.ConvertToFunctionType_InitialFilter(modelInfo.DateFilterSchemaInfo.DateAndTimeFormatCondition.ToString()) };
                                             var type = this.ConvertToFunctionType_InitialFilter(modelInfo.DateFilterSchemaInfo.DateAndTimeFormatCondition.ToString());
                                             // Each chosen value is given in its formatted form,
                                             // such as a month name. It is converted back using the
@@ -180,7 +181,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
                                             {
                                                 var topNExpression = topNFilter.Type.Type.IsDate() && modelInfo.DateFilterSchemaInfo.TopNFilterConditionInfo.IsFormatAppliedForDateField ? topNFilter.BuildDateFormatFunction(modelInfo.DateFilterSchemaInfo.TopNFilterConditionInfo.DateAndTimeFormatEnum.ConvertToFunctionType()).Expression as OneArgFunctionInfo : topNFilter.BuildAggregateFunction(modelInfo.DateFilterSchemaInfo.TopNFilterConditionInfo.SummaryTypeEnum.ToFuntionTypeDOM()).Expression as OneArgFunctionInfo;
                                                 topNFilter.SourceQueryField.Expression = topNExpression.ToExpressionField();
-                                                topNFilter.SourceQueryField.Order = modelInfo.DateFilterSchemaInfo.TopNFilterConditionInfo.TopNCondition == TopNCondition.Top.ToString() ? QueryOrder.Descending : QueryOrder.Ascending;
+                                                topNFilter.SourceQueryField.Order = modelInfo.DateFilterSchemaInfo.TopNFilterConditionInfo.TopNCondition == TopNCondition.Top.ToString() ? QueryOrder.Desc : QueryOrder.Asc;
                                                 topNFilter.FilterRankLimit = Convert.ToInt32(modelInfo.DateFilterSchemaInfo.TopNFilterConditionInfo.NumberOfItems);
                                                 topNFilter.SourceQueryField.IsTop = true;
                                                 topNFilter.IsVisible = false;
@@ -190,13 +191,13 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
                                         }
 
                                     break;
-                                case InitialFilterType.BooleanSchema:
+                                case InitialFilterType.Boolean:
                                     if (modelInfo.BooleanFilterSchemaInfo != null)
                                     {
                                         // We should combine these two filters as - Match True OR Match False. This avoids stitching issue.
                                         if (modelInfo.BooleanFilterSchemaInfo.IsTrueEnabled || modelInfo.BooleanFilterSchemaInfo.IsFalseEnabled)
                                         {
-                                            var info = new FilterInfo(this.DashboardObject) { Operator = FunctionType.Inclusion };
+                                            var info = new FilterInfo(this.DashboardObject) { Operator = FunctionType.IN };
                                             var values = new List<string>();
                                             if (modelInfo.BooleanFilterSchemaInfo.IsTrueEnabled)
                                             {
@@ -214,13 +215,13 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
 
                                         if (modelInfo.BooleanFilterSchemaInfo.IsNullEnabled)
                                         {
-                                            var info = new FilterInfo(this.DashboardObject) { Operator = FunctionType.IsNull };
+                                            var info = new FilterInfo(this.DashboardObject) { Operator = FunctionType.ISNULL };
                                             // The null check is added with OR, so rows with a null
                                             // value are kept alongside the true/false matches
                                             // instead of being cut out. When neither true nor
                                             // false is enabled, this is the field's only
                                             // condition.
-                                            requiredFieldInfo.SourceQueryField.Filter.Add(info, AndOrOperator.OR);
+                                            requiredFieldInfo.SourceQueryField.Filter.Add(info, AndOrOperator.Or);
                                         }
 
                                         if (modelInfo.BooleanFilterSchemaInfo.IsTopNApplied)
@@ -230,7 +231,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
                                             {
                                                 var topNExpression = topNFilter.Type.Type.IsDate() && modelInfo.BooleanFilterSchemaInfo.TopNFilterConditionInfo.IsFormatAppliedForDateField ? topNFilter.BuildDateFormatFunction(modelInfo.BooleanFilterSchemaInfo.TopNFilterConditionInfo.DateAndTimeFormatEnum.ConvertToFunctionType()).Expression as OneArgFunctionInfo : topNFilter.BuildAggregateFunction(modelInfo.BooleanFilterSchemaInfo.TopNFilterConditionInfo.SummaryTypeEnum.ToFuntionTypeDOM()).Expression as OneArgFunctionInfo;
                                                 topNFilter.SourceQueryField.Expression = topNExpression.ToExpressionField();
-                                                topNFilter.SourceQueryField.Order = modelInfo.BooleanFilterSchemaInfo.TopNFilterConditionInfo.TopNCondition == TopNCondition.Top.ToString() ? QueryOrder.Descending : QueryOrder.Ascending;
+                                                topNFilter.SourceQueryField.Order = modelInfo.BooleanFilterSchemaInfo.TopNFilterConditionInfo.TopNCondition == TopNCondition.Top.ToString() ? QueryOrder.Desc : QueryOrder.Asc;
                                                 topNFilter.FilterRankLimit = Convert.ToInt32(modelInfo.BooleanFilterSchemaInfo.TopNFilterConditionInfo.NumberOfItems);
                                                 topNFilter.SourceQueryField.IsTop = true;
                                                 topNFilter.IsVisible = false;
@@ -265,22 +266,22 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
             switch (type)
             {
                 case "Inclusion":
-                    return FunctionType.Inclusion;
+                    return FunctionType.IN;
                 ////// Text
                 case "Equals":
-                    return FunctionType.Equals;
+                    return FunctionType.ISEQUAL;
                 case "StartsWith":
                 case "Starts With":
-                    return FunctionType.Like;
+                    return FunctionType.LIKE;
                 case "EndsWith":
                 case "Ends With":
                     return FunctionType.WildCard;
                 case "Contains":
-                    return FunctionType.Contains;
+                    return FunctionType.CONTAINS;
                 // The spaced and unspaced spellings map to different operators. "Not Contains"
                 // gives Exclusion, while "NotContains" gives DoesNotContainsorIsNull.
                 case "Not Contains":
-                    return FunctionType.Exclusion;
+                    return FunctionType.NOTIN;
                 case "NotContains":
                     return FunctionType.DoesNotContainsorIsNull;
                 case "DoesNotEquals":
@@ -288,53 +289,53 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
                     return FunctionType.DoesNotEqualsorIsNull;
                 ////// Numeric
                 case "GreaterThan":
-                    return FunctionType.GreaterThan;
+                    return FunctionType.GREATERTHAN;
                 case "GreaterThanOrEquals":
                 case "GreaterThanOrEqualTo":
-                    return FunctionType.GreaterThanOrEqualTo;
+                    return FunctionType.GREATEROREQUALS;
                 case "LessThan":
-                    return FunctionType.LessThan;
+                    return FunctionType.LESSTHAN;
                 case "LessThanOrEquals":
                 case "LessThanOrEqualTo":
-                    return FunctionType.LessThanOrEqualTo;
+                    return FunctionType.LESSOREQUALS;
                 case "IsBetween":
                 case "Between":
-                    return FunctionType.Between;
+                    return FunctionType.BETWEEN;
                 // "Exclusion" is grouped with the not-between names and maps to NotBetween.
                 case "Exclusion":
                 case "IsNotBetween":
                 case "NotBetween":
-                    return FunctionType.NotBetween;
+                    return FunctionType.NOTBETWEEN;
                 ////// Date
                 case "Year":
-                    return FunctionType.Year;
+                    return FunctionType.YEAR;
                 case "Quarter":
-                    return FunctionType.Quarter;
+                    return FunctionType.QUARTER;
                 case "Month":
-                    return FunctionType.Month;
+                    return FunctionType.MONTH;
                 case "MonthYear":
-                    return FunctionType.MonthYear;
+                    return FunctionType.MONTHYEAR;
                 case "DayOfWeek":
-                    return FunctionType.DayofWeek;
+                    return FunctionType.DAYOFWEEK;
                 case "WeekOfYear":
                 case "WeekofYear":
-                    return FunctionType.WeekofYear;
+                    return FunctionType.WEEKOFYEAR;
                 case "Day":
-                    return FunctionType.Day;
+                    return FunctionType.DAY;
                 case "Hours":
-                    return FunctionType.Hours;
+                    return FunctionType.HOUR;
                 case "Minutes":
-                    return FunctionType.Minutes;
+                    return FunctionType.MINUTE;
                 case "Seconds":
-                    return FunctionType.Seconds;
+                    return FunctionType.SECOND;
                 case "Time":
-                    return FunctionType.Time;
+                    return FunctionType.TIME;
                 case "Date":
-                    return FunctionType.Date;
+                    return FunctionType.DATE;
                 case "RelativeDate":
-                    return FunctionType.RelativeDate;
+                    return FunctionType.RELATIVEDATE;
                 default:
-                    return FunctionType.Equals;
+                    return FunctionType.ISEQUAL;
             }
         }
 
@@ -349,23 +350,23 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
             switch (summaryType)
             {
                 case SummaryType.Count:
-                    return FunctionType.Count;
+                    return FunctionType.COUNT;
                 case SummaryType.Average:
-                    return FunctionType.Average;
+                    return FunctionType.AVG;
                 case SummaryType.Variance:
-                    return FunctionType.Variance;
+                    return FunctionType.VAR;
                 case SummaryType.Sum:
-                    return FunctionType.Sum;
+                    return FunctionType.SUM;
                 case SummaryType.Minimum:
-                    return FunctionType.Min;
+                    return FunctionType.MIN;
                 case SummaryType.Maximum:
-                    return FunctionType.Max;
-                case SummaryType.StdDev:
-                    return FunctionType.StdDev;
+                    return FunctionType.MAX;
+                case SummaryType.StandardDeviation:
+                    return FunctionType.STDEV;
                 case SummaryType.DistinctCount:
-                    return FunctionType.CountDistinct;
+                    return FunctionType.COUNTD;
                 default:
-                    return FunctionType.StdDev;
+                    return FunctionType.STDEV;
             }
         }
     }

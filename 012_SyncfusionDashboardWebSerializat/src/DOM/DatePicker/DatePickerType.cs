@@ -8,6 +8,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM.DatePicker
     public enum DatePickerType
     {
         Single,
-        Range
+        Range,
+        DateTimePicker
     }
 }

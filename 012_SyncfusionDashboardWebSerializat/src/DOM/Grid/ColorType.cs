@@ -6,6 +6,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM.Grid
     public enum ColorType
     {
         SingleColor,
-        GradientColor
+        GradientColor,
+        Text,
+        Background
     }
 }

@@ -7,6 +7,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM.Grid
     {
         Column,
         Row,
-        Indication
+        Indication,
+        Cell
     }
 }

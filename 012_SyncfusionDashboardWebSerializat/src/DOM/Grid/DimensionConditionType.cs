@@ -10,6 +10,12 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM.Grid
         Contains,
         NotContains,
         StartsWith,
-        EndsWith
+        EndsWith,
+        Earliest,
+        First,
+        Last,
+        None,
+        Recent,
+        Text
     }
 }

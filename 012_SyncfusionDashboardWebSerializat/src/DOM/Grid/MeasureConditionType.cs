@@ -11,6 +11,14 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM.Grid
         GreaterThanOrEqual,
         GreaterThan,
         NotEquals,
-        Between
+        Between,
+        Average,
+        Count,
+        DistinctCount,
+        Max,
+        Min,
+        None,
+        Sum,
+        Value
     }
 }

@@ -7,6 +7,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common
     {
         Numeric,
         Non_Numeric,
-        None
+        None,
+        Axis,
+        Column,
+        Value
     }
 }

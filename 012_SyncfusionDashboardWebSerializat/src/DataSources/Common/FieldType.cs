@@ -9,6 +9,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common
     {
         Measures,
         Dimensions,
-        DateTime
+        DateTime,
+        Expression,
+        NamedSet
     }
 }

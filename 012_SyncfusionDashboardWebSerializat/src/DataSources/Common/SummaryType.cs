@@ -16,6 +16,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common
         STDEVP,
         VAR,
         DistinctCount,
-        CUSTOM
+        CUSTOM,
+        CountNonBlank,
+        Text,
+        TextCount
     }
 }

@@ -14,6 +14,16 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos
         Upcoming,
         ToDate,
         TillNow,
-        Custom
+        Custom,
+        DateRange,
+        First,
+        LastEnded,
+        LastStarted,
+        MonthToDate,
+        NextEnded,
+        NextStarted,
+        QuarterToDate,
+        WeekToDate,
+        YearToDate
     }
 }

@@ -21,6 +21,13 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos
         Hour,
         Minute,
         Second,
-        Time
+        Time,
+        AbsoluteDate,
+        HalfYearsWithOrdering,
+        MonthsYearsAbbr,
+        Week,
+        WeekOfMonth,
+        WeekOfYearWithOrdering,
+        YearsFull
     }
 }

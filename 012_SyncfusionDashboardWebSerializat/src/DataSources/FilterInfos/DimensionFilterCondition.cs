@@ -9,6 +9,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos
         StartsWith,
         EndsWith,
         Contains,
-        NotContains
+        NotContains,
+        Equals
     }
 }

@@ -12,6 +12,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos
         LessThan,
         LessThanOrEqualTo,
         Between,
-        NotBetween
+        NotBetween,
+        Top
     }
 }

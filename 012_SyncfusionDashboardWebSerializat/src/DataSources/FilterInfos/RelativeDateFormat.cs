@@ -10,6 +10,12 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos
         Month,
         Week,
         Day,
-        Hour
+        Hour,
+        LastDay,
+        LastMonth,
+        LastYear,
+        NextDay,
+        NextMonth,
+        NextYear
     }
 }

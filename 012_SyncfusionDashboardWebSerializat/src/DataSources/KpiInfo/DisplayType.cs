@@ -7,6 +7,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.KpiInfo
     {
         Value,
         Bar,
-        ConditionalFormatting
+        ConditionalFormatting,
+        None,
+        Template
     }
 }

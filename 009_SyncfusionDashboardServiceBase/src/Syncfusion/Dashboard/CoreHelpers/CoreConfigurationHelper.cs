@@ -1001,7 +1001,7 @@ namespace Syncfusion.Dashboard.CoreHelpers
                             // to the min/max range; any other control type counts every formatted
                             // column. If no field matches, LastOrDefault returns null and this
                             // throws.
-                            if (controlType == "TreeMap" && _fieldInfo?.LastOrDefault(i => i.SummaryTypeEnum != SummaryType.None && i.DateTimeFormat == DateTimeFormat.Day).UniqueColumnName == colCount.ColumnName || controlType != "TreeMap")
+                            if (controlType == "TreeMap" && _fieldInfo?.LastOrDefault(i => i.SummaryTypeEnum != SummaryType.NONE && i.DateTimeFormat == DateTimeFormat.Day).UniqueColumnName == colCount.ColumnName || controlType != "TreeMap")
                             {
                                 dataValues.Add(tempValue);
                             }
@@ -1014,7 +1014,7 @@ namespace Syncfusion.Dashboard.CoreHelpers
                             // Null or DBNull cells count as 0 toward the range and are written
                             // back as 0; for TreeMap columns outside the range the original value
                             // is kept.
-                            if (controlType == "TreeMap" && _fieldInfo?.LastOrDefault(i => i.SummaryTypeEnum != SummaryType.None && i.DateTimeFormat == DateTimeFormat.Day).UniqueColumnName == colCount.ColumnName || controlType != "TreeMap")
+                            if (controlType == "TreeMap" && _fieldInfo?.LastOrDefault(i => i.SummaryTypeEnum != SummaryType.NONE && i.DateTimeFormat == DateTimeFormat.Day).UniqueColumnName == colCount.ColumnName || controlType != "TreeMap")
                             {
                                 (rowCount.GetValue(0) as QueryResultRow).SetValue(colCount.ColumnName.ToString(), tempValue);
                                 dataValues.Add(tempValue);
@@ -1046,7 +1046,7 @@ namespace Syncfusion.Dashboard.CoreHelpers
                         // For maps other than TreeMap the range is formatted with the first column
                         // format found, which may be null; in that case the range strings stay
                         // null.
-                        var mFormat = controlType == "TreeMap" ? measureFormats[_fieldInfo?.LastOrDefault(i => i.SummaryTypeEnum != SummaryType.None && i.DateTimeFormat == DateTimeFormat.Day).UniqueColumnName] : measureFormats.Values.FirstOrDefault();
+                        var mFormat = controlType == "TreeMap" ? measureFormats[_fieldInfo?.LastOrDefault(i => i.SummaryTypeEnum != SummaryType.NONE && i.DateTimeFormat == DateTimeFormat.Day).UniqueColumnName] : measureFormats.Values.FirstOrDefault();
                         if (mFormat != null)
                         {
                             minValueFormatted = GetFormattedText(minValue, mFormat);

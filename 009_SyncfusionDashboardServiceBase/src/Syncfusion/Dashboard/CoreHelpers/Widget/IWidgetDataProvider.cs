@@ -6,6 +6,7 @@ namespace Syncfusion.Dashboard.CoreHelpers.Widget
     using Core.DataSources;
     using Web.Serialization.Model.DataSources;
     using Web.Serialization.Model.DOM.Common;
+    using DataSource = Syncfusion.Dashboard.Core.DataSources.DataSource;
 
     /// <summary>
     ///  It provides the data object for a widget.
