@@ -228,9 +228,8 @@ namespace Jalritia.Migration.Utility
             var processedList = ResourceManager.Instance.GetProcessedFiles();
             if (!String.IsNullOrEmpty(processedList))
             {
-                // Splits on "\n" only, so logs with "\r\n" endings keep a trailing "\r" on each
-                // entry.
-                ProcessedFiles.Value.AddRange(processedList.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries));
+                // Lines end in "\r\n" on Windows and "\n" elsewhere; either is split off whole.
+                ProcessedFiles.Value.AddRange(processedList.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries));
             }
         }
 
@@ -239,7 +238,7 @@ namespace Jalritia.Migration.Utility
             var failedFiles = ResourceManager.Instance.GetFailedFiles();
             if (!String.IsNullOrEmpty(failedFiles))
             {
-                var arrFailedFiles = failedFiles.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                var arrFailedFiles = failedFiles.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (var failedFile in arrFailedFiles)
                 {
                     FailedFiles.Value.Add(failedFile.Split(',')[0]);

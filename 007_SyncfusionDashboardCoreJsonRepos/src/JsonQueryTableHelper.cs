@@ -19,7 +19,7 @@ namespace Syncfusion.Dashboard.Core.JsonRepository
         /// </summary>
         /// <param name="table">The table</param>
         /// <returns>The JSON</returns>
-        public static string ToJsonString(QueryResultTable table)
+        public static string ToJsonString(this QueryResultTable table)
         {
             if (table == null)
             {
@@ -31,7 +31,7 @@ namespace Syncfusion.Dashboard.Core.JsonRepository
         /// <summary>
         /// Convert blanks and nulls
         /// </summary>
-        public static void ConvertNullAndBlanks(QueryResultTable table, List<DataSourceField> requiredDSFields)
+        public static void ConvertNullAndBlanks(this QueryResultTable table, List<DataSourceField> requiredDSFields)
         {
             foreach (var item in table.Rows.ToList())
             {

@@ -23,6 +23,9 @@ using System.Configuration;
 using System.Reflection;
 using Syncfusion.Dashboard.Base.Serialization;
 using ApiResponse = Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model.ApiResponse;
+using RefreshInterval = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.RefreshInterval;
+using ProviderType = Syncfusion.Dashboard.Base.Serialization.ProviderType;
+using OAuthProviderType = Syncfusion.Dashboard.Base.Serialization.OAuthProviderType;
 
 namespace Syncfusion.Dashboard.Service.Base
 {
@@ -38,9 +41,9 @@ namespace Syncfusion.Dashboard.Service.Base
                 OAuth2RequestParams paramsModel = new OAuth2RequestParams();
                 if (Utility.ValidateQueryStringForRequestModel(ref paramsModel, queryString)) {
                     _baseUrl = Utility.GetValueFromQueryString(queryString, "baseurl");
-                    _clientId = Utility.GetValueFromQueryString(queryString, "clientid");
+                    var oAuthClientId = Utility.GetValueFromQueryString(queryString, "clientid");
                     paramsModel.BaseUrl = _baseUrl;
-                    paramsModel.ClientId = _clientId;
+                    paramsModel.ClientId = oAuthClientId;
                     OAuth2Helper helper = new OAuth2Helper(paramsModel);
                     OAuthTokenResponse tResponse = null;
                     // A new account id is a fresh GUID plus a local-time suffix in the form
@@ -72,7 +75,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         }
                         // The stored connection string is encrypted and is decrypted with the
                         // 128-bit key length before use.
-                        var dbConnectionString = new TokenCryptography().Decrypt((intermediateDbInfo.Data as Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model.ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.Bit128);
+                        var dbConnectionString = new TokenCryptography().Decrypt((intermediateDbInfo.Data as Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model.ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
                         // Looks up any credential already saved for this user and id, so a repeat
                         // sign-in updates it instead of adding a new one.
                         credential = helper.GetOAuthUserCredential(new OAuthSettingsWriter().GetOAuthUserCredentials(UserData?.UserId, dbConnectionString, "sql"), id);
@@ -258,39 +261,39 @@ namespace Syncfusion.Dashboard.Service.Base
                 {
                     // The minute intervals and the 1, 6 and 12 hour intervals all use the Hourly
                     // recurrence type. Only the interval string tells them apart.
-                    case RefreshInterval.Every5Minutes:
+                    case RefreshInterval.FiveMinutes:
                         schedule.ScheduleType = RecurrenceType.Hourly.ToString();
                         schedule.HourlySchedule = HourlyScheduleInfo(5, true);
                         break;
-                    case RefreshInterval.Every15Minutes:
+                    case RefreshInterval.FifteenMinutes:
                         schedule.ScheduleType = RecurrenceType.Hourly.ToString();
                         schedule.HourlySchedule = HourlyScheduleInfo(15, true);
                         break;
-                    case RefreshInterval.Every30Minutes:
+                    case RefreshInterval.ThirtyMinutes:
                         schedule.ScheduleType = RecurrenceType.Hourly.ToString();
                         schedule.HourlySchedule = HourlyScheduleInfo(30, true);
                         break;
-                    case RefreshInterval.Hourly:
+                    case RefreshInterval.OneHours:
                         schedule.ScheduleType = RecurrenceType.Hourly.ToString();
                         schedule.HourlySchedule = HourlyScheduleInfo(1);
                         break;
-                    case RefreshInterval.Every6Hours:
+                    case RefreshInterval.SixHours:
                         schedule.ScheduleType = RecurrenceType.Hourly.ToString();
                         schedule.HourlySchedule = HourlyScheduleInfo(6);
                         break;
-                    case RefreshInterval.Every12Hours:
+                    case RefreshInterval.TwelveHours:
                         schedule.ScheduleType = RecurrenceType.Hourly.ToString();
                         schedule.HourlySchedule = HourlyScheduleInfo(12);
                         break;
-                    case RefreshInterval.Daily:
+                    case RefreshInterval.TwentyFourHours:
                         schedule.ScheduleType = RecurrenceType.Daily.ToString();
                         schedule.DailySchedule = DailyScheduleInfo();
                         break;
-                    case RefreshInterval.Weekly:
+                    case RefreshInterval.OneWeek:
                         schedule.ScheduleType = RecurrenceType.Weekly.ToString();
                         schedule.WeeklySchedule = WeeklyScheduleInfo();
                         break;
-                    case RefreshInterval.Monthly:
+                    case RefreshInterval.OneMonth:
                         schedule.ScheduleType = RecurrenceType.Monthly.ToString();
                         schedule.MonthlySchedule = MonthlyScheduleInfo();
                         break;
@@ -391,9 +394,10 @@ namespace Syncfusion.Dashboard.Service.Base
                         TextReader textReader = new StringReader(itemContentDecode.ToString());
                         dsCollection.Add(serializer.Deserialize(textReader) as DataSource);
                     }
-                    // Every path through the loop body returns, so only the first data source in
-                    // the collection is ever refreshed. An empty collection falls through to the
-                    // "Request is empty" response.
+                    // Each data source of the collection is refreshed in turn; the first failure is
+                    // returned at once. An empty collection falls through to the "Request is empty"
+                    // response.
+                    ApiResponse refreshed = null;
                     foreach (var publisheddataSource in dsCollection)
                     {
                         #region Setting Parameter for Refresh DataSources
@@ -424,10 +428,11 @@ namespace Syncfusion.Dashboard.Service.Base
                             {
                                 ConnectionString = connectionStringDecrypted,
                                 ParentSchemaName = publisheddataSource.TreeViewSchemaInfo[0].SchemaName,
-                                ProviderType = ProviderType.SqlServer
+                                ProviderType = ProviderType.SQL
                             };
                             RefreshSqlServerSynchronization(connection, connectionBuilder, refreshDetails.SelectedTables);
-                            return new ApiResponse { Status = true, Message = "DataSources successfully refreshed on " + System.DateTime.UtcNow };
+                            refreshed = new ApiResponse { Status = true, Message = "DataSources successfully refreshed on " + System.DateTime.UtcNow };
+                            continue;
                         }
                         #endregion
                         #region Web datasource refreshment
@@ -502,7 +507,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         {
                             if (dataServiceResponse.Status)
                             {
-                                return new ApiResponse { Status = true, StatusMessage = "DataSources successfully refreshed on" + System.DateTime.UtcNow };
+                                refreshed = new ApiResponse { Status = true, StatusMessage = "DataSources successfully refreshed on" + System.DateTime.UtcNow };
                             }
                             else
                             {
@@ -514,6 +519,10 @@ namespace Syncfusion.Dashboard.Service.Base
                             return new ApiResponse { Status = false, StatusMessage = "DataSources failed to refresh" };
                         }
                     }                    
+                    if (refreshed != null)
+                    {
+                        return refreshed;
+                    }
                 }
 
                 // This is reached when the request is null or the deserialized collection has no

@@ -17,7 +17,6 @@ using System.Web;
 using System.Web.Configuration;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
-using Syncfusion.Dashboard.Sql.Extraction;
 using Syncfusion.Dashboard.Core;
 using Syncfusion.Server.Base.Encryption;
 using Syncfusion.Dashboard.Core.DataSources;
@@ -79,7 +78,7 @@ namespace Syncfusion.Dashboard.Service.Base
 
                         // The stored connection string is encrypted and must be decrypted before
                         // SqlConnectionStringBuilder can parse it.
-                        string connectionString = new TokenCryptography().Decrypt((intDbResponse.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.Key256Bit);
+                        string connectionString = new TokenCryptography().Decrypt((intDbResponse.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
                         var connection = DashboardObject.Connections.Get(requiredDs.Id);
 
                         if (connection == null)
@@ -183,7 +182,7 @@ namespace Syncfusion.Dashboard.Service.Base
                     return response;
                 }
 
-                var decrptedString = new TokenCryptography().Decrypt(request.EncryptedString, EncryptionKeyLength.Key256Bit);
+                var decrptedString = new TokenCryptography().Decrypt(request.EncryptedString, EncryptionKeyLength.HashSize256);
 
                 var authParamsList = JsonConvert.DeserializeObject<Dictionary<string, string>>(decrptedString);
 
@@ -224,7 +223,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         }
                     });
 
-                    var responseData = idbDataMover.GetOAuthDetails(userId);
+                    var responseData = (idbDataMover.GetOAuthDetails(userId) as ApiResponse)?.Data;
 
                     if (responseData != null)
                     {
@@ -336,7 +335,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 // This setting must be present, because ToLower is called on it below. A missing
                 // value throws and ends up in Message.
                 var intermediateDatabaseType = ConfigurationManager.AppSettings["IntermediateDatabaseType"];
-                var decrptedString = new TokenCryptography().Decrypt(request.EncryptedString, EncryptionKeyLength.Key256Bit);
+                var decrptedString = new TokenCryptography().Decrypt(request.EncryptedString, EncryptionKeyLength.HashSize256);
 
                 var authParamsList = JsonConvert.DeserializeObject<Dictionary<string, string>>(decrptedString);
 
@@ -395,7 +394,7 @@ namespace Syncfusion.Dashboard.Service.Base
                     }
                     IntermediateDbDataMover idbDataMover = new IntermediateDbDataMover(connectionBuilder);
 
-                    var responseData = idbDataMover.GetOAuthDetails(userId);
+                    var responseData = (idbDataMover.GetOAuthDetails(userId) as ApiResponse)?.Data;
 
                     if (responseData != null)
                     {
@@ -476,7 +475,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         return outputResponse;
                     }
 
-                    connectionString = new TokenCryptography().Decrypt((intDbResponse.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.Key256Bit);
+                    connectionString = new TokenCryptography().Decrypt((intDbResponse.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
                 }
 
                 var response = GetOAuthAccounts();
@@ -572,7 +571,7 @@ namespace Syncfusion.Dashboard.Service.Base
 
                         // Settings from the server store their SQL Server connection string
                         // encrypted, so it is decrypted before parsing.
-                        string connectionString = new TokenCryptography().Decrypt((intDbResponse.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.Key256Bit);
+                        string connectionString = new TokenCryptography().Decrypt((intDbResponse.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
 
                         IntermediateDbDataMover idbDataMover;
                         idbDataMover = new IntermediateDbDataMover(new ConnectionStringBuilder()

@@ -16,26 +16,23 @@ using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.DataSources;
 using Syncfusion.Dashboard.Core.Exceptions;
-using Syncfusion.Dashboard.Core.Model.ConnectionProperties;
 using Syncfusion.Dashboard.Json.Base.Google_Analytics;
-using Syncfusion.Dashboard.Server.Base.Authentication;
 using Syncfusion.Dashboard.Service.Base.CoreHelpers;
-using Syncfusion.Dashboard.Sql.Extraction;
 using Syncfusion.Dashboard.Web.Data.Handler;
-using Syncfusion.Dashboard.Web.Data.Handler.ConnectionPropertiesCreator;
 using Syncfusion.Dashboard.Web.Data.Handler.CustomExceptions;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model;
 using Syncfusion.Dashboard.Web.Data.Handler.Model;
 using Syncfusion.Dashboard.Web.OAuth.Model;
 using Syncfusion.Dashboard.Web.Serialization;
-using Syncfusion.Dashboard.Web.Serialization.DOM.Data;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data;
 using Syncfusion.Dashboard.Web.Serialization.Utility;
 using Model = Syncfusion.Dashboard.Web.Data.Handler.Model;
 using ConnectionParameters = Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters;
+using RefreshInterval = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.RefreshInterval;
+using ProviderType = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.ProviderType;
 
 // ReSharper disable once CheckNamespace
 namespace Syncfusion.Dashboard.Service.Base
@@ -96,7 +93,7 @@ namespace Syncfusion.Dashboard.Service.Base
                                 connectionString = GetConnectionStringOfPortablePostgreSQLDatabase();
                                 IntermediateDbDataMover mover = new IntermediateDbDataMover(new ConnectionStringBuilder()
                                 {
-                                    TargetConnectionType = Model.ConnectionType.Npgsql,
+                                    TargetConnectionType = Model.ConnectionType.PostgreSql,
                                     ConnectionParametersInfo = new Model.ConnectionParametersInfo()
                                     {
                                         PostgreSqlConnectParameters = new ConnectionParameters.PostgreSqlConnectParameters()
@@ -120,11 +117,11 @@ namespace Syncfusion.Dashboard.Service.Base
                                 else
                                 {
                                     TokenCryptography cryptography = new TokenCryptography();
-                                    connectionString = cryptography.Decrypt(((ApiIntermediateDBSettings)response3.Data).ConnectionString, EncryptionKeyLength.Length192);
+                                    connectionString = cryptography.Decrypt(((ApiIntermediateDBSettings)response3.Data).ConnectionString, EncryptionKeyLength.HashSize256);
 
                                     IntermediateDbDataMover mover = new IntermediateDbDataMover(new ConnectionStringBuilder()
                                     {
-                                        TargetConnectionType = Model.ConnectionType.Sql,
+                                        TargetConnectionType = Model.ConnectionType.SqlServer,
                                         ConnectionParametersInfo = new Model.ConnectionParametersInfo()
                                         {
                                             SqlConnectionParameters = new ConnectionParameters.SqlConnectionParameters()
@@ -149,7 +146,7 @@ namespace Syncfusion.Dashboard.Service.Base
             }
             catch (Exception ex)
             {
-                new DashboardException(DashboardErrorCode.DashboardCore, ex.ToString(), true, ex,
+                new DashboardException(DashboardErrorCode.ApplicationError, ex.ToString(), true, ex,
                     MethodBase.GetCurrentMethod());
                 response.Message = ex.Message;
             }
@@ -172,7 +169,7 @@ namespace Syncfusion.Dashboard.Service.Base
             if (dbType.ToLower().Equals("postgresql"))
                 builder = new ConnectionStringBuilder()
                 {
-                    TargetConnectionType = Model.ConnectionType.Npgsql,
+                    TargetConnectionType = Model.ConnectionType.PostgreSql,
                     ConnectionParametersInfo = new Model.ConnectionParametersInfo()
                     {
                         PostgreSqlConnectParameters = new ConnectionParameters.PostgreSqlConnectParameters()
@@ -184,7 +181,7 @@ namespace Syncfusion.Dashboard.Service.Base
             else
                 builder = new ConnectionStringBuilder()
                 {
-                    TargetConnectionType = Model.ConnectionType.Sql,
+                    TargetConnectionType = Model.ConnectionType.SqlServer,
                     ConnectionParametersInfo = new Model.ConnectionParametersInfo()
                     {
                         SqlConnectionParameters = new ConnectionParameters.SqlConnectionParameters()
@@ -302,7 +299,7 @@ namespace Syncfusion.Dashboard.Service.Base
                             : response.PublishedItemId;
                         if (shouldCreateSchedule(dataSource))
                         {
-                            if (dataSource.RefreshIntervalEnum != RefreshInterval.None)
+                            if (dataSource.RefreshIntervalEnum != RefreshInterval.Never)
                             {
                                 var scheduleResponse = CreateOrUpdateSchedule(item.Name,
                                     holder.PublishId,
@@ -402,7 +399,7 @@ namespace Syncfusion.Dashboard.Service.Base
         {
             switch (providerType)
             {
-                case ProviderType.RestApi:
+                case ProviderType.WEB:
                 case ProviderType.OData:
                     return true;
                 default:
@@ -525,11 +522,11 @@ namespace Syncfusion.Dashboard.Service.Base
                     DashboardContainer container = DashboardContainer.New();
                     //Get datasource as DataSourceContainer from syds file
                     var xmlString =
-                        deserializer.DeserializeDataSource(Encoding.UTF8.GetString(entryContent), container,providerId: string.IsNullOrEmpty(dataSourceId) ? datasource.Id : dataSourceId);
+                        deserializer.DeserializeDataSource(Encoding.UTF8.GetString(entryContent), container, false, string.IsNullOrEmpty(dataSourceId) ? datasource.Id : dataSourceId);
                     //Add datasource to dashboard object and save to cache
                     TokenCryptography cryptography = new TokenCryptography();
                     if (!AddDataSourceToDashboardObject(container,
-                        cryptography.Decrypt(((ApiIntermediateDBSettings)response.Data).ConnectionString, EncryptionKeyLength.Length192), false, !string.IsNullOrEmpty(dataSourceId),
+                        cryptography.Decrypt(((ApiIntermediateDBSettings)response.Data).ConnectionString, EncryptionKeyLength.HashSize256), false, !string.IsNullOrEmpty(dataSourceId),
                         string.IsNullOrEmpty(dataSourceId) ? datasource.Id : dataSourceId))
                     {
                         apiResponse.ApiStatus = false;
@@ -630,9 +627,9 @@ namespace Syncfusion.Dashboard.Service.Base
                 DashboardContainer container = DashboardContainer.New();
                 //Get datasource as DataSourceContainer from syds file
                 var xmlString =
-                    deserializer.DeserializeDataSource(Encoding.UTF8.GetString(entryContent), container, true);
+                    deserializer.DeserializeDataSource(Encoding.UTF8.GetString(entryContent), container, true, null);
                 //Add datasource to dashboard object and save to cache
-                AddDataSourceToDashboardObject(container, server: true);
+                AddDataSourceToDashboardObject(container, null, true, false);
                 AutoSaveReport(ClientId, false);
                 DashboardInfo obj = new DashboardInfo();
                 foreach (var connection in DashboardObject.DataSources)

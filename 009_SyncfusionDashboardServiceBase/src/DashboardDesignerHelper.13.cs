@@ -1,21 +1,17 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Syncfusion.Compression.Zip;
-using Syncfusion.Dashboard.Compression.Base;
 using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.DataSources;
 using Syncfusion.Dashboard.Core.JsonRepository;
-using Syncfusion.Dashboard.Core.XmlRepository;
 using Syncfusion.Dashboard.Json.Base;
 using Syncfusion.Dashboard.Service.Base.CoreHelpers;
-using Syncfusion.Dashboard.Sql.Extraction;
 using Syncfusion.Dashboard.Web.Data.Handler;
 using Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model;
 using Syncfusion.Dashboard.Web.Data.Handler.Model;
-using Syncfusion.Dashboard.Web.OAuth.Helpers;
 using Syncfusion.Dashboard.Web.Serialization.Model;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.MasterSlaveFilter;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common;
@@ -76,7 +72,7 @@ namespace Syncfusion.Dashboard.Service.Base
                             {
                             var connectionStringBuilder = new ConnectionStringBuilder
                                 {
-                                TargetConnectionType = ConnectionType.SQL,
+                                TargetConnectionType = ConnectionType.SqlServer,
                                 ConnectionParametersInfo = new ConnectionParametersInfo
                                     {
                                     SqlConnectionParameters = new SqlConnectionParameters
@@ -89,7 +85,7 @@ namespace Syncfusion.Dashboard.Service.Base
                             dataBaseProvider.CreateTargetServerDataProviderInstance(connectionStringBuilder);
                             // The row is written with the data source id and the caller's
                             // publishId. datasource.PublishId is left unchanged on this path.
-                            dataBaseProvider.TargetServerDataProvider.InsertOrUpdateLookUpTable("", datasource.Id, publishId, "", null);
+                            dataBaseProvider.TargetServerDataProvider.SavePublishStatus("", datasource.Id, publishId, "", null);
                             }
                         }
                     if (connection != null)
@@ -112,7 +108,7 @@ namespace Syncfusion.Dashboard.Service.Base
             {
             var connectionStringBuilder = new ConnectionStringBuilder
                 {
-                TargetConnectionType = ConnectionType.SQL,
+                TargetConnectionType = ConnectionType.SqlServer,
                 ConnectionParametersInfo = new ConnectionParametersInfo
                     {
                     SqlConnectionParameters = new SqlConnectionParameters
@@ -269,30 +265,30 @@ namespace Syncfusion.Dashboard.Service.Base
             switch (type)
                 {
                 case "=":
-                    return FunctionType.Equals;
+                    return FunctionType.ISEQUAL;
                 case "Starts With":
-                    return FunctionType.StartsWith;
+                    return FunctionType.STARTSWITH;
                 case "Ends With":
-                    return FunctionType.EndsWith;
+                    return FunctionType.ENDSWITH;
                 case "Contains":
-                    return FunctionType.Contains;
+                    return FunctionType.CONTAINS;
                 case "Not Contains":
-                    return FunctionType.NotContains;
+                    return FunctionType.NOTCONTAINS;
                 case "<>":
-                    return FunctionType.NotEquals;
+                    return FunctionType.NOTEQUALS;
                 case ">":
-                    return FunctionType.GreaterThan;
+                    return FunctionType.GREATERTHAN;
                 case ">=":
-                    return FunctionType.GreaterThanOrEqual;
+                    return FunctionType.GREATEROREQUALS;
                 case "<":
-                    return FunctionType.LessThan;
+                    return FunctionType.LESSTHAN;
                 case "<=":
-                    return FunctionType.LessThanOrEqual;
+                    return FunctionType.LESSOREQUALS;
                 case "Between":
-                    return FunctionType.Between;
+                    return FunctionType.BETWEEN;
                 case "Not Between":
-                    return FunctionType.NotContains;
-                default: return FunctionType.Equals;
+                    return FunctionType.NOTCONTAINS;
+                default: return FunctionType.ISEQUAL;
                 }
             }
 
@@ -381,7 +377,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 }
             }
 
-        private void SaveWidgetInformation(object widgetData, string id, string dt)
+        private void SaveWidgetInformation(object widgetData, string id, string dt = null)
             {
             FilePathHelper.WriteTextFile(widgetData.ToString(), GetAzureBlobSettings(_token), id, Path.ChangeExtension("widgetdata", "json"), UserData?.UserId, dt, false, false);
             }
@@ -392,7 +388,7 @@ namespace Syncfusion.Dashboard.Service.Base
         /// <summary>
         /// Change-only save of filterdata.json, comparing only the MasterSlaveFilterActions lists.
         /// </summary>
-        private void SaveFilterInfo(object filterData, string id, string dt)
+        private void SaveFilterInfo(object filterData, string id, string dt = null)
             {
             string localFilterData = filterData.ToString();
             string fileDataInStorage = FilePathHelper.ReadTextFile(Path.ChangeExtension("filterdata", "json"), id, UserData?.UserId, GetAzureBlobSettings(_token), false);
@@ -420,7 +416,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 }
             }
 
-        private void SaveFilterInformation(object filterData, string id, string dt)
+        private void SaveFilterInformation(object filterData, string id, string dt = null)
             {
             FilePathHelper.WriteTextFile(filterData.ToString(), GetAzureBlobSettings(_token), id, Path.ChangeExtension("filterdata", "json"), UserData?.UserId, dt, false, false);
             }
@@ -492,31 +488,37 @@ namespace Syncfusion.Dashboard.Service.Base
             }
 
         /// <summary>
-        /// Replaces all table relations with one relation per join entry, each holding a single
-        /// condition. Tables are matched by exact name; a missing left or right table throws when
-        /// its column is resolved.
+        /// Replaces all table relations with one relation per join entry, holding one condition per
+        /// joined field pair. Tables and fields are matched by id; a missing left or right table
+        /// throws when its field is resolved.
         /// </summary>
         private void BuildJoinInfoCore(List<JoinTableInfo> joinInfo, DataSource dataSet)
             {
             dataSet.TableRelations.Clear();
             joinInfo.ForEach(i =>
             {
-                dataSet.TableRelations.Add(new TableRelation()
+                DataTableJoinInfo relation = new DataTableJoinInfo()
                     {
-                    IsVisible = true,
-                    IsSelected = true,
-                    ChildTable = dataSet.Tables.FirstOrDefault(j => j.Name.Equals(i.RightTable)),
-                    ParentTable = dataSet.Tables.FirstOrDefault(j => j.Name.Equals(i.LeftTable)),
-                    JoinType = i.JoinType,
-                    Operator = GetJoinOperator(i.Operator),
-                    Conditions = new System.Collections.ObjectModel.ObservableCollection<JoinCondition>() {new JoinCondition() {
-                        JoinOperator=GetJoinFunctionType(i.Condition),
-                        LeftColumn= dataSet.Tables.FirstOrDefault(j=>j.Name.Equals(i.LeftTable)).Fields.FirstOrDefault(k=>k.Name.Equals(i.LeftColumn)),
-                        RightColumn=dataSet.Tables.FirstOrDefault(j=>j.Name.Equals(i.RightTable)).Fields.FirstOrDefault(k=>k.Name.Equals(i.RightColumn))
-                        }
-                    }
-                    }
-                    );
+                    LeftTableIdentifier = i.LeftTableId,
+                    RightTableIdentifier = i.RightTableId,
+                    Type = GetJoinType(i)
+                    };
+                AndOrRoot<JoinOn> conditions = null;
+                i.JoinedFields?.ForEach(k =>
+                {
+                    JoinOn condition = new JoinOn()
+                        {
+                        Operator = GetJoinFunctionType(k.Condition),
+                        Field1 = new FieldReferenceInfo(dataSet.Tables.FirstOrDefault(j => j.Id.Equals(i.LeftTableId)).Fields.FirstOrDefault(j => j.Id.Equals(k.LeftTableFieldId))),
+                        Field2 = new FieldReferenceInfo(dataSet.Tables.FirstOrDefault(j => j.Id.Equals(i.RightTableId)).Fields.FirstOrDefault(j => j.Id.Equals(k.RightTableFieldId)))
+                        };
+                    if (conditions == null)
+                        conditions = condition;
+                    else
+                        conditions.Add(condition, GetJoinOperator(k.Operator));
+                });
+                relation.JoinOn = conditions ?? relation.JoinOn;
+                dataSet.TableRelations.Add(relation);
             });
             }
 
@@ -526,20 +528,20 @@ namespace Syncfusion.Dashboard.Service.Base
         /// </summary>
         private FunctionType GetJoinFunctionType(string condition)
             {
-            FunctionType operatorType = FunctionType.Equals;
+            FunctionType operatorType = FunctionType.ISEQUAL;
             switch (condition)
                 {
                 case "=":
-                    operatorType = FunctionType.Equals;
+                    operatorType = FunctionType.ISEQUAL;
                     break;
                 case "<=":
-                    operatorType = FunctionType.LessThanOrEqual;
+                    operatorType = FunctionType.LESSOREQUALS;
                     break;
                 case ">=":
-                    operatorType = FunctionType.GreaterThanOrEqual;
+                    operatorType = FunctionType.GREATEROREQUALS;
                     break;
                 case "!=":
-                    operatorType = FunctionType.NotEquals;
+                    operatorType = FunctionType.NOTEQUALS;
                     break;
                 default:
                     break;
@@ -552,17 +554,17 @@ namespace Syncfusion.Dashboard.Service.Base
         /// </summary>
         private AndOrOperator GetJoinOperator(string condition)
             {
-            AndOrOperator operatorType = AndOrOperator.AND;
+            AndOrOperator operatorType = AndOrOperator.And;
             switch (condition?.ToUpper())
                 {
                 case "OR":
-                    operatorType = AndOrOperator.OR;
+                    operatorType = AndOrOperator.Or;
                     break;
                 case "OR NOT":
-                    operatorType = AndOrOperator.OR_NOT;
+                    operatorType = AndOrOperator.OrNot;
                     break;
                 case "AND NOT":
-                    operatorType = AndOrOperator.AND_NOT;
+                    operatorType = AndOrOperator.AndNot;
                     break;
                 default:
                     break;

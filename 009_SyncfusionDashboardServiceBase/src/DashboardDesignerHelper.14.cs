@@ -6,31 +6,21 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Operators;
 using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.DataSources;
 using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Sql.Extraction;
-using Syncfusion.Dashboard.Core.XmlRepository;
 using Syncfusion.Dashboard.Service.Base.Implementation.DataService;
-using Syncfusion.Dashboard.Web.Data.Handler.ServerHelpers;
 using Syncfusion.Dashboard.Web.Data.Handler;
 using Syncfusion.Dashboard.Web.Data.Handler.DataProviders;
 using Syncfusion.Dashboard.CoreHelpers;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers;
-using Syncfusion.Dashboard.CoreDataProcessor;
-using Syncfusion.Dashboard.Web.Data.Handler.Helpers;
 using Syncfusion.Dashboard.Web.Serialization;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common;
-using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.MSSQLTabular;
-using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.DataSources;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources;
-using Syncfusion.Dashboard.Web.Serialization.Model.FileRepository;
 using System.Web;
 using Syncfusion.Dashboard.Sql.Extraction.Model;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model;
-using Syncfusion.Dashboard.Base.Implementation.MongoDB;
-using Syncfusion.Dashboard.Core.ConnectionProvider;
 using System.Reflection;
 using Syncfusion.Dashboard.Json.Base.Google_Analytics;
 using Syncfusion.Dashboard.Service.Base.Implementation;
@@ -40,11 +30,10 @@ using System.Net;
 using System.IO;
 using Newtonsoft.Json.Linq;
 using Syncfusion.Dashboard.Web.OAuth;
-using Syncfusion.Dashboard.Sql.Extraction.ModelHelper;
-using Syncfusion.Dashboard.Web.OAuth.ModelHelper;
 using Syncfusion.Dashboard.Web.OAuth.Model;
-using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.GoogleAnalytics;
 using Syncfusion.Dashboard.Service.Base.Implementation.Model;
+using ProviderType = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.ProviderType;
+using DataFormat = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.DataFormat;
 
 #endregion
 
@@ -92,7 +81,7 @@ namespace Syncfusion.Dashboard.Service.Base {
                 credentials = FillOAuthDetails(dataSourceObj);
             }
             Web.Data.Handler.Model.ConnectionStringBuilder connection = dataServiceHelper.PortDataSourceToConnectionBuilder(dataSourceObj, credentials);
-            PopulateSchemaOperationResult queryData = new Web.Data.Handler.DataProviders.PreviewDataProvider(dataSourceObj, connection, dataServiceHelper.GetGoogleAnalyticsV3Settings()).GetPreviewData();
+            Web.Data.Handler.Model.PopulateSchemaOperationResult queryData = new Web.Data.Handler.DataProviders.PreviewDataProvider(dataSourceObj, connection, dataServiceHelper.GetGoogleAnalyticsV3Settings()).GetPreviewData();
             // A successful query with no preview rows still returns Status true, with null Data.
             if (queryData.Result && queryData.HasPreviewData)
                 return new Web.Data.Handler.DashboardServerHelpers.Model.ApiResponse() { ApiStatus = true, Status = true, Data = Newtonsoft.Json.JsonConvert.SerializeObject(queryData) };
@@ -125,7 +114,7 @@ namespace Syncfusion.Dashboard.Service.Base {
                         var tokenCrypto = new TokenCryptography();
                         // The code is an encrypted JSON ConnectionModel; a wrong key or bad JSON
                         // throws here and is reported through the catch below.
-                        var model = Newtonsoft.Json.JsonConvert.DeserializeObject<ConnectionModel>(tokenCrypto.Decrypt(request.Code, EncryptionKeyLength.key256));
+                        var model = Newtonsoft.Json.JsonConvert.DeserializeObject<ConnectionModel>(tokenCrypto.Decrypt(request.Code, EncryptionKeyLength.HashSize256));
                         response = this.UpdateTemplateDashboardInfo(request, model);
                     }
                     apiResponse.Status = response.Status;
@@ -164,7 +153,7 @@ namespace Syncfusion.Dashboard.Service.Base {
                 {
                     throw new Exception("Intermediate DB connection information is empty");
                 }
-                string connection = new TokenCryptography().Decrypt((intermediateDbResponse.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.key256);
+                string connection = new TokenCryptography().Decrypt((intermediateDbResponse.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
                 // Both drive methods look up the caller's stored token for the provider and
                 // service; a null result means the user has not connected that drive.
                 OAuthUserCredential credentials = this.GetOAuthUserDataForProvider(request.Provider, this.UserData?.UserId ?? "-1", "", request.ServiceId, connection, null);
@@ -176,7 +165,7 @@ namespace Syncfusion.Dashboard.Service.Base {
                     ServerRequestHandler requestHandler = new ServerRequestHandler(credentials.AccessToken);
                     // The response body is not read further; the call succeeding without throwing
                     // is treated as a successful download.
-                    string response = requestHandler.MakeDesignerRequest(apiUrl, Web.Data.Handler.DashboardServerHelpers.Model.RequestType.Post);
+                    string response = requestHandler.MakeDesignerRequest(apiUrl, Web.Data.Handler.DashboardServerHelpers.Model.RequestType.POST);
                     return new ApiResponse() { Status = true, ApiStatus = true, Data = apiUrl, StatusCode = HttpStatusCode.OK.ToString(), StatusMessage = "File has been downloaded successfully" };
                 }
                 else
@@ -208,7 +197,7 @@ namespace Syncfusion.Dashboard.Service.Base {
                 {
                     throw new Exception("Intermediate DB connection information is empty");
                 }
-                string connection = new TokenCryptography().Decrypt((intermediateDbResponse.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.key256);
+                string connection = new TokenCryptography().Decrypt((intermediateDbResponse.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
                 OAuthUserCredential credentials = this.GetOAuthUserDataForProvider(request.Provider, this.UserData?.UserId ?? "-1", "", request.ServiceId, connection, null);
                 if(credentials != null)
                 {
@@ -217,7 +206,7 @@ namespace Syncfusion.Dashboard.Service.Base {
                     ServerRequestHandler requestHandler = new ServerRequestHandler(credentials.AccessToken);
                     // The request itself is sent with the call, so any paging or folder options go
                     // to the drive API.
-                    string apiResponse = requestHandler.MakeDesignerRequest(apiUrl, Web.Data.Handler.DashboardServerHelpers.Model.RequestType.Post, request);
+                    string apiResponse = requestHandler.MakeDesignerRequest(apiUrl, Web.Data.Handler.DashboardServerHelpers.Model.RequestType.POST, request);
                     return new ApiResponse() { Status = true, ApiStatus = true, Data = fileDrivesHelper.ProcessData(apiResponse), StatusCode = HttpStatusCode.OK.ToString(), StatusMessage = "List of Files has been retrieved successfully" }; 
                 }
                 else
@@ -275,7 +264,7 @@ namespace Syncfusion.Dashboard.Service.Base {
                 try
                 {
                     var tokenCrypto = new TokenCryptography();
-                    var model = Newtonsoft.Json.JsonConvert.DeserializeObject<ConnectionModel>(tokenCrypto.Decrypt(request.Code, EncryptionKeyLength.key256));
+                    var model = Newtonsoft.Json.JsonConvert.DeserializeObject<ConnectionModel>(tokenCrypto.Decrypt(request.Code, EncryptionKeyLength.HashSize256));
                     ApiResponse response = this.UpdateTemplateDashboardInfo(request, model);
                     apiResponse.Status = response.Status;
                     if (response.Status)
@@ -327,7 +316,7 @@ namespace Syncfusion.Dashboard.Service.Base {
                 {
                     throw new Exception("Intermediate DB connection information is empty");
                 }
-                string connection = new TokenCryptography().Decrypt((response.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.key256);
+                string connection = new TokenCryptography().Decrypt((response.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
                 // When no user is signed in, "-1" is passed as the user id.
                 credentials = this.GetOAuthUserDataForProvider(dshDataSource.OAuthConnection.Provider.ToString(), this.UserData?.UserId ?? "-1", dshDataSource.OAuthConnection.Service, dshDataSource.OAuthConnection.ServiceId, connection, null);
                 if (credentials != null)
@@ -337,7 +326,7 @@ namespace Syncfusion.Dashboard.Service.Base {
                     // below.
                     if (dshDataSource.Headers != null)
                     {
-                        dshDataSource.Headers.Add(new KeyValuePair<string, string>("Authorization", $"{credentials.TokenType} {credentials.AccessToken}"));
+                        dshDataSource.Headers.Add(new System.Collections.Generic.KeyValuePair<string, string>("Authorization", $"{credentials.TokenType} {credentials.AccessToken}"));
                     }
                 }
             }

@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Syncfusion.Dashboard.Base.Serialization;
+using DataSource = Syncfusion.Dashboard.Core.DataSources.DataSource;
 
 namespace Syncfusion.Dashboard.Service.Base
 {

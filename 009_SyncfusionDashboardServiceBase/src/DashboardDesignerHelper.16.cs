@@ -9,21 +9,13 @@ using System.Web;
 using System.Xml;
 using System.Xml.Schema;
 using Syncfusion.Dashboard.Core;
-using Syncfusion.Dashboard.Core.Jalritia;
-using Syncfusion.Dashboard.Core.Authorization.Model;
 using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.DataSources;
 using Syncfusion.Dashboard.Core.Exceptions;
-using Syncfusion.Dashboard.Core.XmlRepository;
 using Syncfusion.Dashboard.Json.Base;
-using Syncfusion.Dashboard.Json.Base.Clients;
-using Syncfusion.Dashboard.Json.Base.Response;
 using Syncfusion.Dashboard.Service.Base.Implementation;
 using Syncfusion.Dashboard.Service.Base.Implementation.ApiController;
-using Syncfusion.Dashboard.Service.Base.Implementation.IO;
-using Syncfusion.Dashboard.Service.Base.Implementation.Json;
 using Syncfusion.Dashboard.Service.Base.Implementation.Model;
-using Syncfusion.Dashboard.Service.Base.Implementation.Model.Server;
 using Syncfusion.Dashboard.Service.Base.OAuth;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model;
@@ -382,7 +374,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 }
                 // The connection string is stored encrypted and must be decrypted with a 128-bit
                 // key before the writer can use it.
-                string decryptedConnectionInfo = new TokenCryptography().Decrypt((intermediateDBRes.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.Bits_128);
+                string decryptedConnectionInfo = new TokenCryptography().Decrypt((intermediateDBRes.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
 
                 // Without a signed-in user, the id "-1" is used to look up credentials. The
                 // service is passed as empty.
@@ -445,7 +437,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 {
                     throw new Exception("Intermediate DB connection information is empty");
                 }
-                string decryptedConnectionInfo = new TokenCryptography().Decrypt((intermediateDBRes.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.Bits_128);
+                string decryptedConnectionInfo = new TokenCryptography().Decrypt((intermediateDBRes.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
 
                 var providerdata = GetOAuthUserDataForProvider(request.Provider, UserData?.UserId ?? "-1", string.Empty, serviceId, decryptedConnectionInfo);
 				if (providerdata != null)
@@ -506,7 +498,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 {
                     throw new Exception("Intermediate DB connection information is empty");
                 }
-                string decryptedConnectionInfo = new TokenCryptography().Decrypt((intermediateDBRes.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.Bits_128);
+                string decryptedConnectionInfo = new TokenCryptography().Decrypt((intermediateDBRes.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
 
                 var providerdata = GetOAuthUserDataForProvider(request.Provider, UserData?.UserId ?? "-1", string.Empty, serviceId, decryptedConnectionInfo);
 				if (providerdata != null)

@@ -50,7 +50,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 // itself.
                 var minmaxField = requiredDSFields.Select(i => i.Clone())?.ToList();
                 var colField = minmaxField.FirstOrDefault().Clone();
-                colField.SourceQueryField.Expression = minmaxField.FirstOrDefault().BuildAggregateFunction(FunctionType.Max);
+                colField.SourceQueryField.Expression = minmaxField.FirstOrDefault().BuildAggregateFunction(FunctionType.MAX);
                 var oneArgFun = (OneArgFunctionInfo)colField.SourceQueryField.Expression.Expression;
                 var fieldArgInfo = (FieldReferenceInfo)oneArgFun.Arg1.Expression;
                 // The aggregate argument is pointed at the field's unique column name with no
@@ -63,7 +63,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 var customFieldCol = new List<DataSourceField>();
                 customFieldCol.Add(colField);
                 var minField = minmaxField.FirstOrDefault().Clone();
-                minField.SourceQueryField.Expression = minmaxField.FirstOrDefault().BuildAggregateFunction(FunctionType.Min);
+                minField.SourceQueryField.Expression = minmaxField.FirstOrDefault().BuildAggregateFunction(FunctionType.MIN);
                 var oneArgFunc = (OneArgFunctionInfo)minField.SourceQueryField.Expression.Expression;
                 var fieldArgInf = (FieldReferenceInfo)oneArgFunc.Arg1.Expression;
                 fieldArgInf.TableId = null;
@@ -174,7 +174,7 @@ namespace Syncfusion.Dashboard.Service.Base
                             // matching pair's image is added, so icons holds at most one entry per
                             // range, in range order.
                             var images = item.Select(j => j.PropertyColorPair.Where(k => k.Image != null &&
-                        k.Image.ImageType == ImageType.FontAwesome)).ToList();
+                        k.Image.ImageType == ImageType.Icon)).ToList();
                             foreach (var img in images)
                             {
                                 if (img.Any())

@@ -18,7 +18,8 @@ namespace Syncfusion.Dashboard.Service.Base
     using Syncfusion.Dashboard.Web.Serialization.Data;
     using Core.DataSources;
     using Core.Exceptions;
-    using CoreHelpers;
+    using Syncfusion.Dashboard.CoreHelpers;
+    using Syncfusion.Dashboard.Core.JsonRepository;
     using Core.Connection;
     using SffDataSource = Core.DataSources.DataSource;
     using DataSource = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.DataSource;
@@ -31,7 +32,7 @@ namespace Syncfusion.Dashboard.Service.Base
     {
         #region public methods
 
-        public async Task<object> ProcessDesignerRequest(Dictionary<string, object> jsonResult, string clientID, HttpPostedFile httpPostedFile, DashboardDesignerHelper designer)
+        public async Task<object> ProcessDesignerRequest(Dictionary<string, object> jsonResult, string clientID, HttpPostedFile httpPostedFile, IDashboardDesignerController designer)
         {
             object designerResult = new object();
             DashboardDesignerHelper.designerInstance = designer;
@@ -125,7 +126,7 @@ namespace Syncfusion.Dashboard.Service.Base
                               List<FieldInfo> dateColumnInfo = Newtonsoft.Json.JsonConvert.DeserializeObject<List<FieldInfo>>(dateInfo);
                               if (dateColumnInfo != null && dateColumnInfo.Count > 0)
                               {
-                                  dateColumnInfo.First().DateTimeFormat = DateTimeFormat.DateOnly;
+                                  dateColumnInfo.First().DateTimeFormat = DateTimeFormat.Date;
 
                                   if (jsonResult.ContainsKey("dateRangeType") && "QueryFilter" == jsonResult["dateRangeType"].ToString())
                                   {
@@ -257,7 +258,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         {
                             foreach (var field in fieldInfo)
                             {
-                                if (field.FieldType == FieldType.Numeric)
+                                if (field.FieldType == FieldType.Measures)
                                 {
                                     field.MeasureFormatting = widgetInfo.FirstOrDefault().ControlType == "RangeSlider" && field.DateTimeFormat == DateTimeFormat.None ? field.MeasureFormatting : null;
                                 }
@@ -565,9 +566,9 @@ namespace Syncfusion.Dashboard.Service.Base
 
                           if (jsonResult.ContainsKey("ReconnectWithRetainSchema"))
                           {
-                                    if (dataSource?.ConnectionProperties?.DataProviderType == ProviderType.SyncfusionFile
-                                        || dataSource?.ConnectionProperties?.DataProviderType == ProviderType.SyncfusionExcel
-                                        || dataSource?.ConnectionProperties?.DataProviderType == ProviderType.SyncfusionParquet
+                                    if (dataSource?.ConnectionProperties?.DataProviderType == ProviderType.File
+                                        || dataSource?.ConnectionProperties?.DataProviderType == ProviderType.Excel
+                                        || dataSource?.ConnectionProperties?.DataProviderType == ProviderType.Parquet
                                         || dataSource?.Provider?.ToLowerInvariant() == "file"
                                         || dataSource?.Provider?.ToLowerInvariant() == "web"
                                         || dataSource?.ConnectionProperties?.DataProviderType.ToString().ToLowerInvariant() == "salesforce"
@@ -631,7 +632,7 @@ namespace Syncfusion.Dashboard.Service.Base
                           ConnectionBase currentConnection = this.DashboardObject.Connections.FirstOrDefault(i => i.Id.Equals(requiredDS?.Id));
 
                           string errorDetails = string.Empty;
-                          bool isFileConnection = dataSource?.ConnectionProperties?.DataProviderType == ProviderType.SyncfusionParquet || dataSource?.Provider?.ToLowerInvariant() == "mongodb" || dataSource?.ConnectionProperties?.DataProviderType == ProviderType.SyncfusionFile || dataSource?.ConnectionProperties?.DataProviderType == ProviderType.SyncfusionExcel || dataSource?.Provider?.ToLowerInvariant() == "file" || dataSource?.Provider?.ToLowerInvariant() == "web" || dataSource?.ConnectionProperties?.DataProviderType == ProviderType.SyncfusionWeb || dataSource?.Provider?.ToLowerInvariant() == "salesforce";
+                          bool isFileConnection = dataSource?.ConnectionProperties?.DataProviderType == ProviderType.Parquet || dataSource?.Provider?.ToLowerInvariant() == "mongodb" || dataSource?.ConnectionProperties?.DataProviderType == ProviderType.File || dataSource?.ConnectionProperties?.DataProviderType == ProviderType.Excel || dataSource?.Provider?.ToLowerInvariant() == "file" || dataSource?.Provider?.ToLowerInvariant() == "web" || dataSource?.ConnectionProperties?.DataProviderType == ProviderType.WEB || dataSource?.Provider?.ToLowerInvariant() == "salesforce";
                           bool isConnected = (dataSource.Mode?.Equals("Extract") ?? false) || dataSource.ExtractionParams?.ExtractionModeDetails != null;
                           var schema = !isConnected ? currentConnection?.GetSchemaAsync(viewType, null, true)?.Result : currentConnection?.GetSchemaAsync(null, null, false)?.Result;
                           object treeViewSchema = (isConnected || isFileConnection) ? this.GetSharedTablesOnLoad(jsonResult, requiredDS?.Tables.Where(i => i.IsShared).ToList(), schema?.Categories) : null;
@@ -785,9 +786,9 @@ namespace Syncfusion.Dashboard.Service.Base
                           SffDataSource requiredDS = this.DashboardObject.DataSources.Get(requiredDSId);
                           string codeView = jsonResult["codeView"].ToString();
 
-                          if (datasourceObj?.Provider.ToLowerInvariant() == ProviderType.SyncfusionFile.ToString().ToLowerInvariant()
-                              || datasourceObj?.Provider.ToLowerInvariant() == ProviderType.SyncfusionExcel.ToString().ToLowerInvariant()
-                              || datasourceObj?.Provider.ToLowerInvariant() == ProviderType.SyncfusionParquet.ToString().ToLowerInvariant()
+                          if (datasourceObj?.Provider.ToLowerInvariant() == ProviderType.File.ToString().ToLowerInvariant()
+                              || datasourceObj?.Provider.ToLowerInvariant() == ProviderType.Excel.ToString().ToLowerInvariant()
+                              || datasourceObj?.Provider.ToLowerInvariant() == ProviderType.Parquet.ToString().ToLowerInvariant()
                               || datasourceObj?.Provider.ToLowerInvariant() == "salesforce")
                           {
                               return this.FileTypeReconnect(jsonResult, datasourceObj, requiredDSId, codeView, coreConfigHelper);
@@ -809,7 +810,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         UpdateJalritiaExtension(datasetId, jsonResult);
                         dataSet?.TableRelations?.Clear();
                         // to disable the visibility of columns on adding new table in jalritia
-                        if (jsonResult["tableSchema"].ToString() == ProviderType.SyncfusionOdata.ToString())
+                        if (jsonResult["tableSchema"].ToString() == ProviderType.OData.ToString())
                         {
                             dataSet?.Tables?.FirstOrDefault(i => i.Id == tableID)?.Fields.ForEach(field =>
                             {
@@ -833,7 +834,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         string datasetName = jsonResult["dataSetName"].ToString();
                         string datasetId = jsonResult["dataSetId"].ToString();
                         string tableID = jsonResult["tableId"].ToString();
-                        bool isJalritiaConnection = jsonResult["tableSchema"].ToString() == ProviderType.SyncfusionOdata.ToString();
+                        bool isJalritiaConnection = jsonResult["tableSchema"].ToString() == ProviderType.OData.ToString();
                         bool isColVisible = jsonResult["isNewTable"].ToString() == "True" & isJalritiaConnection ? false : true;
                         SffDataSource dataSet = this.DashboardObject.DataSources.Get(datasetId) ?? new SffDataSource(this.DashboardObject) { Id = datasetId, Name = datasetName };
                         dataSet = this.GetSchemaFields(true, jsonResult, dataSet);
@@ -846,7 +847,7 @@ namespace Syncfusion.Dashboard.Service.Base
                                 {
                                     ColumnName = column.Name,
                                     AliasName = column.SourceQueryField.Alias,
-                                    DataType = column.Type.Name,
+                                    DataType = column.Type.Type.ToString(),
                                     Visibility = isColVisible ? column.IsVisible : false,
                                     Id = column.Id,
                                     sourceTableId = column.SourceQueryField.TableId
@@ -862,9 +863,9 @@ namespace Syncfusion.Dashboard.Service.Base
                                 {
                                     ColumnName = column.Name,
                                     AliasName = column.SourceQueryField.Alias,
-                                    DataType = column.Type.Name,
+                                    DataType = column.Type.Type.ToString(),
                                     Visibility = isColVisible ? column.IsVisible : false,
-                                    Id = column.Expression != null ? column.FullId : column.Id,
+                                    Id = column is DataSourceExpressionField ? column.FullId : column.Id,
                                     sourceTableId = column.SourceQueryField.TableId
                                 }));
                             }
@@ -874,7 +875,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         {
                             ColumnName = fields.Name,
                             AliasName = fields.Name,
-                            DataType = fields.Expression.Type.Name,
+                            DataType = fields.Type.Type.ToString(),
                             Visibility = fields.IsVisible,
                             Id = fields.FullId,
                             sourceTableId = fields.SourceQueryField.TableId
@@ -1256,7 +1257,7 @@ namespace Syncfusion.Dashboard.Service.Base
             catch (DashboardException ex)
             {
                 BaseLogHandler.LogError(ex.Message, true, ex, System.Reflection.MethodBase.GetCurrentMethod());
-                designerResult = new { HasError = true, Message = "Sf_Exception - " + (ex.ErrorCode == DashboardErrorCode.InternalError ? Core.Properties.Resources.Err_InternalError : ex.ToString()), ExceptionMessage = ex.Message };
+                designerResult = new { HasError = true, Message = "Sf_Exception - " + (ex.ErrorCode == DashboardErrorCode.ApplicationError ? Core.Properties.Resources.Err_InternalError : ex.ToString()), ExceptionMessage = ex.Message };
             }
             catch (Exception ex)
             {

@@ -1,3 +1,4 @@
+using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -5,7 +6,6 @@ using System.Threading.Tasks;
 using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.AutoRefreshConfiguration;
 using Syncfusion.Dashboard.Service.Base.Models;
-using Syncfusion.Dashboard.Web.Serialization.DOM.Data;
 using Syncfusion.Dashboard.Web.Serialization.Utility;
 namespace Syncfusion.Dashboard.Service.Base
 {
@@ -35,7 +35,7 @@ namespace Syncfusion.Dashboard.Service.Base
                     this.DashboardObject.ParameterColumns.Clear();
                     if ((dashboardPropertModel.ParameterColumns?.Count > 0))
                     {
-                        foreach (Web.Serialization.DOM.Model.Data.ParameterColumn parameterColumn in dashboardPropertModel.ParameterColumns)
+                        foreach (Web.Serialization.Model.DOM.Data.ParameterColumn parameterColumn in dashboardPropertModel.ParameterColumns)
                         {
                             ItemCollection<Core.DataSources.ParameterColumnItem> serializedColumnItems = SerializeParameterColumn(parameterColumn.ColumnList);
                             // Each column gets a new Guid, so column Ids change on every

@@ -12,19 +12,7 @@ using System.Collections.Generic;
 using System.Web;
 using Npgsql;
 using Syncfusion.Dashboard.Core;
-using Syncfusion.Dashboard.Core.Filters;
-using Syncfusion.Dashboard.Core.Repository.Json;
-using Syncfusion.Dashboard.Core.Repository.Xml;
-using Syncfusion.Dashboard.Json.Base.Common;
-using Syncfusion.Dashboard.Json.Base.Common.DataSource;
-using Syncfusion.Dashboard.Json.Base.Common.Widget;
-using Syncfusion.Dashboard.Json.Base.Common.Widget.WidgetConfigurationObject;
-using Syncfusion.Dashboard.Json.Base.Common.Widget.WidgetData;
-using Syncfusion.Dashboard.Json.Base.Common.Widget.WidgetData.Metrics;
-using Syncfusion.Dashboard.Json.Base.HandshakeData;
-using Syncfusion.Dashboard.Json.Base.Requests;
 using Syncfusion.Dashboard.Service.Base.CoreHelpers;
-using Syncfusion.Dashboard.Service.Base.Helpers;
 using Syncfusion.Dashboard.Service.Base.Implementation.Model;
 using Syncfusion.Dashboard.Web.Data.Handler;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers;
@@ -33,42 +21,18 @@ using Syncfusion.Dashboard.Web.Data.Handler.Model;
 using Syncfusion.Dashboard.Web.Serialization;
 using Syncfusion.Dashboard.Web.Serialization.Utility;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources;
-using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Connection;
-using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Google_Analytics;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data;
-using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data.WidgetData;
-using Syncfusion.Dashboard.Json.Base.Common.Paid_Services;
-using Syncfusion.Dashboard.Json.Base.Common.Publish;
-using Syncfusion.Dashboard.Json.Base.Databases.Common;
-using Syncfusion.Dashboard.Json.Base.Core.Query;
 using Syncfusion.Dashboard.Json.Base.Google_Analytics;
 using Syncfusion.Dashboard.Web.OAuth.Model;
 using System.Web.Script.Serialization;
 using Syncfusion.Dashboard.Core.Exceptions;
-using Syncfusion.Dashboard.Json.Base.Jalritia;
 using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.DataSources;
-using Syncfusion.Dashboard.Core.DataSources.Base;
-using Syncfusion.Dashboard.Json.Base.Azure.SQL;
-using Syncfusion.Dashboard.Json.Base.Logger;
-using Syncfusion.Dashboard.Json.Base.Postgresql;
-using Syncfusion.Dashboard.JsonData.Base;
-using Syncfusion.Dashboard.Web.Data.Handler.Util;
-using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Postgresql;
-using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.SyncfusionEssentials;
 using Syncfusion.Server.Base.Encryption;
-using Syncfusion.Dashboard.Compression.Base.Constants;
-using Syncfusion.Dashboard.JsonData.Base.RESTful;
-using Syncfusion.Dashboard.Json.Base.RESTful;
 using Syncfusion.Dashboard.Web.OAuth;
 using Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters;
-using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.SharePoint;
-using Syncfusion.Dashboard.Core.WidgetSetting.Models;
-using Syncfusion.Dashboard.Json.Base.Core.DataSource;
-using Syncfusion.Dashboard.Json.Base.Security;
 using Syncfusion.Dashboard.Service.Base.Implementation.Helpers;
-using Syncfusion.Dashboard.Sql.Extraction.Extractors;
-using Syncfusion.Dashboard.Designer.Extensions.StringExtensions;
+using Syncfusion.Dashboard.Web.Data.Handler.Util;
 using DataSource = Syncfusion.Dashboard.Core.DataSources.DataSource;
 using DataSourceModel = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.DataSource;
 using JsonConverter = Syncfusion.Dashboard.Web.Serialization.Utility.JsonConverter;
@@ -300,7 +264,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         apiIntermDbConnData.Data = new ApiIntermediateDBSettings()
                         {
                             ConnectionString =
-                                TokenCryptography.DoEncryption(GetConnectionStringOfPortablePostgreSQLDatabase(), EncryptionKeyLength.SecureKey)
+                                TokenCryptography.DoEncryption(GetConnectionStringOfPortablePostgreSQLDatabase(), EncryptionKeyLength.HashSize256)
 
                         };
                     }
@@ -317,7 +281,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         }
                     }
                     // Get Lookuptable entry with necessary schedule details
-                    var dsMeatadataFromLookupTable = GetDSMetadataFromLookupTable(ds.Id, new TokenCryptography().Decrypt((apiIntermDbConnData.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.SecureKey));
+                    var dsMeatadataFromLookupTable = GetDSMetadataFromLookupTable(ds.Id, new TokenCryptography().Decrypt((apiIntermDbConnData.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256));
 
                     // publish the syds file to the server
                     var response = PublishDataSourceToServer(contents, name, description, ds, dsMeatadataFromLookupTable?.DataSourceId ?? ds.PublishId, dsMeatadataFromLookupTable?.ScheduleId, isConnection);
@@ -335,12 +299,12 @@ namespace Syncfusion.Dashboard.Service.Base
                         {
                             connStrBuilder = new ConnectionStringBuilder
                             {
-                                TargetConnectionType = ConnectionType.Postgresql,
+                                TargetConnectionType = ConnectionType.PostgreSql,
                                 ConnectionParametersInfo = new ConnectionParametersInfo()
                                 {
                                     PostgreSqlConnectParameters = new PostgreSqlConnectParameters()
                                     {
-                                        ConnectionStringBuilder = new NpgsqlConnectionStringBuilder(new TokenCryptography().Decrypt((apiIntermDbConnData.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.SecureKey))
+                                        ConnectionStringBuilder = new NpgsqlConnectionStringBuilder(new TokenCryptography().Decrypt((apiIntermDbConnData.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256))
                                     }
                                 }
                             };
@@ -350,12 +314,12 @@ namespace Syncfusion.Dashboard.Service.Base
                             // Any type other than PostgreSQL is treated as SQL Server.
                             connStrBuilder = new ConnectionStringBuilder
                             {
-                                TargetConnectionType = ConnectionType.SqlConnection,
+                                TargetConnectionType = ConnectionType.SqlServer,
                                 ConnectionParametersInfo = new ConnectionParametersInfo()
                                 {
                                     SqlConnectionParameters = new SqlConnectionParameters()
                                     {
-                                        ConnectionStringBuilder = new SqlConnectionStringBuilder(new TokenCryptography().Decrypt((apiIntermDbConnData.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.SecureKey))
+                                        ConnectionStringBuilder = new SqlConnectionStringBuilder(new TokenCryptography().Decrypt((apiIntermDbConnData.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256))
                                     }
                                 }
                             };
@@ -588,7 +552,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 OAuthProviderType oAuthProvider = OAuthProviderType.Salesforce;
                 // Without a signed-in user the OAuth data is looked up for user id "-1".
                 var userData = GetOAuthUserDataForProvider(oAuthProvider.ToString(), UserData?.UserId ?? "-1", "salesforce", (string)jsonObj["serviceId"],
-                                    new TokenCryptography().Decrypt((apiIntermDbConnData.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.SecureKey));
+                                    new TokenCryptography().Decrypt((apiIntermDbConnData.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256));
                 SalesForceDataSourceHelper salesforceHelper = new SalesForceDataSourceHelper(userData);
                 return salesforceHelper.LoadSalesForceFieldsFromObjects(Convert.ToString(jsonObj["objectId"]));
             }
@@ -615,7 +579,7 @@ namespace Syncfusion.Dashboard.Service.Base
             {
                 // Encrypted and then decrypted below, so both paths go through the same decryption
                 // step.
-                connection.Data = new ApiIntermediateDBSettings() { ConnectionString = TokenCryptography.DoEncryption(GetConnectionStringOfPortablePostgreSQLDatabase(), EncryptionKeyLength.SecureKey) };
+                connection.Data = new ApiIntermediateDBSettings() { ConnectionString = TokenCryptography.DoEncryption(GetConnectionStringOfPortablePostgreSQLDatabase(), EncryptionKeyLength.HashSize256) };
             }
             else
             {
@@ -627,7 +591,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 }
             }
 
-            var token = new TokenCryptography().Decrypt((connection.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.SecureKey);
+            var token = new TokenCryptography().Decrypt((connection.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
 
             return token;
         }
@@ -655,7 +619,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 // The serviceId value is cast with (string), so a non-string value throws
                 // InvalidCastException, which is caught below.
                 var userData = GetOAuthUserDataForProvider(oAuthProvider.ToString(), UserData?.UserId ?? "-1", "salesforce", (string)jsonObj["serviceId"],
-                    new TokenCryptography().Decrypt((apiIntermDbConnData.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.SecureKey));
+                    new TokenCryptography().Decrypt((apiIntermDbConnData.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256));
 
                 SalesForceDataSourceHelper salesforceHelper = new SalesForceDataSourceHelper(userData);
                 return salesforceHelper.LoadSalesForceObjectsFromAccount();
@@ -727,7 +691,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         // UTC time.
                         SaveWidgetInfo(_dbrdTypeSerializer.Serialize((List<object>)info.Widgets), id, dt.ToString("yyyy-MM-dd\'T\'HH:mm:ss.FFFK"));
                     }
-                    else if (key == DashboardInfoType.Filters)
+                    else if (key == DashboardInfoType.MasterFilterInfo)
                     {
                         info.MasterFilterInfo = data[key] as Settings;
                         SaveFilterInfo(_dbrdTypeSerializer.Serialize(info.MasterFilterInfo), id, dt.ToString("yyyy-MM-dd\'T\'HH:mm:ss.FFFK"));
@@ -736,7 +700,7 @@ namespace Syncfusion.Dashboard.Service.Base
                     {
                         info.UnSupportedElements = data[key] as List<UnSupportedElements>;
                     }
-                    else if (key == DashboardInfoType.Dashboard)
+                    else if (key == DashboardInfoType.Container)
                     {
                         var container = (data[key] as DashboardContainer);
                         // Shared data source permissions and publish ids are only looked up when a
@@ -800,7 +764,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 {
                     // The exception object is created only for its constructor's logging and is
                     // not thrown; the original exception is rethrown, which stops the loop.
-                    new DashboardException(DashboardErrorCode.DashboardInitialization, e.ToString(), true, e, MethodBase.GetCurrentMethod());
+                    new DashboardException(DashboardErrorCode.DS_DashboardServiceLoad, e.ToString(), true, e, MethodBase.GetCurrentMethod());
                     throw;
                 }
             }

@@ -1,12 +1,14 @@
+using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.DataSources;
-using Syncfusion.Dashboard.Web.Serialization.DOM.Data;
 using Syncfusion.Dashboard.Web.Serialization.Helpers;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using OAuthConnectionData = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.OAuthConnectionData;
+using SalesForceModel = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.SalesForceModel;
 
 namespace Syncfusion.Dashboard.Service.Base
 {
@@ -23,15 +25,15 @@ namespace Syncfusion.Dashboard.Service.Base
             DashboardProperties dashProps = new DashboardProperties() { Name = container.Name, EnableComments = container.EnableComment, Description = container.Description };
             if (container.ParameterColumns?.Count > 0)
             {
-                dashProps.ParameterColumns = new List<Web.Serialization.DOM.Model.Data.ParameterColumn>();
+                dashProps.ParameterColumns = new List<Web.Serialization.Model.DOM.Data.ParameterColumn>();
                 foreach (Core.DataSources.ParameterColumn item in container.ParameterColumns)
                 {
-                    Web.Serialization.DOM.Model.Data.ParameterColumn param = new Web.Serialization.DOM.Model.Data.ParameterColumn();
+                    Web.Serialization.Model.DOM.Data.ParameterColumn param = new Web.Serialization.Model.DOM.Data.ParameterColumn();
                     param.DatasourceId = item.DatasourceId;
-                    param.ColumnList = new List<Web.Serialization.DOM.Model.Data.ParameterColumnItem>();
+                    param.ColumnList = new List<Web.Serialization.Model.DOM.Data.ParameterColumnItem>();
                     foreach (Core.DataSources.ParameterColumnItem i in item.ColumnList)
                     {
-                        Web.Serialization.DOM.Model.Data.ParameterColumnItem paramItem = new Web.Serialization.DOM.Model.Data.ParameterColumnItem
+                        Web.Serialization.Model.DOM.Data.ParameterColumnItem paramItem = new Web.Serialization.Model.DOM.Data.ParameterColumnItem
                         {
                             ColumnName = i.ColumnName,
                             ColumnType = i.ColumnType.ToColumnTypeDOM(),
@@ -416,12 +418,12 @@ namespace Syncfusion.Dashboard.Service.Base
         /// </summary>
         private Web.Serialization.Model.DataSources.Common.WebRequestBodyType GetWebRequestBodyType(Syncfusion.Dashboard.Base.Serialization.WebRequestBodyType bodyType)
         {
-            var webreqbody = Web.Serialization.Model.DataSources.Common.WebRequestBodyType.style;
+            var webreqbody = Web.Serialization.Model.DataSources.Common.WebRequestBodyType.Parameters;
             switch (bodyType)
             {
-                case Syncfusion.Dashboard.Base.Serialization.WebRequestBodyType.style: webreqbody = Web.Serialization.Model.DataSources.Common.WebRequestBodyType.style;
+                case Syncfusion.Dashboard.Base.Serialization.WebRequestBodyType.Parameters: webreqbody = Web.Serialization.Model.DataSources.Common.WebRequestBodyType.Parameters;
                     break;
-                case Syncfusion.Dashboard.Base.Serialization.WebRequestBodyType.JSON: webreqbody = Web.Serialization.Model.DataSources.Common.WebRequestBodyType.JSON;
+                case Syncfusion.Dashboard.Base.Serialization.WebRequestBodyType.Raw: webreqbody = Web.Serialization.Model.DataSources.Common.WebRequestBodyType.Raw;
                     break;
             }            
             return webreqbody;
@@ -464,12 +466,12 @@ namespace Syncfusion.Dashboard.Service.Base
         /// </summary>
         private Web.Serialization.Model.DataSources.Common.DataFormat GetDateFormat(Syncfusion.Dashboard.Base.Serialization.DataFormat dateFormat)
         {
-            var dataFormat = Web.Serialization.Model.DataSources.Common.DataFormat.JSON;
+            var dataFormat = Web.Serialization.Model.DataSources.Common.DataFormat.Json;
             switch (dateFormat)
             {
-                case Syncfusion.Dashboard.Base.Serialization.DataFormat.JSON: dataFormat = Web.Serialization.Model.DataSources.Common.DataFormat.JSON;
+                case Syncfusion.Dashboard.Base.Serialization.DataFormat.Json: dataFormat = Web.Serialization.Model.DataSources.Common.DataFormat.Json;
                     break;
-                case Syncfusion.Dashboard.Base.Serialization.DataFormat.XML: dataFormat = Web.Serialization.Model.DataSources.Common.DataFormat.XML;
+                case Syncfusion.Dashboard.Base.Serialization.DataFormat.Xml: dataFormat = Web.Serialization.Model.DataSources.Common.DataFormat.Xml;
                     break;
             }
             return dataFormat;
@@ -480,12 +482,12 @@ namespace Syncfusion.Dashboard.Service.Base
         /// </summary>
         private Web.Serialization.Model.DataSources.Common.MethodType GetMethodType(Syncfusion.Dashboard.Base.Serialization.MethodType method)
         {
-            var methodType = Web.Serialization.Model.DataSources.Common.MethodType.GET;
+            var methodType = Web.Serialization.Model.DataSources.Common.MethodType.Get;
             switch (method)
             {
-                case Syncfusion.Dashboard.Base.Serialization.MethodType.GET: methodType = Web.Serialization.Model.DataSources.Common.MethodType.GET;
+                case Syncfusion.Dashboard.Base.Serialization.MethodType.Get: methodType = Web.Serialization.Model.DataSources.Common.MethodType.Get;
                     break;
-                case Syncfusion.Dashboard.Base.Serialization.MethodType.POST: methodType = Web.Serialization.Model.DataSources.Common.MethodType.POST;
+                case Syncfusion.Dashboard.Base.Serialization.MethodType.Post: methodType = Web.Serialization.Model.DataSources.Common.MethodType.Post;
                     break;
             }
             return methodType;

@@ -33,7 +33,7 @@ namespace Syncfusion.Dashboard.Service.Base
         /// Builds the designer's parameter collection from saved parameter columns. Each item gets
         /// a fresh Guid id, so ids are not stable across calls. The input list must not be null.
         /// </summary>
-        public ItemCollection<ParameterColumnItem> SerializeParameterColumn(List<Syncfusion.Dashboard.Web.Serialization.DOM.Model.Data.ParameterColumnItem> parameterItem)
+        public ItemCollection<ParameterColumnItem> SerializeParameterColumn(List<Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data.ParameterColumnItem> parameterItem)
         {
             // The collection has no parent and uses the localized "Parameter" label as its name.
             ItemCollection<ParameterColumnItem> params1 = new ItemCollection<ParameterColumnItem>(null, Core.Properties.Resources.DataSource_LabelParameter, DashboardObject);
@@ -42,7 +42,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 ParameterColumnItem item = new ParameterColumnItem(DashboardObject)
                 {
                     Id = Guid.NewGuid().ToString(),
-                    DateFormat = pitem.DateFormat.ConvertToFunctionType(),
+                    DateFormat = SchemaExtensions.ConvertToFunctionType(pitem.DateFormat),
                     SummaryType = pitem.SummaryType.ToFuntionTypeDOM(),
                     ColumnName = pitem.ColumnName,
                     ColumnType = pitem.ColumnType.ToColumnFunctionType(),
@@ -76,7 +76,7 @@ namespace Syncfusion.Dashboard.Service.Base
             filterSchemaInfoViewModel.OperatorTypeEnum = andorElement.First().Operator == AndOrOperator.Or ? OperatorType.Or : OperatorType.And;
             switch (type)
             {
-                case FunctionType.Dimension:
+                case FunctionType.DIMENSION:
                     {
                         var filter = andorElement.First();
                         // Only an element with no column info is treated as a plain value filter.
@@ -96,7 +96,7 @@ namespace Syncfusion.Dashboard.Service.Base
 
                                 // An IsNull operator is shown as EqualTo, and any other operator
                                 // as GreaterThan.
-                                filterSchemaInfoViewModel.MeasureFilterSchemaInfo.MeasureFilterConditionEnum = filter.Element.Operator == FunctionType.IsNull ? MeasureFilterCondition.EqualTo : MeasureFilterCondition.GreaterThan;
+                                filterSchemaInfoViewModel.MeasureFilterSchemaInfo.MeasureFilterConditionEnum = filter.Element.Operator == FunctionType.ISNULL ? MeasureFilterCondition.Equals : MeasureFilterCondition.GreaterThan;
 
                                 filterSchemaInfoViewModel.MeasureFilterSchemaInfo.FilterValues = nullFilterValues;
                             }
@@ -112,7 +112,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         }
                     }
                     break;
-                case FunctionType.TopN:
+                case FunctionType.TOP:
                     {
                         // A TopN-category field can hold one plain value filter and one top-N
                         // condition side by side. This picks the value filter by skipping the
@@ -131,7 +131,7 @@ namespace Syncfusion.Dashboard.Service.Base
                                 DimensionFilterConditionEnum = GetDimensionFilterCondition(filter.Element.Operator),
                                 IsCheckAll = filter.Element.Value != null ? false : true,
                                 FilterValues = filter.Element.Value.Value.Split(',').ToList(),
-                                IsInclude = filter.Element.Operator == FunctionType.Include ? true : false
+                                IsInclude = filter.Element.Operator == FunctionType.IN ? true : false
                             };
                         }
                         else
@@ -143,7 +143,7 @@ namespace Syncfusion.Dashboard.Service.Base
                             {
                                 ColumnName = sourceField.Name,
                                 ColumnId = sourceField.Id,
-                                DimensionFilterConditionEnum = DimensionFilterCondition.In,
+                                DimensionFilterConditionEnum = DimensionFilterCondition.Inclusion,
                                 IsCheckAll = true,
                                 FilterValues = null,
                                 IsInclude = true
@@ -161,7 +161,7 @@ namespace Syncfusion.Dashboard.Service.Base
                             {
                                 ColumnId = topNAndOrFilter.Element.ColumnInfo?.Id,
                                 ColumnName = topNAndOrFilter.Element.ColumnInfo?.Name,
-                                TopNConditionEnum = topNAndOrFilter.Element.Order == QueryOrder.Descending ? TopNCondition.Top : TopNCondition.Bottom,
+                                TopNConditionEnum = topNAndOrFilter.Element.Order == QueryOrder.Desc ? TopNCondition.Top : TopNCondition.Bottom,
                                 NumberOfItems = topNAndOrFilter.Element.Rank,
                                 IsFormatAppliedForDateField = topNAndOrFilter.Element.ColumnInfo.IsFormat
                             };
@@ -190,13 +190,13 @@ namespace Syncfusion.Dashboard.Service.Base
                                 }
                                 else
                                 {
-                                    filterSchemaInfoViewModel.DimensionFilterSchemaInfo.TopNFilterConditionInfo.SummaryTypeEnum = SummaryType.Count;
+                                    filterSchemaInfoViewModel.DimensionFilterSchemaInfo.TopNFilterConditionInfo.SummaryTypeEnum = SummaryType.COUNT;
                                 }
                             }
                         }
                         break;
                     }
-                case FunctionType.Date:
+                case FunctionType.DATE:
                     {
                         var filter = andorElement.FirstOrDefault(i => i.Element.FilterType != FunctionType.TopNFilterFromAFilter);
                         // The raw value is split on commas before formatting. A Between date
@@ -215,30 +215,30 @@ namespace Syncfusion.Dashboard.Service.Base
                                 DateAndTimeFormatConditionEnum = GetDateTimeCondition(filter.Element.Format),
                                 IsCheckAll = string.IsNullOrEmpty(filter.Element.Value.Value) ? true : false,
                                 FilterValues = GetDateFilterValues(filter.Element.Format, selectedValues),
-                                IsInclude = filter.Element.Operator == FunctionType.Include ? true : false
+                                IsInclude = filter.Element.Operator == FunctionType.IN ? true : false
 
                             };
                             // The start/end date settings apply only when the filter groups by
                             // full date, not by year, month or another part.
-                            if (filter.Element.Format == FunctionType.Date)
+                            if (filter.Element.Format == FunctionType.DATE)
                             {
                                 switch (filter.Element.Operator)
                                 {
                                     // The saved operator is mapped to the designer's date option.
                                     // LessThanOrEqual becomes a start-date option and NotEqualTo
                                     // an end-date option, as the code pairs them.
-                                    case FunctionType.LessThanOrEqual:
+                                    case FunctionType.LESSOREQUALS:
                                         filterSchemaInfoViewModel.DateFilterSchemaInfo.DateFormatInfo.DateFormatConditionEnum = DateFormatOption.StartDate;
                                         filterSchemaInfoViewModel.DateFilterSchemaInfo.DateFormatInfo.StartDate = selectedValues[0];
                                         break;
-                                    case FunctionType.NotEqualTo:
+                                    case FunctionType.NOTEQUALS:
                                         filterSchemaInfoViewModel.DateFilterSchemaInfo.DateFormatInfo.DateFormatConditionEnum = DateFormatOption.EndDate;
                                         filterSchemaInfoViewModel.DateFilterSchemaInfo.DateFormatInfo.EndDate = selectedValues[0];
                                         break;
                                     // Between needs at least two comma-separated values, because
                                     // both selectedValues[0] and selectedValues[1] are read.
-                                    case FunctionType.Between:
-                                        filterSchemaInfoViewModel.DateFilterSchemaInfo.DateFormatInfo.DateFormatConditionEnum = DateFormatOption.Between;
+                                    case FunctionType.BETWEEN:
+                                        filterSchemaInfoViewModel.DateFilterSchemaInfo.DateFormatInfo.DateFormatConditionEnum = DateFormatOption.Range;
                                         filterSchemaInfoViewModel.DateFilterSchemaInfo.DateFormatInfo.StartDate = selectedValues[0];
                                         filterSchemaInfoViewModel.DateFilterSchemaInfo.DateFormatInfo.EndDate = selectedValues[1];
                                         break;
@@ -275,7 +275,7 @@ namespace Syncfusion.Dashboard.Service.Base
                             {
                                 ColumnId = topNAndOrFilter.Element.ColumnInfo?.Id,
                                 ColumnName = topNAndOrFilter.Element.ColumnInfo?.Name,
-                                TopNConditionEnum = topNAndOrFilter.Element.Order == QueryOrder.Descending ? TopNCondition.Top : TopNCondition.Bottom,
+                                TopNConditionEnum = topNAndOrFilter.Element.Order == QueryOrder.Desc ? TopNCondition.Top : TopNCondition.Bottom,
                                 NumberOfItems = topNAndOrFilter.Element.Rank,
                                 IsFormatAppliedForDateField = topNAndOrFilter.Element.ColumnInfo.IsFormat
                             };
@@ -296,13 +296,13 @@ namespace Syncfusion.Dashboard.Service.Base
                             }
                             else
                             {
-                                filterSchemaInfoViewModel.DateFilterSchemaInfo.TopNFilterConditionInfo.SummaryTypeEnum = SummaryType.Count;
+                                filterSchemaInfoViewModel.DateFilterSchemaInfo.TopNFilterConditionInfo.SummaryTypeEnum = SummaryType.COUNT;
                             }
                         }
 
                         break;
                     }
-                case FunctionType.Boolean:
+                case FunctionType.BOOLEAN:
                     var boolFilter = andorElement.First();
                     // Boolean values are read only when the first element has no column of its
                     // own. An element with a column is a top-N condition, not a value list.
@@ -331,7 +331,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         {
                             ColumnId = booleantopNAndOrFilter.Element.ColumnInfo?.Id,
                             ColumnName = booleantopNAndOrFilter.Element.ColumnInfo?.Name,
-                            TopNConditionEnum = booleantopNAndOrFilter.Element.Order == QueryOrder.Descending ? TopNCondition.Top : TopNCondition.Bottom,
+                            TopNConditionEnum = booleantopNAndOrFilter.Element.Order == QueryOrder.Desc ? TopNCondition.Top : TopNCondition.Bottom,
                             NumberOfItems = booleantopNAndOrFilter.Element.Rank,
                             IsFormatAppliedForDateField = booleantopNAndOrFilter.Element.ColumnInfo.IsFormat
                         };
@@ -354,7 +354,7 @@ namespace Syncfusion.Dashboard.Service.Base
                             }
                             else
                             {
-                                filterSchemaInfoViewModel.BooleanFilterSchemaInfo.TopNFilterConditionInfo.SummaryTypeEnum = SummaryType.Count;
+                                filterSchemaInfoViewModel.BooleanFilterSchemaInfo.TopNFilterConditionInfo.SummaryTypeEnum = SummaryType.COUNT;
                             }
                         }
                     }
@@ -418,13 +418,13 @@ namespace Syncfusion.Dashboard.Service.Base
         {
             switch (type)
             {
-                case FunctionType.Dimension:
+                case FunctionType.DIMENSION:
                     return InitialFilterType.Measure;
-                case FunctionType.TopN:
+                case FunctionType.TOP:
                     return InitialFilterType.Dimension;
-                case FunctionType.Date:
+                case FunctionType.DATE:
                     return InitialFilterType.Date;
-                case FunctionType.Boolean:
+                case FunctionType.BOOLEAN:
                     return InitialFilterType.Boolean;
                 default:
                     return InitialFilterType.Measure;
@@ -437,31 +437,31 @@ namespace Syncfusion.Dashboard.Service.Base
         /// </summary>
         private MeasureFilterCondition GetMeasureFilterCondition(FunctionType requiredType)
         {
-            MeasureFilterCondition type = MeasureFilterCondition.EqualTo;
+            MeasureFilterCondition type = MeasureFilterCondition.Equals;
             switch (requiredType)
             {
-                case FunctionType.Equal:
-                    type = MeasureFilterCondition.EqualTo;
+                case FunctionType.ISEQUAL:
+                    type = MeasureFilterCondition.Equals;
                     break;
-                case FunctionType.NotEqualTo:
-                    type = MeasureFilterCondition.NotEqualTo;
+                case FunctionType.NOTEQUALS:
+                    type = MeasureFilterCondition.DoesNotEquals;
                     break;
-                case FunctionType.GreaterThanOrEqual:
+                case FunctionType.GREATEROREQUALS:
                     type = MeasureFilterCondition.GreaterThanOrEqualTo;
                     break;
-                case FunctionType.LessThanOrEqual:
+                case FunctionType.LESSOREQUALS:
                     type = MeasureFilterCondition.LessThanOrEqualTo;
                     break;
-                case FunctionType.LessThan:
+                case FunctionType.LESSTHAN:
                     type = MeasureFilterCondition.LessThan;
                     break;
-                case FunctionType.GreaterThan:
+                case FunctionType.GREATERTHAN:
                     type = MeasureFilterCondition.GreaterThan;
                     break;
-                case FunctionType.Between:
+                case FunctionType.BETWEEN:
                     type = MeasureFilterCondition.Between;
                     break;
-                case FunctionType.NotBetween:
+                case FunctionType.NOTBETWEEN:
                     type = MeasureFilterCondition.NotBetween;
                     break;
             }

@@ -25,6 +25,7 @@ using System.Threading.Tasks;
 using System.Web;
 using Column = Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data.Column;
 using Field = Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data.Field;
+using ProviderType = Syncfusion.Dashboard.Base.Serialization.ProviderType;
 
 namespace Syncfusion.Dashboard.Service.Base
 {
@@ -45,23 +46,23 @@ namespace Syncfusion.Dashboard.Service.Base
             DimensionFilterCondition returnType = DimensionFilterCondition.GreaterThan;
             switch (requiredType)
             {
-                case FunctionType.Equals:
+                case FunctionType.ISEQUAL:
                     returnType = DimensionFilterCondition.Equals;
                     break;
 
-                case FunctionType.GreaterThan:
+                case FunctionType.GREATERTHAN:
                     returnType = DimensionFilterCondition.GreaterThan;
                     break;
 
-                case FunctionType.Like:
-                    returnType = DimensionFilterCondition.Like;
+                case FunctionType.LIKE:
+                    returnType = DimensionFilterCondition.Contains;
                     break;
 
-                case FunctionType.LessThan:
+                case FunctionType.LESSTHAN:
                     returnType = DimensionFilterCondition.LessThan;
                     break;
 
-                case FunctionType.NotEquals:
+                case FunctionType.NOTEQUALS:
                     returnType = DimensionFilterCondition.NotEquals;
                     break;
             }
@@ -78,36 +79,36 @@ namespace Syncfusion.Dashboard.Service.Base
         {
             // Sum is the fallback for every function type not handled below, including
             // non-aggregate types.
-            SummaryType returnType = SummaryType.Sum;
+            SummaryType returnType = SummaryType.SUM;
             switch (requiredType)
             {
-                case FunctionType.Average:
-                    returnType = SummaryType.Average;
+                case FunctionType.AVG:
+                    returnType = SummaryType.AVG;
                     break;
 
-                case FunctionType.Count:
-                    returnType = SummaryType.Count;
+                case FunctionType.COUNT:
+                    returnType = SummaryType.COUNT;
                     break;
 
-                case FunctionType.DistinctCount:
+                case FunctionType.COUNTD:
                     returnType = SummaryType.DistinctCount;
                     break;
 
-                case FunctionType.Max:
-                    returnType = SummaryType.Max;
+                case FunctionType.MAX:
+                    returnType = SummaryType.MAX;
                     break;
 
-                case FunctionType.Min:
-                    returnType = SummaryType.Min;
+                case FunctionType.MIN:
+                    returnType = SummaryType.MIN;
                     break;
 
-                case FunctionType.Sum:
-                    returnType = SummaryType.Sum;
+                case FunctionType.SUM:
+                    returnType = SummaryType.SUM;
                     break;
 
                 // Variance maps to the sample variance, not the population variance.
-                case FunctionType.Variance:
-                    returnType = SummaryType.VarianceSamples;
+                case FunctionType.VAR:
+                    returnType = SummaryType.VAR;
                     break;
             }
 
@@ -128,22 +129,22 @@ namespace Syncfusion.Dashboard.Service.Base
                 switch ((FunctionType)requiredType)
                 {
                     // These date parts all share the plain DateTime format.
-                    case FunctionType.DayAndMonthYear:
-                    case FunctionType.DayYear:
-                    case FunctionType.MonthYear:
-                    case FunctionType.Day:
-                    case FunctionType.Month:
-                    case FunctionType.Weekday:
-                    case FunctionType.Year:
+                    case FunctionType.DAYMONTHYEAR:
+                    case FunctionType.DAYOFYEAR:
+                    case FunctionType.MONTHYEAR:
+                    case FunctionType.DAY:
+                    case FunctionType.MONTH:
+                    case FunctionType.WeekDay:
+                    case FunctionType.YEAR:
                         return DateTimeFormat.DateTime;
 
                     case FunctionType.MonthDay:
                         return DateTimeFormat.MonthAndDay;
 
-                    case FunctionType.DateType:
+                    case FunctionType.DATETIME:
                         return DateTimeFormat.DateTime;
 
-                    case FunctionType.MonthDayAndYear:
+                    case FunctionType.MONTHDAYYEAR:
                         return DateTimeFormat.MonthDayYear;
 
                     case FunctionType.DayOnly:
@@ -173,7 +174,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         return DateTimeFormat.Month;
 
                     case FunctionType.YearOnly:
-                        return DateTimeFormat.YearOnly;
+                        return DateTimeFormat.Year;
 
                     case FunctionType.GeographicalLatitude:
                         return DateTimeFormat.Latitude;
@@ -184,10 +185,10 @@ namespace Syncfusion.Dashboard.Service.Base
                     case FunctionType.GeographicalLocation:
                         return DateTimeFormat.Location;
 
-                    case FunctionType.Quarter:
+                    case FunctionType.QUARTER:
                         return DateTimeFormat.Quarter;
 
-                    case FunctionType.QuarterYear:
+                    case FunctionType.QUARTERYEAR:
                         return DateTimeFormat.QuarterYear;
                 }
             }
@@ -208,18 +209,18 @@ namespace Syncfusion.Dashboard.Service.Base
 
             switch (requiredJoinInfo)
             {
-                case FunctionType.Equal:
+                case FunctionType.ISEQUAL:
                     returnType = "=";
                     break;
-                case FunctionType.LessThanOrEqual:
+                case FunctionType.LESSOREQUALS:
                     returnType = "<=";
                     break;
 
-                case FunctionType.GreaterThanOrEqual:
+                case FunctionType.GREATEROREQUALS:
                     returnType = ">=";
                     break;
 
-                case FunctionType.NotEqual:
+                case FunctionType.NOTEQUALS:
                     returnType = "!=";
                     break;
             }
@@ -285,16 +286,16 @@ namespace Syncfusion.Dashboard.Service.Base
             var projectType = "Inner";
             switch (info)
             {
-                case JoinType.Inner:
+                case JoinType.InnerJoin:
                     projectType = "Inner";
                     break;
-                case JoinType.LeftOuter:
+                case JoinType.LeftOuterJoin:
                     projectType = "Left Outer Join";
                     break;
-                case JoinType.RightOuter:
+                case JoinType.RightOuterJoin:
                     projectType = "Right Outer Join";
                     break;
-                case JoinType.FullOuter:
+                case JoinType.FullOuterJoin:
                     projectType = "Full Outer Join";
                     break;
             }
@@ -424,7 +425,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 // The key is the path relative to the root. For example, with root "C:\d", the
                 // file "C:\d\a\b.xml" is stored under "a\b.xml". Replace removes every occurrence
                 // of the root text, not only the leading one.
-                reader.Add(file.Replace(path, "").TrimStart('\\'), File.ReadAllText(file));
+                reader.Add(file.Replace(path, "").TrimStart('\\', '/'), File.ReadAllText(file));
             }
 
             return reader;
@@ -588,13 +589,13 @@ namespace Syncfusion.Dashboard.Service.Base
                     throw new Exception("Intermediate DB connection information is empty");
                 }
 
-                string intermediateDBConnectionString = new Syncfusion.Server.Base.Encryption.TokenCryptography().Decrypt((inMemoryDBConnection.Data as ApiIntermediateDBSettings).ConnectionString, Syncfusion.Server.Base.Encryption.EncryptionKeyLength.Size128);
+                string intermediateDBConnectionString = new Syncfusion.Server.Base.Encryption.TokenCryptography().Decrypt((inMemoryDBConnection.Data as ApiIntermediateDBSettings).ConnectionString, Syncfusion.Server.Base.Encryption.EncryptionKeyLength.HashSize256);
 
                 ExtractConnectionBuilder connectionBuilderIntermediate = new ExtractConnectionBuilder
                 {
                     ConnectionString = intermediateDBConnectionString,
                     ParentSchemaName = dataSourceInfo.Id,
-                    ProviderType = ProviderType.SqlServer
+                    ProviderType = ProviderType.SQL
                 };
 
                 ExtractProvider extractProvider = new ExtractProvider();
@@ -621,7 +622,7 @@ namespace Syncfusion.Dashboard.Service.Base
 
                 // The dashboard connection is built as a SQL Server connection and keeps the
                 // source's name and id.
-                var connection = coreHelper.GetConnectionPlugin(GetConnectionId(ProviderType.SqlServer.ToString())).BuildNewConnection(DashboardObject);
+                var connection = coreHelper.GetConnectionPlugin(GetConnectionId(ProviderType.SQL.ToString())).BuildNewConnection(DashboardObject);
                 connection.Name = dataSourceInfo.Name;
                 connection.Id = dataSourceInfo.Id;
                 // PortConnection returns the connection to use, so its result replaces the one
@@ -712,7 +713,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 throw new Exception("Intermediate DB connection information is empty");
             }
 
-            return new Syncfusion.Server.Base.Encryption.TokenCryptography().Decrypt((inMemoryDBConnection.Data as ApiIntermediateDBSettings).ConnectionString, Syncfusion.Server.Base.Encryption.EncryptionKeyLength.Size128);
+            return new Syncfusion.Server.Base.Encryption.TokenCryptography().Decrypt((inMemoryDBConnection.Data as ApiIntermediateDBSettings).ConnectionString, Syncfusion.Server.Base.Encryption.EncryptionKeyLength.HashSize256);
         }
 
         #endregion

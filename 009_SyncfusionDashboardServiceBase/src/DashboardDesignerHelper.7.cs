@@ -1,35 +1,22 @@
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.Serialization.Model;
 using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.Connection;
-using Syncfusion.Dashboard.Core.Data.Handler;
 using Syncfusion.Dashboard.Core.DataSources;
 using Syncfusion.Dashboard.Core.Helpers;
-using Syncfusion.Dashboard.Core.Reader.XmlReader;
 using Syncfusion.Dashboard.CoreHelpers;
-using Syncfusion.Dashboard.DataAccess.Windows;
-using Syncfusion.Dashboard.ReportDataHandlers;
 using Syncfusion.Dashboard.Service.Base.CoreHelpers;
-using Syncfusion.Dashboard.Service.Base.Helpers;
 using Syncfusion.Dashboard.Service.Base.Implementation;
 using Syncfusion.Dashboard.Service.Base.Implementation.DataService;
-using Syncfusion.Dashboard.Sql.Extraction;
 using Syncfusion.Dashboard.Web.Data.Handler;
 using Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model;
 using Syncfusion.Dashboard.Web.Data.Handler.Model;
-using Syncfusion.Dashboard.Web.Data.Handler.PlatformAgnosticDataHelpers.WindowsPlatform;
-using Syncfusion.Dashboard.Web.OAuth.Exceptions;
 using Syncfusion.Dashboard.Web.OAuth.Model;
 using Syncfusion.Dashboard.Web.Serialization;
-using Syncfusion.Dashboard.Web.Serialization.Block;
-using Syncfusion.Dashboard.Web.Serialization.DashboardServerHelpers;
 using Syncfusion.Dashboard.Web.Serialization.Data;
-using Syncfusion.Dashboard.Web.Serialization.DOM.Reader.Data.Programmability;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data;
-using Syncfusion.Dashboard.Web.Serialization.Resolver;
 using Syncfusion.Server.Base.Encryption;
 using System;
 using System.Collections.Generic;
@@ -41,6 +28,7 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Xml;
+using OAuthProviderType = Syncfusion.Dashboard.Web.OAuth.Model.OAuthProviderType;
 
 namespace Syncfusion.Dashboard.Service.Base
 {
@@ -175,7 +163,7 @@ namespace Syncfusion.Dashboard.Service.Base
                                 }
                             }
                         },
-                        TargetConnectionType = ConnectionType.SqlConnectionType
+                        TargetConnectionType = ConnectionType.SqlServer
                     };
 
                 // Port must parse as an integer. For example, "5432" gives 5432, and non-numeric
@@ -197,7 +185,7 @@ namespace Syncfusion.Dashboard.Service.Base
                                 }
                             }
                         },
-                        TargetConnectionType = ConnectionType.PostgreSqlConnectionType
+                        TargetConnectionType = ConnectionType.PostgreSql
                     };
             }
 
@@ -290,11 +278,11 @@ namespace Syncfusion.Dashboard.Service.Base
                 var existingIndex = sourceConnection.Headers.FindIndex(i => i.Key == "Authorization");
                 if (existingIndex == -1)
                 {
-                    sourceConnection.Headers.Add(new KeyValuePair<string, string>("Authorization", $"{oauthUserCredential.TokenType} {oauthUserCredential.AccessToken}"));
+                    sourceConnection.Headers.Add(new System.Collections.Generic.KeyValuePair<string, string>("Authorization", $"{oauthUserCredential.TokenType} {oauthUserCredential.AccessToken}"));
                 }
                 else
                 {
-                    sourceConnection.Headers[existingIndex] = new KeyValuePair<string, string>("Authorization", $"{oauthUserCredential.TokenType} {oauthUserCredential.AccessToken}");
+                    sourceConnection.Headers[existingIndex] = new System.Collections.Generic.KeyValuePair<string, string>("Authorization", $"{oauthUserCredential.TokenType} {oauthUserCredential.AccessToken}");
                 }
             }
 
@@ -339,7 +327,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         string intermediateDbConnectionString = string.Empty;
                         if (intermediateDbType.ToLower().Equals("postgresql"))
                         {
-                            intermediateDbConnectionString = this.GetConnectionStringOfPortablePostgreSQLDatabase(null);
+                            intermediateDbConnectionString = GetConnectionStringOfPortablePostgreSQLDatabase(null);
                             // Dictionary.Add throws if the caller already supplied
                             // "intermediateDb" or "intermediateDbTotalRows". That exception ends
                             // in the catch below as a failed response.
@@ -364,7 +352,7 @@ namespace Syncfusion.Dashboard.Service.Base
                             // from the server settings. The local variable holds the decrypted
                             // form, which is used for the copy, the OAuth lookup and the ported
                             // extension.
-                            intermediateDbConnectionString = new TokenCryptography().Decrypt((intermediateConnection.Data as Web.Data.Handler.DashboardServerHelpers.Model.ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.KeyLength256);
+                            intermediateDbConnectionString = new TokenCryptography().Decrypt((intermediateConnection.Data as Web.Data.Handler.DashboardServerHelpers.Model.ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
                         }
 
                         var dataupdateHelper = new DataUpdateHelper(clientId);
@@ -386,11 +374,11 @@ namespace Syncfusion.Dashboard.Service.Base
                                 var existingIndex = sourceConnection.Headers.FindIndex(i => i.Key == "Authorization");
                                 if (existingIndex == -1)
                                 {
-                                    sourceConnection.Headers.Add(new KeyValuePair<string, string>("Authorization", $"{oauthCredential.TokenType} {oauthCredential.AccessToken}"));
+                                    sourceConnection.Headers.Add(new System.Collections.Generic.KeyValuePair<string, string>("Authorization", $"{oauthCredential.TokenType} {oauthCredential.AccessToken}"));
                                 }
                                 else
                                 {
-                                    sourceConnection.Headers[existingIndex] = new KeyValuePair<string, string>("Authorization", $"{oauthCredential.TokenType} {oauthCredential.AccessToken}");
+                                    sourceConnection.Headers[existingIndex] = new System.Collections.Generic.KeyValuePair<string, string>("Authorization", $"{oauthCredential.TokenType} {oauthCredential.AccessToken}");
                                 }
                             }
 
@@ -634,7 +622,7 @@ namespace Syncfusion.Dashboard.Service.Base
         private bool IsSupportedSqlDataType(Dashboard.Base.Serialization.SourceConnection sourceConnection)
         {
             // Only these provider types count as supported. Any other ProviderType returns false.
-            var sqlTypes = new ProviderType[] { ProviderType.Sql, ProviderType.SqlServerAuthentication, ProviderType.PostgreSql, ProviderType.WebApi, ProviderType.OData, ProviderType.Xml, ProviderType.Excel, ProviderType.Json };
+            var sqlTypes = new ProviderType[] { ProviderType.SQL, ProviderType.PostgreSQL, ProviderType.Web, ProviderType.File };
             return sqlTypes.Contains(sourceConnection.ProviderType);
         }
         #endregion

@@ -1,42 +1,19 @@
 using Newtonsoft.Json;
 using Npgsql;
-using Syncfusion.Compression.Base;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.CloudConnector.Base.Google_Analytics.Base.QueryService;
-using Syncfusion.Dashboard.CloudConnector.Base.SalesForce;
-using Syncfusion.Dashboard.Compression.Base;
 using Syncfusion.Dashboard.Core;
-using Syncfusion.Dashboard.Core.Common;
 using Syncfusion.Dashboard.Core.Connection;
-using Syncfusion.Dashboard.Core.DashboardCoreHelpers;
-using Syncfusion.Dashboard.Core.DataFormat;
 using Syncfusion.Dashboard.Core.DataSources;
-using Syncfusion.Dashboard.Core.Designer;
+using DataSource = Syncfusion.Dashboard.Core.DataSources.DataSource;
 using Syncfusion.Dashboard.Core.JsonRepository;
-using Syncfusion.Dashboard.Core.OAuth.Google;
-using Syncfusion.Dashboard.Core.SQLExtraction.QueryExtraction;
-using Syncfusion.Dashboard.Core.SQLExtraction.QueryExtraction.QueryExtractionSets;
-using Syncfusion.Dashboard.Core.SQLExtraction.Resolver;
-using Syncfusion.Dashboard.Core.XmlRepository;
-using Syncfusion.Dashboard.Data.GoogleAnalytics;
 using Syncfusion.Dashboard.Json.Base.Google_Analytics;
-using Syncfusion.Dashboard.Json.Base.QueryService.Filters;
-using Syncfusion.Dashboard.Json.Base.SalesForces;
-using Syncfusion.Dashboard.NoSql.CloudConnector.MongoDB;
-using Syncfusion.Dashboard.NoSql.CloudConnector.MongoDB.CommandOptions.FindOptions;
-using Syncfusion.Dashboard.NoSql.CloudConnector.MongoDB.Parser;
 using Syncfusion.Dashboard.Service.Base.CoreHelpers;
 using Syncfusion.Dashboard.Service.Base.Models;
-using Syncfusion.Dashboard.SocialConnector;
-using Syncfusion.Dashboard.Sql.Extraction.SourceQuery;
 using Syncfusion.Dashboard.Web.Data.Handler;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model;
-using Syncfusion.Dashboard.Web.Data.Handler.DataExtract;
 using Syncfusion.Dashboard.Web.Data.Handler.Model;
 using Syncfusion.Dashboard.Web.OAuth;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common;
-using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.GoogleAnalytics.Base;
-using Syncfusion.Server.Base.Encryption.Compression;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -48,6 +25,15 @@ using System.Threading.Tasks;
 using System.Web.Configuration;
 using System.Web.Script.Serialization;
 using System.Xml.Linq;
+using Syncfusion.Dashboard.CloudConnector.Base.SalesForce;
+using Syncfusion.Dashboard.Core.DashboardCoreHelpers;
+using Syncfusion.Dashboard.Core.SQLExtraction.QueryExtraction;
+using ProviderType = Syncfusion.Dashboard.Base.Serialization.ProviderType;
+using MethodType = Syncfusion.Dashboard.Base.Serialization.MethodType;
+using DataFormat = Syncfusion.Dashboard.Base.Serialization.DataFormat;
+using RefreshInterval = Syncfusion.Dashboard.Base.Serialization.RefreshInterval;
+using SeparatorType = Syncfusion.Dashboard.Base.Serialization.SeparatorType;
+using WebRequestBodyType = Syncfusion.Dashboard.Base.Serialization.WebRequestBodyType;
 
 namespace Syncfusion.Dashboard.Service.Base
 {
@@ -65,13 +51,13 @@ namespace Syncfusion.Dashboard.Service.Base
             {
                 ProviderType = (ProviderType)System.Enum.Parse(typeof(ProviderType), ds.Provider, true)
             };
-            if (sc.ProviderType == ProviderType.FileDataSource)
+            if (sc.ProviderType == ProviderType.File)
             {
                 sc.File = new Filetypes()
                 {
                     FileName = ds.FileName,
                     OriginalFileName = ds.OriginalFileName,
-                    FileType = (FileType)System.Enum.Parse(typeof(FileType), ds.FileType.ToString(), true),
+                    FileType = (Syncfusion.Dashboard.Base.Serialization.FileType)System.Enum.Parse(typeof(Syncfusion.Dashboard.Base.Serialization.FileType), ds.FileType.ToString(), true),
                     SeparatorType = (SeparatorType)System.Enum.Parse(typeof(SeparatorType), ds.SeparatorType.ToString(), true),
                     IsCSVFirstRowHeader = ds.IsCSVFirstRowHeader
                 };
@@ -86,7 +72,7 @@ namespace Syncfusion.Dashboard.Service.Base
                     Database = ds?.ExtractionParams.Database
                 };
             }
-            else if (sc.ProviderType == ProviderType.MongoDBConnection)
+            else if (sc.ProviderType == ProviderType.MongoDB)
             {
                 sc.MongoDBConnectionParameters = new MongoDBConnectParameters()
                 {
@@ -101,14 +87,14 @@ namespace Syncfusion.Dashboard.Service.Base
                     SelectedTableSchema = ds.SelectedTableSchema
                 };
             }
-            else if (sc.ProviderType == ProviderType.SalesForceConnection)
+            else if (sc.ProviderType == ProviderType.SalesForce)
             {
                 sc.SalesForceConnectParameters = new SalesForceConnectParameters()
                 {
                     SalesForceConnection = new SalesForceModel()
                     {
                         SoqlQuery = ds.SalesForceConnection.SoqlQuery,
-                        QueryMode = ds.SalesForceConnection.QueryMode == (Web.Serialization.Model.DataSources.QueryMode)1 ? QueryMode.Table : ds.SalesForceConnection.QueryMode == (Web.Serialization.Model.DataSources.QueryMode)0 ? QueryMode.Query : QueryMode.WebURL,
+                        QueryMode = ds.SalesForceConnection.QueryMode == (Web.Serialization.Model.DataSources.QueryMode)1 ? QueryMode.Advanced : ds.SalesForceConnection.QueryMode == (Web.Serialization.Model.DataSources.QueryMode)0 ? QueryMode.Simple : QueryMode.Reports,
                         Fields = ds.SalesForceConnection.Fields == null ? null : PortSourceConnectionSalesForceFields(ds.SalesForceConnection.Fields),
                         Object = ds.SalesForceConnection.Object == null ? null : PortSourceConnectionSalesForceObjects(ds.SalesForceConnection.Object),
                         RefreshInterval = (RefreshInterval)Enum.Parse(typeof(RefreshInterval), ds.SalesForceConnection.RefreshInterval.ToString(), true),
@@ -122,7 +108,7 @@ namespace Syncfusion.Dashboard.Service.Base
                     sc.SalesForceConnectParameters.WebConnectionParameters = new WebConnectParameters()
                     {
                         Url = ds.SalesForceConnection.WebUrl,
-                        MethodType = MethodType.GET,
+                        MethodType = MethodType.Get,
                         ProviderType = SalesForceProviderType.SalesforceReports.ToString()
                     };
                 }
@@ -287,15 +273,15 @@ namespace Syncfusion.Dashboard.Service.Base
         /// <returns></returns>
         private JoinType GetJoinType(JoinTableInfo joinInfo)
         {
-            JoinType type = JoinType.Inner;
+            JoinType type = JoinType.InnerJoin;
             // Any unrecognised join name falls back to Inner.
             switch (joinInfo.JoinType)
             {
                 case "Inner":
-                    type = JoinType.Inner;
+                    type = JoinType.InnerJoin;
                     break;
                 case "Left Outer Join":
-                    type = JoinType.Left;
+                    type = JoinType.LeftOuterJoin;
                     break;
                 default:
                     break;
@@ -335,7 +321,7 @@ namespace Syncfusion.Dashboard.Service.Base
             {
                 foreach (System.Collections.Generic.KeyValuePair<string, string> item in selectedItemInfo)
                 {
-                    DataSourceTable table = dataSet.Tables?.FirstOrDefault(i => i.TableName.Equals(item.Key));
+                    DataSourceTable table = dataSet.Tables?.FirstOrDefault(i => i.Name.Equals(item.Key));
                     if (table != null)
                     {
                         // Selection flags arrive as strings, and only the exact text "True" counts
@@ -363,7 +349,7 @@ namespace Syncfusion.Dashboard.Service.Base
             dataSet.Tables.ToList().ForEach(i =>
             {
                 if (!selectedTables.Contains(i.Id))
-                    dataSet.RemoveTable(i);
+                    dataSet.RemoveTable(i.TableIdentifier);
             });
             // Filters are cleared only after the tables are removed, because ClearInitialFilter
             // checks each filter against the remaining dataSet.Tables; run any earlier, it would
@@ -456,7 +442,7 @@ namespace Syncfusion.Dashboard.Service.Base
             // Create DataItem for cloned Data Source.
             var sourceDataItem = ItemSerializationUtility.DeserializeDataItem(UserData.CloneItemInfo.ClonedItem, clientId, UserData?.UserId, null);
             // Create Private Data Handler
-            var dataHandler = new DashboardDataHandler(ConnectionString, clientId, UserData.UserId);
+            var dataHandler = new DashboardDataHandler(GetConnectionStringForIntermediateDB(), clientId, UserData.UserId);
             var graphMetaData = GraphDataHelper.GetGraphMetaData(dataHandler, sourceDataItem);
             // Get Data and data Columns for Graph.
             var data = GraphDataHelper.GetData(dataHandler, graphMetaData, sourceDataItem.Guid, UserData.CloneItemInfo.CloneParentItem);
@@ -475,7 +461,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         if (!(((AggregatedColumnInfo)((CalculatedDataColumnInfoSQLExpression)sqlExpression).AggregatedColumns[0]).DataSourceField is DataSourceExpressionField))
                         {
                             distinct.Add(((AggregatedColumnInfo)((CalculatedDataColumnInfoSQLExpression)sqlExpression).AggregatedColumns[0]).DataSourceField?.Id);
-                            tableColumns.Add(((AggregatedColumnInfo)((CalculatedDataColumnInfoSQLExpression)sqlExpression).AggregatedColumns[0]).DataSourceField?.StorageName);
+                            tableColumns.Add(((AggregatedColumnInfo)((CalculatedDataColumnInfoSQLExpression)sqlExpression).AggregatedColumns[0]).DataSourceField?.UniqueColumnName);
                             // Each aggregated, non-expression column is stored at key + 1,
                             // starting at 2, so positions line up with the offset used in the row
                             // loop.
@@ -571,8 +557,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 index.Clear();
             }
 
-            // The result returned is a new, empty model. resultData is not part of it.
-            var dsWithRecordCount = new Models.ResultModel();
+            var dsWithRecordCount = resultData;
             return dsWithRecordCount;
         }
 
@@ -600,7 +585,7 @@ namespace Syncfusion.Dashboard.Service.Base
 
                 var tokenCryptography = new Syncfusion.Server.Base.Encryption.TokenCryptography();
                 var decryptedResult = tokenCryptography.Decrypt(connectionParameter.EncryptedString,
-                    Syncfusion.Server.Base.Encryption.EncryptionKeyLength.Maximum);
+                    Syncfusion.Server.Base.Encryption.EncryptionKeyLength.HashSize256);
 
                 // The decrypted payload must be a flat JSON object of string values; any other
                 // shape throws and ends up in the catch block as a failed response.

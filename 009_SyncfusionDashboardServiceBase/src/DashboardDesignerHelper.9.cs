@@ -2,30 +2,11 @@
 using Newtonsoft.Json;
 using Npgsql;
 using Syncfusion.Dashboard.Core;
-using Syncfusion.Dashboard.Core.Azure.IO;
-using Syncfusion.Dashboard.Core.Conditions;
 using Syncfusion.Dashboard.Core.Connection;
-using Syncfusion.Dashboard.Core.Connection.Web;
-using Syncfusion.Dashboard.Core.CoreRepository;
-using Syncfusion.Dashboard.Core.CustomCoding;
 using Syncfusion.Dashboard.Core.DataSources;
-using Syncfusion.Dashboard.Core.Filters;
-using Syncfusion.Dashboard.Core.Help;
-using Syncfusion.Dashboard.Core.ItemCollections;
-using Syncfusion.Dashboard.Core.PluginManagement;
-using Syncfusion.Dashboard.Core.PreCaching;
-using Syncfusion.Dashboard.Core.PreCaching.Cache;
-using Syncfusion.Dashboard.Core.ProcessExecution;
-using Syncfusion.Dashboard.Core.ProcessExecution.Configuration;
-using Syncfusion.Dashboard.Core.ProgressIndicator;
-using Syncfusion.Dashboard.Core.Report;
-using Syncfusion.Dashboard.Core.Security;
-using Syncfusion.Dashboard.Core.SqlQuery;
 using Syncfusion.Dashboard.Core.Widget;
-using Syncfusion.Dashboard.Core.XmlRepository;
 using Syncfusion.Dashboard.Json.Base.Google_Analytics;
 using Syncfusion.Dashboard.Service.Base.CoreHelpers;
-using Syncfusion.Dashboard.Sql.Extraction;
 using Syncfusion.Dashboard.Web.Data.Handler;
 using Syncfusion.Dashboard.Web.Data.Handler.CustomExceptions;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers;
@@ -34,12 +15,7 @@ using Syncfusion.Dashboard.Web.Data.Handler.Model;
 using Syncfusion.Dashboard.Web.OAuth;
 using Syncfusion.Dashboard.Web.OAuth.Model;
 using Syncfusion.Dashboard.Web.Serialization;
-using Syncfusion.Drawing;
-using Syncfusion.Enterprise.Web.Designer.Helper;
-using Syncfusion.Licensing;
 using Syncfusion.Server.Base;
-using Syncfusion.Server.Base.Azure.File;
-using Syncfusion.Server.Base.Compression;
 using Syncfusion.Server.Base.Encryption;
 using System;
 using System.Collections.Generic;
@@ -74,7 +50,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 if (connectionParameter == null || (string.IsNullOrEmpty(connectionParameter.EncryptedString)))
                     return new ApiResponse() { Status = false, ApiStatus = true, Message = "Request data is incomplete", Data = null };
 
-                var decryptedString = new TokenCryptography().Decrypt(connectionParameter.EncryptedString, EncryptionKeyLength.Bits_256);
+                var decryptedString = new TokenCryptography().Decrypt(connectionParameter.EncryptedString, EncryptionKeyLength.HashSize256);
                 var decryptedObject = JsonConvert.DeserializeObject<Dictionary<string, string>>(decryptedString);
 
                 var decryptedValidationKey = decryptedObject.ContainsKey("validationKey") ? decryptedObject["validationKey"] : "";
@@ -84,7 +60,7 @@ namespace Syncfusion.Dashboard.Service.Base
 
                 if (intermediateDataBaseType.ToLower().Equals("postgresql"))
                 {
-                    dbConnectionString = this.GetConnectionStringOfPortablePostgreSQLDatabase(null);
+                    dbConnectionString = GetConnectionStringOfPortablePostgreSQLDatabase(null);
                 }
                 else
                 {
@@ -97,7 +73,7 @@ namespace Syncfusion.Dashboard.Service.Base
 
                 if (machineKey.ValidationKey == decryptedValidationKey && machineKey.DecryptionKey == decryptedDecryptionKey)
                 {
-                    var recordCount = new IntermediateDbDataMover(this.GetConnectionStringBuilderForIntermediateDb(dbConnectionString, intermediateDataBaseType), null)
+                    var recordCount = new IntermediateDbDataMover(GetConnectionStringBuilderForIntermediateDb(dbConnectionString, intermediateDataBaseType), null)
                                                              .GetUsedRowCountPerDataSource(connectionParameter.DatasourceIds);
                     return new ApiResponse() { Status = true, ApiStatus = true, Message = "Record count has been fetched Successfully.", Data = recordCount };
                 }
@@ -120,7 +96,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 if (connectionParameter == null || (string.IsNullOrEmpty(connectionParameter.EncryptedString)))
                     return new ApiResponse() { Status = false, ApiStatus = true, Message = "Request data is incomplete", Data = null };
 
-                var decryptedString = new TokenCryptography().Decrypt(connectionParameter.EncryptedString, EncryptionKeyLength.Bits_256);
+                var decryptedString = new TokenCryptography().Decrypt(connectionParameter.EncryptedString, EncryptionKeyLength.HashSize256);
                 var decryptedObject = JsonConvert.DeserializeObject<LinkedAccoutRequestDetails>(decryptedString);
                 var connectionString = string.Empty;
 
@@ -128,7 +104,7 @@ namespace Syncfusion.Dashboard.Service.Base
 
                 if (intermediateDataBaseType.ToLower().Equals("postgresql"))
                 {
-                    connectionString = this.GetConnectionStringOfPortablePostgreSQLDatabase(null);
+                    connectionString = GetConnectionStringOfPortablePostgreSQLDatabase(null);
                 }
                 else
                 {
@@ -143,8 +119,8 @@ namespace Syncfusion.Dashboard.Service.Base
 
                 if (machineKey.ValidationKey == decryptedObject.ValidationKey && machineKey.DecryptionKey == decryptedObject.DecryptionKey)
                 {
-                    var userCredentials = new IntermediateDbDataMover(this.GetConnectionStringBuilderForIntermediateDb(connectionString, intermediateDataBaseType), null)
-                                           .GetOAuthDetails(decryptedObject.UserId);
+                    var userCredentials = (new IntermediateDbDataMover(GetConnectionStringBuilderForIntermediateDb(connectionString, intermediateDataBaseType), null)
+                                           .GetOAuthDetails(decryptedObject.UserId) as ApiResponse)?.Data;
                     if (userCredentials == null || userCredentials.ToString() == string.Empty)
                         return new ApiResponse() { Status = true, ApiStatus = true, Message = "No Accounts found", Data = null };
 
@@ -196,7 +172,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 if (connectionParameter.DataSourceId == Guid.Empty)
                     return new ApiResponse() { Status = false, ApiStatus = true, Message = "Invalid Datasource Id", Data = null };
 
-                var decryptedString = new TokenCryptography().Decrypt(connectionParameter.EncryptedString, EncryptionKeyLength.Bits_256);
+                var decryptedString = new TokenCryptography().Decrypt(connectionParameter.EncryptedString, EncryptionKeyLength.HashSize256);
                 var decryptedObject = JsonConvert.DeserializeObject<Dictionary<string, string>>(decryptedString);
 
                 var decryptedValidationKey = decryptedObject.ContainsKey("validationKey") ? decryptedObject["validationKey"] : "";
@@ -206,7 +182,7 @@ namespace Syncfusion.Dashboard.Service.Base
 
                 if (intermediateDataBaseType.ToLower().Equals("postgresql"))
                 {
-                    dbConnectionString = this.GetConnectionStringOfPortablePostgreSQLDatabase(null);
+                    dbConnectionString = GetConnectionStringOfPortablePostgreSQLDatabase(null);
                 }
                 else
                 {
@@ -219,7 +195,7 @@ namespace Syncfusion.Dashboard.Service.Base
 
                 if (machineKey.ValidationKey == decryptedValidationKey && machineKey.DecryptionKey == decryptedDecryptionKey)
                 {
-                    var dataMover = new IntermediateDbDataMover(this.GetConnectionStringBuilderForIntermediateDb(dbConnectionString,intermediateDataBaseType), null);
+                    var dataMover = new IntermediateDbDataMover(GetConnectionStringBuilderForIntermediateDb(dbConnectionString,intermediateDataBaseType), null);
                     var dataSourceInfo = dataMover.GetDataSourceInfo(connectionParameter.DataSourceId.ToString());
 
                     if (dataSourceInfo == null || dataSourceInfo.Count == 0)

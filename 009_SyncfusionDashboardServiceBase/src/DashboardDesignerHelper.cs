@@ -1,13 +1,9 @@
 #region Using namespaces
 
 using Newtonsoft.Json;
-using Syncfusion.Dashboard.Compression.Base;
 using Syncfusion.Dashboard.Core;
-using Syncfusion.Dashboard.Core.Configuration;
 using Syncfusion.Dashboard.Core.Connection;
-using Syncfusion.Dashboard.Core.DataAccess.IntermediateDb;
 using Syncfusion.Dashboard.Core.DataSources;
-using Syncfusion.Dashboard.Core.Presentation;
 using Syncfusion.Dashboard.Designer.Logger;
 using Syncfusion.Dashboard.Json.Base.Google_Analytics;
 using Syncfusion.Dashboard.Service.Base.Cache;
@@ -18,28 +14,17 @@ using Syncfusion.Dashboard.Service.Base.Implementation.Model;
 using Syncfusion.Dashboard.Web.Data.Handler;
 using Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model;
-using Syncfusion.Dashboard.Web.Data.Handler.IntermediateDB; 
-using Syncfusion.Dashboard.Json.Base.Report;
-using Syncfusion.Dashboard.Sql.Extraction;
 using Syncfusion.Dashboard.Web.Data.Handler.Model;
 using Syncfusion.Dashboard.Web.OAuth;
 using Syncfusion.Dashboard.Web.OAuth.Model;
 using Syncfusion.Dashboard.Web.Serialization;
 using Syncfusion.Dashboard.Web.Serialization.Model;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources;
-using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.SchemaClass;
-using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.DataTable;
-using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.SchemaClass; 
-using Syncfusion.Dashboard.Web.Serialization.Model.DataTableSchemaProperties;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Common;
 using Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data;
-using Syncfusion.Dashboard.Web.Serialization.Model.OAuth.Providers;
-using Syncfusion.Dashboard.Web.Serialization.Model.Transactions;
 using Syncfusion.Dashboard.Web.Serialization.Utility;
 using Syncfusion.Server.Base.Encryption;
-using Syncfusion.Server.Base.Log;
-using Syncfusion.Server.WebServices.Models;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -48,20 +33,16 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Web;
-using System.Web.Extensions;
 using System.Web.Script.Serialization;
-using Syncfusion.Dashboard.Core.ViewModel;
-using Syncfusion.Dashboard.Service.Base.Implementation.Controller;
 using SelectedTableSchema = Syncfusion.Dashboard.Web.Data.Handler.SelectedTableSchema;
 using DataSource = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.DataSource;
-using Syncfusion.Dashboard.Service.Base.Implementation.Controller.EmailNotification;
-using Syncfusion.Dashboard.Service.Base.Implementation.Controller.SharedReportJob;
 using System.Diagnostics;
 #endregion
 namespace Syncfusion.Dashboard.Service.Base
 {
     /// <summary>
     /// DashboardDesignerHelper
+    ///     Dashboard Designer Server Operations
     /// </summary>
     public partial class DashboardDesignerHelper  
     {
@@ -210,7 +191,7 @@ namespace Syncfusion.Dashboard.Service.Base
 
                 // The stored intermediate connection string is decrypted with a 128-bit key and
                 // passed along to look up the user's SharePoint OAuth token.
-                var oAuthUserData = GetOAuthUserDataForProvider(OAuthProviderType.SharePoint.ToString(), UserData?.UserId ?? "-1", "sharepoint", request.ServiceId, new TokenCryptography().Decrypt((intermediateDbInfo.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.KeyLength_128));
+                var oAuthUserData = GetOAuthUserDataForProvider(OAuthProviderType.SharePoint.ToString(), UserData?.UserId ?? "-1", "sharepoint", request.ServiceId, new TokenCryptography().Decrypt((intermediateDbInfo.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256));
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create("https://graph.microsoft.com/v1.0/sites?search=*");
                 //Add Authorization Header with AccessToken.
                 httpWebRequest.Headers.Add("Authorization", "Bearer " + oAuthUserData.AccessToken);
@@ -256,7 +237,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 {
                     throw new Exception("Intermediate DB connection information is empty");
                 }
-                var oAuthUserData = GetOAuthUserDataForProvider(OAuthProviderType.Salesforce.ToString(), UserData?.UserId ?? "-1", "salesforce", serviceId, new TokenCryptography().Decrypt((intermediateDbInfo.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.KeyLength_128));
+                var oAuthUserData = GetOAuthUserDataForProvider(OAuthProviderType.Salesforce.ToString(), UserData?.UserId ?? "-1", "salesforce", serviceId, new TokenCryptography().Decrypt((intermediateDbInfo.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256));
                 
                 // Reports are listed from the user's own Salesforce instance URL, which is taken
                 // from the stored OAuth credential.
@@ -332,7 +313,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 }
 
                 TokenCryptography cryptography = new TokenCryptography();
-                string oldIntermediateConnectionString = cryptography.Decrypt((intermediateDbInfo.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.KeyLength_128);
+                string oldIntermediateConnectionString = cryptography.Decrypt((intermediateDbInfo.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
                 var dashboardInfoEntity = (DashboardInfo)templateDashboardInfo.Data;
                 LoadDashboard(ClientId);
                 DashboardObject.Name = request.Name ?? DashboardObject.Name;
@@ -385,7 +366,7 @@ namespace Syncfusion.Dashboard.Service.Base
                     if (response.Status)
                     {
                         var parametersDictionary = new Dictionary<string, object>();
-                        parametersDictionary.Add("schemas", JsonConvert.SerializeObject(PortTableSchemaToSelectedTableSchema(response.Table)));
+                        parametersDictionary.Add("schemas", JsonConvert.SerializeObject(PortTableSchemaToSelectedTableSchema((List<TableSchemaInfo>)response.Table)));
                         parametersDictionary.Add("datasource", dsDetailClone);
                         parametersDictionary.Add("connectionid", datasource.Id);
                         // The tables are created under the new id, so the intermediate database
@@ -400,7 +381,7 @@ namespace Syncfusion.Dashboard.Service.Base
                             // Publishing runs after the auto-save so that the report file already
                             // holds the renamed data source. When publishing fails, the data
                             // source stays unpublished and the loop continues without an error.
-                            var status = PublishDataSourceToServer(GenerateSydsFile(dbrdDsName, datasource.Id), dbrdDsName, "", datasource);
+                            var status = PublishDataSourceToServer(GenerateSydsFile(dbrdDsName, datasource.Id), dbrdDsName, "", datasource, null, null);
 
                             if (status.ApiStatus)
                             {
@@ -490,7 +471,7 @@ namespace Syncfusion.Dashboard.Service.Base
             if (!string.IsNullOrEmpty(request.DashboardId) && !string.IsNullOrEmpty(request.Version) && request.FileContent == null)
                 return OpenDashboard($"{request.DashboardId}/{request.Version}", ClientId);
             else
-                return OpenDashboard(string.Empty, ClientId, filestream: new MemoryStream(request.FileContent));
+                return OpenDashboard(string.Empty, ClientId, sydxStream: new MemoryStream(request.FileContent));
         }
 
         /// <summary>

@@ -355,7 +355,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             string CurrentVersion = "3.1.0.1";
             string widgetXmlVersion = dashboardReport != null ? dashboardReport.Version : "3.1.0.1";
-            int ret = (new Version(CurrentVersion).CompareTo(new Version(widgetXmlVersion)));
+            Version.TryParse(widgetXmlVersion, out Version xmlVersion);
+            int ret = (new Version(CurrentVersion).CompareTo(xmlVersion));
             this.widgetDeserializer.isdesktopDashboard = ret > 0 ? true : false;
             this.MasterFilterInfo = dashboardReport.SettingCollection.Count > 0 ? dashboardReport.SettingCollection.First().MasterSlaveFilterActions : new List<MasterSlaveFilterAction>();
             if (dashboardReport != null)

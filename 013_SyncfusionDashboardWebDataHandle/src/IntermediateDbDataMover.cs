@@ -20,7 +20,7 @@ namespace Syncfusion.Dashboard.Web.Data.Handler
     /// reads the source's schema, creates and fills its tables in a schema of their own, refreshes and drops them,
     /// and keeps the lookup rows (which data source owns which table) and the users' OAuth credentials there.
     /// </summary>
-    public class IntermediateDbDataMover
+    public partial class IntermediateDbDataMover
     {
         private const string LookupTable = "DataSourceLookup";
 
@@ -215,7 +215,7 @@ namespace Syncfusion.Dashboard.Web.Data.Handler
         #region OAuth credentials
 
         /// <summary>
-        /// Reads a user's stored OAuth credentials.
+        /// Reads a user's stored OAuth credentials; a null user (no signed-in user) is stored as "-1", as the design-time files are.
         /// </summary>
         /// <param name="userId">The user</param>
         /// <returns>An ApiResponse whose Data is the stored JSON, or null when none is stored</returns>
@@ -224,7 +224,7 @@ namespace Syncfusion.Dashboard.Web.Data.Handler
             using (DbConnection db = this.OpenTarget())
             {
                 this.EnsureOAuthTable(db);
-                using (DbCommand command = this.Command(db, "SELECT " + this.Quote("Credentials") + " FROM " + this.Quote(OAuthTable) + " WHERE " + this.Quote("UserId") + " = @p0", userId))
+                using (DbCommand command = this.Command(db, "SELECT " + this.Quote("Credentials") + " FROM " + this.Quote(OAuthTable) + " WHERE " + this.Quote("UserId") + " = @p0", userId ?? "-1"))
                 {
                     object value = command.ExecuteScalar();
                     return new ApiResponse { Data = value == null || value == DBNull.Value ? null : (string)value };
@@ -240,7 +240,7 @@ namespace Syncfusion.Dashboard.Web.Data.Handler
             using (DbConnection db = this.OpenTarget())
             {
                 this.EnsureOAuthTable(db);
-                this.Execute(db, "INSERT INTO " + this.Quote(OAuthTable) + " (" + this.Quote("UserId") + ", " + this.Quote("Credentials") + ") VALUES (@p0, @p1)", userId, credentials);
+                this.Execute(db, "INSERT INTO " + this.Quote(OAuthTable) + " (" + this.Quote("UserId") + ", " + this.Quote("Credentials") + ") VALUES (@p0, @p1)", userId ?? "-1", credentials);
             }
         }
 
@@ -252,7 +252,7 @@ namespace Syncfusion.Dashboard.Web.Data.Handler
             using (DbConnection db = this.OpenTarget())
             {
                 this.EnsureOAuthTable(db);
-                this.Execute(db, "UPDATE " + this.Quote(OAuthTable) + " SET " + this.Quote("Credentials") + " = @p1 WHERE " + this.Quote("UserId") + " = @p0", userId, credentials);
+                this.Execute(db, "UPDATE " + this.Quote(OAuthTable) + " SET " + this.Quote("Credentials") + " = @p1 WHERE " + this.Quote("UserId") + " = @p0", userId ?? "-1", credentials);
             }
         }
 

@@ -15,6 +15,8 @@ namespace Syncfusion.Compression.Zip
     {
         private readonly List<ZipArchiveItem> items = new List<ZipArchiveItem>();
 
+        private Stream openedStream;
+
         /// <summary>
         /// Gets the items of the archive.
         /// </summary>
@@ -27,10 +29,11 @@ namespace Syncfusion.Compression.Zip
         /// Reads the items of the zip in a stream.
         /// </summary>
         /// <param name="stream">The zip data</param>
-        /// <param name="closeStream">Whether the stream is closed after reading</param>
+        /// <param name="closeStream">Whether the stream is closed with the archive (it stays open until then)</param>
         public void Open(Stream stream, bool closeStream)
         {
-            using (Framework.ZipArchive zip = new Framework.ZipArchive(stream, Framework.ZipArchiveMode.Read, !closeStream))
+            this.openedStream = closeStream ? stream : null;
+            using (Framework.ZipArchive zip = new Framework.ZipArchive(stream, Framework.ZipArchiveMode.Read, true))
             {
                 foreach (Framework.ZipArchiveEntry entry in zip.Entries.Where(i => !i.FullName.EndsWith("/")))
                 {
@@ -48,7 +51,10 @@ namespace Syncfusion.Compression.Zip
         /// <param name="path">The zip file</param>
         public void Open(string path)
         {
-            this.Open(File.OpenRead(path), true);
+            using (Stream file = File.OpenRead(path))
+            {
+                this.Open(file, false);
+            }
         }
 
         /// <summary>
@@ -137,6 +143,7 @@ namespace Syncfusion.Compression.Zip
         {
             this.items.ForEach(i => i.DataStream.Dispose());
             this.items.Clear();
+            this.openedStream?.Dispose();
         }
     }
 

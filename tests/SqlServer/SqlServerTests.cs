@@ -144,7 +144,8 @@ namespace Tests.SqlServer
 			Assert.Equal("[x] LIKE '%it''s%'", builder.BuildFunctionString(FunctionType.CONTAINS, SimplifiedDataType.Boolean, "varchar(10)", "[x]", "'it's'"));
 			// int columns are recognised, so SUM keeps its DECIMAL(38,0) cast.
 			Assert.Equal("SUM (CAST ([x] AS DECIMAL (38,0)))", builder.BuildFunctionString(FunctionType.SUM, SimplifiedDataType.Integer, "int", "[x]"));
-			Assert.Empty(ParseTsql(builder.BuildGetRelativeBoundsString(RelativeDateRange.Month, RelativeDatePeriod.Previous, 0, "TODAY")));
+			Assert.Equal("SELECT DATEADD(MONTH, ( DATEDIFF(MONTH, 0, GETDATE()) + -1 ), 0) as StartDate, DATEADD(SECOND, -1, DATEADD(MONTH, ( DATEDIFF(MONTH, 0, GETDATE()) + 0 ), 0)) as EndDate",
+				builder.BuildGetRelativeBoundsString(RelativeDateRange.Month, RelativeDatePeriod.Previous, 0, "NOW"));
 
 			var procedure = new QueryProgrammabilityTable(dashboard) { Id = "p1", TableName = "p1", ProgrammabilityId = "GetSales", Type = ProgrammabilityType.StoredProcedure };
 			procedure.DeclarationFields.Add(new QueryDeclarationField { Id = "Total", Type = new DataTypeInfo(SimplifiedDataType.Integer, "int") });

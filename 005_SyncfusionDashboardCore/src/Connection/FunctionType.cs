@@ -124,6 +124,9 @@ namespace Syncfusion.Dashboard.Core.Connection
 		TimeString, LastEndedDate, LastStartedDate, NextEndedDate, NextStartedDate,
 		NEGATION, SQUARE, BOOLTOINT, BOOLTODOUBLE, BOOLTOSTRING, TOINT, TODOUBLE, TOSTRING,
 		COUNTWITHOUTNULLS, COUNTNULLS, PERCENTILE, ATAN2, GEODISTANCE, ASDATETIME, ASTIMESPAN,
-		QuarterName, YearQuarterName, YearMonthName, DayOfWeekName, DayOfWeekString, WildCard, DoesNotContainsorIsNull, DoesNotEqualsorIsNull
+		QuarterName, YearQuarterName, YearMonthName, DayOfWeekName, DayOfWeekString, WildCard, DoesNotContainsorIsNull, DoesNotEqualsorIsNull,
+		MonthDay, DayOnly, MonthOnly, YearOnly, TopNFilterFromAFilter, GeographicalCityName, GeographicalCountryRegionName,
+		GeographicalPostalCode, GeographicalStateProvinceName, GeographicalContinentName, GeographicalCommonCountryRegionName,
+		GeographicalLatitude, GeographicalLongitude, GeographicalLocation
 	}
 }

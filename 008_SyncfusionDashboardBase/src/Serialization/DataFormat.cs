@@ -6,6 +6,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
         /// Json is 0 here but 1 in FileType.
         /// </summary>
         Json,
-        Csv
+        Csv,
+        Xml
     }
 }

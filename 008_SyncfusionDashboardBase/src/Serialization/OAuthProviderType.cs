@@ -36,6 +36,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
         AzureDevOps,
         Basecamp2,
         Infusionsoft,
-        Jalritia
+        Jalritia,
+        InternalDashboard
     }
 }

@@ -19,5 +19,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
         GoogleCloudPostgreSQL,
         MemSQL,
         MongoDB,
+        OleDb,
     }
 }

@@ -14,6 +14,16 @@ namespace Syncfusion.Dashboard.Base.Serialization
         OneMonth,
         FiveMinutes,
         FifteenMinutes,
-        ThirtyMinutes
+        ThirtyMinutes,
+        SecondsInterval,
+        MinutesInterval,
+        HourlyInterval,
+        DailyInterval,
+        WeeklyInterval,
+        MonthlyInterval,
+        YearlyInterval,
+        CronExpression,
+        RepeatFrequency,
+        RepeatFrequencyMonthly
     }
 }

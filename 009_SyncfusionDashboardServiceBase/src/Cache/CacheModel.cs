@@ -36,5 +36,10 @@ namespace Syncfusion.Dashboard.Service.Base.Cache
         /// Gets or sets user Id
         /// </summary>
         public string UserId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the data item the designer cloned, and its parent
+        /// </summary>
+        public Syncfusion.Dashboard.Core.DashboardCoreHelpers.CloneItemInfo CloneItemInfo { get; set; }
     }
 }

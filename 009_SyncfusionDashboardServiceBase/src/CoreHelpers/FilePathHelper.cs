@@ -21,7 +21,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
         {
             // This string is not passed through GetPathWithinCache and ends with a directory
             // separator; a null clientId or userId gives an empty path segment.
-            return string.Format("{0}{1}{4}{2}{4}{3}{4}", AppDomain.CurrentDomain.BaseDirectory, "DesignTimeCache", userId, clientId, Path.DirectorySeparatorChar);
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DesignTimeCache", userId ?? string.Empty, clientId ?? string.Empty) + Path.DirectorySeparatorChar;
         }
 
         public static string GetFilePath(string folderName)

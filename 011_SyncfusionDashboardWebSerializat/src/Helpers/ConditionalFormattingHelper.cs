@@ -82,7 +82,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                             var classValue = gridColumnInfo.ConditionalFormatting[n];
 
                             // Rules of type OnGridColumn are skipped here and write nothing.
-                            if (classValue.FormatTypeEnum != ConditionalFormatType.Column)
+                            if (classValue.FormatTypeEnum != ConditionalFormatType.OnGridColumn)
                             {
                                 string color = string.Empty;
                                 string columnName = string.Empty;

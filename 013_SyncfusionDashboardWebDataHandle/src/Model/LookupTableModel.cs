@@ -19,5 +19,10 @@ namespace Syncfusion.Dashboard.Web.Data.Handler.Model
         /// Gets or sets the table name.
         /// </summary>
         public string TableName { get; set; }
+
+        /// <summary>
+        /// Gets or sets the refresh schedule of the published data source.
+        /// </summary>
+        public string ScheduleId { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM.Grid
         Column,
         Row,
         Indication,
-        Cell
+        Cell,
+        OnGridColumn
     }
 }

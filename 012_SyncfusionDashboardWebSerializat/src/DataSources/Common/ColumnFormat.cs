@@ -13,5 +13,15 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common
         public string AliasName { get; set; }
         public bool IsVisible { get; set; }
         public string DataType { get; set; }
+
+        /// <summary>
+        /// The field a result grid binds the column to.
+        /// </summary>
+        public string Field { get; set; }
+
+        /// <summary>
+        /// The header a result grid shows for the column.
+        /// </summary>
+        public string HeaderText { get; set; }
     }
 }

@@ -6,6 +6,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common
     public enum DataFormat
     {
         Json,
-        Csv
+        Csv,
+        Xml,
+        Object
     }
 }

@@ -65,6 +65,16 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common
         YearQuater,
         YearWeek,
         YearsFull,
-        YearsShort
+        YearsShort,
+        MonthAndDay,
+        City,
+        State,
+        Country,
+        FullCountry,
+        Continent,
+        PostalCode,
+        Latitude,
+        Longitude,
+        Location
     }
 }

@@ -25,6 +25,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common
         File,
         Salesforce,
         MongoDB,
-        Jalritia
+        Jalritia,
+        OData,
+        Excel,
+        Parquet,
+        Google
     }
 }

@@ -14,6 +14,16 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common
         OneMonth,
         FiveMinutes,
         FifteenMinutes,
-        ThirtyMinutes
+        ThirtyMinutes,
+        SecondsInterval,
+        MinutesInterval,
+        HourlyInterval,
+        DailyInterval,
+        WeeklyInterval,
+        MonthlyInterval,
+        YearlyInterval,
+        CronExpression,
+        RepeatFrequency,
+        RepeatFrequencyMonthly
     }
 }

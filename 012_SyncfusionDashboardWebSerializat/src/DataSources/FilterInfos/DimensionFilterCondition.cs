@@ -10,6 +10,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos
         EndsWith,
         Contains,
         NotContains,
-        Equals
+        Equals,
+        GreaterThan,
+        LessThan,
+        NotEquals
     }
 }

@@ -14,5 +14,15 @@ namespace Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model
         /// Gets or sets the property id.
         /// </summary>
         public string propertyId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the OAuth provider of the analytics account.
+        /// </summary>
+        public string Provider { get; set; }
+
+        /// <summary>
+        /// Gets or sets the id of the stored OAuth account.
+        /// </summary>
+        public string ServiceId { get; set; }
     }
 }

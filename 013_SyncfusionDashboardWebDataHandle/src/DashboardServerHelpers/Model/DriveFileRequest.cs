@@ -24,5 +24,20 @@ namespace Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model
         /// Gets or sets the SharePoint site.
         /// </summary>
         public string SiteId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the OAuth provider of the drive.
+        /// </summary>
+        public string Provider { get; set; }
+
+        /// <summary>
+        /// Gets or sets the drive service.
+        /// </summary>
+        public string Service { get; set; }
+
+        /// <summary>
+        /// Gets or sets the id of the stored OAuth account.
+        /// </summary>
+        public string ServiceId { get; set; }
     }
 }

@@ -580,7 +580,7 @@ namespace Syncfusion.Dashboard.CoreHelpers
         /// <param name="requiredDS">DataSource object</param>
         /// <returns>Widget data</returns>
         public object GetWidgetData(QueryResultTable queryOperationResult, Dictionary<string, string> ColumnBindings,
-            List<WidgetInfo> widgetInfo, List<DataSourceField> fields, Core.DataSources.DataSource requiredDS, List<FieldInfo> fieldInfo, Core.DashboardContainer dashboardObject, FieldInfo sparkLineColumn)
+            List<WidgetInfo> widgetInfo, List<DataSourceField> fields, Core.DataSources.DataSource requiredDS, List<FieldInfo> fieldInfo, Core.DashboardContainer dashboardObject, FieldInfo sparkLineColumn = null)
         {
             Dictionary<string, object> filtersWidget = new Dictionary<string, object>();
             // A Card without a sparkline column returns its field list as is; with one, both go to

@@ -43,7 +43,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Utility
         public static object DeSerializeDOM(this string jsonData)
         {
             JavaScriptSerializer ser = new JavaScriptSerializer(new DBRDTypeResolver()) { MaxJsonLength = int.MaxValue };
-            return ser.DeserializeObject(jsonData);
+            // Deserialize<object> is DeserializeObject's own form; Mono's DeserializeObject cannot fill List<T> properties.
+            return ser.Deserialize<object>(jsonData);
         }
 
       

@@ -1,0 +1,11 @@
+namespace Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model
+{
+    /// <summary>
+    /// The HTTP method of a request.
+    /// </summary>
+    public enum RequestType
+    {
+        GET,
+        POST
+    }
+}
