@@ -26,10 +26,15 @@ namespace Tests.Core
 		[Fact]
 		public void QueryObjectFactory_BuildsQueryFromDataSourceFields()
 		{
-			var source = OrdersSource(DashboardContainer.New());
+			var dashboard = DashboardContainer.New();
+			var source = OrdersSource(dashboard);
 			var fields = source.Tables[0].Fields;
 
 			var query = QueryObjectFactory.Build(source, fields, 10);
+			// The table's connection is not in the dashboard: validation reports it rather than throwing.
+			var check = query.Validate(dashboard);
+			Assert.False(check.Result);
+			Assert.Contains("conn1", check.Exception.Message);
 
 			Assert.Equal("Orders", Assert.Single(query.Tables).TableName);
 			Assert.Equal(fields.Select(f => f.Id), query.Fields.Select(f => f.DataSourceFieldId));

@@ -428,7 +428,7 @@ namespace Syncfusion.Dashboard.Core.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid query, table &quot;{0}&quot; or field &quot;{1}&quot; not found.
+        ///   Looks up a localized string similar to Invalid query, table or field not found: {0}.
         /// </summary>
         public static string Err_InvalidQueryTableOrFieldFormat {
             get {
