@@ -40,6 +40,8 @@ namespace Tests.Core
 			Assert.Equal(fields.Select(f => f.Id), query.Fields.Select(f => f.DataSourceFieldId));
 			Assert.Equal(10, query.MaximumRows);
 			Assert.Empty(query.MainFilterFields);
+			// Custom-query tables of one connection get names of their own.
+			Assert.NotEqual(source.AddCustomQueryTable("conn1").Name, source.AddCustomQueryTable("conn1").Name);
 		}
 
 		[Fact]

@@ -122,7 +122,7 @@ namespace Syncfusion.Dashboard.Core.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Query.
+        ///   Looks up a localized string similar to Query{0}.
         /// </summary>
         public static string DataSource_CustomQueryTableNameFormat {
             get {
