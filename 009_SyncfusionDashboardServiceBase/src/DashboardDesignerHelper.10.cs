@@ -73,8 +73,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         if (!intermediateDbInfo.ApiStatus || !intermediateDbInfo.Status || intermediateDbInfo.Data == null) {
                             throw new Exception("Intermediate Db connection details is empty");
                         }
-                        // The stored connection string is encrypted and is decrypted with the
-                        // 128-bit key length before use.
+                        // The stored connection string is encrypted and is decrypted before use.
                         var dbConnectionString = new TokenCryptography().Decrypt((intermediateDbInfo.Data as Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model.ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
                         // Looks up any credential already saved for this user and id, so a repeat
                         // sign-in updates it instead of adding a new one.

@@ -372,8 +372,8 @@ namespace Syncfusion.Dashboard.Service.Base
                 {
                     throw new Exception("Intermediate DB connection information is empty");
                 }
-                // The connection string is stored encrypted and must be decrypted with a 128-bit
-                // key before the writer can use it.
+                // The connection string is stored encrypted and must be decrypted before the
+                // writer can use it.
                 string decryptedConnectionInfo = new TokenCryptography().Decrypt((intermediateDBRes.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256);
 
                 // Without a signed-in user, the id "-1" is used to look up credentials. The

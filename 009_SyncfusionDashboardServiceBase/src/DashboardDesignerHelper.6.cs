@@ -465,5 +465,18 @@ namespace Syncfusion.Dashboard.Service.Base
         }
         #endregion
 
+        /// <summary>
+        /// Get the connection string of portable PostgreSQL database (connectionStrings "PortablePostgreSQLDatabase").
+        /// </summary>
+        public static string GetConnectionStringOfPortablePostgreSQLDatabase(Thread threadObj = null)
+        {
+            var portableDatabaseFilePath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath), @"..\..\..\", "Database"));
+            if (threadObj != null)
+            {
+                threadObj.Abort();
+            }
+
+            return System.Configuration.ConfigurationManager.ConnectionStrings["PortablePostgreSQLDatabase"]?.ConnectionString ?? string.Empty;
+        }
     }
 }

@@ -656,6 +656,37 @@ namespace Syncfusion.Dashboard.Service.Base
             }
         }
 
+        public static Syncfusion.Dashboard.Web.Data.Handler.Model.ConnectionStringBuilder GetConnectionStringBuilderForIntermediateDb(string connectionString, string dbType)
+        {
+            Syncfusion.Dashboard.Web.Data.Handler.Model.ConnectionStringBuilder connectionStringBuilder = new Syncfusion.Dashboard.Web.Data.Handler.Model.ConnectionStringBuilder();
+            // dbType must not be null, or ToLower throws. A value other than "sql" or "postgresql"
+            // returns a builder without any target connection settings.
+            switch (dbType.ToLower())
+            {
+                case "sql":
+                    connectionStringBuilder.TargetConnectionType = Web.Data.Handler.Model.ConnectionType.SqlServer;
+                    connectionStringBuilder.ConnectionParametersInfo = new Syncfusion.Dashboard.Web.Data.Handler.Model.ConnectionParametersInfo
+                    {
+                        SqlConnectionParameters = new Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters.SqlConnectionParameters
+                        {
+                            ConnectionStringBuilder = new SqlConnectionStringBuilder(connectionString)
+                        }
+                    };
+
+                    break;
+                case "postgresql":
+                    connectionStringBuilder.TargetConnectionType = Web.Data.Handler.Model.ConnectionType.PostgreSql;
+                    // In this branch the builder's existing ConnectionParametersInfo is used
+                    // rather than a new one created, unlike the sql branch.
+                    connectionStringBuilder.ConnectionParametersInfo.PostgreSqlConnectParameters = new Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters.PostgreSqlConnectParameters
+                    {
+                        ConnectionStringBuilder = new NpgsqlConnectionStringBuilder(connectionString)
+                    };
+                    break;
+            }
+            return connectionStringBuilder;
+        }
+
         public ApiResponse GetUsedRowCount(string connectionString)
         {
             try

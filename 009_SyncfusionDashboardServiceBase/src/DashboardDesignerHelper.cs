@@ -46,6 +46,7 @@ namespace Syncfusion.Dashboard.Service.Base
     /// </summary>
     public partial class DashboardDesignerHelper  
     {
+        internal static IDashboardDesignerController designerInstance = null;
         #region Private declarations
         /// <summary>
         /// Contains the token information
@@ -189,7 +190,7 @@ namespace Syncfusion.Dashboard.Service.Base
                     throw new Exception("Intermediate DB connection information is empty");
                 }
 
-                // The stored intermediate connection string is decrypted with a 128-bit key and
+                // The stored intermediate connection string is decrypted and
                 // passed along to look up the user's SharePoint OAuth token.
                 var oAuthUserData = GetOAuthUserDataForProvider(OAuthProviderType.SharePoint.ToString(), UserData?.UserId ?? "-1", "sharepoint", request.ServiceId, new TokenCryptography().Decrypt((intermediateDbInfo.Data as ApiIntermediateDBSettings).ConnectionString, EncryptionKeyLength.HashSize256));
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create("https://graph.microsoft.com/v1.0/sites?search=*");

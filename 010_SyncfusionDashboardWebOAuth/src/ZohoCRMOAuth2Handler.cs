@@ -98,7 +98,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
         }
 
         /// <summary>
-        /// Sends the refresh token with grant_type "authorization_code" to the refresh URL, and the
+        /// Sends the refresh token with grant_type "refresh_token" to the refresh URL, and the
         /// credential's refresh token is overwritten with whatever comes back, null included.
         /// </summary>
         public OAuthTokenResponse RefreshToken(string refreshToken, OAuthUserCredential userCredential)

@@ -48,16 +48,7 @@ namespace Syncfusion.Dashboard.Core.DashboardCoreHelpers
     {
         public DashboardDataHandler(string connectionString, string clientId, string userId)
         {
-            this.ConnectionString = connectionString;
-            this.ClientId = clientId;
-            this.UserId = userId;
         }
-
-        public string ConnectionString { get; private set; }
-
-        public string ClientId { get; private set; }
-
-        public string UserId { get; private set; }
     }
 
     /// <summary>

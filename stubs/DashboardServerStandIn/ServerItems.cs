@@ -24,8 +24,6 @@ namespace Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model
 
         public string Name { get; set; }
 
-        public string Description { get; set; }
-
         public ItemType ItemType { get; set; }
     }
 
@@ -34,8 +32,6 @@ namespace Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model
     /// </summary>
     public class DashboardSharedDataSource
     {
-        public string DataSourceId { get; set; }
-
         public string DataSourceName { get; set; }
 
         public string DataSourcePath { get; set; }

@@ -225,7 +225,7 @@ namespace Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers
             List<StoredItem> items = this.Load();
             StoredItem dashboard = items.FirstOrDefault(i => i.Type == ItemType.Dashboard && i.Id == dashboardId);
             return (dashboard?.DataSourceIds ?? new List<string>()).Select(id => items.FirstOrDefault(i => i.Id == id)).Where(i => i != null)
-                .Select(i => new DashboardSharedDataSource { DataSourceId = i.Id, DataSourceName = i.Name, DataSourcePath = "/" + ItemType.Datasource + "/" + i.Name, CanWrite = true }).ToList();
+                .Select(i => new DashboardSharedDataSource { DataSourceName = i.Name, DataSourcePath = "/" + ItemType.Datasource + "/" + i.Name, CanWrite = true }).ToList();
         }
 
         #endregion
@@ -353,7 +353,7 @@ namespace Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers
         public List<CategoryResponse> GetCategories(string categoryName)
         {
             return this.Load().Where(i => i.Type == ItemType.Folder && (string.IsNullOrEmpty(categoryName) || i.Name.IndexOf(categoryName, StringComparison.OrdinalIgnoreCase) >= 0))
-                .Select(i => new CategoryResponse { Id = new Guid(i.Id), Name = i.Name, Description = i.Description, ItemType = i.Type }).ToList();
+                .Select(i => new CategoryResponse { Id = new Guid(i.Id), Name = i.Name, ItemType = i.Type }).ToList();
         }
 
         /// <summary>

@@ -80,7 +80,6 @@ namespace Syncfusion.Dashboard.CloudConnector.Base.SalesForce
     /// </summary>
     public enum SalesForceProviderType
     {
-        Salesforce,
         SalesforceReports
     }
 }

@@ -31,7 +31,7 @@ namespace SignInStandIn
         /// <summary>One signed-in user's grant: the tokens issued to one client.</summary>
         private sealed class Grant
         {
-            public string Provider, ClientId, UserId, Email, FirstName, LastName, AccessToken, RefreshToken;
+            public string Provider, UserId, Email, FirstName, LastName, AccessToken, RefreshToken;
             public bool Revoked;
             public string Name { get { return FirstName + " " + LastName; } }
         }
@@ -333,7 +333,6 @@ namespace SignInStandIn
             var grant = new Grant
             {
                 Provider = provider,
-                ClientId = pending.ClientId,
                 UserId = userId,
                 Email = pending.Email,
                 FirstName = local.Length > 0 ? char.ToUpperInvariant(local[0]) + local.Substring(1) : local,

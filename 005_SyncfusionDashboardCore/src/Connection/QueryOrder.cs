@@ -9,9 +9,6 @@ namespace Syncfusion.Dashboard.Core.Connection
 
         Asc,
 
-        Desc,
-        Top,
-        Bottom,
-        DataSource
+        Desc
     }
 }

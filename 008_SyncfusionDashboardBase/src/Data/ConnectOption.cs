@@ -3,7 +3,7 @@ namespace Syncfusion.Dashboard.Base.Data
     public enum ConnectOption
     {
         /// <summary>
-        /// The only member, ConnectionString, is 0.
+        /// ConnectionString is 0, the value of an unset option.
         /// </summary>
         ConnectionString,
         Default

@@ -3,7 +3,7 @@ namespace Syncfusion.Dashboard.Base.Data
     public enum ConnectionType
     {
         /// <summary>
-        /// Relational is the only member, with value 0.
+        /// Relational is 0, the value of an unset type.
         /// </summary>
         Relational,
         Standard

@@ -196,7 +196,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             {
                 if (i.UniqueColumnName == kpiColumn.KPIColumnInfo.ActualColumn.UniqueColumnName)
                 {
-                    if (i.DesiredType == SimplifiedDataType.Real || i.DesiredType == SimplifiedDataType.Real)
+                    if (i.DesiredType == SimplifiedDataType.Integer || i.DesiredType == SimplifiedDataType.Real)
                         return fieldInfos.Where(j => j.UniqueColumnName == i.UniqueColumnName).FirstOrDefault().SummaryTypeEnum != SummaryType.NONE;
                 }
                 return false;
@@ -206,7 +206,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 {
                     if (i.UniqueColumnName == kpiColumn.KPIColumnInfo.TargetColumn.UniqueColumnName)
                     {
-                        if (i.DesiredType == SimplifiedDataType.Real || i.DesiredType == SimplifiedDataType.Real)
+                        if (i.DesiredType == SimplifiedDataType.Integer || i.DesiredType == SimplifiedDataType.Real)
                             return fieldInfos.Where(j => j.UniqueColumnName == i.UniqueColumnName).FirstOrDefault().SummaryTypeEnum != SummaryType.NONE;
                     }
                     return false;
@@ -684,7 +684,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             {
                 case "Ascending": return QueryOrder.Asc;
                 case "Descending": return QueryOrder.Desc;
-                default: return QueryOrder.DataSource;
+                default: return QueryOrder.Undefined;
             }
         }
     }

@@ -187,7 +187,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                         fieldInfo.Rank = Convert.ToInt32(modelInfo.DimensionFilterSchemaInfo?.TopNFilterConditionInfo?.NumberOfItems);
                                                         // Any condition other than Top ranks from the
                                                         // bottom.
-                                                        fieldInfo.Order = modelInfo.DimensionFilterSchemaInfo?.TopNFilterConditionInfo?.TopNConditionEnum == TopNCondition.Top ? QueryOrder.Top : QueryOrder.Bottom;
+                                                        fieldInfo.Order = modelInfo.DimensionFilterSchemaInfo?.TopNFilterConditionInfo?.TopNConditionEnum == TopNCondition.Top ? QueryOrder.Desc : QueryOrder.Asc;
                                                         fieldInfo.ColumnInfo = new InnerColumnInfo()
                                                         {
                                                             IsFormat = modelInfo.DimensionFilterSchemaInfo.TopNFilterConditionInfo.IsFormatAppliedForDateField,
@@ -316,7 +316,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                         var fieldInfo = new FilterInfo(this.DashboardObject);
                                                         fieldInfo.FilterType = FunctionType.TOP;
                                                         fieldInfo.Rank = Convert.ToInt32(modelInfo.DateFilterSchemaInfo?.TopNFilterConditionInfo?.NumberOfItems);
-                                                        fieldInfo.Order = modelInfo.DateFilterSchemaInfo.TopNFilterConditionInfo.TopNConditionEnum == TopNCondition.Top ? QueryOrder.Top : QueryOrder.Bottom;
+                                                        fieldInfo.Order = modelInfo.DateFilterSchemaInfo.TopNFilterConditionInfo.TopNConditionEnum == TopNCondition.Top ? QueryOrder.Desc : QueryOrder.Asc;
                                                         fieldInfo.FilterCatagory = FunctionType.DATE;
                                                         fieldInfo.ColumnInfo = new InnerColumnInfo()
                                                         {
@@ -414,7 +414,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                                         var fieldInfo = new FilterInfo(this.DashboardObject);
                                                         fieldInfo.FilterType = FunctionType.TOP;
                                                         fieldInfo.Rank = Convert.ToInt32(modelInfo.BooleanFilterSchemaInfo?.TopNFilterConditionInfo?.NumberOfItems);
-                                                        fieldInfo.Order = modelInfo.BooleanFilterSchemaInfo.TopNFilterConditionInfo.TopNConditionEnum == TopNCondition.Top ? QueryOrder.Top : QueryOrder.Bottom;
+                                                        fieldInfo.Order = modelInfo.BooleanFilterSchemaInfo.TopNFilterConditionInfo.TopNConditionEnum == TopNCondition.Top ? QueryOrder.Desc : QueryOrder.Asc;
                                                         fieldInfo.FilterCatagory = FunctionType.BOOLEAN;
                                                         fieldInfo.ColumnInfo = new InnerColumnInfo()
                                                         {
