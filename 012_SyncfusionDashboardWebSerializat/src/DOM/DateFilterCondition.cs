@@ -9,6 +9,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM
         Exclude,
         Single,
         Range,
-        Like
+        Like,
+        Custom,
+        Relative,
+        NoFilter
     }
 }

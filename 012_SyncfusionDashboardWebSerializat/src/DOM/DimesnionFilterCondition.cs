@@ -15,6 +15,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM
         IsNotNull,
         IsEmpty,
         IsNotEmpty,
-        Equals
+        Equals,
+        DoesNotEquals,
+        NotBeginsWith,
+        NotEndsWith,
+        None
     }
 }
