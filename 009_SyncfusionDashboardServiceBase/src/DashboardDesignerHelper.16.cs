@@ -176,7 +176,7 @@ namespace Syncfusion.Dashboard.Service.Base
 
                                 // Saving must follow the update, otherwise storage keeps the spent
                                 // tokens and the next request renews again.
-                                writer.SaveOAuthCredentials(userInfo, userId, connectionString, userInfo.Id);
+                                writer.SaveOAuthCredentials(userInfo, userId, connectionString, "sql");
 
                                 BaseLogHandler.LogInfo("Renewed token successfully. Retry attempt: " + attempt);
                                 return userInfo;

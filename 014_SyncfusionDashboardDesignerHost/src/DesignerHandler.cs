@@ -11,6 +11,8 @@ using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.Configuration;
 using Syncfusion.Dashboard.Core.Plugin;
 using Syncfusion.Dashboard.Service.Base;
+using Syncfusion.Dashboard.Service.Base.Cache;
+using Syncfusion.Dashboard.Service.Base.Implementation.DataService;
 using Syncfusion.Dashboard.Web.OAuth;
 using Syncfusion.Dashboard.Web.OAuth.Configuration;
 using Syncfusion.Dashboard.Web.OAuth.Model;
@@ -24,6 +26,8 @@ namespace Syncfusion.Dashboard.Designer.Host
     /// <item>POST designer/ with the designer's JSON: the designer actions (PostDesignerAction, by "designerAction").</item>
     /// <item>GET designer/OAuthAuthorize?provider=..&amp;service=..: redirects to the provider's consent page;
     /// the provider comes back to designer/OAuthCallback, which stores the account (ProcessOAuthToken).</item>
+    /// <item>designer/SignIn with userName: the token of a signed-in user (SignIn).</item>
+    /// <item>designer/UploadFile: a data file goes to DataServiceHelper.SaveFile, any other to App_Data/Uploads.</item>
     /// <item>designer/&lt;Method&gt;: the public DashboardDesignerHelper method, or this host's own
     /// IDashboardDesignerController member, of that name; its arguments are taken by name from the JSON body
     /// (or the query string), an uploaded file, the ClientID header and this host.</item>
@@ -38,6 +42,12 @@ namespace Syncfusion.Dashboard.Designer.Host
         /// </summary>
         private static string applicationFolder = AppDomain.CurrentDomain.BaseDirectory;
 
+        /// <summary>
+        /// The files a file data source reads (csv, json, Excel): an upload of one goes to the client's
+        /// DesignTimeCache/files (DataServiceHelper.SaveFile).
+        /// </summary>
+        private static readonly string[] DataFileExtensions = { ".csv", ".json", ".xls", ".xlsx" };
+
         private static readonly JsonSerializerSettings JsonSettings = new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore };
 
         #endregion
@@ -45,7 +55,7 @@ namespace Syncfusion.Dashboard.Designer.Host
         #region Application start
 
         /// <summary>
-        /// Application start (Global.asax): the connection plug-ins (the SQL Server plug-in in
+        /// Application start (Global.asax): the connection plug-ins (the SQL Server and client-mode plug-ins in
         /// binFolder/Plugins/Connections), the OAuth providers (App_Data/OAuthConfiguration.json) and the
         /// application's folder for the host's own files.
         /// </summary>
@@ -56,6 +66,23 @@ namespace Syncfusion.Dashboard.Designer.Host
             applicationFolder = appFolder;
             CoreConfiguration.Instance = new RuntimeConfiguration<IConnectionPlugin, IWidgetPlugin>(Path.Combine(binFolder, "Plugins", "Connections"), string.Empty);
             OAuthConfiguration.LoadConfiguration(Path.Combine(appFolder, "App_Data"));
+        }
+
+        #endregion
+
+        #region Sign-in
+
+        /// <summary>
+        /// Signs a user in, in the dashboard server's stead: caches the user under a new token, which the
+        /// requests then carry in their Authorization header (read by DashboardDesignerHelper).
+        /// </summary>
+        /// <param name="userName">The user's name, also the user's id</param>
+        /// <returns>The token</returns>
+        public static string SignIn(string userName)
+        {
+            string token = Guid.NewGuid().ToString("N");
+            new CacheManager().AddToCache(token, new CacheModel { Token = token, UserId = userName, UserName = userName });
+            return token;
         }
 
         #endregion
@@ -107,6 +134,15 @@ namespace Syncfusion.Dashboard.Designer.Host
                         response.StatusCode = 302;
                         response.RedirectLocation = helper.GetAuthenticationUrl();
                         return;
+                    case "SignIn":
+                        result = SignIn((string)Value(body, "userName"));
+                        break;
+                    case "UploadFile":
+                        HttpPostedFile upload = PostedFile(request);
+                        result = upload != null && DataFileExtensions.Contains(Path.GetExtension(upload.FileName).ToLowerInvariant())
+                            ? new DataServiceHelper(NewDesigner(request, body.ToObject<Dictionary<string, object>>()).ClientId).SaveFile(upload.InputStream, Path.GetFileName(upload.FileName))
+                            : (object)this.UploadFile(upload);
+                        break;
                     case "OAuthCallback":
                         result = new DashboardDesignerHelper().ProcessOAuthToken(request.QueryString.ToString(), Uri.EscapeDataString(CallbackUrl(request)), request.QueryString["accountId"]);
                         break;
@@ -331,8 +367,8 @@ namespace Syncfusion.Dashboard.Designer.Host
         }
 
         /// <summary>
-        /// A designer for the request: the Authorization header (read by its constructor) and the client id
-        /// (header ClientID, else clientId in the query or the body).
+        /// A designer for the request: the Authorization header (read by its constructor), the client id
+        /// (header ClientID, else clientId in the query or the body) and that client's draft.
         /// </summary>
         private static DashboardDesignerHelper NewDesigner(HttpRequest request, IDictionary<string, object> body)
         {
@@ -342,7 +378,13 @@ namespace Syncfusion.Dashboard.Designer.Host
                 clientId = body.FirstOrDefault(i => i.Key.Equals("clientId", StringComparison.OrdinalIgnoreCase)).Value;
             }
 
-            return new DashboardDesignerHelper { ClientId = clientId?.ToString() };
+            DashboardDesignerHelper designer = new DashboardDesignerHelper { ClientId = clientId?.ToString() };
+            if (!string.IsNullOrEmpty(designer.ClientId))
+            {
+                designer.LoadDashboard(designer.ClientId);
+            }
+
+            return designer;
         }
 
         /// <summary>

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Web;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -11,7 +14,8 @@ using Syncfusion.Dashboard.Core.Configuration;
 using Syncfusion.Dashboard.Core.DataSources;
 using Syncfusion.Dashboard.Core.Plugin;
 using Syncfusion.Dashboard.Service.Base;
-using Syncfusion.Dashboard.Service.Base.Cache;
+using Syncfusion.Dashboard.Service.Base.Implementation.DataService;
+using Syncfusion.Dashboard.Designer.Host;
 using Syncfusion.Dashboard.Web.Data.Handler;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers;
 using Syncfusion.Dashboard.Web.Data.Handler.DashboardServerHelpers.Model;
@@ -151,12 +155,10 @@ namespace Tests.Designer
 			Assert.Equal(new[] { "stock" }, draft.DashboardObject.DataSources.Select(i => i.Id).ToArray());
 		});
 
-		// A designer signed in with a token, for the jobs that talk to the dashboard server (its stand-in here).
+		// A designer signed in through the host, for the jobs that talk to the dashboard server (its stand-in here).
 		static DashboardDesignerHelper SignedIn(string id, string userId = "7")
 		{
-			var token = "token-" + id;
-			new CacheManager().AddToCache(token, new CacheModel { Token = token, UserId = userId });
-			return new DashboardDesignerHelper(token) { ClientId = id };
+			return new DashboardDesignerHelper(DesignerHandler.SignIn(userId)) { ClientId = id };
 		}
 
 		[Fact]
@@ -191,6 +193,46 @@ namespace Tests.Designer
 			Assert.Equal(holder.PublishId, (string)sent["ItemId"]);
 			Assert.Equal("Hourly", (string)sent["ScheduleType"]);
 			Assert.Equal("6:00", (string)sent["HourlySchedule"]["ScheduleInterval"]);
+		});
+
+		[Fact]
+		public void WebSourceThatNeverRefreshesGivesItsSchemaTree() => Isolated(() =>
+		{
+			var port = new TcpListener(IPAddress.Loopback, 0);
+			port.Start();
+			var url = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/orders/";
+			port.Stop();
+			var listener = new HttpListener();
+			listener.Prefixes.Add(url);
+			listener.Start();
+			try
+			{
+				listener.BeginGetContext(result =>
+				{
+					var context = listener.EndGetContext(result);
+					var body = Encoding.UTF8.GetBytes("[{\"id\":1,\"customer\":\"Ann\"}]");
+					context.Response.OutputStream.Write(body, 0, body.Length);
+					context.Response.Close();
+				}, null);
+				var source = new Dom.DataSources.DataSource { Id = "orders", Name = "Orders", Provider = "web", WebUrl = url, SecurityType = "None", RefreshInterval = "Never" };
+				var schema = new DashboardDesignerHelper().GetSourceSchemaDetails(JsonConvert.SerializeObject(source), Guid.NewGuid().ToString());
+				Assert.True(schema.Status, schema.Message);
+				Assert.Contains("customer", (string)schema.Data);
+			}
+			finally
+			{
+				listener.Close();
+			}
+		});
+
+		[Fact]
+		public void CsvRowsAreCopiedIntoTheIntermediateDatabase() => Isolated(() =>
+		{
+			var id = Guid.NewGuid().ToString("N");
+			var upload = JObject.FromObject(new DataServiceHelper(id).SaveFile(new MemoryStream(Encoding.UTF8.GetBytes("Id,Price\n1,1.5\n2,2\n")), "sales.csv").Data);
+			var source = new Dom.DataSources.DataSource { Id = "ds_" + id, Name = "Sales", Provider = "file", FileType = Dom.DataSources.Common.FileType.Csv, FileName = (string)upload["fileName"], OriginalFileName = "sales.csv" };
+			new DashboardDesignerHelper { ClientId = id }.CreateTablesInRemoteServer(new Dictionary<string, object> { ["schemas"] = "[{\"Name\":\"sales\",\"Items\":[{\"Name\":\"Id\"},{\"Name\":\"Price\"}]}]", ["datasource"] = JsonConvert.SerializeObject(source) }, id);
+			Assert.Equal(2L, Tests.Service.DataServiceHelperTests.Scalar($"SELECT count(*) FROM \"ds_{id}\".\"sales\""));
 		});
 
 		// A user with two stored OAuth accounts in the PostgreSQL intermediate database.

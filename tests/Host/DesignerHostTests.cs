@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Threading;
 using System.Web;
 using System.Web.Hosting;
@@ -14,15 +15,25 @@ namespace Tests.Host
 	/// <summary>Runs requests in the ASP.NET runtime of an application domain serving the host (web.config, Global.asax, App_Data, bin).</summary>
 	public class HostRunner : MarshalByRefObject
 	{
-		/// <summary>A request for one path and query, keeping the status and the redirect address.</summary>
+		/// <summary>A request for one path and query (a POST when it has a body), keeping the status and the redirect address.</summary>
 		class Request : SimpleWorkerRequest
 		{
 			readonly string path;
+			readonly byte[] body;
 			readonly ManualResetEvent done = new ManualResetEvent(false);
 			public int Status;
 			public string Location;
 
-			public Request(string page, string query, TextWriter output) : base(page, query, output) => path = "/" + page;
+			public Request(string page, string query, byte[] body, TextWriter output) : base(page, query, output)
+			{
+				path = "/" + page;
+				this.body = body;
+			}
+			public override string GetHttpVerbName() => body == null ? "GET" : "POST";
+			public override string GetKnownRequestHeader(int index) => body == null ? null
+				: index == HeaderContentType ? "multipart/form-data; boundary=b" : index == HeaderContentLength ? body.Length.ToString() : null;
+			public override byte[] GetPreloadedEntityBody() => body;
+			public override bool IsEntireEntityBodyIsPreloaded() => true;
 			public override string GetUriPath() => path;
 			public override string GetFilePath() => path;
 			public override string GetPathInfo() => "";
@@ -38,10 +49,10 @@ namespace Tests.Host
 			public void Wait() => done.WaitOne(TimeSpan.FromMinutes(2));
 		}
 
-		public string[] Run(string page, string query)
+		public string[] Run(string page, string query, byte[] body)
 		{
 			var writer = new StringWriter();
-			var request = new Request(page, query, writer);
+			var request = new Request(page, query, body, writer);
 			HttpRuntime.ProcessRequest(request);
 			request.Wait();
 			return new[] { request.Status.ToString(), request.Location, writer.ToString() };
@@ -103,11 +114,11 @@ namespace Tests.Host
 
 		public DesignerHostTests(HostFixture fixture) => this.fixture = fixture;
 
-		/// <summary>One request through the ASP.NET runtime to the handler; answers status, redirect and body.</summary>
-		(int Status, string Location, string Body) Send(string pathAndQuery)
+		/// <summary>One request through the ASP.NET runtime to the handler (with a multipart body: a POST); answers status, redirect and body.</summary>
+		(int Status, string Location, string Body) Send(string pathAndQuery, byte[] body = null)
 		{
 			var uri = new Uri(pathAndQuery.StartsWith("http") ? pathAndQuery : "http://127.0.0.1/designer/" + pathAndQuery);
-			var answer = fixture.Runner.Run(uri.AbsolutePath.TrimStart('/'), uri.Query.TrimStart('?'));
+			var answer = fixture.Runner.Run(uri.AbsolutePath.TrimStart('/'), uri.Query.TrimStart('?'), body);
 			return (int.Parse(answer[0]), answer[1], answer[2]);
 		}
 
@@ -154,6 +165,31 @@ namespace Tests.Host
 		}
 
 		[Fact]
+		public void AutoSaveKeepsTheClientsDraft()
+		{
+			string client = Guid.NewGuid().ToString("N");
+			Json("SynchronizeToJsonAsync?clientId=" + client + "&dashboardJson=" + HttpUtility.UrlEncode("{\"Name\":\"Budget\"}"));
+			Assert.True((bool)Json("AutoSaveReport?clientId=" + client + "&id=" + client));
+			Assert.Contains("Budget", (string)Json("OpenDashboardFromDraft?clientId=" + client)["data"]);
+		}
+
+		[Fact]
+		public void UploadedCsvIsReadAsADataSource()
+		{
+			string client = Guid.NewGuid().ToString("N");
+			var form = Encoding.UTF8.GetBytes("--b\r\nContent-Disposition: form-data; name=\"f\"; filename=\"sales.csv\"\r\nContent-Type: text/csv\r\n\r\nId,Name,Price\n1,Pen,1.5\n2,Ink,2\n\r\n--b--\r\n");
+			var upload = JToken.Parse(Send("UploadFile?clientId=" + client, form).Body);
+			Assert.True((bool)upload["Status"], (string)upload["Message"]);
+			Assert.Equal("sales.csv", (string)upload["Data"]["originalFileName"]);
+
+			// The schema tree comes from the client-mode connection plug-in the host loads.
+			var source = new JObject { ["Id"] = "ds", ["Provider"] = "file", ["FileType"] = "Csv", ["FileName"] = upload["Data"]["fileName"], ["OriginalFileName"] = "sales.csv" };
+			var schema = Json("GetSourceSchemaDetails?clientId=" + client + "&connectionDetails=" + HttpUtility.UrlEncode(source.ToString()));
+			Assert.True((bool)schema["Status"], (string)schema["Message"]);
+			Assert.Contains("Price", (string)schema["Data"]);
+		}
+
+		[Fact]
 		public void SampleDataSourcesAreListedAndLoaded()
 		{
 			string client = Guid.NewGuid().ToString("N");
@@ -162,6 +198,7 @@ namespace Tests.Host
 
 			var loaded = Json("LoadSampleDataSource?clientId=" + client + "&datasource=" + HttpUtility.UrlEncode(new JObject { ["Path"] = sample["Path"] }.ToString()));
 			Assert.True((bool)loaded["ApiStatus"]);
+			Assert.Equal(new[] { "Region", "Amount" }, JObject.Parse((string)loaded["Data"])["DataSets"].Single()["Fields"].Select(i => (string)i["Name"]));
 			var dataSource = JObject.Parse((string)loaded["Data"])["DataSources"].Single();
 			Assert.Equal("Sales", (string)dataSource["Name"]);
 			Assert.Equal("SQL", (string)dataSource["ConnectionProperties"]["DataProvider"]);

@@ -5,6 +5,8 @@ using System.Linq;
 using System.Net;
 using Newtonsoft.Json.Linq;
 using SignInStandIn;
+using Syncfusion.Dashboard.Service.Base;
+using Syncfusion.Dashboard.Service.Base.OAuth;
 using Syncfusion.Dashboard.Web.OAuth;
 using Syncfusion.Dashboard.Web.OAuth.Configuration;
 using Syncfusion.Dashboard.Web.OAuth.Model;
@@ -136,6 +138,23 @@ namespace Tests.OAuth
 			var refreshed = new OAuth2Helper(new OAuth2RequestParams { Provider = credential.Provider }).RefreshAccessToken(credential.RefreshToken, credential);
 			Assert.False(string.IsNullOrEmpty(refreshed.AccessToken));
 			Assert.NotEqual(token.AccessToken, refreshed.AccessToken);
+		}
+
+		[Fact]
+		public void ExpiredTokenIsRenewedOnceInPlaceOfTheStoredAccount()
+		{
+			string user = Guid.NewGuid().ToString("N");
+			var credential = Credential("google", SignIn("google", "drive"));
+			TestConfiguration.Restore();
+			var writer = new OAuthSettingsWriter();
+			writer.SaveOAuthCredentials(credential, user, Tests.Service.DataServiceHelperTests.Postgres, "sql");
+
+			// No expiry is stored, so the first request renews the token; the second finds it valid.
+			var designer = new DashboardDesignerHelper();
+			var renewed = designer.GetOAuthUserDataForProvider("Google", user, "drive", credential.Id, Tests.Service.DataServiceHelperTests.Postgres);
+			Assert.NotEqual(credential.AccessToken, renewed.AccessToken);
+			designer.GetOAuthUserDataForProvider("Google", user, "drive", credential.Id, Tests.Service.DataServiceHelperTests.Postgres);
+			Assert.Equal(renewed.AccessToken, writer.GetOAuthUserCredentials(user, Tests.Service.DataServiceHelperTests.Postgres).Single().AccessToken);
 		}
 
 		[Theory]

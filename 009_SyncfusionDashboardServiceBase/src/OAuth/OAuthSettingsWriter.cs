@@ -35,8 +35,8 @@ namespace Syncfusion.Dashboard.Service.Base.OAuth
 
         public void SaveOAuthCredentials(OAuthUserCredential authUserCredential, string userId, string connectionString, string dbType)
         {
-            // The previous list is read first so that a new credential is appended to it rather
-            // than replacing it.
+            // The previous list is read first so that a new credential is added to it rather
+            // than replacing it; a credential with the same Id is replaced in its place.
             var previousUserCredentials = GetOAuthUserCredentials(userId, connectionString, dbType);
             // Written to the database type the list was read from (the IntermediateDatabaseType app setting).
             dbType = ConfigurationManager.AppSettings["IntermediateDatabaseType"];
@@ -65,15 +65,23 @@ namespace Syncfusion.Dashboard.Service.Base.OAuth
                     break;
             }
             var intermediateDbDataMover = new IntermediateDbDataMover(builder);
-            // With no stored list, a new row is added; otherwise the existing row is updated. A
-            // duplicate credential is appended again, not merged.
+            // With no stored list, a new row is added; otherwise the existing row is updated.
             if (previousUserCredentials == null || previousUserCredentials.Count == 0)
             {
                 intermediateDbDataMover.AddOAuthDetails(userId, JsonConvert.SerializeObject(new List<OAuthUserCredential> { authUserCredential }, Newtonsoft.Json.Formatting.None));
             }
             else
             {
-                previousUserCredentials.Add(authUserCredential);
+                var index = previousUserCredentials.FindIndex(i => i.Id == authUserCredential.Id);
+                if (index < 0)
+                {
+                    previousUserCredentials.Add(authUserCredential);
+                }
+                else
+                {
+                    previousUserCredentials[index] = authUserCredential;
+                }
+
                 intermediateDbDataMover.UpdateOAuthDetails(userId, JsonConvert.SerializeObject(previousUserCredentials, Newtonsoft.Json.Formatting.None));
             }
         }

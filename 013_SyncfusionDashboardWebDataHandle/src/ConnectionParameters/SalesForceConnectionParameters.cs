@@ -1,6 +1,6 @@
 namespace Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters
 {
-    using Syncfusion.Dashboard.Core.Helpers;
+    using RefreshInterval = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.RefreshInterval;
 
     /// <summary>
     /// A Salesforce source, read through its REST API with the user's OAuth credential.

@@ -2,6 +2,7 @@ namespace Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters
 {
     using System.Collections.Generic;
     using Syncfusion.Dashboard.Core.Helpers;
+    using RefreshInterval = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.RefreshInterval;
     using Syncfusion.Dashboard.Web.Data.Handler.Model;
     using SeparatorType = Syncfusion.Dashboard.Web.Data.Handler.DataProviders.SeparatorType;
 

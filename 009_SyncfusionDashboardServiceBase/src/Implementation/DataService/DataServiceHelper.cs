@@ -36,6 +36,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
     using Npgsql;
     using PostgreSqlConnectParameters = Syncfusion.Dashboard.Web.Data.Handler.ConnectionParameters.PostgreSqlConnectParameters;
     using Model = Syncfusion.Dashboard.Web.Data.Handler.Model;
+    using RefreshInterval = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.RefreshInterval;
     using Dom = Syncfusion.Dashboard.Web.Serialization.Model;
     using Base = Syncfusion.Dashboard.Base;
     #endregion
