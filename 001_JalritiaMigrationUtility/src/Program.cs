@@ -125,7 +125,7 @@ namespace Jalritia.Migration.Utility
 
         private static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            ResourceManager.LogException(e.ToString());
+            ResourceManager.LogException(e.ExceptionObject.ToString());
         }
 
         private static void CurrentDomain_ProcessExit(object sender, EventArgs e)
