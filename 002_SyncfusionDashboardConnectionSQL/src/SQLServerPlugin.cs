@@ -112,13 +112,14 @@ namespace Syncfusion.Dashboard.Connection.SQLServer
         public override ConnectionBase BuildNewConnection(Core.DashboardContainer container)
         {
             // Each new connection gets a fresh id in "N" format, 32 hex digits with no hyphens or
-            // braces. The initializer runs after the constructor, so these preset server, login
-            // and catalog values override whatever the constructor set. IntegratedSecurity is
-            // false so the explicit user name and password are the ones applied.
+            // braces. The initializer runs after the constructor, so these preset server and
+            // catalog values override whatever the constructor set. The user name and password
+            // start empty for the user to supply. IntegratedSecurity is false so the explicit
+            // user name and password are the ones applied.
             return new SQLServerConnection(container, Guid.NewGuid().ToString("N"), "SQL Server Connection", null)
                        {DataSource = "datastore.example,1433",
-                        UserName = "app-user",
-                        Password = "<PASSWORD>",
+                        UserName = string.Empty,
+                        Password = string.Empty,
                         IntegratedSecurity = false,
                         InitialCatalog = "WebDesignerBuffer"
                        };
