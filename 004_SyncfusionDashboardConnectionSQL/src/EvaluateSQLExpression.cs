@@ -67,7 +67,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer
         public string EvaluateExpression()
         {
             this.Columnmapping = new Dictionary<string, string>();
-            foreach (var colname in this.TableColumns.Keys.ToList())
+            foreach (var colname in this.TableColumns.Keys.OrderByDescending(k => k.Length).ToList())
             {
                 if (this.DisplayText.Contains(colname))
                 {
@@ -474,7 +474,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer
                         {
                             if (parameters[i].ToUpper(CultureInfo.CurrentCulture).Trim().StartsWith("IF", StringComparison.CurrentCultureIgnoreCase))
                             {
-                                expr = i == 0 ? " CASE WHEN (" + this.ReplaceIfFunctionWithKeyword(parameters[i]) + ")" : i == parameters.Count - 2 ? " ELSE (" + this.ReplaceIfFunctionWithKeyword(parameters[i]) + ") END " : i == parameters.Count - 1 ? " THEN (" + this.ReplaceIfFunctionWithKeyword(parameters[i]) + ")" : " " + this.ReplaceIfFunctionWithKeyword(parameters[i]);
+                                expr = i == 0 ? " CASE WHEN (" + this.ReplaceIfFunctionWithKeyword(parameters[i]) + ")" : i == parameters.Count - 2 ? " ELSE (" + this.ReplaceIfFunctionWithKeyword(parameters[i]) + ") END " : i == parameters.Count - 3 ? " THEN (" + this.ReplaceIfFunctionWithKeyword(parameters[i]) + ")" : " " + this.ReplaceIfFunctionWithKeyword(parameters[i]);
                             }
                             else
                             {
