@@ -1054,6 +1054,7 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
                 case SqlDataType.Numeric:
                 case SqlDataType.Real:
                 case SqlDataType.SmallInt:
+                case SqlDataType.SmallMoney:
                 case SqlDataType.TinyInt:
                     return true;
                 default:
