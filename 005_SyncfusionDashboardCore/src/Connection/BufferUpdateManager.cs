@@ -169,7 +169,7 @@ namespace Syncfusion.Dashboard.Core.Connection
             QueryObject result = (query == null) ? null : query.Clone();
             if (result != null && result.Tables != null)
             {
-                result.Tables.ForEach(async t =>
+                foreach (QueryTable t in result.Tables)
                 {
                     ConnectionBase c = (dashboard.Connections == null) ? null : dashboard.Connections.Get(t.ConnectionId);
                     string oldTableId = t.Id;
@@ -222,7 +222,7 @@ namespace Syncfusion.Dashboard.Core.Connection
                                            RegexOptions.IgnoreCase);
                         }
                     }
-                });
+                }
 
                 foreach (QueryProgrammabilityTable qt2 in result.Tables.OfType<QueryProgrammabilityTable>().ToList())
                 {
