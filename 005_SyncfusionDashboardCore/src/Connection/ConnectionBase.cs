@@ -331,10 +331,9 @@ namespace Syncfusion.Dashboard.Core.Connection
 			dataSet.AddTable(schemaDT, tableId, dsTable?.IsShared, dsTable?.SourceId);
 			var newTable = dataSet?.Tables?.FirstOrDefault(i => i?.Name == schemaDT?.Id);
 			// A field is invalid when no field of the rebuilt table has the same source query
-			// field id; when nothing was found before, the result is null and the Count check
-			// throws.
+			// field id; when nothing was found before, the invalid list is empty.
 			IEnumerable<DataSourceField> result = dataSourceField?.Where(i => !newTable.Fields.Any(j => j?.SourceQueryField?.Id == i?.SourceQueryField?.Id));
-			List<DataSourceField> invalidFields = result?.ToList();
+			List<DataSourceField> invalidFields = result?.ToList() ?? new List<DataSourceField>();
 			if (invalidFields.Count > 0)
 			{
 				UpdateTableRelations(dataSet, dataSourceField, invalidFields, tableId);
