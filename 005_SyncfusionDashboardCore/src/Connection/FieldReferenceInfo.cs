@@ -168,6 +168,7 @@ namespace Syncfusion.Dashboard.Core.Connection
                 TableId = this.TableId,
                 ConnectionId = this.ConnectionId,
                 Format = this.Format,
+                FiscalYearStart = this.FiscalYearStart,
                 Conversion = this.Conversion?.Clone()
             };
         }
