@@ -63,7 +63,7 @@ namespace Syncfusion.Dashboard.Core.Connection
             {
                 CheckIfExists = this.CheckIfExists,
                 ExtensionFilter = this.ExtensionFilter,
-                FilePath = this.FilePath,
+                FilePath = this.filePath,
                 MultiSelect = this.MultiSelect
             };
         }
