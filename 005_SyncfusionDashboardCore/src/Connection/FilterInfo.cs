@@ -11,7 +11,7 @@ namespace Syncfusion.Dashboard.Core.Connection
     public class FilterInfo : ICloneable<FilterInfo>, IValidable, ISimilarCheckable<FilterInfo>
     {
         /// <summary>
-        /// New filters start selected. IsSelected is not copied by Clone or compared by IsSame.
+        /// New filters start selected. IsSelected is copied by Clone but not compared by IsSame.
         /// </summary>
         public bool IsSelected { get; set;  } = true;
         private readonly DashboardContainer dashboard;
@@ -206,9 +206,17 @@ namespace Syncfusion.Dashboard.Core.Connection
         public FilterInfo Clone()
         {
             // The date-related fields, Range, UseAnchorDate, RelativeDateFormat, DateInstance and
-            // IsSelected are not copied, so a clone keeps their defaults.
+            // IsSelected are copied along with the other properties.
             return new FilterInfo(this.dashboard)
                        {
+                           IsSelected = this.IsSelected,
+                           AnchorDate = this.AnchorDate,
+                           StartDate = this.StartDate,
+                           EndDate = this.EndDate,
+                           RelativeDateFormat = this.RelativeDateFormat,
+                           DateInstance = this.DateInstance,
+                           UseAnchorDate = this.UseAnchorDate,
+                           Range = this.Range,
                            Operator = this.Operator,
                            Value = this.Value?.Clone(),
                            Conversion = this.Conversion?.Clone(),
