@@ -46,7 +46,7 @@ namespace Syncfusion.Dashboard.Core.Connection
             // Only the first function of the expression decides the format; any later functions
             // are ignored.
             FunctionType? function = field.DesiredType == SimplifiedDataType.Date && field.HasExpression 
-                ? field.Expression.GetAllFunctions().FirstOrDefault().Type : (FunctionType?)null;
+                ? field.Expression.GetAllFunctions().FirstOrDefault()?.Type : (FunctionType?)null;
             return function != null && specificFormatDateFunctions.Contains(function.Value);
         }
 
@@ -359,14 +359,11 @@ namespace Syncfusion.Dashboard.Core.Connection
         /// <param name="value">The value.</param>
         public static object GetDateFromString(string value)
         {
-            // A loose parse first screens the input. An unparsable string gives an empty string
-            // instead of an exception.
+            // The input is read in the invariant month/day/year order produced by GetDateString. An
+            // unparsable string gives an empty string instead of an exception.
             DateTime dateResult;
-            DateTime.TryParse(value, out dateResult);
-            // Input that passes the loose parse must still match the current culture's short date
-            // pattern exactly, or ParseExact throws. The output is an invariant "yyyy-MM-dd
-            // HH:mm:ss" string.
-            return !dateResult.Equals(default(DateTime)) ? DateTime.ParseExact(value, CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern, CultureInfo.InvariantCulture).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : string.Empty;
+            // The output is an invariant "yyyy-MM-dd HH:mm:ss" string.
+            return DateTime.TryParseExact(value, "M/d/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out dateResult) ? dateResult.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : string.Empty;
         }
 
         /// <summary>
