@@ -265,6 +265,10 @@ namespace Syncfusion.Dashboard.Core.Connection
                 case FunctionType.DATETIME:
                 case FunctionType.TIME:
                 case FunctionType.WEEKOFYEAR:
+                case FunctionType.WEEKYEAR:
+                case FunctionType.DATEHOUR:
+                case FunctionType.DAYMONTHYEAR:
+                case FunctionType.MONTHDAYYEAR:
                     return SimplifiedDataType.Date;
                 case FunctionType.IF:
                     // IF expects a Boolean condition first; both branches are typed as String.
