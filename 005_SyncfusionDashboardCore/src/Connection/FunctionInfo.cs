@@ -144,7 +144,7 @@ namespace Syncfusion.Dashboard.Core.Connection
                    return false;
                }
 
-               if (!arg1.IsSame(arg1Other))
+               if (arg1 != null && !arg1.IsSame(arg1Other))
                {
                    return false;
                }
@@ -160,7 +160,7 @@ namespace Syncfusion.Dashboard.Core.Connection
                    return false;
                }
 
-               if (!arg2.IsSame(arg2Other))
+               if (arg2 != null && !arg2.IsSame(arg2Other))
                {
                    return false;
                }
@@ -176,7 +176,7 @@ namespace Syncfusion.Dashboard.Core.Connection
                     return false;
                 }
 
-                if (!arg3.IsSame(arg3Other))
+                if (arg3 != null && !arg3.IsSame(arg3Other))
                 {
                     return false;
                 }
