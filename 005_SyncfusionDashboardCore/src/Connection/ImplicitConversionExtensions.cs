@@ -176,16 +176,15 @@ namespace Syncfusion.Dashboard.Core.Connection
             }
 
             var rowsCount = table.Rows.Count;
-            // When the table holds more rows than maximumRows, every row is copied and no limit is
+            // When the table holds no more rows than maximumRows, every row is copied and no limit is
             // applied.
-            var noLimit = rowsCount > maximumRows;
+            var noLimit = rowsCount <= maximumRows;
 
             for (var i = 0; i < rowsCount; i++)
             {
-                // When the limit applies, copying stops one row short of it. For example, with 5
-                // rows and maximumRows 5, rows 0 to 3 are copied, four rows in all, and
+                // When the limit applies, copying stops once maximumRows rows are copied, and
                 // HasMoreRecords is set.
-                if (!noLimit && (i + 1) >= maximumRows)
+                if (!noLimit && i >= maximumRows)
                 {
                     dashboardTable.HasMoreRecords = true;
                     break;
