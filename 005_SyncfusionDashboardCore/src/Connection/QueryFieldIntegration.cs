@@ -754,14 +754,14 @@ namespace Syncfusion.Dashboard.Core.Connection
                 };
             }
 
-            // On the first page of size 1 the reported total must be exactly 1, yet on the page at
-            // skip 1 below it must be greater than 1. Both checks must stay consistent with how
+            // On the first page of size 1 the reported total must be greater than 1, as on the page
+            // at skip 1 below. Both checks must stay consistent with how
             // the provider fills TotalRowCount.
-            if (result.Result.TotalRowCount != 1)
+            if (result.Result.TotalRowCount <= 1)
             {
                 return new OperationResult<bool>
                 {
-                    Exception = new DashboardException(DashboardErrorCode.IQ_ValidationError, "Expecting 1 row in total count")
+                    Exception = new DashboardException(DashboardErrorCode.IQ_ValidationError, "Expecting more than 1 row in total count")
                 };
             }
 
