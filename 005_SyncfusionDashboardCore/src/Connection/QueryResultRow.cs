@@ -306,7 +306,7 @@ namespace Syncfusion.Dashboard.Core.Connection
 
                 // DBNull left in Integer or Real fields has an empty ToString, so it ends up as
                 // "(Blanks)", as do empty strings.
-                if (string.IsNullOrEmpty(value.ToString()))
+                if (string.IsNullOrEmpty(value?.ToString()))
                 {
                     this.SetValue(column, "(Blanks)");
                 }
