@@ -675,9 +675,9 @@ namespace Syncfusion.Dashboard.Core.Connection
             int i = 1;
             // The index counts up once per argument (1, 2, 3…) while ToArray runs. That index
             // picks the implicit type for that position; otherwise the argument's own type is
-            // used. The fiscal year start comes from the first argument, which must be a field
+            // used. The fiscal year start comes from the first argument when it is a field
             // reference.
-            return this.BuildFunctionString(type, expectedType, ConnectionTypeString, args.Select(arg => (arg.Expression as FieldReferenceInfo).FiscalYearStart).ToArray()[0], args.Select(a => this.BuildExpressionFieldString(a, FunctionExtensions.ImplicitArgumentType(type, i++) ?? a.GetExpressionType(expectedType), ConnectionTypeString, type)).ToArray());
+            return this.BuildFunctionString(type, expectedType, ConnectionTypeString, args.Length > 0 && args[0]?.Expression is FieldReferenceInfo firstField ? firstField.FiscalYearStart : default(FiscalYearFormat), args.Select(a => this.BuildExpressionFieldString(a, FunctionExtensions.ImplicitArgumentType(type, i++) ?? a.GetExpressionType(expectedType), ConnectionTypeString, type)).ToArray());
         }
 
 
