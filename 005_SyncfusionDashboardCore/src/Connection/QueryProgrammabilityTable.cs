@@ -65,6 +65,8 @@ namespace Syncfusion.Dashboard.Core.Connection
             var table = new QueryProgrammabilityTable(this.Dashboard)
             {
                 Id = this.Id,
+                SchemaName = this.SchemaName,
+                TableName = this.TableName,
                 ConnectionId = this.ConnectionId,
                 Type = this.Type,
                 ProgrammabilityId = this.ProgrammabilityId,

@@ -99,14 +99,15 @@ namespace Syncfusion.Dashboard.Core.Connection
         #endregion
 
         /// <summary>
-        /// Only Id and ConnectionId are copied. SchemaName and TableName come back null on the
-        /// clone.
+        /// Id, SchemaName, TableName and ConnectionId are copied to the clone.
         /// </summary>
         public virtual QueryTable Clone()
         {
             return new QueryTable(this.Dashboard)
             {
                 Id = this.Id,
+                SchemaName = this.SchemaName,
+                TableName = this.TableName,
                 ConnectionId = this.ConnectionId
             };
         }
