@@ -59,13 +59,13 @@ namespace Syncfusion.Dashboard.Core {
         /// The Facade serving methods at dashboard server level providing a common set of
         /// service method ready to be consumed independently of the underlying service implementations
         /// </summary>
-        public Runtime.Server.IDashboardServer ServerFacade { get; }
+        public Runtime.Server.IDashboardServer ServerFacade { get; protected set; }
 
         /// <summary>
         /// The Facade providing common service methods implementation at general runtime level.
         /// Independently of the underlying runtime environment.
         /// </summary>
-        public Runtime.Service.IDashboardService ServiceFacade { get; }
+        public Runtime.Service.IDashboardService ServiceFacade { get; protected set; }
 
         /// <summary>
         /// Contains the Connection factory instance to build a proper connection from
