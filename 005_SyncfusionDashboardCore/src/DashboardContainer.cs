@@ -271,13 +271,20 @@ namespace Syncfusion.Dashboard.Core
             {
                 //// FOR backward compatibility condition failed , so load it as file.
                 var tempDsFilePath = Path.Combine(tempFolder, Path.GetFileName(filePath));
-                using (var source = File.Open(filePath, FileMode.Open))
+                try
                 {
-                    using (var target = File.Create(tempDsFilePath))
+                    using (var source = File.Open(filePath, FileMode.Open))
                     {
-                        await source.CopyToAsync(target);
+                        using (var target = File.Create(tempDsFilePath))
+                        {
+                            await source.CopyToAsync(target);
+                        }
                     }
-                } 
+                }
+                catch (Exception)
+                {
+                    //// The load failure is reported through the result below.
+                }
 
                 orResult.Exception = new DashboardException(DashboardErrorCode.IO_LoadFailed, String.Format(CultureInfo.InvariantCulture, Resources.DashboardContainer_LoadFileFailFormat, filePath), false);
             }
