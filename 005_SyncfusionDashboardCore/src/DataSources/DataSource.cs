@@ -993,8 +993,8 @@ namespace Syncfusion.Dashboard.Core.DataSources
 					CustomExpression = new CustomExpressionField
 					{
 						DisplayText = displayText,
-						FormattedExpression = formattedExp.Last(),
-						Expression = formattedExp.First(),
+						FormattedExpression = formattedExp?.Last(),
+						Expression = formattedExp?.First(),
 						HasFieldName = hasFieldName
 					}
 				}
@@ -1328,7 +1328,7 @@ namespace Syncfusion.Dashboard.Core.DataSources
 			{
 				// Days back to the culture's first day of the week. Example: first day Sunday (0)
 				// and base Wednesday (3) give -3.
-				int startOfWeek = (int)DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek - (int)baseDate.DayOfWeek;
+				int startOfWeek = -((((int)baseDate.DayOfWeek - (int)DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek) + 7) % 7);
 
 				switch (filterInfo.DateInstance)
 				{
@@ -1398,9 +1398,9 @@ namespace Syncfusion.Dashboard.Core.DataSources
 						{
 							DateTime tempDate = new DateTime(baseDate.Year, baseDate.Month, baseDate.Day, 0, 0, 0);
 							start = tempDate.AddDays(startOfWeek);
-							// Week TILLNOW adds the base day-of-week number back to the week
+							// Week TILLNOW adds the days since the week start back to the week
 							// start, plus the base time of day.
-							end = start.AddDays((int)baseDate.DayOfWeek).AddHours(baseDate.Hour).AddMinutes(baseDate.Minute).AddSeconds(baseDate.Second).AddMilliseconds(baseDate.Millisecond);
+							end = start.AddDays(-startOfWeek).AddHours(baseDate.Hour).AddMinutes(baseDate.Minute).AddSeconds(baseDate.Second).AddMilliseconds(baseDate.Millisecond);
 							break;
 						}
 				}
@@ -1504,9 +1504,9 @@ namespace Syncfusion.Dashboard.Core.DataSources
 					break;
 
 				case FunctionType.NEXT:
-					// Hour NEXT starts Range hours after the current hour rather than one hour
-					// after it, unlike the day, month and year cases.
-					start = new DateTime(baseDate.Year, baseDate.Month, baseDate.Day, baseDate.Hour, 0, 0).AddHours(filterInfo.Range);
+					// Hour NEXT starts one hour after the current hour, like the day, month and
+					// year cases.
+					start = new DateTime(baseDate.Year, baseDate.Month, baseDate.Day, baseDate.Hour, 0, 0).AddHours(1);
 					end = requiredConnection.UpdateEndDate(start.AddHours(filterInfo.Range));
 					break;
 

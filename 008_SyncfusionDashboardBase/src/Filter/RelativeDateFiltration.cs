@@ -209,9 +209,9 @@ namespace Syncfusion.Dashboard.Base.Filter
                     endDate = currentDateTime;
                     break;
                 case DateInstance.Next:
-                    // The start moves Range hours ahead, and the end is Range hours after that. At
-                    // 10:20 with Range 3, the range is 13:00 to 15:59:59.998.
-                    startDate = new DateTime(currentDateTime.Year, currentDateTime.Month, currentDateTime.Day, currentDateTime.Hour, 0, 0).AddHours(filter.Range);
+                    // The start is the next hour, and the end is Range hours after that. At 10:20
+                    // with Range 3, the range is 11:00 to 13:59:59.998.
+                    startDate = new DateTime(currentDateTime.Year, currentDateTime.Month, currentDateTime.Day, currentDateTime.Hour, 0, 0).AddHours(1);
                     endDate = startDate.AddHours(filter.Range).AddMilliseconds(-2);
                     break;
                 case DateInstance.Last:
@@ -374,9 +374,9 @@ namespace Syncfusion.Dashboard.Base.Filter
                 return filterExpression;
             }
 
-            // This offset moves the date to the culture's first day of the week. With a Monday
-            // start on a Thursday, the offset is 1 - 4 = -3, which lands on Monday.
-            int curDay = (int)DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek - (int)currentDateTime.DayOfWeek;
+            // This offset moves the date back to the culture's first day of the week. With a Monday
+            // start on a Thursday, the offset is -3, which lands on Monday; on a Sunday it is -6.
+            int curDay = -((((int)currentDateTime.DayOfWeek - (int)DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek) + 7) % 7);
 
             DateTime startDate = DateTime.MinValue;
             DateTime endDate = DateTime.MaxValue;
@@ -399,8 +399,8 @@ namespace Syncfusion.Dashboard.Base.Filter
                     break;
                 case DateInstance.TillNow:
                     startDate = currentDateTime.AddDays(curDay);
-                    // TillNow adds the DayOfWeek number, where Sunday is 0, to the week start.
-                    endDate = startDate.AddDays((int)currentDateTime.DayOfWeek); 
+                    // TillNow adds the days since the week start back to the week start.
+                    endDate = startDate.AddDays(-curDay); 
                     break;
                 case DateInstance.Next:
                     // diff is the length of Range weeks in days. For Range 2 it is 14.
@@ -546,9 +546,9 @@ namespace Syncfusion.Dashboard.Base.Filter
                     endDate = currentDateTime;
                     break;
                 case DateInstance.Next:
-                    // As in the query builder, Next starts Range hours ahead. At 10:20 with Range
-                    // 2, the boundary passed in is 14:00.
-                    startDate = new DateTime(currentDateTime.Year, currentDateTime.Month, currentDateTime.Day, currentDateTime.Hour, 0, 0).AddHours(filter.Range);
+                    // As in the query builder, Next starts at the next hour. At 10:20 with Range 2,
+                    // the boundary passed in is 13:00.
+                    startDate = new DateTime(currentDateTime.Year, currentDateTime.Month, currentDateTime.Day, currentDateTime.Hour, 0, 0).AddHours(1);
                     endDate = UpdateEndDateBasedOnConnType(startDate.AddHours(filter.Range), type);
                     break;
                 case DateInstance.Last:
@@ -828,7 +828,7 @@ namespace Syncfusion.Dashboard.Base.Filter
             // MinValue to MaxValue.
             if (DateTimeFormatInfo.CurrentInfo != null)
             {
-                int curDay = (int)DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek - (int)currentDateTime.DayOfWeek;
+                int curDay = -((((int)currentDateTime.DayOfWeek - (int)DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek) + 7) % 7);
 
                 switch (filter.Instance)
                 {
@@ -850,9 +850,9 @@ namespace Syncfusion.Dashboard.Base.Filter
                         break;
                     case DateInstance.TillNow:
                         startDate = new DateTime(currentDateTime.Year, currentDateTime.Month, currentDateTime.Day, 0, 0, 0).AddDays(curDay);
-                        // TillNow adds the weekday number and the current time of day to the week
-                        // start, with no provider trim.
-                        endDate = startDate.AddDays((int)currentDateTime.DayOfWeek).AddHours(currentDateTime.Hour).AddMinutes(currentDateTime.Minute).AddSeconds(currentDateTime.Second).AddMilliseconds(currentDateTime.Millisecond);
+                        // TillNow adds the days since the week start and the current time of day to
+                        // the week start, with no provider trim.
+                        endDate = startDate.AddDays(-curDay).AddHours(currentDateTime.Hour).AddMinutes(currentDateTime.Minute).AddSeconds(currentDateTime.Second).AddMilliseconds(currentDateTime.Millisecond);
                         break;
                     case DateInstance.Next:
                         int diff = filter.Range * 7;
