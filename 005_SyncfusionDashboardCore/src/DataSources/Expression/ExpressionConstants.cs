@@ -2,7 +2,7 @@ namespace Syncfusion.Dashboard.Core.DataSources.Expression
 {
     public static class ExpressionConstants
     {
-        public const string PatterForSsasColumnCategorization = "^a-zA-Z0-9_+$";
+        public const string PatterForSsasColumnCategorization = "^[a-zA-Z0-9_]+$";
 
         /// <summary>
         /// Matches names made only of letters, digits and underscores.
