@@ -809,10 +809,10 @@ namespace Syncfusion.Dashboard.Core.DataSources.Expression
                         }
                         else
                         {
-                            // More than three arguments: the second-to-last is ELSE, the last is
-                            // THEN, and the others are appended as they are.
+                            // More than three arguments: the second-to-last is ELSE, the third-to-last
+                            // is THEN, and the others are appended as they are.
                             if (parameters[i].ToUpper(CultureInfo.CurrentCulture).Trim().StartsWith("IF", StringComparison.CurrentCultureIgnoreCase))
-                                temp = i == 0 ? " CASE WHEN (" + ReplaceIfFunctionWithKeyword(parameters[i]) + ")" : i == parameters.Count - 2 ? " ELSE (" + ReplaceIfFunctionWithKeyword(parameters[i]) + ") END " : (i == parameters.Count - 1 ? (" THEN (" + ReplaceIfFunctionWithKeyword(parameters[i]) + ")") : (" " + ReplaceIfFunctionWithKeyword(parameters[i])));
+                                temp = i == 0 ? " CASE WHEN (" + ReplaceIfFunctionWithKeyword(parameters[i]) + ")" : i == parameters.Count - 2 ? " ELSE (" + ReplaceIfFunctionWithKeyword(parameters[i]) + ") END " : (i == parameters.Count - 3 ? (" THEN (" + ReplaceIfFunctionWithKeyword(parameters[i]) + ")") : (" " + ReplaceIfFunctionWithKeyword(parameters[i])));
                             else
                                 temp = i == 0 ? " CASE WHEN (" + parameters[i] + ")" : i == parameters.Count - 2 ? " ELSE (" + parameters[i] + ") END " : (i == parameters.Count - 3 ? (" THEN (" + parameters[i] + ")") : (" " + parameters[i]));
                         }
@@ -829,6 +829,8 @@ namespace Syncfusion.Dashboard.Core.DataSources.Expression
                     // Any "IF(" still left becomes a plain parenthesis.
                     return ifExpression.Replace("IF(", " (");
                 }
+                if (parser.Peek() == '[')
+                    parser.MoveAhead();
                 parser.MovePastWhiteSpace();
             }
             return expression;
