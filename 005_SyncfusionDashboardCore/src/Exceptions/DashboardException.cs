@@ -70,7 +70,9 @@ namespace Syncfusion.Dashboard.Core.Exceptions
         /// </summary>
         protected DashboardException(SerializationInfo info, StreamingContext context)
             : base(info, context)
-        {}
+        {
+            this.ErrorCode = (DashboardErrorCode)info.GetValue("ErrorCode", typeof(DashboardErrorCode));
+        }
 
         /// <summary>
         /// When overridden in a derived class, sets the <see cref="T:System.Runtime.Serialization.SerializationInfo" /> with information about the exception.
