@@ -14,7 +14,7 @@ namespace Syncfusion.Dashboard.Core.Plugin
         protected PluginBase()
         {
             // set version
-            Version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            Version = GetType().Assembly.GetName().Version.ToString();
         }
 
         /// <summary>
