@@ -156,11 +156,13 @@ namespace Syncfusion.Dashboard.DataManager.Relational.Expression
                                 break;
                             case FunctionType.BETWEEN:
                                 var betweenArray = info?.Element?.Value?.Value.Split(ValueSplitter.ToCharArray());
-                                // Both bounds must parse as int, or int.Parse throws; a value with
-                                // no separator throws IndexOutOfRangeException. The range is
+                                // Both bounds must parse as decimal numbers, or decimal.Parse throws; a
+                                // value with no separator throws IndexOutOfRangeException. The range is
                                 // inclusive at both ends.
-                                newRows = dataTable.Select(columnName + ">=" + int.Parse(betweenArray[0]) + " AND " +
-                                    columnName + "<=" + int.Parse(betweenArray[1]));
+                                newRows = dataTable.Select(columnName + ">=" +
+                                    decimal.Parse(betweenArray[0], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + " AND " +
+                                    columnName + "<=" +
+                                    decimal.Parse(betweenArray[1], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture));
                                 foreach (DataRow dt in dataTable.Rows.Cast<DataRow>().ToArray())
                                 {
                                     if (!newRows.Contains(dt))
@@ -173,8 +175,10 @@ namespace Syncfusion.Dashboard.DataManager.Relational.Expression
                                 var notBetweenArray = info?.Element?.Value?.Value.Split(ValueSplitter.ToCharArray());
                                 // The same inclusive range as BETWEEN is selected, and the rows
                                 // inside it are removed.
-                                newRows = dataTable.Select(columnName + ">=" + int.Parse(notBetweenArray[0]) + " AND " +
-                                    columnName + "<=" + int.Parse(notBetweenArray[1]));
+                                newRows = dataTable.Select(columnName + ">=" +
+                                    decimal.Parse(notBetweenArray[0], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + " AND " +
+                                    columnName + "<=" +
+                                    decimal.Parse(notBetweenArray[1], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture));
                                 foreach (DataRow dt in dataTable.Rows.Cast<DataRow>().ToArray())
                                 {
                                     if (newRows.Contains(dt))
