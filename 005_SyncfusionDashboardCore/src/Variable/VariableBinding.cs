@@ -35,13 +35,13 @@ namespace Syncfusion.Dashboard.Core.Variable
         /// <returns>VariableBinding.</returns>
         public VariableBinding Clone()
         {
-            // IsEnabled is not copied, so a clone always starts disabled even though it compares
-            // equal to the source.
+            // IsEnabled is copied as well, so a clone starts in the same state as the source.
             return new VariableBinding
             {
                 BindingType = this.BindingType,
                 Key = this.Key,
-                SenderId = this.SenderId
+                SenderId = this.SenderId,
+                IsEnabled = this.IsEnabled
             };
         }
 
