@@ -24,7 +24,7 @@ namespace Syncfusion.Dashboard.Core.Widget
         /// <summary>
         /// Builds a container that holds its own list of fields. Null fields gives an empty list,
         /// and null allowedDateFormats allows every date format function. The canAddField argument
-        /// is never assigned here, so CanAddField stays null unless a subclass sets it.
+        /// is stored in CanAddField.
         /// </summary>
         public WidgetFieldsContainer(Guid id, bool isFilter, IEnumerable<DataSourceField> fields = null, bool? doesrequiresAggregateFunction = null, Func<object, DataSourceField, bool> canAddField = null, IEnumerable<FunctionType> allowedDateFormats = null, FunctionType defaultListnerFilterOperator = FunctionType.IN)
         {
@@ -34,6 +34,7 @@ namespace Syncfusion.Dashboard.Core.Widget
             // such as ISEQUAL's neighbours in the enum, falls back to IN rather than throwing.
             this.DefaultListenerFilterOperator = (new[] { FunctionType.IN, FunctionType.BETWEEN, FunctionType.ISEQUAL }).Any(f => f == defaultListnerFilterOperator) ? defaultListnerFilterOperator : FunctionType.IN;
             this.DoesRequireAggregateFunction = doesrequiresAggregateFunction;
+            this.CanAddField = canAddField;
             // The fields are copied into a new list, so later changes to the caller's sequence do
             // not reach this container.
             this.fields = (fields ?? Enumerable.Empty<DataSourceField>()).ToList();
