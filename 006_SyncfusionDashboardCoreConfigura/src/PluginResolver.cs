@@ -190,6 +190,7 @@ namespace Syncfusion.Dashboard.Core.Configuration
 					var isolatedAppDomain = AppDomain.CreateDomain("SyncDashboardWebService" + Guid.NewGuid(), null, currentDomain);
 
 					assembly = Assembly.Load(new AssemblyName { CodeBase = assemblyLocation });
+					AppDomain.Unload(isolatedAppDomain);
 				}
 
 				if (assembly != null)
