@@ -936,8 +936,8 @@ namespace Syncfusion.Dashboard.Core.JsonRepository
         }
 
         /// <summary>
-        /// Id is not copied on read, although ToJson writes it, so every reloaded item comes back
-        /// with whatever Id the constructor gives it.
+        /// Id is copied on read, as ToJson writes it, so every reloaded item comes back with the
+        /// Id it was saved with.
         /// </summary>
         public static ParameterColumnItem ToModelParameterColumnList(this JsonParameterColumnItem jsonParameterColumnItem, DashboardContainer dashboard)
         {
@@ -945,6 +945,7 @@ namespace Syncfusion.Dashboard.Core.JsonRepository
             {
                 return new ParameterColumnItem(dashboard)
                 {
+                    Id = jsonParameterColumnItem.Id,
                     ColumnName = jsonParameterColumnItem.ColumnName,
                     ColumnType = jsonParameterColumnItem.ColumnType,
                     DateFormat = jsonParameterColumnItem.DateFormat,
