@@ -57,9 +57,9 @@ namespace Syncfusion.Dashboard.Base.Data.Common
                 FieldSummaryType = this.FieldSummaryType,
                 MaxReorderedIndex = this.MaxReorderedIndex
             };
-            // ReorderedListItems must be set before Clone, because it starts null. An empty list
+            // ReorderedListItems starts null, and a null list stays null in the clone. An empty list
             // leaves the clone's list null rather than empty.
-            if (this.ReorderedListItems.Count > 0)
+            if (this.ReorderedListItems != null && this.ReorderedListItems.Count > 0)
             {
                 cloneSortObject.ReorderedListItems = new ObservableCollection<string>();
                 foreach (string item in this.ReorderedListItems) 
