@@ -41,11 +41,15 @@ namespace Syncfusion.Dashboard.Base.Serialization
         /// <returns>The <see cref="object"/></returns>
         public object Clone()
         {
-            // Only SourceDetail and TargetDetail are carried over. The four column and control
-            // name properties are left at their defaults on the new instance.
+            // SourceDetail, TargetDetail and the four column and control
+            // name properties are carried over to the new instance.
             return new BindingDetail()
             {
+                SourceColumnName = this.SourceColumnName,
+                SourceControlName = this.SourceControlName,
                 SourceDetail = this.SourceDetail,
+                TargetColumnName = this.TargetColumnName,
+                TargetColumnUniqueName = this.TargetColumnUniqueName,
                 TargetDetail = this.TargetDetail
             };
         }
