@@ -562,9 +562,8 @@ namespace Syncfusion.Dashboard.Base.Common
         internal static object GetCustomDateHourValue(string value, string customizeDisplayFormat)
         {
             DateTime time;
-            // Only the two listed layouts are accepted. In "dd/MM/yyyy hh" the hour is 12-hour
-            // with no AM/PM, so "12" parses as hour 0. The "yyyyMMddHH" layout is 24-hour.
-            time = DateTime.ParseExact(value, new string[] { "dd/MM/yyyy hh", "yyyyMMddHH" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
+            // Only the two listed layouts are accepted. Both read the hour on the 24-hour clock.
+            time = DateTime.ParseExact(value, new string[] { "dd/MM/yyyy HH", "yyyyMMddHH" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
             time = new DateTime(time.Year, time.Month, time.Day, time.Hour, time.Minute, time.Second);
             return string.Format("{0:" + customizeDisplayFormat + "}", time);
         }

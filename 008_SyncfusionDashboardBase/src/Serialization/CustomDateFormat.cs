@@ -49,9 +49,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
                         }
                     case DateTimeFormat.DateHour:
                         {
-                            // hh is the 12-hour clock with no AM/PM designator, so the whole
-                            // pattern becomes "MM/dd/yyyy hh".
-                            return System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.ShortDatePattern + " hh";
+                            // HH is the 24-hour clock, so the whole
+                            // pattern becomes "MM/dd/yyyy HH".
+                            return System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.ShortDatePattern + " HH";
                         }
                     case DateTimeFormat.MonthYear:
                         {
