@@ -21,6 +21,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
             // The chained assignment sets CurrentValue first and then copies the same text into
             // AliasValue, so both start equal. They are "." for decimals and "," for groups, the
             // pattern of 1,234.5.
+            this.DecimalSeparator = new Separators();
+            this.GroupSeparator = new Separators();
             this.DecimalSeparator.AliasValue = this.DecimalSeparator.CurrentValue = ".";
             this.GroupSeparator.AliasValue = this.GroupSeparator.CurrentValue = ",";
         }
