@@ -138,7 +138,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
                                     IsStdDateTime = IsStdDateTime,
                                     ColumnName = ColumnName,
                                     PointIndex = PointIndex,
-                                    SeriesIndex = SeriesIndex
+                                    SeriesIndex = SeriesIndex,
+                                    Name = Name,
+                                    RowIndex = RowIndex
                                 };
 
             // The three lists must not be null here, or Clone throws NullReferenceException.
