@@ -36,6 +36,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
                                             : null,
                                     IsStdDateTime = IsStdDateTime,
                                     Name = Name,
+                                    Value = Value,
                                     PointIndex = PointIndex,
                                     SeriesIndex = SeriesIndex
                                 };
