@@ -9,7 +9,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// <summary>
     /// Represents the SortColumnSettings class
     /// </summary>
-    public class SortColumnSettings
+    public class SortColumnSettings : INotifyPropertyChanged
     {
         #region Fields
 

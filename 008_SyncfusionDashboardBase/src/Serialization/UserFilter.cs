@@ -5,7 +5,7 @@ using Syncfusion.Dashboard.Base.Filter;
 namespace Syncfusion.Dashboard.Base.Serialization
 {
     [Serializable]
-    public class UserFilter
+    public class UserFilter : INotifyPropertyChanged
     {
         private bool isSelected;
         private bool isDashboardParmeter;

@@ -8,7 +8,7 @@ namespace Syncfusion.Dashboard.Base.Data.Common
     /// Sort settings for one field. Only ReorderedListItems raises PropertyChanged, and the other
     /// setters raise nothing.
     /// </summary>
-    public class CustomSorting
+    public class CustomSorting : INotifyPropertyChanged
     {
         ObservableCollection<string> reorderedListItems;
         public event PropertyChangedEventHandler PropertyChanged;
