@@ -20,9 +20,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
             // The name must contain '_'; with none, Split returns one part and index 1 throws
             // IndexOutOfRangeException. Only the text up to the first '_' is the control type.
             string controlItem = controlName.Split('_')[0];
-            // Only the second part is kept, so "FilterCombobox_A_B" becomes "ComboBox_A" and "_B"
-            // is lost.
-            string uniqueColumnName = controlName.Split('_')[1];
+            // Everything after the first '_' is kept, so "FilterCombobox_A_B" becomes "ComboBox_A_B".
+            string uniqueColumnName = controlName.Split(new[] { '_' }, 2)[1];
             // The match is case sensitive; e.g. "CardControl_Sales" gives "Card_Sales", while
             // "cardcontrol_Sales" comes back unchanged.
             switch (controlItem)
