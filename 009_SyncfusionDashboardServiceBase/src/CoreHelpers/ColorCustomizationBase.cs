@@ -88,9 +88,9 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
             {
                 dataTable.Columns.Add(dataColumn);
                 int count = 0;
-                // Starts non-null so that when DefaultColors is null every row takes the stored
-                // color of an empty set instead of the palette.
-                DefaultColorSet defaultColorSet = new DefaultColorSet();
+                // Starts null so that when DefaultColors is null every row takes a palette
+                // color.
+                DefaultColorSet defaultColorSet = null;
                 foreach (DataRow row in dataTable.Rows)
                 {
                     if (defaultColorSettings.DefaultColors != null)
