@@ -114,9 +114,9 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers
             }
             else
             {
-                // The blob name ends with a trailing "/", unlike the name ReadTextFile(fileName,
+                // The blob name matches the name ReadTextFile(fileName,
                 // settings) downloads, "DashboardDesigner/{fileName}".
-                new AzureBlobHelper(azureBlobSettings.ConnectionString, azureBlobSettings.AzureBlobStorageContainerName, azureBlobSettings.AzureBlobStorageUri).UploadText(data, $"DashboardDesigner/{ fileName }/", null);
+                new AzureBlobHelper(azureBlobSettings.ConnectionString, azureBlobSettings.AzureBlobStorageContainerName, azureBlobSettings.AzureBlobStorageUri).UploadText(data, $"DashboardDesigner/{ fileName }", null);
             }
         }
 
