@@ -134,7 +134,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                         // A give the list A, B, A, and A is filtered twice.
                         foreach (var seriesValue in columnValue)
                         {
-                            var selectedValue = dt?.Result?.Data.Rows.AsEnumerable().Where(row => row[seriesColumnName].ToString() == seriesValue).ToList();
+                            var selectedValue = dt?.Result?.Data.Rows.AsEnumerable().Where(row => (row[seriesColumnName].ToString() == "(Null)" ? "" : row[seriesColumnName].ToString()) == seriesValue).ToList();
                             // One list is reused across series. Clearing it is safe because each
                             // series is serialized into a string before the next one is built.
                             sparkLineData.Clear();
@@ -157,7 +157,7 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
             }
             // The result is a List<object> of X/Y points when there is no series field, or a
             // Dictionary<string, string> keyed by series value when there is one.
-            return sparkLineInfo["sparkLineData"];
+            return sparkLineInfo.ContainsKey("sparkLineData") ? sparkLineInfo["sparkLineData"] : new List<object>();
         }
     }
 }
