@@ -616,9 +616,8 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                 points = measureField.Select(item =>
                 {
                     var _valueFieldColName = columnBindings[item.UniqueColumnName];
-                    // Convert.ToDecimal here has no culture, so it uses the current culture, while
-                    // y below uses invariant culture.
-                    string formattedValue = dataRow[item.UniqueColumnName] != DBNull.Value && dataRow[item.UniqueColumnName] != "(Null)" && dataRow[item.UniqueColumnName] != "(Blanks)" ? coreHelper.GetFormattedText(Convert.ToDecimal(Convert.ToString(dataRow[item.UniqueColumnName], CultureInfo.InvariantCulture)), measureformat[item.UniqueColumnName]) : "0";
+                    // Convert.ToDecimal here uses invariant culture, as does y below.
+                    string formattedValue = dataRow[item.UniqueColumnName] != DBNull.Value && dataRow[item.UniqueColumnName] != "(Null)" && dataRow[item.UniqueColumnName] != "(Blanks)" ? coreHelper.GetFormattedText(Convert.ToDecimal(Convert.ToString(dataRow[item.UniqueColumnName], CultureInfo.InvariantCulture), CultureInfo.InvariantCulture), measureformat[item.UniqueColumnName]) : "0";
                     return new
                     {
                         x = _valueFieldColName,
