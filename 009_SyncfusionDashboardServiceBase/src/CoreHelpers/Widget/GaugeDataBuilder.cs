@@ -93,14 +93,13 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
             }
             List<GaugeColumn> output = new List<GaugeColumn>();
             // Placeholder data is returned only when there is no result and no actual field. A
-            // null result together with an actual field falls into the next check, where Rows is
-            // read on null.
+            // null result together with an actual field gives the empty list.
             if (queryOperationResult == null && actualValues.Count <= 0)
             {
 
                 output.Add(GetGaugeDefaultValue());
             }
-            else if (queryOperationResult.Rows.Count > 0)
+            else if (queryOperationResult?.Rows?.Count > 0)
             {
                 if (series0.Count > 0)
                 {
@@ -150,9 +149,9 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
         private double getMinimumVal(double actualValue, double targetValue, double startValue, double endValue)
         {
             var minVal = 0.0;
-            // The minimum is the smaller of actual and target, raised to at least the start value.
-            // Example: actual 40, target 60, start 50 gives 50. The end value is not used here.
-            minVal = Math.Max(startValue, Math.Min(actualValue, targetValue));
+            // The minimum is the smallest of start, actual and target. Example: actual 40, target
+            // 60, start 50 gives 40. The end value is not used here.
+            minVal = Math.Min(startValue, Math.Min(actualValue, targetValue));
             return minVal;
         }
 
@@ -219,23 +218,23 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
                 if ((actualValues?.Count > 0) && (row[actualValues.First().UniqueColumnName] != DBNull.Value))
                 {
                     // The invariant culture with NumberStyles.Any reads the text the same way on
-                    // every server locale. The text comes from the cell's ToString, so it is only
-                    // read back reliably when that text is itself invariant.
-                    double.TryParse(row[actualValues.First().UniqueColumnName].ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out actualValueDouble);
+                    // every server locale. The cell is turned into text with the invariant culture
+                    // as well, so numeric cells are read back reliably.
+                    double.TryParse(Convert.ToString(row[actualValues.First().UniqueColumnName], CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out actualValueDouble);
                 }
                 if ((targetValues?.Count > 0) && (row[targetValues.First().UniqueColumnName] != DBNull.Value))
                 {
-                    double.TryParse(row[targetValues.First().UniqueColumnName].ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out targetValueDouble);
+                    double.TryParse(Convert.ToString(row[targetValues.First().UniqueColumnName], CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out targetValueDouble);
                 }
 
                 if ((startValues?.Count > 0) && (row[startValues.First().UniqueColumnName] != DBNull.Value))
                 {
-                    double.TryParse(row[startValues.First().UniqueColumnName].ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out startValueDouble);
+                    double.TryParse(Convert.ToString(row[startValues.First().UniqueColumnName], CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out startValueDouble);
                 }
 
                 if ((endValues?.Count > 0) && (row[endValues.First().UniqueColumnName] != DBNull.Value))
                 {
-                    double.TryParse(row[endValues.First().UniqueColumnName].ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out endValueDouble);
+                    double.TryParse(Convert.ToString(row[endValues.First().UniqueColumnName], CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out endValueDouble);
                 }
                 double minimumValue = getMinimumVal(actualValueDouble, targetValueDouble, startValueDouble, endValueDouble);
                 double maximumValue = getMaximumVal(actualValueDouble, targetValueDouble, startValueDouble, endValueDouble);
