@@ -68,14 +68,14 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
 
             if (levels.Count > 0)
             {
-                // The summary type is taken from the first field in the list, not from the matched
-                // level; a field without a one-argument function expression gives the type of a
+                // The summary type is taken from the first matched level; a field without a
+                // one-argument function expression gives the type of a
                 // default OneArgFunctionInfo, lowercased, e.g. "year".
-                summaryType = (fields[0].SourceQueryField.Expression?.Expression as OneArgFunctionInfo ?? new OneArgFunctionInfo()).Type.ToString().ToLower();
-                // A null result makes this list null, so the Count check below would throw.
+                summaryType = (levels[0].SourceQueryField.Expression?.Expression as OneArgFunctionInfo ?? new OneArgFunctionInfo()).Type.ToString().ToLower();
+                // A null result makes this list null, which the Count check below treats as empty.
                 var minMaxList = result?.Rows.Select(r => r.ItemArray()[0]?.ToString() ?? string.Empty).ToList();
                 var fieldContainer = dataGroupInfo.First().ContainerType;
-                if (minMaxList.Count > 0)
+                if (minMaxList?.Count > 0)
                 {
                     if (levels[0].DesiredType == SimplifiedDataType.Date)
                     {
