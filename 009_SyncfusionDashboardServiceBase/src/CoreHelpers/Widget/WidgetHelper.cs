@@ -35,14 +35,13 @@ namespace Syncfusion.Dashboard.Service.Base.CoreHelpers.Widget
             foreach (DataSourceTable table in requiredDS.Tables)
             {
                 // Table fields are cloned so the filter and expression set below do not change the
-                // data source's own field; expression fields found next are not cloned and are
-                // changed in place.
+                // data source's own field; expression fields found next are cloned likewise.
                 updatedField = table.Fields.Where(i => i.Name.Equals(fields.Name)).FirstOrDefault()?.Clone();
                 if (updatedField == null)
                 {
                     // Within each table, calculated expressions of the data source are tried when
                     // the table has no field of that name.
-                    updatedField = requiredDS.Expressions.Where(i => i.Name.Equals(fields.Name)).FirstOrDefault();
+                    updatedField = requiredDS.Expressions.Where(i => i.Name.Equals(fields.Name)).FirstOrDefault()?.Clone();
                 }
 
                 if (updatedField != null)
