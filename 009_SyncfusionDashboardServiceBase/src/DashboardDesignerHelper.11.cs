@@ -150,6 +150,7 @@ namespace Syncfusion.Dashboard.Service.Base
             catch (Exception ex)
             {
                 BaseLogHandler.LogError(ex.ToString(), true, ex, MethodBase.GetCurrentMethod());
+                reponse.Status = false;
                 reponse.Message = ex.Message;
             }
             return reponse;
