@@ -334,7 +334,7 @@ namespace Syncfusion.Dashboard.Service.Base
             catch (DashboardServerException ex)
             {
                 var message = JsonConvert.DeserializeObject<ErrorMessage>(ex.Message);
-                if (message.StatusCode != "2005")
+                if (message.StatusCode != "2005" && string.IsNullOrEmpty(dsId))
                 {
                     //Delete created ds in case of error other than not authorize.
                     DeleteItem(holder.PublishId, holder.ScheduleId);
@@ -353,7 +353,8 @@ namespace Syncfusion.Dashboard.Service.Base
                 BaseLogHandler.LogError(ex.Message, true, ex, MethodBase.GetCurrentMethod());
 
                 //Delete created ds in case of error other.
-                DeleteItem(holder.PublishId, holder.ScheduleId);
+                if (string.IsNullOrEmpty(dsId))
+                    DeleteItem(holder.PublishId, holder.ScheduleId);
                 return new ApiResponse()
                 {
                     Status = true,
