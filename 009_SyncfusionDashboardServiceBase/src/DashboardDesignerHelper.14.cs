@@ -86,7 +86,7 @@ namespace Syncfusion.Dashboard.Service.Base {
             if (queryData.Result && queryData.HasPreviewData)
                 return new Web.Data.Handler.DashboardServerHelpers.Model.ApiResponse() { ApiStatus = true, Status = true, Data = Newtonsoft.Json.JsonConvert.SerializeObject(queryData) };
             else
-                return new Web.Data.Handler.DashboardServerHelpers.Model.ApiResponse() { ApiStatus = true, Status = true, Data = null };
+                return new Web.Data.Handler.DashboardServerHelpers.Model.ApiResponse() { ApiStatus = true, Status = queryData.Result, Data = null, Message = queryData.Result ? null : "Unable to fetch preview data" };
         }
 
         public Web.Data.Handler.DashboardServerHelpers.Model.ApiResponse CreateDashboardFromTemplate(TemplateRequest request)
