@@ -32,15 +32,19 @@ namespace Syncfusion.Dashboard.Service.Base
             // test leaves schemas null.
             var schemas = validateConnection?.Result != null && validateConnection.Result == true ? (datasource.Mode?.ToLower() == "extract" ? connection?.GetSchemaAsync(null, new SchemaDetails { isExtractMode = true }).Result?.Categories : connection?.GetSchemaAsync(null, null)?.Result?.Categories) : null;
             var predataSource = dashboardObject?.DataSources?.FirstOrDefault(i => i.Id.Equals(dsID));
-            // The first saved table decides the category used in schema lookups: procedures,
-            // views, or tables otherwise.
+            // The first saved table gives the starting category used in schema lookups:
+            // procedures, views, or tables otherwise; each lookup below resets it per table.
             var Sptype = predataSource?.Tables?.FirstOrDefault() is DataSourceProgrammabilityTable ? "Stored Procedures" : (predataSource?.Tables?.FirstOrDefault() is DataSourceViewTable ? "Views" : "Tables");
             var tables = predataSource?.Tables?.Select(table => table.Name)?.ToList();
             // isCodeView is compared as the exact strings "False" and "True"; any other value
             // falls through to the empty result.
             if (tables.Count > 0 && isCodeView == "False")
             {
-                if (datasource.Mode?.ToLower() == "extract")
+                if (datasource.Mode?.ToLower() == "extract" && schemas == null)
+                {
+                    response = new { valid = "False" };
+                }
+                else if (datasource.Mode?.ToLower() == "extract")
                 {
                     var responseObject = jsonResult["schemas"];
                     var tableSchemas = PortTableSchema(JsonConvert.DeserializeObject<List<SelectedTableSchema>>(responseObject.ToString()));
@@ -159,12 +163,15 @@ namespace Syncfusion.Dashboard.Service.Base
                         foreach (var table in predataSource?.Tables)
                         {
                             var newTable = newSchema.FirstOrDefault(i => i.Id + "_" + i.Schema == table.Name);
-                            var schemaDetails = new SchemaDetails { schemaName = newTable.Schema, tableName = newTable.Id };
-                            // The field lookup must use the category the table actually came from,
-                            // so Sptype is reset for each table here.
-                            Sptype = (newTable.Category.Id.Equals("Stored Procedures")) ? "Stored Procedures" : "Tables";
-                            var schema = connection?.GetSchemaAsync(Sptype, schemaDetails);
-                            newTable.Fields.AddRange(schema.Result.Categories.FirstOrDefault().Tables.FirstOrDefault().Fields);
+                            if (newTable != null)
+                            {
+                                var schemaDetails = new SchemaDetails { schemaName = newTable.Schema, tableName = newTable.Id };
+                                // The field lookup must use the category the table actually came from,
+                                // so Sptype is reset for each table here.
+                                Sptype = (newTable.Category.Id.Equals("Stored Procedures")) ? "Stored Procedures" : (newTable.Category.Id.Equals("Views") ? "Views" : "Tables");
+                                var schema = connection?.GetSchemaAsync(Sptype, schemaDetails);
+                                newTable.Fields.AddRange(schema.Result.Categories.FirstOrDefault().Tables.FirstOrDefault().Fields);
+                            }
                             // Any saved field whose source id is missing from the current schema
                             // marks the data source as changed; one hit is enough, so the loop
                             // stops.
@@ -240,6 +247,7 @@ namespace Syncfusion.Dashboard.Service.Base
                         else
                         {
                             var schemaDetails = new SchemaDetails { schemaName = newTable.Schema, tableName = newTable.Id };
+                            Sptype = table is DataSourceProgrammabilityTable ? "Stored Procedures" : (table is DataSourceViewTable ? "Views" : "Tables");
                             var schema = connection?.GetSchemaAsync(Sptype, schemaDetails);
                             // The fields of the first table in the first returned category are
                             // appended to the matched schema table before the comparison.
