@@ -605,9 +605,8 @@ namespace Syncfusion.Dashboard.Service.Base
         {
             string _response = string.Empty;
 
-            // The trailing slash is trimmed first so the appended segment does not produce a
-            // double slash.
-            var _request = (HttpWebRequest)WebRequest.Create(url.TrimEnd('/') + "/{0}"); HttpWebResponse _httpResponse = (HttpWebResponse)_request.GetResponse();
+            // The schema URL is requested as given.
+            var _request = (HttpWebRequest)WebRequest.Create(url); HttpWebResponse _httpResponse = (HttpWebResponse)_request.GetResponse();
             // The response is decoded as ASCII, so any non-ASCII bytes become '?'.
             System.Text.Encoding _encode = System.Text.Encoding.ASCII;
             using (var _stream = new StreamReader(_httpResponse.GetResponseStream(), _encode))
