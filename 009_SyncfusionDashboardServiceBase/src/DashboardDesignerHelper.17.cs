@@ -84,17 +84,17 @@ namespace Syncfusion.Dashboard.Service.Base
             else
             {
                 var colorSet = JsonConvert.DeserializeObject<ColorSets>(jsonResult["colorSet"].ToString());
-                // Colour previews use only the first 100 rows. If the fetch returns no data, ds is
-                // null, and the later column add or colour fill fails.
-                var ds = requiredDS.GetDataTableAsync(requiredDSFields, 100, 0, null).Result?.Result?.Data?.ToDataTable();
+                // Colour previews use only the first 100 rows. If the fetch returns no data, an
+                // empty table is used.
+                var ds = requiredDS.GetDataTableAsync(requiredDSFields, 100, 0, null).Result?.Result?.Data?.ToDataTable() ?? new DataTable();
                 ColorCustomizationBase colorCustomizationBase = new ColorCustomizationBase();
                 if (type == "Card")
                 {
-                    // Card mode reads fieldInfoSer[0] as the primary value and fieldInfoSer[1] as
-                    // the comparison value, so fieldInfo must hold at least two fields in that
-                    // order; with fewer, First or the index throws outside the try block.
+                    // Card mode reads fieldInfoSer[0] as the primary value and fieldInfoSer[1],
+                    // when present, as the comparison value; modes other than Actual Value need
+                    // both fields in that order.
                     var primaryValueColumn = fieldInfoSer.First();
-                    var sparkLineColumn = fieldInfoSer[1];
+                    var sparkLineColumn = fieldInfoSer.Count > 1 ? fieldInfoSer[1] : null;
                     var methodKey = jsonResult["valuetype"].ToString();
                     var PrimaryValueColumn = "PrimaryValueColumn";
                     DataColumn dataColumn = new DataColumn(PrimaryValueColumn, typeof(double));
