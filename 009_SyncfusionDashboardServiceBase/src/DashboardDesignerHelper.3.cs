@@ -167,9 +167,9 @@ namespace Syncfusion.Dashboard.Service.Base
             foreach (var connection in connections)
             {
                 var connectionParams = connection.GetIdentityParameters();
-                // Connections are matched to data sources by Name, not by Id. If no data source
-                // has this name, dataSource is null and reading its Permission below throws.
-                Core.DataSources.DataSource dataSource = datasources.FirstOrDefault(f => f.Name == connection.Name);
+                // Connections are matched to data sources by Name first, then by Id. If neither
+                // matches, dataSource is null and reading its Permission below throws.
+                Core.DataSources.DataSource dataSource = datasources.FirstOrDefault(f => f.Name == connection.Name) ?? datasources.FirstOrDefault(f => f.Id == connection.Id);
                 Web.Serialization.Model.Connection.ConnectionProperties conn = null;
                 // sqlDatasources holds OriginalDataSource keyed by data source Id, so a
                 // SourceConnection is found only when the connection Id equals a data source Id.
