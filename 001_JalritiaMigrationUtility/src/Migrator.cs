@@ -311,18 +311,20 @@ namespace Jalritia.Migration.Utility
                     archive.AddItem(streamCollection.GetCurrentStreamName(), streamCollection.GetCurrentStream());
                 }
 
-                var zipArchive = new ZipArchive();
-                zipArchive.Open(filePath);
-
-                foreach (var item in zipArchive.Items)
+                using (var zipArchive = new ZipArchive())
                 {
-                    // if widget contains Image then replace with the original db rd image.
-                    if ((item.ItemName.Contains(@"Resources/Image") || item.ItemName.Contains("Image")) && item.DataStream != null)
+                    zipArchive.Open(filePath);
+
+                    foreach (var item in zipArchive.Items)
                     {
-                        //Avoid image duplication.
-                        if (!archive.Items.Any(i => i.ItemName.Equals(item.ItemName)))
+                        // if widget contains Image then replace with the original db rd image.
+                        if ((item.ItemName.Contains(@"Resources/Image") || item.ItemName.Contains("Image")) && item.DataStream != null)
                         {
-                            archive.AddItem(item);
+                            //Avoid image duplication.
+                            if (!archive.Items.Any(i => i.ItemName.Equals(item.ItemName)))
+                            {
+                                archive.AddItem(item);
+                            }
                         }
                     }
                 }

@@ -439,23 +439,25 @@ namespace Syncfusion.Dashboard.Service.Base
         private Dictionary<string, string> GetStreamCollectionFromZip(string path, string clientID)
         {
             var reader = new Dictionary<string, string>();
-            // This archive is not disposed here, unlike the one in
+            // This archive is disposed once its entries are read, as in
             // GetStreamCollectionFromFileStream.
-            ZipArchive archive = new ZipArchive();
-            archive.Open(path);
-            foreach (var item in archive.Items)
+            using (ZipArchive archive = new ZipArchive())
             {
-                if (Path.GetExtension(item.ItemName).ToString() == ".xml")
+                archive.Open(path);
+                foreach (var item in archive.Items)
                 {
-                    reader.Add(item.ItemName, new StreamReader(item.DataStream).ReadToEnd());
-                }
-                else
-                {
-                    if (item.ItemName.Contains("Resources/Image") && item.DataStream != null)
+                    if (Path.GetExtension(item.ItemName).ToString() == ".xml")
                     {
-                        // Unlike the in-memory overload, no blob settings are passed when writing
-                        // images.
-                        FilePathHelper.WriteStreamToFile(item.DataStream, (AzureBlobResponse)null, clientID, UserData?.UserId ?? "-1", Path.GetFileName(item.ItemName), "Image");
+                        reader.Add(item.ItemName, new StreamReader(item.DataStream).ReadToEnd());
+                    }
+                    else
+                    {
+                        if (item.ItemName.Contains("Resources/Image") && item.DataStream != null)
+                        {
+                            // Unlike the in-memory overload, no blob settings are passed when writing
+                            // images.
+                            FilePathHelper.WriteStreamToFile(item.DataStream, (AzureBlobResponse)null, clientID, UserData?.UserId ?? "-1", Path.GetFileName(item.ItemName), "Image");
+                        }
                     }
                 }
             }
