@@ -37,13 +37,12 @@ namespace Syncfusion.Dashboard.Service.Base
             string serviceName = dataSource != null && dataSource.OAuthConnection != null ? dataSource.OAuthConnection.Service : parameters["ServiceName"];
             string serviceId = dataSource != null && dataSource.OAuthConnection != null ? dataSource.OAuthConnection.ServiceId : parameters["ServiceId"];
 
-            // "-1" stands in for the user id when there is no signed-in user. Line 46 still
-            // dereferences UserData, though.
+            // "-1" stands in for the user id when there is no signed-in user.
             var userCredential = GetOAuthUserDataForProvider(serviceName, this.UserData?.UserId ?? "-1", serviceName, serviceId, connectionString);
             jalritiaExtension.OauthUserCredential = userCredential;
             jalritiaExtension.Service = serviceName;
             jalritiaExtension.ServiceId = serviceId;
-            jalritiaExtension.UserId = UserData.UserId;
+            jalritiaExtension.UserId = this.UserData?.UserId ?? "-1";
             jalritiaExtension.ConnectionString = this.GetConnectionString();
             // Without a posted data source, stored values are used, with defaults of a 300 command
             // timeout and 1000 max rows. A non-numeric stored value throws in int.Parse.
@@ -174,7 +173,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 rootField.Tables.FirstOrDefault().Fields.RemoveAll(i => i.Id.ToLower() == "name" || i.Id.ToLower() == "ref");
                 var expandDataSource = new Syncfusion.Dashboard.Core.DataSources.DataSource(DashboardContainer.New());
                 expandDataSource.AddTable(rootField.Tables.FirstOrDefault(), tableId, false, null, null);
-                var tableIdentifier = requiredDS.Tables.FirstOrDefault().Fields.FirstOrDefault().TableIdentifier;
+                var tableIdentifier = requiredDS.Tables.FirstOrDefault(i => i.Id == tableId).Fields.FirstOrDefault().TableIdentifier;
                 expandDataSource.Tables.FirstOrDefault().Fields.ForEach(field =>
                 {
                     field.TableIdentifier = tableIdentifier;
