@@ -615,9 +615,8 @@ namespace Syncfusion.Dashboard.Service.Base
                         {
                         foreach (var para in (item as DataSourceProgrammabilityTable).Parameters)
                             {
-                            // A parameter with no matching entry makes Find return null, and
-                            // reading Value then throws.
-                            para.Value.Value = parameterInfo?.Find(i => i.Name == para.Id).Value;
+                            // A parameter with no matching entry keeps its current value.
+                            para.Value.Value = parameterInfo?.Find(i => i.Name == para.Id)?.Value ?? para.Value.Value;
                             }
                         var result = (item as DataSourceProgrammabilityTable).BuildSourceFieldsAsync();
                         // Reading Result blocks until the build completes, and a failed build
@@ -705,9 +704,9 @@ namespace Syncfusion.Dashboard.Service.Base
                             {
                             foreach (var para in (reqtable as Syncfusion.Dashboard.Core.DataSources.DataSourceProgrammabilityTable).Parameters)
                                 {
-                                // Unlike line 516 there is no null check on parameterInfo, and a
-                                // missing name still throws.
-                                para.Value.Value = parameterInfo.Find(i => i.Name == para.Id).Value;
+                                // Unlike line 516 there is no null check on parameterInfo; a
+                                // missing name keeps the current value.
+                                para.Value.Value = parameterInfo.Find(i => i.Name == para.Id)?.Value ?? para.Value.Value;
                                 }
                             var result = (reqtable as Syncfusion.Dashboard.Core.DataSources.DataSourceProgrammabilityTable).BuildSourceFieldsAsync();
                             if (result.Result.HasError)

@@ -55,7 +55,7 @@ namespace Syncfusion.Dashboard.Service.Base
             SchemaTable storedProcedure = null;
             // Every category is scanned, and storedProcedure is reassigned on each pass. Matching
             // tables in more than one category are each processed in turn.
-            foreach (SchemaCategory schemaCategory in schemaInfo?.Result.Categories)
+            foreach (SchemaCategory schemaCategory in schemaInfo?.Result.Categories ?? Enumerable.Empty<SchemaCategory>())
             {
                 if (schemaCategory.Id == "Stored Procedures")
                 {
@@ -86,9 +86,13 @@ namespace Syncfusion.Dashboard.Service.Base
                             foreach (DataSourceProgrammabilityParameter para in (dataTable as DataSourceProgrammabilityTable).Parameters)
                             {
                                 // Names are compared after trimming, so " @p " matches "@p". Each
-                                // table parameter must have a counterpart in the parsed query,
-                                // since Find returns null when none matches.
-                                para.Value.Value = parameters.Find(i => i.Name.Trim() == para.Id.Trim()).Value;
+                                // table parameter with no counterpart in the parsed query keeps
+                                // its current value.
+                                var matchedParameter = parameters.Find(i => i.Name.Trim() == para.Id.Trim());
+                                if (matchedParameter != null)
+                                {
+                                    para.Value.Value = matchedParameter.Value;
+                                }
                             }
 
                             var task = ((DataSourceProgrammabilityTable)dataTable).BuildSourceFieldsAsync();
