@@ -607,8 +607,8 @@ namespace Syncfusion.Dashboard.Service.Base
 
             // The schema URL is requested as given.
             var _request = (HttpWebRequest)WebRequest.Create(url); HttpWebResponse _httpResponse = (HttpWebResponse)_request.GetResponse();
-            // The response is decoded as ASCII, so any non-ASCII bytes become '?'.
-            System.Text.Encoding _encode = System.Text.Encoding.ASCII;
+            // The response is decoded as UTF-8, so non-ASCII characters survive the read.
+            System.Text.Encoding _encode = System.Text.Encoding.UTF8;
             using (var _stream = new StreamReader(_httpResponse.GetResponseStream(), _encode))
             {
                 _response = _stream.ReadToEnd();

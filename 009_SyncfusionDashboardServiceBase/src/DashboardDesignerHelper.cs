@@ -197,9 +197,9 @@ namespace Syncfusion.Dashboard.Service.Base
                 //Add Authorization Header with AccessToken.
                 httpWebRequest.Headers.Add("Authorization", "Bearer " + oAuthUserData.AccessToken);
                 HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-                // The response is read as ASCII, so any non-ASCII characters in site names do not
-                // survive the read.
-                Encoding encoding = Encoding.ASCII;
+                // The response is read as UTF-8, so non-ASCII characters in site names survive the
+                // read.
+                Encoding encoding = Encoding.UTF8;
                 using (System.IO.StreamReader streamReader = new System.IO.StreamReader(httpWebResponse.GetResponseStream(), encoding))
                 {
                     var sitesInformation = streamReader.ReadToEnd();
@@ -246,7 +246,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 //Add Authorization Header with AccessToken.
                 request.Headers.Add("Authorization", "Bearer " + oAuthUserData.AccessToken);
                 HttpWebResponse httpWebResponse = (HttpWebResponse)request.GetResponse();
-                Encoding encoding = Encoding.ASCII;
+                Encoding encoding = Encoding.UTF8;
 
                 using (System.IO.StreamReader streamReader = new System.IO.StreamReader(httpWebResponse.GetResponseStream(), encoding))
                 {
