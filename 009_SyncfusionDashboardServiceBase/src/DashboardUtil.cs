@@ -203,9 +203,11 @@ namespace Syncfusion.Dashboard.Service.Base
             var base64 = string.Empty;
             using (var stream = new MemoryStream())
             {
-                // The image loaded by FromFile is never disposed, so the file handle may stay open
-                // until finalization.
-                Image.FromFile(filePath).Save(stream, format);
+                // The image loaded by FromFile is disposed after saving, releasing the file handle.
+                using (Image image = Image.FromFile(filePath))
+                {
+                    image.Save(stream, format);
+                }
                 base64 = Convert.ToBase64String(stream.ToArray());
             }
             return base64;
