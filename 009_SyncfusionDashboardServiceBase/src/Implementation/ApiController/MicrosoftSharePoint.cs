@@ -30,7 +30,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.ApiController
         private const string getAllFiles = @"https://graph.microsoft.com/v1.0/sites/{0}/drives";
         private const string getAllFilesInSelectedDrive = @"https://graph.microsoft.com/v1.0/sites/{0}/drives/{1}/root/children";
         private const string getAllFilesInSelectedFolder = @"https://graph.microsoft.com/v1.0/sites/{0}{1}/{2}:/children";
-        private const string downloadurl = @"https://graph.microsoft.com/v1.0/sites/{0}/{1}/{2}:/content";
+        private const string downloadurl = @"https://graph.microsoft.com/v1.0/sites/{0}{1}/{2}:/content";
         #endregion
 
         /// <summary>
