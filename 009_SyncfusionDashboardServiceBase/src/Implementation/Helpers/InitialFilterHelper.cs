@@ -59,12 +59,11 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.Helpers
                         if (modelInfo != null)
                         {
                         DataSourceField requiredFieldInfo = null;
-                        // Every table is scanned and the last assignment wins, so a table with no
-                        // match resets the result to null. A field is found only when it sits in
-                        // the last table searched.
+                        // Every table is scanned and the last match is kept, so a later table
+                        // with no match does not reset the result.
                         requiredDataset?.Tables.ForEach(table =>
                         {
-                            requiredFieldInfo = table.Fields?.Where(j => j.Name.Equals(modelInfo?.Name)).FirstOrDefault();
+                            requiredFieldInfo = table.Fields?.Where(j => j.Name.Equals(modelInfo?.Name)).FirstOrDefault() ?? requiredFieldInfo;
                         });
                         if (requiredFieldInfo != null)
                         {
