@@ -115,7 +115,8 @@ namespace Syncfusion.Dashboard.Web.OAuth
             var tokenResponse = Utility.GetTokenResponse(result);
             // The refresh token sent is copied onto the result, so callers keep a refresh token
             // even when the reply does not include a new one.
-            tokenResponse.RefreshToken = refreshToken;
+            if (string.IsNullOrEmpty(tokenResponse.RefreshToken))
+                tokenResponse.RefreshToken = refreshToken;
             return tokenResponse;
         }
         /// <summary>

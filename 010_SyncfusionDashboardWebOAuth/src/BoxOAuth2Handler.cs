@@ -130,7 +130,8 @@ namespace Syncfusion.Dashboard.Web.OAuth
             var response =  Utility.GetTokenResponse(result);
             // The refresh token sent is copied onto the result, so callers keep one even if the
             // reply omits it.
-            response.RefreshToken = refreshToken;
+            if (string.IsNullOrEmpty(response.RefreshToken))
+                response.RefreshToken = refreshToken;
             return response;
         }
         /// <summary>

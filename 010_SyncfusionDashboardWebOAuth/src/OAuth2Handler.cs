@@ -631,7 +631,8 @@ namespace Syncfusion.Dashboard.Web.OAuth
             };
             var responseContent = Utility.SendRequest(ProviderConfiguration.TokenRefreshUrl, "POST", parameters, "application/x-www-form-urlencoded");
             var responseToken = Utility.GetTokenResponse(responseContent);
-            responseToken.RefreshToken = refreshToken;
+            if (string.IsNullOrEmpty(responseToken.RefreshToken))
+                responseToken.RefreshToken = refreshToken;
             return responseToken;
         }
         /// <summary>

@@ -106,9 +106,10 @@ namespace Syncfusion.Dashboard.Web.OAuth
             };
             OAuthTokenResponse projectResponse = Utility.GetTokenResponse(Utility.SendRequest(ProviderConfiguration.TokenRefreshUrl,
                 "POST", body));
-            // The caller's refresh token is copied onto the result, replacing any refresh token
-            // the provider returned.
-            projectResponse.RefreshToken = refreshToken;
+            // The caller's refresh token is copied onto the result when the provider returned
+            // none.
+            if (string.IsNullOrEmpty(projectResponse.RefreshToken))
+                projectResponse.RefreshToken = refreshToken;
             return projectResponse;
         }
 

@@ -155,9 +155,9 @@ namespace Syncfusion.Dashboard.Web.OAuth
             OAuthTokenResponse response = Utility.GetTokenResponse(Utility.SendRequest(ProviderConfiguration.TokenRefreshUrl,
                 "POST", body));
 
-            // The caller's refresh token is kept on the result, replacing any refresh token the
-            // provider returned.
-            response.RefreshToken = refreshToken;
+            // The caller's refresh token is kept on the result when the provider returned none.
+            if (string.IsNullOrEmpty(response.RefreshToken))
+                response.RefreshToken = refreshToken;
             // Same normalization as in GetUserDetails, so refreshed tokens carry the same type as
             // newly issued ones.
             if (response.TokenType == "app"
