@@ -156,16 +156,14 @@ namespace Syncfusion.Dashboard.Web.OAuth
             List<KeyValuePair<string, string>> authenticationHeader = new List<KeyValuePair<string, string>>();
             authenticationHeader.Add(new KeyValuePair<string, string>("Authorization", string.Format("{0} {1}", "Basic",
                 Base64Encode(ProviderConfiguration.ClientId + ":" + ProviderConfiguration.ClientSecret))));
-            // This first request posts to TokenUrl with the Basic header, but its result is
-            // discarded; only the second request's result is returned.
-            Utility.GetTokenResponse(Utility.SendRequest(ProviderConfiguration.TokenUrl, "POST", body, authenticationHeader));
-            // This second request goes to TokenRefreshUrl without the Basic header and has no
+            // The request goes to TokenRefreshUrl with the Basic header and has no
             // client id or secret in the body.
-            var tokenResponse = Utility.SendRequest(ProviderConfiguration.TokenRefreshUrl, "POST", body);
+            var tokenResponse = Utility.SendRequest(ProviderConfiguration.TokenRefreshUrl, "POST", body, authenticationHeader);
             OAuthTokenResponse projectResponse = Utility.GetTokenResponse(tokenResponse);
-            // The caller's refresh token is written back onto the result, replacing any refresh
-            // token the provider returned.
-            projectResponse.RefreshToken = refreshToken;
+            // The caller's refresh token is written back onto the result only when the provider
+            // returned no refresh token.
+            if (string.IsNullOrEmpty(projectResponse.RefreshToken))
+                projectResponse.RefreshToken = refreshToken;
             return projectResponse;
         }
 
