@@ -449,7 +449,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
 
                 });
                 // Runs only when the reply is non-empty, so FullName is otherwise left untouched.
-                oAuthToken.FullName = firstName + lastName;
+                oAuthToken.FullName = (firstName + " " + lastName).Trim();
             }
 
             return oAuthToken;

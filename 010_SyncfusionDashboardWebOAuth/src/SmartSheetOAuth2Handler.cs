@@ -142,9 +142,9 @@ namespace Syncfusion.Dashboard.Web.OAuth
                                 break;
                         }
                     });
-                // The names are joined with no space between them, e.g. "Ann" and "Lee" give
-                // "AnnLee"; FullName is set only when the profile reply is not empty.
-                oAuthToken.FullName = firstName + lastName;
+                // The names are joined with a space between them, e.g. "Ann" and "Lee" give
+                // "Ann Lee"; FullName is set only when the profile reply is not empty.
+                oAuthToken.FullName = (firstName + " " + lastName).Trim();
             }           
             return oAuthToken;
         }
