@@ -112,9 +112,9 @@ namespace Syncfusion.Dashboard.Web.OAuth
                     }
                 });
 
-                // The two names are joined with no separator, e.g. "Ann" and "Lee" become
-                // "AnnLee". If a name is missing it stays empty.
-                oAuthToken.FullName = firstName + lastName;
+                // The two names are joined with a space, e.g. "Ann" and "Lee" become
+                // "Ann Lee". If a name is missing it stays empty.
+                oAuthToken.FullName = (firstName + " " + lastName).Trim();
             }
 
             return oAuthToken;
