@@ -86,7 +86,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
                 ClientId = ProviderConfiguration.ClientId,
                 ClientSecret = ProviderConfiguration.ClientSecret,
                 GrantType = "authorization_code",
-                RedirectUri = HttpUtility.UrlEncode(RequestParams.RedirectUrl),
+                RedirectUri = RequestParams.RedirectUrl,
             };
             var tokenResponse = Utility.SendRequest(ProviderConfiguration.TokenUrl, "POST", body);
             OAuthTokenResponse projectResponse = Utility.GetTokenResponse(tokenResponse);

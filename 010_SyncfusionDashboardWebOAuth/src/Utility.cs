@@ -141,10 +141,10 @@ namespace Syncfusion.Dashboard.Web.OAuth
                         {
                             // For GET the properties are joined as "a=1&b=2" and appended straight
                             // to the URL, so the URL must already end with "?" or "&". Values are
-                            // not escaped.
+                            // escaped.
                             dataToSend = string.Join("&", data.GetType().GetProperties()
                                                  .Where(d=>d.GetValue(data, null)!=null)
-                                 .Select(d => GetDataMemberNameIfAny(d) + "=" + d.GetValue(data, null)).ToArray());
+                                 .Select(d => GetDataMemberNameIfAny(d) + "=" + System.Web.HttpUtility.UrlEncode(d.GetValue(data, null).ToString())).ToArray());
                             url = url + dataToSend;
                         }
 
@@ -154,11 +154,11 @@ namespace Syncfusion.Dashboard.Web.OAuth
                     {
                         if (contentType == "application/x-www-form-urlencoded")
                         {
-                            // The form body is built the same way, unescaped; a null data object
-                            // throws here.
+                            // The form body is built the same way, with values escaped; a null data
+                            // object throws here.
                             dataToSend = string.Join("&", data.GetType().GetProperties()
                                                  .Where(d => d.GetValue(data, null) != null)
-                                 .Select(d => GetDataMemberNameIfAny(d) + "=" + d.GetValue(data, null)).ToArray());
+                                 .Select(d => GetDataMemberNameIfAny(d) + "=" + System.Web.HttpUtility.UrlEncode(d.GetValue(data, null).ToString())).ToArray());
                         }
                         else
                         {
@@ -241,7 +241,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
                         {
                             dataToSend = string.Join("&", data.GetType().GetProperties()
                                                  .Where(d => d.GetValue(data, null) != null)
-                                 .Select(d => GetDataMemberNameIfAny(d) + "=" + d.GetValue(data, null)).ToArray());
+                                 .Select(d => GetDataMemberNameIfAny(d) + "=" + System.Web.HttpUtility.UrlEncode(d.GetValue(data, null).ToString())).ToArray());
                         }
                         else
                         {
@@ -286,6 +286,7 @@ namespace Syncfusion.Dashboard.Web.OAuth
                         {
                             // Each step casts to JObject, so a missing middle part gives null and
                             // an array item that is not an object makes the cast throw.
+                            if (value == null) break;
                             value = GetData((JObject)value, subKey);
                         }
                     }
