@@ -89,8 +89,8 @@ namespace Syncfusion.Dashboard.Web.Serialization
         /// </summary>
         public DashboardFileSerializer()
         {
-            // This constructor leaves xmlDashboardObject unset. Only the Syds methods and
-            // SerializeDashboardLayout build their own DashboardSerializer.
+            // This constructor leaves xmlDashboardObject unset. Only the Syds methods,
+            // SerializeDashboardLayout and Save build their own DashboardSerializer.
             this.streamCollection = new StreamCollection();
         }
 
@@ -106,6 +106,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             // The filter JSON is parsed first so that masterSlaveFilterData is already set when
             // the object initializer below copies it into filterData.
+            this.streamCollection = new StreamCollection();
             this.SerializeMasterSlaveFilter(masterFilterJson);
             this.xmlDashboardObject = new DashboardSerializer(dashboardContainer, id,connectionString)
                                     {
@@ -196,6 +197,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     datasourcePath = Path.ChangeExtension(Path.Combine("DataSources", "DataSource_" + item.Id), "xml");
                 }
                 string dashboardPath = Path.ChangeExtension(Path.Combine("Dashboards", "Dashboard_" + savedObject.Id.ToString()), "xml");
+                this.xmlDashboardObject = this.xmlDashboardObject ?? new DashboardSerializer(savedObject, null, null);
                 this.SerializeSettings();
                 MemoryStream fileStream = new MemoryStream();
                 this.SerializeDashboardLayout(dashboardPath, savedObject, false,false);
