@@ -51,16 +51,19 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
 
                         if (minandMaxValues != null && minandMaxValues.Count > 0)
                         {
-                            // The second alternative takes the text after the first dot, so a name
-                            // with no dot throws IndexOutOfRangeException; when only that
-                            // alternative matches, the "Max_" lookup below throws
-                            // KeyNotFoundException.
-                            if ((minandMaxValues.ContainsKey("Max_" + column[n].UniqueColumnName) && minandMaxValues.ContainsKey("Min_" + column[n].UniqueColumnName)) || (minandMaxValues.ContainsKey("[Measures].[MAX_" + column[n].UniqueColumnName.Split('.')[1].Replace("[", string.Empty)) && minandMaxValues.ContainsKey("[Measures].[MIN_" + column[n].UniqueColumnName.Split('.')[1].Replace("[", string.Empty))))
+                            // The second alternative takes the text after the first dot and applies
+                            // only to names containing a dot; the keys of whichever alternative
+                            // matched are read below.
+                            if ((minandMaxValues.ContainsKey("Max_" + column[n].UniqueColumnName) && minandMaxValues.ContainsKey("Min_" + column[n].UniqueColumnName)) || (column[n].UniqueColumnName.Contains(".") && minandMaxValues.ContainsKey("[Measures].[MAX_" + column[n].UniqueColumnName.Split('.')[1].Replace("[", string.Empty)) && minandMaxValues.ContainsKey("[Measures].[MIN_" + column[n].UniqueColumnName.Split('.')[1].Replace("[", string.Empty))))
                             {
-                                if (!double.TryParse(Convert.ToString(minandMaxValues["Max_" + column[n].UniqueColumnName], CultureInfo.InvariantCulture), out colmax))
+                                bool plainKeys = minandMaxValues.ContainsKey("Max_" + column[n].UniqueColumnName) && minandMaxValues.ContainsKey("Min_" + column[n].UniqueColumnName);
+                                string maxKey = plainKeys ? "Max_" + column[n].UniqueColumnName : "[Measures].[MAX_" + column[n].UniqueColumnName.Split('.')[1].Replace("[", string.Empty);
+                                string minKey = plainKeys ? "Min_" + column[n].UniqueColumnName : "[Measures].[MIN_" + column[n].UniqueColumnName.Split('.')[1].Replace("[", string.Empty);
+
+                                if (!double.TryParse(Convert.ToString(minandMaxValues[maxKey], CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out colmax))
                                     colmax = 0;
 
-                                if (!double.TryParse(Convert.ToString(minandMaxValues["Min_" + column[n].UniqueColumnName], CultureInfo.InvariantCulture), out colmin))
+                                if (!double.TryParse(Convert.ToString(minandMaxValues[minKey], CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out colmin))
                                     colmin = 0;
                             }
                         }
