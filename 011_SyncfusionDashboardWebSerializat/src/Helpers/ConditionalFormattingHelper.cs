@@ -36,16 +36,18 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                 QueryResultColumn column = table.Columns.First(i => i.FieldId == id);
 
                 double min = 0, max = 0;
+                bool isFirstRow = true;
                 foreach (var row in table.Rows)
                 {
                     double data = 0;
                     // Values that fail to parse count as 0 and still take part in min and max.
                     double.TryParse(row.GetValue(column).ToString(), out data);
-                    // While min is 0 it takes max(0, data), so a positive first value is kept; 0
-                    // also reads as "unset", so any positive value after a 0 replaces it. Rows 0,
-                    // 5, 3 give min 3, not 0; max starts at 0, so all-negative data give max 0.
-                    min = (min == 0) ? Math.Max(min, data) : Math.Min(min, data);
+                    // The first row sets min; max starts at 0, which the graded branch's
+                    // (colmax == 0 && colmin < 0) case relies on for all-negative data. With no
+                    // rows both stay 0.
+                    min = isFirstRow ? data : Math.Min(min, data);
                     max = Math.Max(max, data);
+                    isFirstRow = false;
                 }
 
                 // Keys are "Min_" and "Max_" plus the unique column name, the same form BarHelper
@@ -99,15 +101,18 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                 // plain conditions.
                                 if (!isDimension && classValue.ColorStyleEnum == ColorType.GradientColor && minandMaxValues != null && minandMaxValues.Count > 0)
                                 {
-                                    if ((minandMaxValues.ContainsKey("Max_" + classValue.TargetMeasureColumn.UniqueColumnName) && minandMaxValues.ContainsKey("Min_" + classValue.TargetMeasureColumn.UniqueColumnName)) || (minandMaxValues.ContainsKey("[Measures].[MAX_" + classValue.TargetMeasureColumn.UniqueColumnName.Split('.')[1].Replace("[", string.Empty)) && minandMaxValues.ContainsKey("[Measures].[MIN_" + classValue.TargetMeasureColumn.UniqueColumnName.Split('.')[1].Replace("[", string.Empty))))
+                                    if ((minandMaxValues.ContainsKey("Max_" + classValue.TargetMeasureColumn.UniqueColumnName) && minandMaxValues.ContainsKey("Min_" + classValue.TargetMeasureColumn.UniqueColumnName)) || (classValue.TargetMeasureColumn.UniqueColumnName.Contains(".") && minandMaxValues.ContainsKey("[Measures].[MAX_" + classValue.TargetMeasureColumn.UniqueColumnName.Split('.')[1].Replace("[", string.Empty)) && minandMaxValues.ContainsKey("[Measures].[MIN_" + classValue.TargetMeasureColumn.UniqueColumnName.Split('.')[1].Replace("[", string.Empty))))
                                     {
                                         double colmax = 0;
                                         double colmin = 0;
+                                        bool hasPlainKeys = minandMaxValues.ContainsKey("Max_" + classValue.TargetMeasureColumn.UniqueColumnName) && minandMaxValues.ContainsKey("Min_" + classValue.TargetMeasureColumn.UniqueColumnName);
+                                        string maxKey = hasPlainKeys ? "Max_" + classValue.TargetMeasureColumn.UniqueColumnName : "[Measures].[MAX_" + classValue.TargetMeasureColumn.UniqueColumnName.Split('.')[1].Replace("[", string.Empty);
+                                        string minKey = hasPlainKeys ? "Min_" + classValue.TargetMeasureColumn.UniqueColumnName : "[Measures].[MIN_" + classValue.TargetMeasureColumn.UniqueColumnName.Split('.')[1].Replace("[", string.Empty);
 
-                                        if (!double.TryParse(Convert.ToString(minandMaxValues["Max_" + classValue.TargetMeasureColumn.UniqueColumnName], CultureInfo.InvariantCulture), out colmax))
+                                        if (!double.TryParse(Convert.ToString(minandMaxValues[maxKey], CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out colmax))
                                             colmax = 0;
 
-                                        if (!double.TryParse(Convert.ToString(minandMaxValues["Min_" + classValue.TargetMeasureColumn.UniqueColumnName], CultureInfo.InvariantCulture), out colmin))
+                                        if (!double.TryParse(Convert.ToString(minandMaxValues[minKey], CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out colmin))
                                             colmin = 0;
 
                                         double measureValue = 0;
