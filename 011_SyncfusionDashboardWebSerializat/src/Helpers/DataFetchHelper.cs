@@ -107,9 +107,14 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                                     }
                                 };
                                 // The sort-by column is wrapped in the chosen summary function, so
-                                // ordering follows the aggregated value rather than the raw one.
-                                var orderFunction = DataSourceFieldExtensions.BuildAggregateFunction(dataSet.GetAllSourceFields(false).Where(i => i.Id.Equals(((sourceField.SourceQueryField.Sorting as FieldSortOrder).FieldInfo.Id))).FirstOrDefault(), ConvertToFunctionType(field.CustomSorting.SummaryTypeEnum)).Expression as OneArgFunctionInfo;
-                                (sourceField.SourceQueryField.Sorting as FieldSortOrder).FieldInfo.SourceQueryField.Expression = orderFunction.ToExpressionField();
+                                // ordering follows the aggregated value rather than the raw one. An
+                                // aggregating expression is not wrapped again.
+                                if (!orderByFieldInfo.SourceQueryField.IsExpressionField ||
+                                    (orderByFieldInfo.SourceQueryField.IsExpressionField && !orderByFieldInfo.SourceQueryField.CustomExpression.IsAggregation))
+                                {
+                                    var orderFunction = DataSourceFieldExtensions.BuildAggregateFunction(orderByFieldInfo, ConvertToFunctionType(field.CustomSorting.SummaryTypeEnum)).Expression as OneArgFunctionInfo;
+                                    (sourceField.SourceQueryField.Sorting as FieldSortOrder).FieldInfo.SourceQueryField.Expression = orderFunction.ToExpressionField();
+                                }
                                 break;
                             case "Manual":
                                 sourceField.SourceQueryField.Sorting = new ManualSortOrder();
