@@ -402,7 +402,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     IsStrikethrough = conditionalformatting.Styles.FontFormats.IsStrikethrough,
                     IsItalic = conditionalformatting.Styles.FontFormats.IsItalic,
                     IsCaseSensitive = conditionalformatting.IsCaseSensitive,
-                    IsBold = conditionalformatting.Styles.FontFormats.IsItalic,
+                    IsBold = conditionalformatting.Styles.FontFormats.IsBold,
                     GradLightColor = (!string.IsNullOrEmpty(conditionalformatting.GradLightColor)) ? "#FF" + conditionalformatting.GradLightColor.Substring(1) : string.Empty,
                     Value = conditionalformatting.Value,
                     FormatType = GetFormatType(conditionalformatting.FormatTypeEnum),
