@@ -1874,6 +1874,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources
                 MethodTypeEnum = MethodTypeEnum,
                 MethodType = MethodType,
                 WebUrl = WebUrl,
+                Tables = Tables,
+                Mode = Mode,
                 Parameters = Parameters != null ? new List<KeyValuePair<string, string>>(Parameters) : null,
                 Headers = Headers != null ? new List<KeyValuePair<string, string>>(Headers) : null,
                 RefreshInterval = RefreshInterval,
