@@ -992,10 +992,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DOM.Data
             // SummaryTypeEnum are marked ScriptIgnore so JavaScriptSerializer writes only FieldId
             // and this text form.
             get { return SummaryTypeEnum.ToString(); }
-            // The incoming text is upper-cased before parsing, so it must match an enum member
-            // spelled in capitals; a null value throws NullReferenceException and an unknown name
-            // throws ArgumentException.
-            set { SummaryTypeEnum = (Serialization.Model.DataSources.Common.SummaryType)Enum.Parse(typeof(Serialization.Model.DataSources.Common.SummaryType), value.ToUpper()); }
+            // The incoming text is parsed case-insensitively against the enum member names; a
+            // null value throws ArgumentNullException and an unknown name throws ArgumentException.
+            set { SummaryTypeEnum = (Serialization.Model.DataSources.Common.SummaryType)Enum.Parse(typeof(Serialization.Model.DataSources.Common.SummaryType), value, true); }
         }
     }
 

@@ -33,9 +33,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common
             }
             set
             {
-                // The input is upper-cased before a case-sensitive parse, so this assumes
-                // upper-case enum member names; null throws NullReferenceException.
-                SummaryTypeEnum = (SummaryType)System.Enum.Parse(typeof(SummaryType), value.ToUpper());
+                // The input is parsed case-insensitively against the enum member names;
+                // null throws ArgumentNullException.
+                SummaryTypeEnum = (SummaryType)System.Enum.Parse(typeof(SummaryType), value, true);
             }
         }
 
