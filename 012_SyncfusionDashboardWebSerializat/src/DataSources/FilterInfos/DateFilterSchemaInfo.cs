@@ -19,7 +19,6 @@ namespace Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos
         /// <summary>
         /// Specifies the Column Id
         /// </summary>
-        [JsonConverter(typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
         public string ColumnId { get; set; }
 
         /// <summary>
