@@ -15,7 +15,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Utility
         /// <returns></returns>
         public override Type ResolveType(string id)
         {         
-            return (Type.GetType(id)) ?? GetTypeFromDiffAssembly(id, id);
+            Type type = (Type.GetType(id)) ?? GetTypeFromDiffAssembly(id, id);
+            return type != null && type.FullName != null && type.FullName.StartsWith("Syncfusion.", StringComparison.Ordinal) ? type : null;
         }
 
         /// <summary>
