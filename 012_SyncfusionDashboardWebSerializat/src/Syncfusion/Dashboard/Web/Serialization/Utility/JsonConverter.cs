@@ -66,11 +66,11 @@ namespace Syncfusion.Dashboard.Web.Serialization.Utility
                     {
                         if (j < table.Columns.Count - 1)
                         {
-                            JSONString.Append("\"" + table.Columns[j].ColumnName.ToString() + "\":\"" + table.Rows[i][j].ToString() + "\",");
+                            JSONString.Append("\"" + EscapeJsonString(table.Columns[j].ColumnName.ToString()) + "\":\"" + EscapeJsonString(table.Rows[i][j].ToString()) + "\",");
                         }
                         else if (j == table.Columns.Count - 1)
                         {
-                            JSONString.Append("\"" + table.Columns[j].ColumnName.ToString() + "\":\"" + table.Rows[i][j].ToString() + "\"");
+                            JSONString.Append("\"" + EscapeJsonString(table.Columns[j].ColumnName.ToString()) + "\":\"" + EscapeJsonString(table.Rows[i][j].ToString()) + "\"");
                         }
                     }
                     if (i == table.Rows.Count - 1)
@@ -85,6 +85,12 @@ namespace Syncfusion.Dashboard.Web.Serialization.Utility
                 JSONString.Append("]");
             }
             return JSONString.ToString();
+        }
+
+        private static string EscapeJsonString(string value)
+        {
+            string quoted = new JavaScriptSerializer().Serialize(value);
+            return quoted.Substring(1, quoted.Length - 2);
         }
 
         /// <summary>
