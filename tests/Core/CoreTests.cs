@@ -37,6 +37,7 @@ namespace Tests.Core
 			Assert.Contains("conn1", check.Exception.Message);
 
 			Assert.Equal("Orders", Assert.Single(query.Tables).TableName);
+			Assert.Equal(("dbo", "Orders"), (query.Clone().Tables[0].SchemaName, query.Clone().Tables[0].TableName));
 			Assert.Equal(fields.Select(f => f.Id), query.Fields.Select(f => f.DataSourceFieldId));
 			Assert.Equal(10, query.MaximumRows);
 			Assert.Empty(query.MainFilterFields);
@@ -70,6 +71,17 @@ namespace Tests.Core
 			Assert.Equal("Quarter 3 2019", label);
 			Assert.Equal(20193, FormatValueHelper.GetValueFromFormatedValue(label, FunctionType.QUARTERYEAR));
 			Assert.Equal(201907, FormatValueHelper.GetValueFromFormatedValue(FormatValueHelper.GetFormatedValue(201907, FunctionType.MONTHYEAR), FunctionType.MONTHYEAR));
+			// Date labels are read back in the order they are written, whatever the culture.
+			var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+			try
+			{
+				Assert.Equal("2019-07-04 00:00:00", FormatValueHelper.GetValueFromFormatedValue(FormatValueHelper.GetFormatedValue("20190704", FunctionType.DATE), FunctionType.DATE));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
@@ -96,9 +108,13 @@ namespace Tests.Core
 
 			var year = source.getRelativeDateRange(Filter(FunctionType.YEAR, FunctionType.PREVIOUS, 0));
 			var quarters = source.getRelativeDateRange(Filter(FunctionType.QUARTER, FunctionType.LAST, 2));
+			var hours = Filter(FunctionType.HOUR, FunctionType.NEXT, 3);
+			hours.AnchorDate = "2024-05-15 10:20:00";
+			var nextHours = source.getRelativeDateRange(hours);
 
 			Assert.Equal(("2023-01-01 00:00:00", "2023-12-31 23:59:59"), (year.StartDateTime, year.EndDateTime));
 			Assert.Equal(("2023-10-01 00:00:00", "2024-03-31 23:59:59"), (quarters.StartDateTime, quarters.EndDateTime));
+			Assert.Contains("11:00", nextHours.StartDateTime);
 		}
 
 		[Fact]

@@ -184,7 +184,8 @@ namespace Tests.Designer
 		public void SharedDataSourceIsPublishedWithItsRefreshSchedule() => Isolated(() =>
 		{
 			var source = new Dom.DataSources.DataSource { Id = Guid.NewGuid().ToString(), Name = "Rates", RefreshInterval = "SixHours", ConnectionProperties = new Dom.Connection.ConnectionProperties { DataProvider = "WEB" } };
-			var response = SignedIn(Guid.NewGuid().ToString()).PublishDataSourceToServer(new byte[] { 1 }, "Rates", "", source, null, null);
+			var helper = SignedIn(Guid.NewGuid().ToString());
+			var response = helper.PublishDataSourceToServer(new byte[] { 1 }, "Rates", "", source, null, null);
 			Assert.True(response.Status, response.Message);
 
 			var holder = (PublishedIdHolder)response.Data;
@@ -193,6 +194,10 @@ namespace Tests.Designer
 			Assert.Equal(holder.PublishId, (string)sent["ItemId"]);
 			Assert.Equal("Hourly", (string)sent["ScheduleType"]);
 			Assert.Equal("6:00", (string)sent["HourlySchedule"]["ScheduleInterval"]);
+
+			// A re-publish whose schedule fails keeps the data source already published.
+			Assert.False(helper.PublishDataSourceToServer(new byte[] { 2 }, "Rates", "", source, holder.PublishId, "no schedule").ApiStatus);
+			Assert.Contains(JArray.Parse(File.ReadAllText(Path.Combine(ServerRequestHandler.StoreFolder, "items.json"))), i => (string)i["Id"] == holder.PublishId);
 		});
 
 		[Fact]

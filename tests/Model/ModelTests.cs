@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Web.Script.Serialization;
 using Moq;
+using Newtonsoft.Json;
 using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.CustomColor;
@@ -58,8 +59,22 @@ namespace Tests.Model
 			table.Rows.Add("East", 5, new DateTime(2024, 5, 15, 13, 7, 0));
 
 			Assert.StartsWith("[{\"Region\":\"East\",\"Amount\":\"5\",\"Shipped\":\"", table.Serialize());
+			table.Rows.Add("Say \"hi\"\\", 6, DateTime.Today);
+			Assert.Equal("Say \"hi\"\\", new JavaScriptSerializer().Deserialize<List<Dictionary<string, object>>>(table.Serialize())[1]["Region"]);
+			table.Rows.RemoveAt(1);
 			Assert.Equal("[{\"Region\":\"East\",\"Amount\":5,\"Shipped\":\"2024-05-15 13:07:00\"}]", table.SerializeJSON());
 			Assert.Equal(string.Empty, table.Clone().Serialize());
+		}
+
+		[Fact]
+		public void DesignerModels_ReadBackTheJsonTheyWrite()
+		{
+			var field = JsonConvert.DeserializeObject<FieldInfo>(JsonConvert.SerializeObject(new FieldInfo { SummaryTypeEnum = SummaryType.DistinctCount }));
+			var filter = JsonConvert.DeserializeObject<Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos.DateFilterSchemaInfo>(
+				JsonConvert.SerializeObject(new Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos.DateFilterSchemaInfo { ColumnId = "c1" }));
+
+			Assert.Equal(SummaryType.DistinctCount, field.SummaryTypeEnum);
+			Assert.Equal("c1", filter.ColumnId);
 		}
 
 		[Fact]

@@ -124,7 +124,11 @@ namespace Tests.OAuth
 			Assert.False(string.IsNullOrEmpty(token.FullName));
 			Assert.False(string.IsNullOrEmpty(token.Email));
 			Assert.True(int.Parse(token.ExpiresIn) > 0);
-			if (provider == "freshbooks") Assert.NotNull(token.UserId);
+			if (provider == "freshbooks")
+			{
+				Assert.NotNull(token.UserId);
+				Assert.EndsWith(" Standin", token.FullName);
+			}
 		}
 
 		[Theory]

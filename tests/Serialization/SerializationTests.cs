@@ -220,6 +220,15 @@ namespace Tests.Serialization
 			ConditionalFormattingHelper.GetConditionFormattingColorCode(table, new Dictionary<string, object> { ["Min_Amount"] = 25.0, ["Max_Amount"] = 100.0 }, grid);
 
 			Assert.Equal(new[] { "#404040", "#FFFFFF" }, table.Rows.Select(r => (string)Newtonsoft.Json.Linq.JObject.Parse(r["Amountcolor"].ToString())["Color"]));
+
+			// All-negative values: the scale runs from the lowest value up to 0.
+			var negatives = new QueryResultTable();
+			negatives.AddColumn("Amount", SimplifiedDataType.Real, "Amount");
+			negatives.AddRow(-20.0);
+			negatives.AddRow(-5.0);
+			var amount = new Syncfusion.Dashboard.Core.DataSources.DataSourceField(DashboardContainer.New(), "t1", new QueryField("t1") { Id = "Amount" }) { UniqueColumnName = "Amount", DesiredType = SimplifiedDataType.Real };
+			ConditionalFormattingHelper.GetConditionFormattingColorCode(negatives, ConditionalFormattingHelper.GetMinAndMaxValues(negatives, new List<Syncfusion.Dashboard.Core.DataSources.DataSourceField> { amount }), grid);
+			Assert.Equal(new[] { "#000000", "#BFBFBF" }, negatives.Rows.Select(r => (string)Newtonsoft.Json.Linq.JObject.Parse(r["Amountcolor"].ToString())["Color"]));
 		}
 	}
 }

@@ -23,5 +23,14 @@ namespace Tests.Service
 			Assert.Equal(new[] { "e-designer-tile-box-folder", "e-designer-tile-box-csv", "e-designer-tile-box-json" }, data["files"].Select(i => (string)i["iconLink"]));
 			Assert.Equal("1000&limit=1000", (string)data["nextPageToken"]);
 		}
+
+		[Fact]
+		public void SharePointDownloadAddressJoinsSiteAndStoredPath()
+		{
+			var sharePoint = new FileDrivesHelper("SharePoint");
+
+			Assert.Equal("https://graph.microsoft.com/v1.0/sites/site1/drives/d1/root:/Reports/sales.csv:/content",
+				sharePoint.DownloadFile(new DriveFileRequest { SiteId = "site1", FileId = "{\"path\":\"/drives/d1/root:/Reports\",\"fileName\":\"sales.csv\"}" }));
+		}
 	}
 }
