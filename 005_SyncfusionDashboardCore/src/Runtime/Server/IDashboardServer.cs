@@ -5,87 +5,72 @@ using System.Threading.Tasks;
 
 namespace Syncfusion.Dashboard.Core.Runtime.Server
 {
-    public sealed class ServerUser
+    /// <summary>
+    /// None is the last member, so existing numeric values of the other members stay the same.
+    /// </summary>
+    public enum ServerPublishType
     {
-        /// <summary>
-        /// User name
-        /// </summary>
-        public string UserName
-        {
-            get;
-            set;
-        }
-
-        /// <summary>
-        /// Full name
-        /// </summary>
-        public string FullName
-        {
-            get;
-            set;
-        }
-
-        /// <summary>
-        /// Server
-        /// </summary>
-        public string Server
-        {
-            get;
-            set;
-        }
+        Dashboard,
+        Datasource,
+        Widget,
+        None
     }
 
-    public static class Extensions
+    public interface IDashboardServer
     {
-        /// <summary>
-        /// Each of these overloads only forwards to the server with CancellationToken.None, so
-        /// these calls cannot be cancelled by the caller.
-        /// </summary>
-        public static async Task<string> GenerateStartFileAsync(this IDashboardServer server, string serverCommand)
-        {
-            return await server.GenerateStartFileAsync(serverCommand, CancellationToken.None);
-        }
-
-        public static async Task<IEnumerable<IServerItemDetail>> GetServerItemsAsync(this IDashboardServer server, ServerPublishType type)
-        {
-            return await server.GetServerItemsAsync(type, CancellationToken.None);
-        }
+        ServerUser CurrentUser { get; }
+        string Uri { get; }
+        IEnumerable<ServerUser> UserDetails { get; }
+        IEnumerable<IServerPublishCategory> Categories { get; }
 
         /// <summary>
-        /// The password is passed straight through to the server call as given.
+        /// Every server call takes a cancellation token, so a slow request can be abandoned.
         /// </summary>
-        public static async Task<OperationResult<bool>> LoginAsync(this IDashboardServer server, string serverString, string username, string password)
-        {
-            return await server.LoginAsync(serverString, username, password, CancellationToken.None);
-        }
+        Task<string> GenerateStartFileAsync(string serverCommand, CancellationToken token);
 
-        public static async Task LogoutAsync(this IDashboardServer server)
-        {
-            await server.LogoutAsync(CancellationToken.None);
-        }
-
-        public static async Task UpdateFavoriteSettingsAsync(this IDashboardServer server, bool isFAV, Guid id)
-        {
-            await server.UpdateFavoriteSettingsAsync(isFAV, id, CancellationToken.None);
-        }
-
-        public static async Task<bool> IsItemPresentAsync(this IDashboardServer server, string title, IServerPublishCategory category, ServerPublishType type)
-        {
-            return await server.IsItemPresentAsync(title, category, type, CancellationToken.None);
-        }
-
-        public static async Task<OperationResult<string>> DownloadItemToFileAsync(this IDashboardServer server, Guid id, ServerPublishType type)
-        {
-            return await server.DownloadItemToFileAsync(id, type, CancellationToken.None);
-        }
+        // API Methods
+        Task<IEnumerable<IServerItemDetail>> GetServerItemsAsync(ServerPublishType type, CancellationToken token);
 
         /// <summary>
-        /// The argument order here must match the server method exactly, since several neighbouring
-        /// parameters are strings or bools and a swap would still compile.
+        /// The result wraps a bool plus outcome details, so a failed login can be reported without
+        /// an exception.
         /// </summary>
-        public static async Task<OperationResult<Guid>> PublishItemAsync(this IDashboardServer server, string filePath, string title, string versionComment, string description, IServerPublishCategory category, ServerPublishType type, bool isPublic, bool update)
-        {
-            return await server.PublishItemAsync(filePath, title, versionComment, description, category, type, isPublic, update, CancellationToken.None);
-        }
+        Task<OperationResult<bool>> LoginAsync(string server, string username, string password, CancellationToken token);
+
+        Task LogoutAsync(CancellationToken token);
+
+        Task UpdateFavoriteSettingsAsync(bool isFAV, Guid id, CancellationToken token);
+
+        /// <summary>
+        /// Lets callers check for a title clash in a category before publishing, then choose
+        /// whether to update.
+        /// </summary>
+        Task<bool> IsItemPresentAsync(string title, IServerPublishCategory category, ServerPublishType type, CancellationToken token);
+
+        /// <summary>
+        /// The result carries a string on success, which callers can use to open the downloaded
+        /// item.
+        /// </summary>
+        Task<OperationResult<string>> DownloadItemToFileAsync(Guid id, ServerPublishType type, CancellationToken token);
+
+        /// <summary>
+        /// The update flag decides between a new item and a new version; on success the result
+        /// holds the item's Guid.
+        /// </summary>
+        Task<OperationResult<Guid>> PublishItemAsync(string filePath, string title, string versionComment, string description, IServerPublishCategory category, ServerPublishType type, bool isPublic, bool update, CancellationToken token);
+    }
+
+    public interface IServerItemDetail
+    {
+        Guid Id { get; }
+
+        string Name { get; set; }
+    }
+
+    public interface IServerPublishCategory
+    {
+        Guid Id { get; }
+
+        string Name { get; }
     }
 }
