@@ -228,7 +228,7 @@ namespace Jalritia.Migration.Utility
                     // The connection is looked up by the data source's Id, so each data source and
                     // its connection share one Id.
                     var postedConnection = dashboardObject.Connections.Get(dataSource.Id);
-                    var source = dashboardObject.DataSources.Get(postedConnection.Id);
+                    var source = dashboardObject.DataSources.Get(postedConnection?.Id);
                     // Connections without a "DataSource" parameter are left untouched.
                     if (postedConnection != null)
                     {

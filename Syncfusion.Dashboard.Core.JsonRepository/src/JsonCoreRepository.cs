@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.Widget;
 using Syncfusion.Dashboard.Core.Variable;
@@ -74,12 +76,45 @@ namespace Syncfusion.Dashboard.Core.JsonRepository
 
                 if (!string.IsNullOrWhiteSpace(serializedObject))
                 {
-                    result = JsonConvert.DeserializeObject<T>(serializedObject, new JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Auto });
+                    result = JsonConvert.DeserializeObject<T>(serializedObject, new JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Auto, SerializationBinder = new DashboardTypeBinder() });
 
                 }
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// Binds the type names of a stored item only to the dashboard's own types, and to values, lists,
+        /// dictionaries and arrays of them, so that a loaded file creates no other type
+        /// </summary>
+        private sealed class DashboardTypeBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = base.BindToType(assemblyName, typeName);
+                if (!IsDashboardType(type))
+                {
+                    throw new JsonSerializationException("Type '" + typeName + "' is not a dashboard type.");
+                }
+
+                return type;
+            }
+
+            private static bool IsDashboardType(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsDashboardType(type.GetElementType());
+                }
+
+                if (type.IsGenericType && (type.Namespace == "System.Collections.Generic" || type.Namespace == "System.Collections.ObjectModel" || type.GetGenericTypeDefinition() == typeof(Nullable<>)))
+                {
+                    return type.GetGenericArguments().All(IsDashboardType);
+                }
+
+                return type == typeof(string) || (type.IsValueType && type.Assembly == typeof(object).Assembly) || type.Assembly.GetName().Name.StartsWith("Syncfusion.Dashboard.", StringComparison.Ordinal);
+            }
         }
 
         #endregion
@@ -303,7 +338,7 @@ namespace Syncfusion.Dashboard.Core.JsonRepository
             JsonDashboardContainer jsonObj = null;
             if (!string.IsNullOrEmpty(jsonString))
             {
-                jsonObj = JsonConvert.DeserializeObject<JsonDashboardContainer>(jsonString, new JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Auto });
+                jsonObj = JsonConvert.DeserializeObject<JsonDashboardContainer>(jsonString, new JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Auto, SerializationBinder = new DashboardTypeBinder() });
             }
 
             return jsonObj.ToModelDashboardContainer();

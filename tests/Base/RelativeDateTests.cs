@@ -65,5 +65,36 @@ namespace Tests.Base
 
             Assert.Equal(new[] { 2, 3 }, result.Rows.Cast<DataRow>().Select(row => (int)row["Id"]).ToArray());
         }
+
+        [Fact]
+        public void DataTableWeekFilterCoversTheNextAndLastWeeksOfTheRange()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                var table = new DataTable();
+                table.Columns.Add("Id", typeof(int));
+                table.Columns.Add("OrderDate", typeof(DateTime));
+                table.Columns.Add("ShipDate", typeof(DateTime));
+                table.Rows.Add(1, new DateTime(2024, 5, 20), new DateTime(2024, 4, 29));
+                table.Rows.Add(2, new DateTime(2024, 5, 31), new DateTime(2024, 5, 6));
+                table.Rows.Add(3, new DateTime(2024, 6, 3), new DateTime(2024, 4, 29));
+                // The anchor's week starts on Sunday 12 May: the next two weeks are 19 May to 1 June, the last two 28 April to 11 May.
+                var filters = new List<RelativeDateFilter>
+                {
+                    new RelativeDateFilter { RelativeDateFormatType = RelativeDateFormat.Week, Instance = DateInstance.Next, Range = 2, UseAnchorDate = true, AnchorDate = "2024-05-15", UniqueColumnName = "OrderDate" },
+                    new RelativeDateFilter { RelativeDateFormatType = RelativeDateFormat.Week, Instance = DateInstance.Last, Range = 2, UseAnchorDate = true, AnchorDate = "2024-05-15", UniqueColumnName = "ShipDate" }
+                };
+
+                var result = RelativeDateFiltration.FilterRelativeDate(table, filters, RelativeDateFormat.Week);
+
+                Assert.Equal(new[] { 1, 2 }, result.Rows.Cast<DataRow>().Select(row => (int)row["Id"]).ToArray());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }

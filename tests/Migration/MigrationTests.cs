@@ -138,6 +138,11 @@ namespace Tests.Migration
 			Assert.Equal(new[] { "imdb.example", "imdbuser", "imdbpass", "imdb" }, new[] { match["DataSource"], match["UserName"], match["Password"], match["InitialCatalog"] });
 			var other = ConnectionOf("other.syds");
 			Assert.Equal(new[] { "othersql", "olduser", "oldpass", "olddb" }, new[] { other["DataSource"], other["UserName"], other["Password"], other["InitialCatalog"] });
+
+			// A data source with no connection of its Id is passed over.
+			var dashboard = DashboardContainer.New();
+			dashboard.DataSources.Add(new Syncfusion.Dashboard.Core.DataSources.DataSource(dashboard) { Id = "ds1", OriginalDataSource = new object() });
+			Assert.Same(dashboard, new Migrator().PortIMDBConnection(dashboard));
 		}
 
 		[Fact]

@@ -73,6 +73,10 @@ namespace Tests.SqlServer
 			var loadedConnection = Assert.IsType<SQLServerConnection>(loaded.Connections.Get("conn1"));
 			Assert.Equal(connection.GetIdentityParameters(), loadedConnection.GetIdentityParameters());
 			Assert.Equal(new[] { "Amount", "Region" }, loaded.DataSources.Get("conn1").Tables.Single().Fields.Select(f => f.SourceQueryField.Id));
+
+			// A stored type name that is no dashboard type is not created.
+			connection.Tag = new System.Text.StringBuilder("note");
+			Assert.Throws<Newtonsoft.Json.JsonSerializationException>(() => new JsonCoreRepository().LoadDashboardFromString(new JsonCoreRepository().Save(dashboard)));
 		}
 
 		[Fact]
@@ -91,6 +95,10 @@ namespace Tests.SqlServer
 			query.Fields[1].Filter = filter;
 			query.Fields[1].IsTop = true;
 			query.StartIndex = 20;
+			// A number written with a decimal comma is no T-SQL number: it goes as one quoted value.
+			var amountFilter = new AndOrFilter();
+			amountFilter.Add(new FilterInfo(dashboard) { FilterType = FunctionType.ALLOW, Operator = FunctionType.GREATERTHAN, Value = "12,5".ToValueInfo(dashboard) });
+			query.Fields[0].Filter = amountFilter;
 
 			var sql = new SqlQueryStringBuilder(dashboard).BuildQuery(query);
 
@@ -99,6 +107,7 @@ namespace Tests.SqlServer
 			Assert.Contains("[t1].[Region] IN ('East', 'West')", sql);
 			Assert.Contains("SELECT TOP 3 [t1].[Region]", sql);
 			Assert.Contains("GROUP BY [t1].[Region]", sql);
+			Assert.Contains("> '12,5'", sql);
 			Assert.EndsWith("WHERE [¤RowIndex] > 20", sql);
 		}
 

@@ -405,17 +405,16 @@ namespace Syncfusion.Dashboard.Base.Filter
                 case DateInstance.Next:
                     // diff is the length of Range weeks in days. For Range 2 it is 14.
                     int diff = filter.Range * 7;
-                    startDate = currentDateTime.AddDays(curDay).AddDays(diff);
-                    // Next starts diff days after the current week start and ends diff - 1 days
-                    // later.
+                    startDate = currentDateTime.AddDays(curDay).AddDays(7);
+                    // Next starts with the following week and ends diff - 1 days later.
                     endDate = startDate.AddDays(diff - 1);
                     break;
                 case DateInstance.Last:
                     diff = filter.Range * 7;
-                    // Last starts Range weeks before the current week start but spans only six
-                    // days, whatever the range.
+                    // Last starts Range weeks before the current week start and ends diff - 1 days
+                    // later.
                     startDate = currentDateTime.AddDays(curDay).AddDays(-diff);
-                    endDate = startDate.AddDays(6);
+                    endDate = startDate.AddDays(diff - 1);
                     break;
             }
 

@@ -16,6 +16,11 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
     public sealed class SqlQueryStringBuilder : QueryStringBuilder
     {
         /// <summary>
+        /// A plain number or a 0x binary literal, which a numeric, boolean or binary value is written as.
+        /// </summary>
+        private static readonly Regex NumberOrBinaryLiteral = new Regex(@"^\s*([-+]?(\d+(\.\d*)?|\.\d+)([eE][-+]?\d+)?|0[xX][0-9A-Fa-f]*)\s*$");
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="SqlQueryStringBuilder"/> class with parent dashboard container as parameter.
         /// </summary>
         /// <param name="dashboard">Parent dashboard container.</param>
@@ -500,7 +505,8 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
             SqlDataType sqlDataType = connectionFieldType != null ? connectionFieldType.FromSql() : SqlDataType.NVarChar;
             if (sqlDataType.IsNumericType() || sqlDataType.IsBooleanType() || sqlDataType.IsBinaryType())
             {
-                return value;
+                // Any other text is quoted, so that it stays one value.
+                return NumberOrBinaryLiteral.IsMatch(value) ? value : string.Format(CultureInfo.InvariantCulture, "'{0}'", value.Replace("'", "''"));
             }
             else if (sqlDataType.IsNType())
             {
