@@ -84,10 +84,15 @@ namespace Syncfusion.Dashboard.Web.Serialization
         /// <param name="files">files- names and contents of the dashboard xml's</param>
         public Dictionary<DashboardInfoType, object> OpenDashboard(Dictionary<string, string> files)
         {
-            // Each call starts from a fresh container and widget deserializer. Calling Open
-            // directly reuses whatever container is already set.
+            // Each call starts from a fresh container, widget deserializer, widget list, master
+            // filters, layout and unsupported list. Calling Open directly reuses whatever is
+            // already set.
             container = DashboardContainer.New();
             widgetDeserializer = new WidgetDeserializer(container);
+            widgetProperties = new List<object>();
+            MasterFilterInfo = new List<MasterSlaveFilterAction>();
+            dashboardLayout = new Base.Serialization.DashboardLayout();
+            UnSupportedItems = new List<UnSupportedElements>();
             return this.Open(files);
         }
         #region Supported Properties

@@ -89,9 +89,9 @@ namespace Syncfusion.Dashboard.Web.Serialization
         /// </summary>
         internal WidgetSerializer widgetSerializer { get; set; }
 
-        private static string UserId { get; set; }
+        private string UserId { get; set; }
 
-        private static string ConnectionString { get; set; }
+        private string ConnectionString { get; set; }
 
         private static int defaultCommandTimeout = 300;
 
@@ -1308,7 +1308,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
             return connectionSetting;
         }
 
-        public static ConnectionSettings GetJalritiaConnectionParameter(Dictionary<string, string> connectionItems, DataSourceSerialization.DataSource dataSource, ConnectionBase connection, bool wrapBasedOnlyConnections = false)
+        public ConnectionSettings GetJalritiaConnectionParameter(Dictionary<string, string> connectionItems, DataSourceSerialization.DataSource dataSource, ConnectionBase connection, bool wrapBasedOnlyConnections = false)
         {
             ConnectionSettings connectionSetting = new ConnectionSettings();
             connectionSetting.ConnectionOption = ConnectionOption.TablesAndViews;

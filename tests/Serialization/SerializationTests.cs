@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Web;
 using System.Web.Script.Serialization;
 using System.Xml.Serialization;
 using Syncfusion.Dashboard.Connection.SQLServer.Model;
@@ -119,6 +120,35 @@ namespace Tests.Serialization
 			AssertSameSource(container, Load(written, out _));
 		}
 
+		private sealed class JalritiaConnection : SQLServerConnection
+		{
+			public JalritiaConnection(DashboardContainer container, string id) : base(container, id, "Service", null) { }
+
+			public override Dictionary<string, string> GetIdentityParameters() => new Dictionary<string, string> { ["ServiceName"] = "Sales", ["ServiceId"] = "7", ["Url"] = "http://service/" };
+		}
+
+		[Fact]
+		public void JalritiaSource_WrittenWithItsOwnSerializersUserAndConnectionString()
+		{
+			var container = Load(SydsXml, out var source);
+			container.Connections.Remove(source.Id);
+			container.Connections.Add(new JalritiaConnection(container, source.Id));
+			HttpContext.Current = new HttpContext(new HttpRequest("", "http://designer/", ""), new HttpResponse(TextWriter.Null));
+			try
+			{
+				var first = new DashboardSerializer(container, "alice", "cs-alice");
+				new DashboardSerializer(container, "bob", "cs-bob");
+				first.WrapDataSource(source);
+
+				var written = first.DataSources.Single().ConnectionProperties;
+				Assert.Equal(new[] { "alice", "cs-alice" }, new[] { written.ConnectionParameters.UserId, written.ConnectionString });
+			}
+			finally
+			{
+				HttpContext.Current = null;
+			}
+		}
+
 		[Fact]
 		public void Package_WrittenFromDesignerState_OpensAndWritesBackTheSameEntries()
 		{
@@ -142,7 +172,8 @@ namespace Tests.Serialization
 			Assert.Contains(package.Keys, k => k.StartsWith("Widgets/"));
 			Assert.Contains(package.Keys, k => k.StartsWith("Dashboards/"));
 
-			var result = new DashboardDeserializer().OpenDashboard(package);
+			var deserializer = new DashboardDeserializer();
+			var result = deserializer.OpenDashboard(package);
 			var openedContainer = (DashboardContainer)result[DashboardInfoType.Container];
 			var widgets = (List<object>)result[DashboardInfoType.Widget];
 			Assert.Equal("Sales overview", openedContainer.Name);
@@ -157,6 +188,8 @@ namespace Tests.Serialization
 			// The version the writer records is one the reader accepts even for a desktop package.
 			var desktop = new Dictionary<string, string> { ["Settings.xml"] = rewritten["Settings.xml"].Replace("IsWebDesignerDashboard=\"true\"", "IsWebDesignerDashboard=\"false\"") };
 			Assert.True(new DashboardDeserializer().VersionComparison(desktop));
+			// Opening again on the same deserializer gives only that package's widgets.
+			Assert.Single((List<object>)deserializer.OpenDashboard(package)[DashboardInfoType.Widget]);
 		}
 
 		[Fact]
@@ -194,6 +227,22 @@ namespace Tests.Serialization
 
 			Assert.Equal(streams.Count, streams.Names.Count);
 			AssertSameSource(container, Load(Entries(streams).Values.Single(), out _));
+		}
+
+		[Fact]
+		public void ParameterColumnType_KeepsMeasureAndDimension()
+		{
+			Assert.Equal(FieldType.Measures, FunctionType.MEASURE.ToColumnTypeDOM());
+			Assert.Equal(FieldType.Dimensions, FunctionType.DIMENSION.ToColumnTypeDOM());
+		}
+
+		[Fact]
+		public void DateDimensionWithoutSummary_KeepsItsDateGrouping()
+		{
+			var field = new Syncfusion.Dashboard.Core.DataSources.DataSourceField(DashboardContainer.New(), "t1", new QueryField("t1") { Id = "OrderDate", Type = new DataTypeInfo(SimplifiedDataType.Date, "datetime") });
+			var info = new FieldInfo { FieldType = FieldType.Dimensions, SummaryTypeEnum = SummaryType.NONE, DateTimeFormat = DateTimeFormat.YearsFull };
+
+			Assert.Equal(FunctionType.YEAR, Assert.IsType<OneArgFunctionInfo>(info.ToDataSourceFieldDOM(field).SourceQueryField.Expression?.Expression).Type);
 		}
 
 		[Fact]

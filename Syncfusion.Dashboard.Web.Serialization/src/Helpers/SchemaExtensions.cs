@@ -206,7 +206,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             }
         }
         /// <summary>
-        /// Measure maps to Dimension and Dimension to Measure. Every other function type gives
+        /// Measure maps to Measures and Dimension to Dimensions. Every other function type gives
         /// Dimension.
         /// </summary>
         public static DOM.DataSources.Common.FieldType ToColumnTypeDOM(this FunctionType columnType)
@@ -214,10 +214,10 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (columnType)
             {
                 case FunctionType.MEASURE:
-                    return DOM.DataSources.Common.FieldType.Dimensions;
+                    return DOM.DataSources.Common.FieldType.Measures;
 
                 case FunctionType.DIMENSION:
-                    return DOM.DataSources.Common.FieldType.Measures;
+                    return DOM.DataSources.Common.FieldType.Dimensions;
 
                 default:
                     return DOM.DataSources.Common.FieldType.Dimensions;
@@ -507,9 +507,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
         /// <summary>
         /// Summary and date settings are applied in this order, and the last step wins. A field
         /// that is not a Dimension and has a summary gets an aggregate expression. A DateTime field
-        /// with a date format then has that expression replaced by the date-format function. A
-        /// field whose summary is None always ends with a null expression, even if a date format
-        /// was set above. Reordering these steps changes which expression survives.
+        /// with a date format then has that expression replaced by the date-format function. Any
+        /// other field whose summary is None ends with a null expression. Reordering these steps
+        /// changes which expression survives.
         /// </summary>
         public static Core.DataSources.DataSourceField ToDataSourceFieldDOM(this DomDataSources.Common.FieldInfo fieldInfo, Core.DataSources.DataSourceField sourceField)
         {
@@ -530,9 +530,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             {
                 sourceField.SourceQueryField.Expression = sourceField.BuildDateFormatFunction(ConvertToFunctionType(fieldInfo.DateTimeFormat));
             }
-            // None is the only summary that clears the expression. Every other summary keeps
-            // whatever expression the steps above produced.
-            if (fieldInfo.SummaryTypeEnum == DomDataSources.Common.SummaryType.NONE)
+            // Without a date format, None is the only summary that clears the expression. Every
+            // other summary keeps whatever expression the steps above produced.
+            else if (fieldInfo.SummaryTypeEnum == DomDataSources.Common.SummaryType.NONE)
                 sourceField.SourceQueryField.Expression = null;
             return sourceField;
         }
