@@ -440,6 +440,8 @@ namespace Syncfusion.Dashboard.Core
         {
             Connections = new ItemCollection<ConnectionBase>(connections, Resources.Connection_NewNameBase, this);
             DataSources = new ItemCollection<DataSource>(datasources, Resources.DataSource_NewNameBase, this);
+            Widgets = new ItemCollection<WidgetConfigurationBase>(widgets, Resources.Widget_NewNameBase, this);
+            Parameters = new ItemCollection<VariableParameter>(variables, Resources.Variable_NewNameBase, this);
             ParameterColumns = new ItemCollection<ParameterColumn>(parameterColumns, Resources.DataSource_LabelParameter, this);
         }
 

@@ -1,11 +1,13 @@
 using System;
 using System.Linq;
 using Moq;
+using Moq.Protected;
 using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.Cache;
 using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.DataSources;
 using Syncfusion.Dashboard.Core.DataSources.Expression;
+using Syncfusion.Dashboard.Core.Variable;
 using Xunit;
 
 namespace Tests.Core
@@ -43,6 +45,45 @@ namespace Tests.Core
 			Assert.Empty(query.MainFilterFields);
 			// Custom-query tables of one connection get names of their own.
 			Assert.NotEqual(source.AddCustomQueryTable("conn1").Name, source.AddCustomQueryTable("conn1").Name);
+		}
+
+		[Fact]
+		public void QueryField_OutputTypeAndGroupingFollowExpressionAndSorting()
+		{
+			var dashboard = DashboardContainer.New();
+			var region = OrdersSource(dashboard).Tables[0].Fields[1];
+			var counted = region.SourceQueryField.Clone();
+			counted.Expression = region.BuildAggregateFunction(FunctionType.COUNT);
+
+			Assert.NotEqual(SimplifiedDataType.String, counted.GetOutputType(dashboard));
+			Assert.Equal(counted.OutpuType, counted.GetOutputType(dashboard));
+			// A field used only for filtering, with no sorting, is not grouped on.
+			Assert.False(new QueryField("t1") { IsInResult = false }.HasUnGroupedFieldReference());
+		}
+
+		[Fact]
+		public void AndOrFilter_PrintsNegatedOperators()
+		{
+			var dashboard = DashboardContainer.New();
+			var filter = new AndOrFilter();
+			filter.Add(new FilterInfo(dashboard));
+			filter.Add(new FilterInfo(dashboard), AndOrOperator.AndNot);
+			filter.Add(new FilterInfo(dashboard), AndOrOperator.OrNot);
+
+			Assert.Equal("x and not x or not x", filter.ToString(f => "x"));
+		}
+
+		[Fact]
+		public void DashboardContainer_FindsParametersAndFillsCustomQuery()
+		{
+			var dashboard = DashboardContainer.New();
+			Assert.Null(dashboard.GetParameterByName("Region"));
+			dashboard.Parameters.Add(new VariableParameter("v1", "Region", SimplifiedDataType.String, new[] { "East" }, false, false, null));
+			Assert.Equal("v1", dashboard.GetParameterByName("region").Id);
+
+			var builder = new Mock<QueryStringBuilder>(dashboard) { CallBase = true };
+			builder.Protected().Setup<string>("GetNULLString").Returns("NULL");
+			Assert.DoesNotContain("${Region}", builder.Object.BuildCustomQueryString("SELECT * FROM t WHERE r = ${Region}"));
 		}
 
 		[Fact]

@@ -172,7 +172,8 @@ namespace Syncfusion.Dashboard.Core.Connection
         }
 
         /// <summary>
-        /// Any operator value other than And or Or falls back to the And text.
+        /// The Not operators add "not" after the And or Or text; any other value falls back to
+        /// the And text.
         /// </summary>
         internal static string DefaultOperatorToString(AndOrOperator op)
         {
@@ -182,6 +183,10 @@ namespace Syncfusion.Dashboard.Core.Connection
                     return Resources.AndOrElement_DefaultAnd;
                 case AndOrOperator.Or:
                     return Resources.AndOrElement_DefaultOr;
+                case AndOrOperator.AndNot:
+                    return Resources.AndOrElement_DefaultAnd + " not";
+                case AndOrOperator.OrNot:
+                    return Resources.AndOrElement_DefaultOr + " not";
                 default:
                     return Resources.AndOrElement_DefaultAnd;
             }

@@ -98,13 +98,13 @@ namespace Syncfusion.Dashboard.Core.Connection
 		/// <returns>Output type of the datafield</returns>
 		public SimplifiedDataType GetOutputType(DashboardContainer dashboard)
 		{
-			// Unlike OutpuType, the expression type computed below is discarded, so this returns
-			// the conversion or declared type even for expression fields.
+			// As in OutpuType, an expression maps the conversion or declared type to its own
+			// result type.
 			SimplifiedDataType outputType = Conversion?.OutputType ?? Type?.Type ?? SimplifiedDataType.String;
 
 			if (this.HasExpression)
 			{
-				Expression.GetExpressionType(outputType, dashboard);
+				outputType = Expression.GetExpressionType(outputType, dashboard);
 			}
 
 			return outputType;
@@ -328,7 +328,7 @@ namespace Syncfusion.Dashboard.Core.Connection
 				// If the field holds no expression
 				// it's sorted or it's a field in result we cannot use it in group by
 				//==============================================================================================
-				if (Expression == null && ((Sorting?.GetSortOrder() != QueryOrder.Undefined) || IsInResult))
+				if (Expression == null && ((Sorting != null && Sorting.GetSortOrder() != QueryOrder.Undefined) || IsInResult))
 				{
 					result = true;
 					return result;

@@ -344,6 +344,11 @@ namespace Syncfusion.Dashboard.Core.Connection
             foreach (Match match in CustomQueryTable.VariableFindRegex.Matches(queryString))
             {
                 var paramName = match.Groups["var"].Value;
+                var variable = this.Dashboard.GetParameterByName(paramName);
+                if (variable != null)
+                {
+                    variables[variable.Id] = variable;
+                }
             }
 
             foreach (var variable in variables)
@@ -1004,9 +1009,9 @@ namespace Syncfusion.Dashboard.Core.Connection
                 // value.
                 if (isTypeConversion || f.Type == null || f.HasConversion)
                 {
-                    // The explicit conversion's type wins; otherwise the type comes from the
-                    // dashboard.
-                    var outputType = f.Conversion?.OutputType ?? f.GetOutputType(this.Dashboard);
+                    // The explicit conversion's type wins; otherwise the declared type is used, as
+                    // the expression is applied to the cast value.
+                    var outputType = f.DesiredType;
                     fieldQueryString = this.BuildCastString(
                         this.BuildFieldFullName(
                             f, f.GetSchemaName(this.Query), f.GetTableName(this.Query)),
