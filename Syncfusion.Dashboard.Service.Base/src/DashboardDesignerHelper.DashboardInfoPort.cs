@@ -289,7 +289,7 @@ namespace Syncfusion.Dashboard.Service.Base
                             // different SQL providers.
                             datasource.ConnectionProperties.ServerName = props.ContainsKey("Data Source") ? props["Data Source"] : props.ContainsKey("Host") ? props["Host"] : props.ContainsKey("Server") ? props["Server"] : null;
                             datasource.ConnectionProperties.Database = props.ContainsKey("Initial Catalog") ? props["Initial Catalog"] : props.ContainsKey("Database") ? props["Database"] : null;
-                            datasource.ConnectionProperties.IntegratedSecurity = props.ContainsKey("Integrated Security") ? bool.Parse(props["Integrated Security"]) : false;
+                            datasource.ConnectionProperties.IntegratedSecurity = props.ContainsKey("Integrated Security") ? (props["Integrated Security"].Equals("SSPI", StringComparison.OrdinalIgnoreCase) || bool.Parse(props["Integrated Security"])) : false;
                             // The user name key is checked in the order "User Id", "Username",
                             // "User ID".
                             datasource.ConnectionProperties.UserName = props.ContainsKey("User Id") ? props["User Id"] : props.ContainsKey("Username") ? props["Username"] : props.ContainsKey("User ID") ? props["User ID"] : null;

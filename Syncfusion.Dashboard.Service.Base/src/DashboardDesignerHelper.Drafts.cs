@@ -287,7 +287,7 @@ namespace Syncfusion.Dashboard.Service.Base
                 case "Between":
                     return FunctionType.BETWEEN;
                 case "Not Between":
-                    return FunctionType.NOTCONTAINS;
+                    return FunctionType.NOTBETWEEN;
                 default: return FunctionType.ISEQUAL;
                 }
             }

@@ -225,13 +225,13 @@ namespace Syncfusion.Dashboard.Service.Base
                                 switch (filter.Element.Operator)
                                 {
                                     // The saved operator is mapped to the designer's date option.
-                                    // LessThanOrEqual becomes a start-date option and NotEqualTo
-                                    // an end-date option, as the code pairs them.
-                                    case FunctionType.LESSOREQUALS:
+                                    // GreaterThanOrEqual becomes a start-date option and
+                                    // LessThanOrEqual an end-date option, as they are saved.
+                                    case FunctionType.GREATEROREQUALS:
                                         filterSchemaInfoViewModel.DateFilterSchemaInfo.DateFormatInfo.DateFormatConditionEnum = DateFormatOption.StartDate;
                                         filterSchemaInfoViewModel.DateFilterSchemaInfo.DateFormatInfo.StartDate = selectedValues[0];
                                         break;
-                                    case FunctionType.NOTEQUALS:
+                                    case FunctionType.LESSOREQUALS:
                                         filterSchemaInfoViewModel.DateFilterSchemaInfo.DateFormatInfo.DateFormatConditionEnum = DateFormatOption.EndDate;
                                         filterSchemaInfoViewModel.DateFilterSchemaInfo.DateFormatInfo.EndDate = selectedValues[0];
                                         break;

@@ -531,7 +531,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     }
                 case "NotBetween":
                     {
-                        return FunctionType.NOTCONTAINS;
+                        return FunctionType.NOTBETWEEN;
                     }
                 default:
                     throw new DashboardException(DashboardErrorCode.InvalidType, ImplicitConversionExtensions.ToCustomDashboardExpectionTrace(new StackFrame(true), type.ToString()), true, null, System.Reflection.MethodBase.GetCurrentMethod());

@@ -11,6 +11,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.Configuration;
+using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.DataSources;
 using Syncfusion.Dashboard.Core.Plugin;
 using Syncfusion.Dashboard.Service.Base;
@@ -153,6 +154,61 @@ namespace Tests.Designer
 			var draft = new DashboardDesignerHelper() { ClientId = id };
 			draft.LoadDashboard(id);
 			Assert.Equal(new[] { "stock" }, draft.DashboardObject.DataSources.Select(i => i.Id).ToArray());
+		});
+
+		[Fact]
+		public void NotBetweenOperatorTextGivesNotBetween() => Isolated(() =>
+		{
+			var convert = typeof(DashboardDesignerHelper).GetMethod("ConvertToFunctionType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			Assert.Equal(FunctionType.NOTBETWEEN, convert.Invoke(new DashboardDesignerHelper(), new object[] { "Not Between" }));
+		});
+
+		// A draft whose data source "orders" is completed by build, as the designer reads it back.
+		static JObject OpenedDraft(Action<DashboardContainer, DataSource> build)
+		{
+			var id = Guid.NewGuid().ToString();
+			var designer = new DashboardDesignerHelper() { ClientId = id };
+			designer.LoadDashboard(id);
+			var source = new DataSource(designer.DashboardObject) { Id = "orders", Name = "Orders" };
+			designer.DashboardObject.DataSources.Add(source);
+			build(designer.DashboardObject, source);
+			designer.AutoSaveReport(id);
+			var opened = JObject.FromObject(new DashboardDesignerHelper() { ClientId = id }.OpenDashboardFromDraft(id));
+			Assert.True((bool)opened["status"]);
+			return JObject.Parse((string)opened["data"]);
+		}
+
+		// An initial filter on a field of the source.
+		static DataSourceField Filtered(DashboardContainer dashboard, string id, FilterInfo filter)
+		{
+			var field = new DataSourceField(dashboard, "t1", new QueryField("t1") { Id = id }) { UniqueColumnName = id };
+			field.SourceQueryField.Filter = new AndOrFilter();
+			field.SourceQueryField.Filter.Add(filter);
+			return field;
+		}
+
+		[Fact]
+		public void DraftDateFiltersOpenWithTheirStartOrEndDate() => Isolated(() =>
+		{
+			var data = OpenedDraft((dashboard, source) =>
+			{
+				source.MainFilters.Add(Filtered(dashboard, "Ordered", new FilterInfo(dashboard) { FilterType = FunctionType.ALLOW, FilterCatagory = FunctionType.DATE, Format = FunctionType.DATE, Operator = FunctionType.GREATEROREQUALS, Value = "2020-01-01 00:00:00".ToValueInfo(dashboard) }));
+				source.MainFilters.Add(Filtered(dashboard, "Shipped", new FilterInfo(dashboard) { FilterType = FunctionType.ALLOW, FilterCatagory = FunctionType.DATE, Format = FunctionType.DATE, Operator = FunctionType.LESSOREQUALS, Value = "2020-12-31 00:00:00".ToValueInfo(dashboard) }));
+			});
+			var dates = data["DataSets"][0]["InitialFilterInfo"].Select(i => i["DateFilterSchemaInfo"]["DateFormatInfo"]);
+			Assert.Equal(new[] { "StartDate 2020-01-01 00:00:00 ", "EndDate  2020-12-31 00:00:00" }, dates.Select(i => i["DateFormatCondition"] + " " + i["StartDate"] + " " + i["EndDate"]));
+		});
+
+		[Fact]
+		public void ExtractedSourceWithSspiIsGivenAsIntegrated() => Isolated(() =>
+		{
+			// Ported in memory: a SQL Server connection needs its plug-in, which a domain of its own does not always resolve under Mono.
+			var dashboard = DashboardContainer.New();
+			dashboard.Connections.Add(new Syncfusion.Dashboard.Service.Base.ClientMode.ClientModeConnection(dashboard, "orders", "Orders"));
+			dashboard.DataSources.Add(new DataSource(dashboard) { Id = "orders", Name = "Orders", OriginalDataSource = new Syncfusion.Dashboard.Base.Serialization.SourceConnection { ConnectionParameters = new Syncfusion.Dashboard.Base.Serialization.ConnectionPrametersForExtraction { ConnectionString = "Data Source=db1;Initial Catalog=Sales;Integrated Security=SSPI" } } });
+			var info = new Dom.DOM.Data.DashboardInfo();
+			typeof(DashboardDesignerHelper).GetMethod("PortDashboardContainerToDashboardInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(new DashboardDesignerHelper(), new object[] { info, dashboard, null });
+			Assert.True(info.DataSources.Single().ConnectionProperties.IntegratedSecurity);
 		});
 
 		// A designer signed in through the host, for the jobs that talk to the dashboard server (its stand-in here).

@@ -207,6 +207,14 @@ namespace Tests.Serialization
 		}
 
 		[Fact]
+		public void InitialFilterCondition_NotBetweenGivesNotBetween()
+		{
+			var convert = typeof(DashboardDeserializer).GetMethod("ConvertToFunctionType_InitialFilter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+			Assert.Equal(FunctionType.NOTBETWEEN, convert.Invoke(new DashboardDeserializer(), new object[] { "NotBetween" }));
+		}
+
+		[Fact]
 		public void GenerateSydsFile_FromDesignerJson_GivesOneReadableDataSourceEntry()
 		{
 			var container = Load(SydsXml, out var source);

@@ -1,6 +1,10 @@
+using System.Collections.Generic;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Core;
+using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.CoreHelpers;
 using Xunit;
+using Field = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.FieldInfo;
 using Format = Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common.MeasureFormatting;
 
 namespace Tests.Service
@@ -29,6 +33,20 @@ namespace Tests.Service
 			Assert.Equal(new object[] { "1.234,50K", 1234.5m, "K" }, helper.GetFormattedValue(1234500m, new Format { Culture = "en-US", FormatType = Format.DataValueFormat.Number, Unit = Format.NumberFormat.K, DecimalPoints = 2, DecimalSeparator = european.DecimalSeparator, GroupSeparator = european.GroupSeparator }));
 
 			Assert.Equal("12.3 %", helper.GetFormattedText(0.12345m, Number(Format.NumberFormat.None, 1, Format.DataValueFormat.Percentage)));
+		}
+
+		[Fact]
+		public void MapRangeIsFormattedLikeItsMeasure()
+		{
+			var table = new QueryResultTable();
+			table.AddColumn("region");
+			table.AddColumn("sales", SimplifiedDataType.Real);
+			table.AddRow("East", 1500d);
+			table.AddRow("West", 2500d);
+			var fields = new List<Field> { new Field { UniqueColumnName = "region" }, new Field { UniqueColumnName = "sales", MeasureFormatting = Number(Format.NumberFormat.Auto) } };
+
+			var data = (Dictionary<string, object>)new CoreConfigurationHelper(null).GetFormattedData(table, fields, "ChoroplethMap");
+			Assert.Equal(new[] { "1.50K", "2.50K" }, new[] { data["formatminvalue"], data["formatmaxvalue"] });
 		}
 	}
 }

@@ -1043,10 +1043,9 @@ namespace Syncfusion.Dashboard.CoreHelpers
                     maxValue = Convert.ToDecimal(dataValues.Max());
                     if (measureFormats.Any(i => i.Value != null))
                     {
-                        // For maps other than TreeMap the range is formatted with the first column
-                        // format found, which may be null; in that case the range strings stay
-                        // null.
-                        var mFormat = controlType == "TreeMap" ? measureFormats[_fieldInfo?.LastOrDefault(i => i.SummaryTypeEnum != SummaryType.NONE && i.DateTimeFormat == DateTimeFormat.Day).UniqueColumnName] : measureFormats.Values.FirstOrDefault();
+                        // For maps other than TreeMap the range is formatted with the first
+                        // non-null column format found.
+                        var mFormat = controlType == "TreeMap" ? measureFormats[_fieldInfo?.LastOrDefault(i => i.SummaryTypeEnum != SummaryType.NONE && i.DateTimeFormat == DateTimeFormat.Day).UniqueColumnName] : measureFormats.Values.FirstOrDefault(i => i != null);
                         if (mFormat != null)
                         {
                             minValueFormatted = GetFormattedText(minValue, mFormat);
