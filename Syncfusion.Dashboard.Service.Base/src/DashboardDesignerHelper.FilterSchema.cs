@@ -322,8 +322,8 @@ namespace Syncfusion.Dashboard.Service.Base
                         };
                     }
                     var booleantopNAndOrFilter = andorElement.FirstOrDefault(i => i.Element.FilterType == FunctionType.TopNFilterFromAFilter);
-                    // A top-N condition here is attached to the boolean info created above. That
-                    // info exists only when the first element was a plain value list.
+                    // A top-N condition here is attached to the boolean info, which the view model
+                    // always has (from its constructor, or the value list above).
                     if (booleantopNAndOrFilter != null)
                     {
                         filterSchemaInfoViewModel.BooleanFilterSchemaInfo.IsTopNApplied = true;
