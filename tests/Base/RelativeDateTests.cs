@@ -22,7 +22,10 @@ namespace Tests.Base
         public void RangeOfAPeriodAgainstAFixedDate(RelativeDateFormat format, DateInstance instance, int range, ConnectionProviderType provider, string start, string end)
         {
             var culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            // A culture whose time separator is not a colon: the range is still written with colons.
+            var dotted = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            dotted.DateTimeFormat.TimeSeparator = ".";
+            Thread.CurrentThread.CurrentCulture = dotted;
             try
             {
                 // Wednesday; the invariant culture starts its weeks on Sunday.
@@ -66,8 +69,15 @@ namespace Tests.Base
             Assert.Equal(new[] { 2, 3 }, result.Rows.Cast<DataRow>().Select(row => (int)row["Id"]).ToArray());
         }
 
-        [Fact]
-        public void DataTableWeekFilterCoversTheNextAndLastWeeksOfTheRange()
+        [Theory]
+        [InlineData(RelativeDateFormat.Month, DateInstance.Last, 2, "2024-03-10", "2024-05-10")]
+        [InlineData(RelativeDateFormat.Quarter, DateInstance.Next, 1, "2024-08-10", "2024-05-10")]
+        [InlineData(RelativeDateFormat.Week, DateInstance.Current, 0, "2024-05-18 20:00", "2024-05-19 00:00")]
+        [InlineData(RelativeDateFormat.Week, DateInstance.TillNow, 0, "2024-05-15 20:00", "2024-05-16 00:00")]
+        // The anchor's week starts on Sunday 12 May: the next two weeks run to 1 June, the last two from 28 April.
+        [InlineData(RelativeDateFormat.Week, DateInstance.Next, 2, "2024-06-01 20:00", "2024-06-02 00:00")]
+        [InlineData(RelativeDateFormat.Week, DateInstance.Last, 2, "2024-05-11 20:00", "2024-05-12 00:00")]
+        public void DataTableFilterKeepsItsPeriodOnly(RelativeDateFormat format, DateInstance instance, int range, string inside, string outside)
         {
             var culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
@@ -76,20 +86,13 @@ namespace Tests.Base
                 var table = new DataTable();
                 table.Columns.Add("Id", typeof(int));
                 table.Columns.Add("OrderDate", typeof(DateTime));
-                table.Columns.Add("ShipDate", typeof(DateTime));
-                table.Rows.Add(1, new DateTime(2024, 5, 20), new DateTime(2024, 4, 29));
-                table.Rows.Add(2, new DateTime(2024, 5, 31), new DateTime(2024, 5, 6));
-                table.Rows.Add(3, new DateTime(2024, 6, 3), new DateTime(2024, 4, 29));
-                // The anchor's week starts on Sunday 12 May: the next two weeks are 19 May to 1 June, the last two 28 April to 11 May.
-                var filters = new List<RelativeDateFilter>
-                {
-                    new RelativeDateFilter { RelativeDateFormatType = RelativeDateFormat.Week, Instance = DateInstance.Next, Range = 2, UseAnchorDate = true, AnchorDate = "2024-05-15", UniqueColumnName = "OrderDate" },
-                    new RelativeDateFilter { RelativeDateFormatType = RelativeDateFormat.Week, Instance = DateInstance.Last, Range = 2, UseAnchorDate = true, AnchorDate = "2024-05-15", UniqueColumnName = "ShipDate" }
-                };
+                table.Rows.Add(1, DateTime.Parse(inside, CultureInfo.InvariantCulture));
+                table.Rows.Add(2, DateTime.Parse(outside, CultureInfo.InvariantCulture));
+                var filters = new List<RelativeDateFilter> { new RelativeDateFilter { RelativeDateFormatType = format, Instance = instance, Range = range, UseAnchorDate = true, AnchorDate = "2024-05-15", UniqueColumnName = "OrderDate" } };
 
-                var result = RelativeDateFiltration.FilterRelativeDate(table, filters, RelativeDateFormat.Week);
+                var result = RelativeDateFiltration.FilterRelativeDate(table, filters, format);
 
-                Assert.Equal(new[] { 1, 2 }, result.Rows.Cast<DataRow>().Select(row => (int)row["Id"]).ToArray());
+                Assert.Equal(new[] { 1 }, result.Rows.Cast<DataRow>().Select(row => (int)row["Id"]).ToArray());
             }
             finally
             {

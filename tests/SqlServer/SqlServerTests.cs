@@ -112,6 +112,25 @@ namespace Tests.SqlServer
 		}
 
 		[Fact]
+		public void QueryStringBuilder_NestedTopNRanksByAPlainDimensionColumn()
+		{
+			var dashboard = DashboardContainer.New();
+			var source = OrdersSource(dashboard, new SQLServerConnection(dashboard, "conn1", "c", null));
+			var region = source.Tables[0].Fields[1];
+			var query = QueryObjectFactory.Build(source, source.Tables[0].Fields, 10);
+			query.Fields[0].Expression = source.Tables[0].Fields[0].BuildAggregateFunction(FunctionType.SUM);
+			var filter = new AndOrFilter();
+			filter.Add(new FilterInfo(dashboard) { FilterType = FunctionType.TOP, Rank = 3, Order = QueryOrder.Desc, IsHierarchicalFilter = true, ColumnInfo = new InnerColumnInfo { Id = region.Id, SourceQueryField = region.SourceQueryField } });
+			query.Fields[1].Filter = filter;
+			query.Fields[1].IsTop = true;
+
+			var sql = new SqlQueryStringBuilder(dashboard).BuildQuery(query);
+
+			Assert.Empty(ParseTsql(sql));
+			Assert.Contains("GROUP BY [t1].[Region]", sql);
+		}
+
+		[Fact]
 		public void Connection_TranslatesCalculatedFieldToTsql()
 		{
 			var dashboard = DashboardContainer.New();

@@ -269,9 +269,9 @@ namespace Syncfusion.Dashboard.Base.Filter
                     break;
                 case DateInstance.Last:
                     startDate = new DateTime(currentDateTime.Year, currentDateTime.Month, 1, 0, 0, 0, 0).AddMonths(-filter.Range);
-                    // In this builder Last N months runs to the end of the current month. With the
-                    // current month being 5 and Range 2, it covers months 3 to 5.
-                    endDate = new DateTime(currentDateTime.Year, currentDateTime.Month, 1, 0, 0, 0, 0).AddMonths(1).Date.AddMilliseconds(-2);
+                    // Last N months ends just before the current month starts. With the current
+                    // month being 5 and Range 2, it covers months 3 and 4.
+                    endDate = startDate.AddMonths(filter.Range).Date.AddMilliseconds(-2);
                     break;
                 case DateInstance.Next:
                     startDate = new DateTime(currentDateTime.Year, currentDateTime.Month, 1, 0, 0, 0, 0).AddMonths(1);
@@ -332,8 +332,8 @@ namespace Syncfusion.Dashboard.Base.Filter
                     endDate = new DateTime(currentDateTime.Year, currentDateTime.Month, currentDateTime.Day, 23, 59, 59, 99);
                     break;
                 case DateInstance.Next:
-                    startDate = new DateTime(currentDateTime.Year, ((currentQuarter - 1) * 3) + 1, 1, 0, 0, 0);
-                    // Next starts at the current quarter and spans Range quarters from there.
+                    startDate = new DateTime(currentDateTime.Year, ((currentQuarter - 1) * 3) + 1, 1, 0, 0, 0).AddMonths(3);
+                    // Next starts with the following quarter and spans Range quarters from there.
                     endDate = startDate.AddMonths(3 * filter.Range).Date.AddMilliseconds(-2);
                     break;
                 case DateInstance.Last:
@@ -385,36 +385,37 @@ namespace Syncfusion.Dashboard.Base.Filter
             {
                 case DateInstance.Current:
                     startDate = currentDateTime.AddDays(curDay);
-                    // Week ends here are midnight of the seventh day, with no millisecond
-                    // trimming.
-                    endDate = startDate.AddDays(6);
+                    // The end is the start of the next week minus 2 ms, so the seventh day is
+                    // covered whole.
+                    endDate = startDate.AddDays(7).AddMilliseconds(-2);
                     break;
                 case DateInstance.Previous:
                     startDate = currentDateTime.AddDays(curDay).AddDays(-7);
-                    endDate = startDate.AddDays(6);
+                    endDate = startDate.AddDays(7).AddMilliseconds(-2);
                     break;
                 case DateInstance.Succeeding:
                     startDate = currentDateTime.AddDays(curDay).AddDays(7);
-                    endDate = startDate.AddDays(6);
+                    endDate = startDate.AddDays(7).AddMilliseconds(-2);
                     break;
                 case DateInstance.TillNow:
                     startDate = currentDateTime.AddDays(curDay);
-                    // TillNow adds the days since the week start back to the week start.
-                    endDate = startDate.AddDays(-curDay); 
+                    // TillNow runs to the end of the current day: the days since the week start and
+                    // one more, less 2 ms.
+                    endDate = startDate.AddDays(-curDay + 1).AddMilliseconds(-2);
                     break;
                 case DateInstance.Next:
                     // diff is the length of Range weeks in days. For Range 2 it is 14.
                     int diff = filter.Range * 7;
                     startDate = currentDateTime.AddDays(curDay).AddDays(7);
-                    // Next starts with the following week and ends diff - 1 days later.
-                    endDate = startDate.AddDays(diff - 1);
+                    // Next starts with the following week and ends 2 ms before diff days later.
+                    endDate = startDate.AddDays(diff).AddMilliseconds(-2);
                     break;
                 case DateInstance.Last:
                     diff = filter.Range * 7;
-                    // Last starts Range weeks before the current week start and ends diff - 1 days
-                    // later.
+                    // Last starts Range weeks before the current week start and ends 2 ms before
+                    // the current week starts.
                     startDate = currentDateTime.AddDays(curDay).AddDays(-diff);
-                    endDate = startDate.AddDays(diff - 1);
+                    endDate = startDate.AddDays(diff).AddMilliseconds(-2);
                     break;
             }
 
@@ -567,9 +568,8 @@ namespace Syncfusion.Dashboard.Base.Filter
                     break;
             }
 
-            // The custom format is applied with the current culture, so each ':' becomes that
-            // culture's time separator.
-            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.CurrentCulture), EndDate = endDate.ToString(format, CultureInfo.CurrentCulture) };
+            // The custom format is applied with the invariant culture, so each ':' stays a colon.
+            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.InvariantCulture), EndDate = endDate.ToString(format, CultureInfo.InvariantCulture) };
         }
 
         /// <summary>
@@ -640,7 +640,7 @@ namespace Syncfusion.Dashboard.Base.Filter
                     break;
             }
 
-            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.CurrentCulture), EndDate = endDate.ToString(format, CultureInfo.CurrentCulture) };
+            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.InvariantCulture), EndDate = endDate.ToString(format, CultureInfo.InvariantCulture) };
         }
 
         /// <summary>
@@ -694,8 +694,7 @@ namespace Syncfusion.Dashboard.Base.Filter
                 case DateInstance.Last:
                     startDate = new DateTime(currentDateTime.Year, currentDateTime.Month, 1, 0, 0, 0, 0).AddMonths(-filter.Range);
                     // Here Last ends at the start of the current month minus the provider trim.
-                    // With the current month being 5 and Range 2, it covers months 3 and 4, which
-                    // differs from GetRelativeDateByMonthQuery.
+                    // With the current month being 5 and Range 2, it covers months 3 and 4.
                     endDate = UpdateEndDateBasedOnConnType(new DateTime(currentDateTime.Year, currentDateTime.Month, 1, 0, 0, 0, 0).Date, type);
                     break;
                 case DateInstance.Next:
@@ -714,7 +713,7 @@ namespace Syncfusion.Dashboard.Base.Filter
                     break;
             }
 
-            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.CurrentCulture), EndDate = endDate.ToString(format, CultureInfo.CurrentCulture) };
+            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.InvariantCulture), EndDate = endDate.ToString(format, CultureInfo.InvariantCulture) };
         }
 
         /// <summary>
@@ -791,7 +790,7 @@ namespace Syncfusion.Dashboard.Base.Filter
                     break;
             }
 
-            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.CurrentCulture), EndDate = endDate.ToString(format, CultureInfo.CurrentCulture) };
+            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.InvariantCulture), EndDate = endDate.ToString(format, CultureInfo.InvariantCulture) };
         }
 
         /// <summary>
@@ -882,7 +881,7 @@ namespace Syncfusion.Dashboard.Base.Filter
                 }
             }
 
-            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.CurrentCulture), EndDate = endDate.ToString(format, CultureInfo.CurrentCulture) };
+            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.InvariantCulture), EndDate = endDate.ToString(format, CultureInfo.InvariantCulture) };
         }
 
         /// <summary>
@@ -960,7 +959,7 @@ namespace Syncfusion.Dashboard.Base.Filter
                     break;
             }
 
-            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.CurrentCulture), EndDate = endDate.ToString(format, CultureInfo.CurrentCulture) };
+            return new DateRange() { StartDate = startDate.ToString(format, CultureInfo.InvariantCulture), EndDate = endDate.ToString(format, CultureInfo.InvariantCulture) };
         }
 
         /// <summary>

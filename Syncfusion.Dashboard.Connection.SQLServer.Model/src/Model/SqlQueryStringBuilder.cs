@@ -1178,12 +1178,12 @@ namespace Syncfusion.Dashboard.Connection.SQLServer.Model
             string nestedDimensionColumnFullName = string.Empty;
             string nestedDimensionColumnAliasName = string.Empty;
             List<string> nestedGroupByColumns = new List<string>();
-            if (topNSchema != null && ((topNSchema.Element.ColumnInfo.SourceQueryField.DesiredType.IsDimension() || topNSchema.Element.ColumnInfo.SourceQueryField.DesiredType.IsDate()) && (((topNSchema.Element.ColumnInfo.SourceQueryField?.Expression?.Expression as OneArgFunctionInfo)).Type != FunctionType.YEAR && ((topNSchema.Element.ColumnInfo.SourceQueryField?.Expression?.Expression as OneArgFunctionInfo)).Type != FunctionType.MONTH && topNSchema.Element.ColumnInfo.SourceQueryField.CustomExpression == null)))
+            if (topNSchema != null && ((topNSchema.Element.ColumnInfo.SourceQueryField.DesiredType.IsDimension() || topNSchema.Element.ColumnInfo.SourceQueryField.DesiredType.IsDate()) && (((topNSchema.Element.ColumnInfo.SourceQueryField?.Expression?.Expression as OneArgFunctionInfo))?.Type != FunctionType.YEAR && ((topNSchema.Element.ColumnInfo.SourceQueryField?.Expression?.Expression as OneArgFunctionInfo))?.Type != FunctionType.MONTH && topNSchema.Element.ColumnInfo.SourceQueryField.CustomExpression == null)))
             {
                 nestedGroupByColumns.Add(this.BuildQueryFieldString(topNSchema.Element.ColumnInfo.SourceQueryField, false));
             }
 
-            if (topNSchema != null && (topNSchema.Element.ColumnInfo.SourceQueryField.DesiredType.IsDimension() || topNSchema.Element.ColumnInfo.SourceQueryField.DesiredType.IsDate()) && (((topNSchema.Element.ColumnInfo.SourceQueryField?.Expression?.Expression as OneArgFunctionInfo)).Type != FunctionType.YEAR && ((topNSchema.Element.ColumnInfo.SourceQueryField?.Expression?.Expression as OneArgFunctionInfo)).Type != FunctionType.MONTH && topNSchema.Element.ColumnInfo.SourceQueryField.CustomExpression != null && topNSchema.Element.ColumnInfo.SourceQueryField.CustomExpression.HasFieldName))
+            if (topNSchema != null && (topNSchema.Element.ColumnInfo.SourceQueryField.DesiredType.IsDimension() || topNSchema.Element.ColumnInfo.SourceQueryField.DesiredType.IsDate()) && (((topNSchema.Element.ColumnInfo.SourceQueryField?.Expression?.Expression as OneArgFunctionInfo))?.Type != FunctionType.YEAR && ((topNSchema.Element.ColumnInfo.SourceQueryField?.Expression?.Expression as OneArgFunctionInfo))?.Type != FunctionType.MONTH && topNSchema.Element.ColumnInfo.SourceQueryField.CustomExpression != null && topNSchema.Element.ColumnInfo.SourceQueryField.CustomExpression.HasFieldName))
             {
                 nestedGroupByColumns.Add(this.BuildQueryFieldString(topNSchema.Element.ColumnInfo.SourceQueryField, false));
             }

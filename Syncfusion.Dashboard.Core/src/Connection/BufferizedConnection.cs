@@ -217,9 +217,9 @@ namespace Syncfusion.Dashboard.Core.Connection
                     // Success, so proceed
                     if (bufferCheck.Result)
                     { 
-                        // Build the query for the buffer connection
-                            var dataResult = BufferUpdateManager.GetInstance(this.Dashboard).BuildBufferQueryAsync(query, this.Dashboard, token).Result;
-                        return result;
+                        // Build the query for the buffer connection and run it there
+                            var dataResult = await BufferUpdateManager.GetInstance(this.Dashboard).BuildBufferQueryAsync(query, this.Dashboard, token);
+                        return await this.BufferConnection.GetDataTableAsync(dataResult, token);
                     }
 
                     // Fail, so stop and set exception
