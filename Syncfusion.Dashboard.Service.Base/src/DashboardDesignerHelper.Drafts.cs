@@ -642,10 +642,13 @@ namespace Syncfusion.Dashboard.Service.Base
                                 {
                                 dataSet.Tables.ForEach(i =>
                                 {
-                                    // Each field name in the clone must exist in every table of
-                                    // dataSet, or FirstOrDefault yields null and the assignment
-                                    // throws.
-                                    i.Fields.FirstOrDefault(j => j.Name == field.Name).IsVisible = field.IsVisible;
+                                    // A table of dataSet without a field of that name is passed
+                                    // over.
+                                    var sameField = i.Fields.FirstOrDefault(j => j.Name == field.Name);
+                                    if (sameField != null)
+                                    {
+                                        sameField.IsVisible = field.IsVisible;
+                                    }
                                 }
                                  );
                                 }

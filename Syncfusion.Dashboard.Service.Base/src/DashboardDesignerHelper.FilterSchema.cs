@@ -120,17 +120,16 @@ namespace Syncfusion.Dashboard.Service.Base
                         var filter = andorElement.FirstOrDefault(i => i.Element.FilterType != FunctionType.TopNFilterFromAFilter);
                         if (filter != null)
                         {
-                            // IsCheckAll is true only when the element has no value object.
-                            // FilterValues then still reads Value.Value, so a value object is
-                            // expected whenever a plain filter is present. A value of "A,B" gives
-                            // the list ["A","B"].
+                            // IsCheckAll is true only when the element has no value object, and
+                            // FilterValues is then null. A value of "A,B" gives the list
+                            // ["A","B"].
                             filterSchemaInfoViewModel.DimensionFilterSchemaInfo = new DimensionFilterSchemaInfo
                             {
                                 ColumnName = sourceField.Name,
                                 ColumnId = sourceField.Id,
                                 DimensionFilterConditionEnum = GetDimensionFilterCondition(filter.Element.Operator),
                                 IsCheckAll = filter.Element.Value != null ? false : true,
-                                FilterValues = filter.Element.Value.Value.Split(',').ToList(),
+                                FilterValues = filter.Element.Value?.Value.Split(',').ToList(),
                                 IsInclude = filter.Element.Operator == FunctionType.IN ? true : false
                             };
                         }
@@ -201,8 +200,8 @@ namespace Syncfusion.Dashboard.Service.Base
                         var filter = andorElement.FirstOrDefault(i => i.Element.FilterType != FunctionType.TopNFilterFromAFilter);
                         // The raw value is split on commas before formatting. A Between date
                         // filter saved as "2020-01-01,2020-12-31" gives two entries, read below as
-                        // start and end.
-                        var selectedValues = (filter != null) ? filter.Element.Value.Value.Split(',').ToList() : null;
+                        // start and end. A null value string is read as an empty one.
+                        var selectedValues = (filter != null) ? (filter.Element.Value.Value ?? string.Empty).Split(',').ToList() : null;
                         if (filter != null)
                         {
                             // The format decides both the date condition shown and how each value

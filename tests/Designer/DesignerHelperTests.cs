@@ -200,6 +200,19 @@ namespace Tests.Designer
 		});
 
 		[Fact]
+		public void DraftFiltersWithoutValuesOpenAsCheckAll() => Isolated(() =>
+		{
+			var data = OpenedDraft((dashboard, source) =>
+			{
+				source.MainFilters.Add(Filtered(dashboard, "Region", new FilterInfo(dashboard) { FilterType = FunctionType.ALLOW, FilterCatagory = FunctionType.TOP, Operator = FunctionType.IN, Value = null }));
+				source.MainFilters.Add(Filtered(dashboard, "Ordered", new FilterInfo(dashboard) { FilterType = FunctionType.ALLOW, FilterCatagory = FunctionType.DATE, Format = FunctionType.YEAR, Operator = FunctionType.IN, Value = ((string)null).ToValueInfo(dashboard) }));
+			});
+			var filters = data["DataSets"][0]["InitialFilterInfo"];
+			Assert.True((bool)filters[0]["DimensionFilterSchemaInfo"]["IsCheckAll"]);
+			Assert.True((bool)filters[1]["DateFilterSchemaInfo"]["IsCheckAll"]);
+		});
+
+		[Fact]
 		public void ExtractedSourceWithSspiIsGivenAsIntegrated() => Isolated(() =>
 		{
 			// Ported in memory: a SQL Server connection needs its plug-in, which a domain of its own does not always resolve under Mono.

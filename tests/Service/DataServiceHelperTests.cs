@@ -75,7 +75,8 @@ namespace Tests.Service
 			var published = new Published.DataSource
 			{
 				SourceConnectionParameters = new Published.SourceConnection { ProviderType = Published.ProviderType.File, File = new Published.Filetypes { FileName = source.FileName, OriginalFileName = "sales.csv", FileType = Published.FileType.Csv } },
-				TempConnectionString = DesEncrypt(Postgres)
+				// One pooled connection: a schema lookup that keeps its connection would leave none for the copy.
+				TempConnectionString = DesEncrypt(Postgres + ";Maximum Pool Size=1;Timeout=5")
 			};
 			var table = new Published.Table { Caption = "sales", SchemaName = schema };
 			table.Fields.Add(new Published.FieldInfo { Caption = "Id" });

@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using Syncfusion.Dashboard.Core;
 using Syncfusion.Dashboard.Core.Connection;
@@ -25,6 +26,9 @@ namespace Tests.Service
 			Table(tables, "sales", "orders", ("id", SimplifiedDataType.Integer), ("placed", SimplifiedDataType.Date));
 			Table(tables, "hr", "staff", ("name", SimplifiedDataType.String));
 			Table(new SchemaCategory(connection) { Id = "Views" }, "sales", "big_orders", ("total", SimplifiedDataType.Real));
+			var custom = new SchemaCategory(connection) { Id = "Custom" };
+			Table(custom, null, "q1", ("a", SimplifiedDataType.String));
+			Table(custom, null, "q2", ("b", SimplifiedDataType.Integer));
 
 			var tree = JObject.Parse((string)new CoreConfigurationHelper(null).GetTreeViewSchema(connection.Categories));
 
@@ -32,6 +36,7 @@ namespace Tests.Service
 			Assert.Equal("Date", (string)sales["Tables"]["orders"]["placed"]["DataType"]);
 			Assert.Equal("Real", (string)sales["Viewes"]["big_orders"]["total"]["DataType"]);
 			Assert.Equal("name", (string)tree["Schemas"]["hr"]["Tables"]["staff"]["name"]["Name"]);
+			Assert.Equal(new[] { "q1", "q2" }, ((JObject)tree["Schemas"]["Custom"]["Tables"]).Properties().Select(i => i.Name));
 		}
 	}
 }

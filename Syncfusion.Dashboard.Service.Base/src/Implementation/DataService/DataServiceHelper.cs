@@ -452,7 +452,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
                             {
                                 if(connectionStringBuilder?.ConnectionParametersInfo?.PostgreSqlConnectParameters!=null)
                                 {
-                                    NpgsqlConnection npgsql = new NpgsqlConnection(connectionStringBuilder.ConnectionParametersInfo.PostgreSqlConnectParameters.ConnectionStringBuilder.ConnectionString);
+                                    using NpgsqlConnection npgsql = new NpgsqlConnection(connectionStringBuilder.ConnectionParametersInfo.PostgreSqlConnectParameters.ConnectionStringBuilder.ConnectionString);
                                     try
                                     {
                                         npgsql.Open();
@@ -477,7 +477,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
                             {
                                 try
                                 {
-                                    SqlConnection sqldb = new SqlConnection(connectionStringBuilder.ConnectionParametersInfo.SqlConnectionParameters.ConnectionStringBuilder.ConnectionString);
+                                    using SqlConnection sqldb = new SqlConnection(connectionStringBuilder.ConnectionParametersInfo.SqlConnectionParameters.ConnectionStringBuilder.ConnectionString);
                                     sqldb.Open();
                                     String[] Restrictions = { null, null, table.ColumnName, null };
                                     var dtable = sqldb.GetSchema("Tables", Restrictions);
@@ -546,7 +546,7 @@ namespace Syncfusion.Dashboard.Service.Base.Implementation.DataService
                 object schema = jsonData["schemas"];
                 List<TableSchemaInfo> schemas = this.PortTableSchema(JsonConvert.DeserializeObject<List<SelectedTableSchema>>(schema.ToString()));
                 DataSource source = JsonConvert.DeserializeObject<DataSource>(jsonData["datasource"].ToString());
-                ConnectionStringBuilder connection = this.PortDataSourceToConnectionBuilder(source);
+                ConnectionStringBuilder connection = this.PortDataSourceToConnectionBuilder(source, jsonData.ContainsKey("oAuthInfo") ? jsonData["oAuthInfo"] as OAuthUserCredential : null);
                 string connectionString = string.Empty; 
                 string dbType = ConfigurationManager.AppSettings["IntermediateDatabaseType"] ?? string.Empty;
                 if (dbType.ToLower().Equals("postgresql"))

@@ -103,7 +103,7 @@ namespace Syncfusion.Dashboard.CoreHelpers
                 };
             }
 
-            QueryResultTable resultTable = queryOperationResult?.Result?.Data;
+            QueryResultTable resultTable = queryOperationResult?.Result?.Data ?? new QueryResultTable();
 
             columns = new List<TableCol>();
             spColumns = new List<TableCol>();
@@ -539,11 +539,11 @@ namespace Syncfusion.Dashboard.CoreHelpers
 
                             break;
                         default:
-                            // Unknown categories give one new Schema per table, and only the last
-                            // one survives to be stored under the category id below.
+                            // Unknown categories give one new Schema that holds all their tables,
+                            // stored under the category id below.
+                            sc = new Schema();
                             foreach (SchemaTable table in category.Tables)
                             {
-                                sc = new Schema();
                                 sc.Tables.Add(table.Id, new Table());
 
                                 var dt = new Table();
@@ -561,8 +561,8 @@ namespace Syncfusion.Dashboard.CoreHelpers
                     }
 
                     // The category is also added as a schema key, so a category id equal to a
-                    // schema name throws. A category with no tables adds the last schema built, or
-                    // null.
+                    // schema name throws. A known category with no tables adds the last schema
+                    // built, or null.
                     dataBase.Schemas.Add(category.Id, sc);
                 }
             }
