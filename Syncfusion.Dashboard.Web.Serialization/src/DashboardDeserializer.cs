@@ -958,13 +958,22 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     }
                     filterAndOrElement.Element.Value = string.Join(",", boolValues).ToValueInfo(container);
                 }
+                settings.Elements.Add(filterAndOrElement);
                 if (filterColumnSettings.DimensionFilterInfo.SelectedBoolValues.Contains("null"))
                 {
                     FilterInfo filterInfoNull = new FilterInfo(container);
-                    filterAndOrElement.Element.Operator = FunctionType.ISNULL;
-                    dataSourceField.SourceQueryField.Filter.Add(filterInfoNull, AndOrOperator.Or);
+                    if (string.IsNullOrEmpty(filterAndOrElement.Element.Value.Value))
+                    {
+                        filterAndOrElement.Element.Operator = FunctionType.ISNULL;
+                    }
+                    else
+                    {
+                        // Beside True or False, null is a second element joined with Or, so
+                        // both kinds of rows are kept.
+                        filterInfoNull.Operator = FunctionType.ISNULL;
+                        settings.Add(filterInfoNull, AndOrOperator.Or);
+                    }
                 }
-                settings.Elements.Add(filterAndOrElement);
             }
             // Top N settings are appended for every filter category, after the category's own
             // element, and use the same category.
@@ -1090,11 +1099,13 @@ namespace Syncfusion.Dashboard.Web.Serialization
         {
             switch (textFilterOption)
             {
+                case Base.Filter.TextFilterOption.Include:
                 case Base.Filter.TextFilterOption.Equals: return FunctionType.IN;
                 case Base.Filter.TextFilterOption.NotContains: return FunctionType.NOTCONTAINS;
                 case Base.Filter.TextFilterOption.StartsWith: return FunctionType.STARTSWITH;
                 case Base.Filter.TextFilterOption.EndsWith: return FunctionType.ENDSWITH;
                 case Base.Filter.TextFilterOption.Contains: return FunctionType.CONTAINS;
+                case Base.Filter.TextFilterOption.Exclude:
                 case Base.Filter.TextFilterOption.DoesNotEquals: return FunctionType.NOTIN;
                 default: throw new DashboardException(DashboardErrorCode.InvalidType, ImplicitConversionExtensions.ToCustomDashboardExpectionTrace(new StackFrame(true), textFilterOption.ToString()), true, null, System.Reflection.MethodBase.GetCurrentMethod());
             }

@@ -568,16 +568,16 @@ namespace Syncfusion.Dashboard.Web.Serialization
         /// <returns>Expression</returns>
         public static string GetExpression(string format, DataSourceSerialization.DataSource dataSource)
         {
-            var expression = string.Empty;
+            var expression = format;
             foreach (var table in dataSource.Tables)
             {
                 foreach (var field in table.Fields)
                 {
                     var fieldValue = "[" + table.Schema + "].[" + table.Id + "].[" + field.Name + "]";
-                    if (format.Contains(fieldValue))
+                    if (expression.Contains(fieldValue))
                     {
                         var uniqueKey = table.Schema + "_" + table.Id + "_" + field.Name;
-                        expression = format.Replace(fieldValue, uniqueKey);
+                        expression = expression.Replace(fieldValue, uniqueKey);
                     }
                 }
             }
@@ -602,16 +602,16 @@ namespace Syncfusion.Dashboard.Web.Serialization
                 rdbSource.ConnectionProperties.ConnectionType = ConnectionProviderType.SqlServer;
             }
 
-            var expression = string.Empty;
+            var expression = format;
             foreach (var table in dataSource.Tables)
             {
                 foreach (var field in table.Fields)
                 {
                     var fieldValue = "[" + table.Schema + "].[" + table.Id + "].[" + field.Name + "]";
-                    if (format.Contains(fieldValue))
+                    if (expression.Contains(fieldValue))
                     {
                         var uniqueKey = GenerateKey(rdbSource.ConnectionProperties.ConnectionType, rdbSource.ConnectionProperties.OdbcDbmsServerType, table.Id, field.Name, table.Schema);
-                        expression = format.Replace(fieldValue, uniqueKey);
+                        expression = expression.Replace(fieldValue, uniqueKey);
                     }
                 }
             }
@@ -690,14 +690,6 @@ namespace Syncfusion.Dashboard.Web.Serialization
                                 SelectedIndex = 0
                             };
 
-                            (columnInfo.First().Fields).ForEach(i =>
-                            {
-                                if (i.ColumnName.Equals(initialFilterColumn.Name))
-                                {
-                                    i.IsInclude = filterColumn.DimensionFilterInfo.Conditions == Syncfusion.Dashboard.Base.Filter.TextFilterOption.Include;
-                                }
-                            });
-
                             if (initialFilterColumn.SourceQueryField.Filter.Elements.Any(i => i.Element.FilterType != FunctionType.TOP))
                             {
                                 filterColumn.DimensionFilterInfo.Conditions = this.GetDimensionFilterCondition(initialFilterColumn.SourceQueryField.Filter.Elements.First().Element.Operator);
@@ -707,6 +699,14 @@ namespace Syncfusion.Dashboard.Web.Serialization
                             {
                                 filterColumn.DimensionFilterInfo.Conditions = Syncfusion.Dashboard.Base.Filter.TextFilterOption.Include;
                             }
+
+                            (columnInfo.First().Fields).ForEach(i =>
+                            {
+                                if (i.ColumnName.Equals(initialFilterColumn.Name))
+                                {
+                                    i.IsInclude = filterColumn.DimensionFilterInfo.Conditions == Syncfusion.Dashboard.Base.Filter.TextFilterOption.Include;
+                                }
+                            });
 
                             isInclude = filterColumn.DimensionFilterInfo.Conditions != Syncfusion.Dashboard.Base.Filter.TextFilterOption.Exclude;
                             if (initialFilterColumn.SourceQueryField.IsTop == true)
@@ -823,19 +823,20 @@ namespace Syncfusion.Dashboard.Web.Serialization
 
                                 isInclude = filterColumn.DimensionFilterInfo.Conditions != Syncfusion.Dashboard.Base.Filter.TextFilterOption.Exclude;
                                 List<string> selectedBoolValues = new List<string>();
-                                if (initialFilterColumn.SourceQueryField.Filter.Elements.FirstOrDefault()?.Element.Value.Value == "true")
+                                if (initialFilterColumn.SourceQueryField.Filter.Elements.FirstOrDefault()?.Element.Value.Value?.Split(',').Contains("true") == true)
                                 {
                                     selectedBoolValues.Add("True");
                                 }
 
-                                if (initialFilterColumn.SourceQueryField.Filter.Elements.FirstOrDefault()?.Element.Value.Value == "false")
+                                if (initialFilterColumn.SourceQueryField.Filter.Elements.FirstOrDefault()?.Element.Value.Value?.Split(',').Contains("false") == true)
                                 {
                                     selectedBoolValues.Add("False");
                                 }
 
-                                if (initialFilterColumn.SourceQueryField.Filter.Elements.FirstOrDefault()?.Element.Value.Value == "null")
+                                // Null is kept as its own IsNull element, and read back as "null".
+                                if (initialFilterColumn.SourceQueryField.Filter.Elements.FirstOrDefault()?.Element.Value.Value == "null" || initialFilterColumn.SourceQueryField.Filter.Elements.Any(i => i.Element.Operator == FunctionType.ISNULL))
                                 {
-                                    selectedBoolValues.Add("Null");
+                                    selectedBoolValues.Add("null");
                                 }
 
                                 filterColumn.DimensionFilterInfo.SelectedBoolValues = selectedBoolValues;
@@ -1469,7 +1470,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     break;
 
                 case ConnectionProviderType.MySQL:
-                    connectionString = $"{CultureInfo.InvariantCulture}Server = " + connectionItems["ServerName"] + ";User ID = " + connectionItems["UserName"] + ";Password = " + connectionItems["Password"] + "; Database = " + connectionItems["Database"] + ";";
+                    connectionString = $"{CultureInfo.InvariantCulture}Server = " + connectionItems["ServerName"] + ";User ID = " + connectionItems["UserName"] + ";Password = " + connectionItems["Password"] + "; Database = " + connectionItems["Database"] + ";Port = " + connectionItems["Port"] + ";";
                     break;
             }
 

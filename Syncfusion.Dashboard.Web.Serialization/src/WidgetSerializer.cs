@@ -802,7 +802,7 @@ namespace Syncfusion.Dashboard.Web.Serialization
                     SubtitleText = card.SubTitleSettings.Visibility ? (!string.IsNullOrEmpty(card.SubTitleSettings.Text)) ? card.SubTitleSettings.Text : " " : string.Empty,
                     SubtitleTextFontSize = string.Empty,
                     SubtitleForeground = card.SubTitleSettings.Color,
-                    TargetValueType = card.SecondaryValueType == "Variation" || card.SecondaryValueType == "variance" ? TargetValueType.Variance : TargetValueType.Variance,
+                    TargetValueType = card.SecondaryValueType == "Variation" || card.SecondaryValueType == "variance" ? TargetValueType.Variance : TargetValueType.TargetValue,
                     VariationType = type,
                     HasCustomTitle = card.HasCustomTitle,
                     AdditionalValueAlignment = card.AdditionalValueAlignment.ToString().ToLower(),

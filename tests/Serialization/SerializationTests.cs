@@ -12,6 +12,8 @@ using Syncfusion.Dashboard.Core.Configuration;
 using Syncfusion.Dashboard.Core.Connection;
 using Syncfusion.Dashboard.Core.JsonRepository;
 using Syncfusion.Dashboard.Core.Plugin;
+using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.FilterInfos;
 using Syncfusion.Dashboard.Web.Serialization;
 using Syncfusion.Dashboard.Web.Serialization.Helpers;
 using Syncfusion.Dashboard.Web.Serialization.Model.DataSources.Common;
@@ -149,6 +151,70 @@ namespace Tests.Serialization
 			}
 		}
 
+		private sealed class MySQLServerConnection : SQLServerConnection
+		{
+			public MySQLServerConnection(DashboardContainer container, string id) : base(container, id, "MySQL", null) { }
+
+			public override Dictionary<string, string> GetIdentityParameters() => new Dictionary<string, string> { ["ServerName"] = "db1", ["UserName"] = "reader", ["Password"] = "secret", ["Database"] = "Sales", ["Port"] = "3307" };
+		}
+
+		[Fact]
+		public void MySqlSource_WrittenWithItsPort()
+		{
+			var container = Load(SydsXml, out var source);
+			container.Connections.Remove(source.Id);
+			container.Connections.Add(new MySQLServerConnection(container, source.Id));
+
+			var serializer = new DashboardSerializer(container);
+			serializer.WrapDataSource(source);
+
+			Assert.Contains("Port = 3307;", DashboardSerializer.DecryptConnectionString(serializer.DataSources.Single().ConnectionProperties.ConnectionString));
+		}
+
+		[Fact]
+		public void InitialFilters_OpenAndWriteBackTheirConditions()
+		{
+			var xmlSource = (BaseDataSource)new XmlSerializer(typeof(BaseDataSource)).Deserialize(new StringReader(SydsXml));
+			xmlSource.InitialFilters = new List<Syncfusion.Dashboard.Base.Serialization.FilterColumnSettings>
+			{
+				new Syncfusion.Dashboard.Base.Serialization.FilterColumnSettings { ColumnInfo = new Syncfusion.Dashboard.Base.Serialization.FieldInfo { UniqueColumnName = "[dbo_Orders].[Amount]" }, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Equals, Text = new List<string> { "10" } } },
+				new Syncfusion.Dashboard.Base.Serialization.FilterColumnSettings { ColumnInfo = new Syncfusion.Dashboard.Base.Serialization.FieldInfo { UniqueColumnName = "[dbo_Orders].[Region]" }, DimensionFilterInfo = new DimensionFilter { IsBoolean = true, SelectedBoolValues = new List<string> { "True", "False", "null" } } }
+			};
+			var container = Load(Write(xmlSource), out var source);
+
+			// True, False and null all kept: the value list, or else null.
+			var boolFilter = source.MainFilters.Single(f => f.Id == "[dbo_Orders].[Region]").SourceQueryField.Filter.Elements;
+			Assert.Equal(new[] { "IN true,false", "Or ISNULL " }, boolFilter.Select((e, i) => (i > 0 ? e.Operator + " " : "") + e.Element.Operator + " " + e.Element.Value?.Value));
+
+			var serializer = new DashboardSerializer(container);
+			serializer.WrapDataSource(source);
+			var written = serializer.DataSources.Single();
+			Assert.True(written.TreeViewSchemaInfo.Single().Fields.Single(f => f.ColumnName == "Amount").IsInclude);
+			Assert.Equal(new[] { "True", "False", "null" }, written.InitialFilters.Single(f => f.DimensionFilterInfo.IsBoolean).DimensionFilterInfo.SelectedBoolValues);
+			// The written include filter opens again.
+			Load(Write(written), out var reopened);
+			Assert.Equal(FunctionType.IN, reopened.MainFilters.Single(f => f.Id == "[dbo_Orders].[Amount]").SourceQueryField.Filter.Elements.First().Element.Operator);
+		}
+
+		[Fact]
+		public void Expressions_ReplaceEveryFieldTheyReference()
+		{
+			Load(SydsXml, out var source);
+			var table = source.Tables.Single();
+			Func<string, string> field = name => "[" + table.Schema + "].[" + table.Id + "].[" + name + "]";
+			var format = field("Amount") + " * 2 + LEN(" + field("Area") + ")";
+
+			Assert.Equal("[dbo_" + table.Id + "].[Amount] * 2 + LEN([dbo_" + table.Id + "].[Area])", DashboardSerializer.GetFormattedExpression(format, source, null));
+			Assert.Equal("dbo_" + table.Id + "_Amount * 2 + LEN(dbo_" + table.Id + "_Area)", DashboardSerializer.GetExpression(format, source));
+			Assert.Equal("1 + 1", DashboardSerializer.GetExpression("1 + 1", source));
+		}
+
+		[Fact]
+		public void TopNAbsoluteDateFormat_ReadsBackAsAbsoluteDate()
+		{
+			Assert.Equal(DateTimeFormatForFilter.AbsoluteDate, DateTimeFormatForFilter.AbsoluteDate.ToDateTimeFormatDOM().ToDOMDateTimeFilterFormat());
+		}
+
 		[Fact]
 		public void Package_WrittenFromDesignerState_OpensAndWritesBackTheSameEntries()
 		{
@@ -190,6 +256,31 @@ namespace Tests.Serialization
 			Assert.True(new DashboardDeserializer().VersionComparison(desktop));
 			// Opening again on the same deserializer gives only that package's widgets.
 			Assert.Single((List<object>)deserializer.OpenDashboard(package)[DashboardInfoType.Widget]);
+		}
+
+		[Fact]
+		public void CardComparingWithTarget_OpensWithTarget()
+		{
+			var container = Load(SydsXml, out _);
+			var card = new Syncfusion.Dashboard.Web.Serialization.Model.DOM.CardProperties
+			{
+				UniqueName = "Sales",
+				UniqueId = "5a1c2e3d-4b5f-4a6e-8d7c-9b0a1f2e3d4c",
+				PrimaryValueType = "Absolute Difference",
+				SecondaryValueType = "target",
+				TitleSettings = new Syncfusion.Dashboard.Web.Serialization.Model.DOM.Card.TitleSetting(),
+				SubTitleSettings = new Syncfusion.Dashboard.Web.Serialization.Model.DOM.Card.SubTitleSetting(),
+				SparklineSettings = new Syncfusion.Dashboard.Web.Serialization.Model.DOM.Card.SparkLineSettings(),
+				UrlLink = new UrlLink { ColumnUrlDetails = new List<ColumnUrl>() },
+				Data = new DataConfiguration { Containers = new List<FieldContainer>() },
+				ContainerSettings = new ContainerSettings { Title = "Sales", Bounds = new Bounds { Row = 1, RowSpan = 1, Column = 1, ColumnSpan = 1 } }
+			};
+			var widgetJson = "[" + new JavaScriptSerializer(new DBRDTypeResolver()).Serialize(card) + "]";
+
+			var package = Entries(new DashboardFileSerializer(container, widgetJson, null).GetDashboardStreamCollection());
+			var widgets = (List<object>)new DashboardDeserializer().OpenDashboard(package)[DashboardInfoType.Widget];
+
+			Assert.Equal("target", Assert.IsType<Syncfusion.Dashboard.Web.Serialization.Model.DOM.CardProperties>(widgets.Single()).SecondaryValueType);
 		}
 
 		[Fact]

@@ -293,8 +293,9 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
                         string standardFormat = "yyyy-MM-dd HH:mm:ss";
                         switch (fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.DateFormatConditionEnum)
                         {
-                            // Before sends StartDate with GreaterThanOrEqual, and After sends
-                            // EndDate with LessThanOrEqual. Any other option keeps the
+                            // A start date keeps dates on or after it (GreaterThanOrEqual), and an
+                            // end date those on or before it (LessThanOrEqual), as the widget
+                            // serializer's AtLeast and AtMost. Any other option keeps the
                             // Include/Exclude operator and sets no value.
                             case DateFormatOption.StartDate:
                                 allowValuesFilter.Value = DateTime.ParseExact(fieldInfo.FilterInfo.DimensionFilterInfo.AllowFilterInfo.DateFilterInfo.StartDate, uIFormat, CultureInfo.InvariantCulture).ToString(standardFormat, CultureInfo.InvariantCulture).ToValueInfo(DashboardObject);

@@ -261,8 +261,8 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             }
         }
         /// <summary>
-        /// AbsoluteDate maps to DayOfYear. Unlisted filter formats, including AbsoluteDate's other
-        /// counterparts, fall back to Days.
+        /// AbsoluteDate maps to Minute, which ToDOMDateTimeFilterFormat reads back as AbsoluteDate.
+        /// Unlisted filter formats fall back to Days.
         /// </summary>
         public static DateTimeFormat ToDateTimeFormatDOM(this DateTimeFormatForFilter dateFormat)
         {
@@ -270,7 +270,7 @@ namespace Syncfusion.Dashboard.Web.Serialization.Helpers
             switch (dateFormat)
             {
                 case DateTimeFormatForFilter.AbsoluteDate:
-                    return DateTimeFormat.DayOfYear;
+                    return DateTimeFormat.Minute;
                 case DateTimeFormatForFilter.DayOfWeek:
                     return DateTimeFormat.DayOfWeek;
                 case DateTimeFormatForFilter.Day:
