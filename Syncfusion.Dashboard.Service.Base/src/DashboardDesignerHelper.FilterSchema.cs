@@ -309,14 +309,15 @@ namespace Syncfusion.Dashboard.Service.Base
                     {
                         // Matching is case-sensitive against the listed spellings only.
                         // "true"/"True", "Null"/"NULL" and "false"/"False" turn on their
-                        // checkboxes, and "TRUE" turns on none.
-                        var valuesList = boolFilter.Element.Value.Value.Split(',').ToList();
+                        // checkboxes, and "TRUE" turns on none. Null may also be its own IsNull
+                        // element, whose value string is null.
+                        var valuesList = (boolFilter.Element.Value.Value ?? string.Empty).Split(',').ToList();
                         filterSchemaInfoViewModel.BooleanFilterSchemaInfo = new BooleanFilterSchemaInfo
                         {
                             ColumnName = sourceField.Name,
                             ColumnId = sourceField.Id,
                             IsTrueEnabled = valuesList.Contains("true") || valuesList.Contains("True"),
-                            IsNullEnabled = valuesList.Contains("Null") || valuesList.Contains("NULL"),
+                            IsNullEnabled = valuesList.Contains("Null") || valuesList.Contains("NULL") || andorElement.Any(i => i.Element.Operator == FunctionType.ISNULL),
                             IsFalseEnabled = valuesList.Contains("False") || valuesList.Contains("false")
                         };
                     }

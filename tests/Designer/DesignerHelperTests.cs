@@ -200,16 +200,22 @@ namespace Tests.Designer
 		});
 
 		[Fact]
-		public void DraftFiltersWithoutValuesOpenAsCheckAll() => Isolated(() =>
+		public void DraftFiltersWithoutValuesOrWithNullOpen() => Isolated(() =>
 		{
 			var data = OpenedDraft((dashboard, source) =>
 			{
 				source.MainFilters.Add(Filtered(dashboard, "Region", new FilterInfo(dashboard) { FilterType = FunctionType.ALLOW, FilterCatagory = FunctionType.TOP, Operator = FunctionType.IN, Value = null }));
 				source.MainFilters.Add(Filtered(dashboard, "Ordered", new FilterInfo(dashboard) { FilterType = FunctionType.ALLOW, FilterCatagory = FunctionType.DATE, Format = FunctionType.YEAR, Operator = FunctionType.IN, Value = ((string)null).ToValueInfo(dashboard) }));
+				// Boolean: null alone, and true or null (null as its own element).
+				source.MainFilters.Add(Filtered(dashboard, "Returned", new FilterInfo(dashboard) { FilterType = FunctionType.ALLOW, FilterCatagory = FunctionType.BOOLEAN, Operator = FunctionType.ISNULL }));
+				var paid = Filtered(dashboard, "Paid", new FilterInfo(dashboard) { FilterType = FunctionType.ALLOW, FilterCatagory = FunctionType.BOOLEAN, Operator = FunctionType.IN, Value = "true".ToValueInfo(dashboard) });
+				paid.SourceQueryField.Filter.Add(new FilterInfo(dashboard) { Operator = FunctionType.ISNULL }, AndOrOperator.Or);
+				source.MainFilters.Add(paid);
 			});
 			var filters = data["DataSets"][0]["InitialFilterInfo"];
 			Assert.True((bool)filters[0]["DimensionFilterSchemaInfo"]["IsCheckAll"]);
 			Assert.True((bool)filters[1]["DateFilterSchemaInfo"]["IsCheckAll"]);
+			Assert.Equal(new[] { "False True False", "True True False" }, filters.Skip(2).Select(i => i["BooleanFilterSchemaInfo"]).Select(i => i["IsTrueEnabled"] + " " + i["IsNullEnabled"] + " " + i["IsFalseEnabled"]));
 		});
 
 		[Fact]
